@@ -1,0 +1,20 @@
+namespace Dorvira.Clickstream.Generated.Events
+{
+    /// <summary>
+    /// This sends event 8053, version 1. All three fields are optional, and no key is required.
+    /// </summary>
+    public class LorvitraAutoPageEstimationV1 : BaseClickstreamEvent
+    {
+        public LorvitraAutoPageEstimationV1(long? advertId = null, string fromPage = null, bool? premoderation = null) : base(1614, 8053, 1)
+        {
+            this["advert_id"] = advertId;
+            this["from_page"] = fromPage;
+            this["premoderation"] = premoderation;
+        }
+
+        protected override string[] GetRequiredKeys()
+        {
+            return new string[0];
+        }
+    }
+}

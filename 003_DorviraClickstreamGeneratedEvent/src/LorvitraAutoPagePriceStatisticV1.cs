@@ -1,0 +1,20 @@
+namespace Dorvira.Clickstream.Generated.Events
+{
+    /// <summary>
+    /// This sends event 8057, version 1. All three fields are optional, and no key is required.
+    /// </summary>
+    public class LorvitraAutoPagePriceStatisticV1 : BaseClickstreamEvent
+    {
+        public LorvitraAutoPagePriceStatisticV1(long? advertId = null, string fromPage = null, bool? premoderation = null) : base(1614, 8057, 1)
+        {
+            this["advert_id"] = advertId;
+            this["from_page"] = fromPage;
+            this["premoderation"] = premoderation;
+        }
+
+        protected override string[] GetRequiredKeys()
+        {
+            return new string[0];
+        }
+    }
+}

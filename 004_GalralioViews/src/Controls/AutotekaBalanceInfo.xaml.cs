@@ -1,0 +1,16 @@
+using Xamarin.Forms.Xaml;
+
+namespace Galralio.Views.Controls
+{
+    [XamlFilePath("Views/Controls/AutotekaBalanceInfo.xaml")]
+    public partial class AutotekaBalanceInfo : LightGrid
+    {
+        /// <summary>
+        /// Layout and bindings live in XAML, typed against IAutotekaBalanceInfo.
+        /// </summary>
+        public AutotekaBalanceInfo()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Galralio.Core.Navigation.Attributes;
+using Galralio.Core.ViewModels.Org.Appointment;
+using Galralio.Views.Base;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Galralio.Views.Pages.Org.Appointment
+{
+    [PagePresentation(typeof(AppointmentServicesPageViewModel))]
+    public partial class AppointmentServicesPage : ToolbarContentPage<AppointmentServicesPageViewModel>
+    {
+        [SuppressMessage("ReSharper", "MemberCanBeProtected.Global")]
+        public AppointmentServicesPage()
+        {
+			// This loads the XAML-declared controls; without it the page has no content.
+			InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Galralio.Core.Models.Dto;
+using Galralio.Core.Helpers;
+using Galralio.Core.ViewModels.Controls;
+using Galralio.Core.ViewModels.Search;
+using Galralio.Core.ViewModels.PostponedPublication;
+using Galralio.Core.ViewModels.PostponedPublication.Items;
+using Galralio.Core.ViewModels.Search.Items;
+using Galralio.Resources;
+using Galralio.Views.Controls;
+using ReactiveUI;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+using Xamarin.CommunityToolkit.Extensions;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Xamarin.CommunityToolkit.Markup;
+using System.Reactive;
+
+namespace Galralio.Views.Pages.PostponedPublication
+{
+    /// <summary>
+    /// Declares no members of its own, so all of this page's behaviour is inherited from
+    /// TransparentToolbarContentPage, typed to AdvertCarDetailsPageViewModel.
+    /// </summary>
+    public class AdvertCarDetailsPage : Views.Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using Galralio.Core.Navigation.Attributes;
+using Galralio.Core.ViewModels.Search.MySearches;
+using Galralio.Views.Base;
+using Xamarin.Forms.Xaml;
+
+namespace Galralio.Views.Pages.Search.MySearches
+{
+    [PagePresentation(typeof(EditSearchPageViewModel))]
+    [XamlFilePath("Views/Pages/Search/MySearches/EditSearchPage.xaml")]
+    public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
+    {
+    }
+}

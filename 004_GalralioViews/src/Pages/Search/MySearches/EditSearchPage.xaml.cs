@@ -1,0 +1,22 @@
+using Galralio.Core.Navigation.Attributes;
+using Galralio.Core.ViewModels.Search.MySearches;
+using Galralio.Views.Base;
+
+namespace Galralio.Views.Pages.Search.MySearches
+{
+    [PagePresentation(typeof(EditSearchPageViewModel), new string[] { })]
+    public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
+    {
+        public EditSearchPage() : base(false)
+        {
+            this.InitializeComponent();
+        }
+
+        protected override void SetKeyboardCompensation(double height)
+        {
+            // The button bar already fills part of the keyboard's space, e.g. keyboard 300, bar 60
+            // gives 240; never negative.
+            KeyboardCompensationRow.Height = height > BottomButtonsRow.Height ? height - BottomButtonsRow.Height : 0;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Galralio.Core.Navigation.Attributes;
+using Galralio.Core.ViewModels.Search.Filter;
+using Galralio.Views.Base;
+using ReactiveUI;
+using ReactiveUI.XamForms;
+using Xamarin.CommunityToolkit.UI.Views.Options;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Galralio.Views.Pages.Search
+{
+    [PagePresentation(typeof(NewSearchFilterPageViewModel))]
+    public partial class NewSearchFilterPage : ToolbarContentPage<NewSearchFilterPageViewModel>
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Galralio.Views.Styles.UiKit.Styles
+{
+    [XamlFilePath("Views/Styles/UiKit/Styles/HButtonStyleResources.xaml")]
+    public partial class HButtonStyleResources : ResourceDictionary
+    {
+        /// <summary>
+        /// Styles exist only after InitializeComponent loads the markup into this dictionary.
+        /// </summary>
+        public HButtonStyleResources()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Galralio.Views.Styles.UiKit.Styles
+{
+	[XamlFilePath("Views/Styles/UiKit/Styles/HFieldStyleResources.xaml")]
+	public partial class HFieldStyleResources : ResourceDictionary
+	{
+		public HFieldStyleResources()
+		{
+			// Loads the styles declared in the paired XAML file into this dictionary.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Galralio.Core.Enums.Overlay;
+
+public enum ShowAnimationType
+{
+    /// <summary>
+    /// FromBottom is zero, the default animation.
+    /// </summary>
+    FromBottom,
+    FromCenter
+}

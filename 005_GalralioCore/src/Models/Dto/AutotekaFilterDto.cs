@@ -1,0 +1,45 @@
+using System.Text.Json.Serialization;
+
+namespace Galralio.Core.Models.Dto
+{
+    /// <summary>
+    /// Each null field leaves that check criterion out of the filter.
+    /// </summary>
+    public class AutotekaFilterDto
+    {
+        public bool? AutotekaIsRealMileage { get; set; }
+
+        public bool? AutotekaIsStealing { get; set; }
+
+        public bool? AutotekaIsRestrictions { get; set; }
+
+        public int? AutotekaMaxOwnersCount { get; set; }
+
+        public bool? AutotekaIsPledged { get; set; }
+
+        public bool? AutotekaWasInTaxi { get; set; }
+
+        public bool? AutotekaWasInCarSharing { get; set; }
+
+        public bool? AutotekaIsOriginalPts { get; set; }
+
+        public bool? OnlyAutoteka { get; set; }
+
+        public bool? AutotekaHasInfo { get; set; }
+
+        public bool? AutotekaNoCrashes { get; set; }
+
+        public bool? AutotekaMinorCrashes { get; set; }
+
+        public bool? AutotekaMajorCrashes { get; set; }
+
+        public bool? AutotekaIsImport { get; set; }
+
+        /// <summary>
+        /// Optional range of placement counts; either bound may be null.
+        /// </summary>
+        public int? AutotekaDorviraMinPlacementsCount { get; set; }
+
+        public int? AutotekaDorviraMaxPlacementsCount { get; set; }
+    }
+}

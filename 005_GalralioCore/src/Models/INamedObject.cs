@@ -1,0 +1,10 @@
+namespace Galralio.Core.Models
+{
+    /// <summary>
+    /// Exposes a read-only name.
+    /// </summary>
+    public interface INamedObject
+    {
+        string Name { get; }
+    }
+}

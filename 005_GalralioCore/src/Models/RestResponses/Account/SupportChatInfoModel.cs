@@ -1,0 +1,10 @@
+namespace Galralio.Core.Models.RestResponses.Account
+{
+    public class SupportChatInfoModel
+    {
+        /// <summary>
+        /// Кол-во непрочитанных чатов
+        /// </summary>
+        public int? UnreadMessage { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galralio.Core.Models.RestResponses.Garage
+{
+    /// <summary>
+    /// Creates a garage car from a single link.
+    /// </summary>
+    public class GarageCarCreateFromUrlDto
+    {
+        public string Url { get; set; }
+    }
+}

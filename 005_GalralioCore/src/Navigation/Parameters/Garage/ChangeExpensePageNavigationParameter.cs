@@ -1,0 +1,7 @@
+namespace Galralio.Core.Navigation.Parameters.Garage
+{
+    public class ChangeExpensePageNavigationParameter
+    {
+        public int? Amount { get; set; }
+    }
+}

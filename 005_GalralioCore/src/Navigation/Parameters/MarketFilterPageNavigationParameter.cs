@@ -1,0 +1,24 @@
+using Galralio.Core.Models.Dto.Market;
+using Galralio.Core.Navigation.Abstract;
+using Galralio.Core.ViewModels.AutotekaFullInfo;
+
+namespace Galralio.Core.Navigation.Parameters
+{
+    public class MarketFilterPageNavigationParameter : INavigationParameter
+    {
+        /// <summary>
+        /// Market request parameters, together with a flag limiting the filter to the demo market.
+        /// </summary>
+        public MarketFilterPageNavigationParameter(
+            GetMarketRequestParametersDto parameters, 
+            bool onlyDemoMarket)
+        {
+            Parameters = parameters;
+            OnlyDemoMarket = onlyDemoMarket;
+        }
+
+        public GetMarketRequestParametersDto Parameters { get; }
+        
+        public bool OnlyDemoMarket { get; }
+    }
+}

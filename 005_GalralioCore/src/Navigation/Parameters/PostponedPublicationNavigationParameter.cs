@@ -1,0 +1,18 @@
+using Galralio.Core.Models.RestResponses.Account;
+using Galralio.Core.Navigation.Abstract;
+
+namespace Galralio.Core.Navigation.Parameters
+{
+    public class PostponedPublicationNavigationParameter : INavigationParameter
+    {
+        /// <summary>
+        /// Holds the tariffs response for the postponed publication screen.
+        /// </summary>
+        public PostponedPublicationNavigationParameter(NewTariffsResponse model)
+        {
+            Model = model;
+        }
+
+        public NewTariffsResponse Model { get; }
+    }
+}

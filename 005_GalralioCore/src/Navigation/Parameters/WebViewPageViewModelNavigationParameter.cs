@@ -1,0 +1,24 @@
+using Galralio.Core.Models;
+using Galralio.Core.Models.Dto.Common;
+using System;
+using System.Collections.Generic;
+
+namespace Galralio.Core.Navigation.Parameters
+{
+	/// <summary>
+	/// Full-page web view that adds a title and its alignment.
+	/// </summary>
+	public class WebViewPageViewModelNavigationParameter : WebViewViewModelNavigationParameter, INavigationParameter
+	{
+        public WebViewPageViewModelNavigationParameter(string title, string url, bool isRelativeUrl, bool useCookies, bool withOsQuery, Dictionary<string, string>? defaultCookies, WebViewTargetUrlAction[]? targetUrlActions, bool supportMultipleWindows, bool centerTitle, Action<WebViewCallbackData>? callbackAction = null)
+			: base(useCookies, withOsQuery, supportMultipleWindows, url, isRelativeUrl, defaultCookies, targetUrlActions, callbackAction)
+		{
+			Title = title;
+			CenterTitle = centerTitle;
+		}
+
+		public string Title { get; }
+
+		public bool CenterTitle { get; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace Galralio.Core.Services.Platform
+{
+    public interface IKeyboardHelper
+    {
+        /// <summary>
+        /// Hides the on-screen keyboard.
+        /// </summary>
+        void HideKeyboard();
+    }
+}

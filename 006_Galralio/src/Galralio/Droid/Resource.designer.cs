@@ -1,0 +1,16 @@
+#pragma warning disable 1591
+
+namespace Galralio.Droid {
+	
+	
+	/// <summary>
+	/// Class containing all compile-time generated Android resource include fields
+	/// </summary>
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
+	public partial class Resource {
+		static Resource() {
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Bumptech.Glide;
+using Bumptech.Glide.Load.Engine;
+using Welvelia.Core.Extensions;
+using Welvelia.Core.Services.Platform;
+using Welvelia.Droid.Extensions;
+using Android.Runtime;
+
+namespace Welvelia.Droid.Services;
+
+[Preserve(AllMembers = true)]
+public class ImageCache : IPlatformImageCache
+{
+    /// <summary>
+    /// Starts a disk-cached preload for each entry that parses as a URL; other entries are skipped
+    /// without error. Does nothing when the current activity is not alive or the list is null or
+    /// empty.
+    /// </summary>
+    public void Preheating(IEnumerable<string> images)
+    {
+        var context = MainActivity.CurrentActivity;
+        if (context.IsNotAlive() || images.IsNullOrEmpty())
+        {
+            return;
+        }
+
+        Uri uri = default;
+        foreach (var image in images)
+        {
+            if (image.IsUrl(ref uri))
+            {
+                Glide.With(context)
+                    .Load(uri.OriginalString)
+                    .SetDiskCacheStrategy(DiskCacheStrategy.All)
+                    .Preload();
+            }
+        }
+    }
+
+    public void ClearCache()
+    {
+        var context = MainActivity.CurrentActivity;
+        if (context.IsNotAlive())
+        {
+            return;
+        }
+
+        // Both the memory and the disk cache are cleared here.
+        Glide.Get(context).ClearMemory();
+        Glide.Get(context).ClearDiskCache();
+    }
+}
