@@ -1,0 +1,239 @@
+// Stand-in for the marketplace backend's /Account controller (the app's IAccountApi): sign-in by
+// code (SMS or call), by outgoing call and by password, registration, new password, the
+// signed-in user's info and updates.
+using System;
+using System.Linq;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Routing;
+
+namespace Server.Api
+{
+    public static class AccountApi
+    {
+        public class CheckLoginRequest { public string Phone { get; set; } public string DeviceId { get; set; } public string Action { get; set; } }
+        public class CodeRequest { public string Phone { get; set; } public string Code { get; set; } public string ConfirmVia { get; set; } public string Action { get; set; } }
+        public class LoginRequest { public string Phone { get; set; } public string Password { get; set; } }
+        public class CommitPasswordRequest { public string Phone { get; set; } public string Code { get; set; } public string Action { get; set; } public string Pass1 { get; set; } public string Pass2 { get; set; } }
+        public class VerificationPhoneRequest { public string Phone { get; set; } public string Token { get; set; } public string ConfirmVia { get; set; } public string Action { get; set; } public string ServicePhone { get; set; } }
+
+        // Error types the app reads from the outgoing-call check (its ErrorTypes).
+        private const int GenerateCodeTryAgain = 4000;
+        private const int VerifyPhoneNotFoundCall = 4002;
+
+        public static void Map(IEndpointRouteBuilder app)
+        {
+            var g = app.MapGroup("/Account");
+            var user = app.MapGroup("/Account").RequireAuthorization();
+
+            g.MapPost("/CheckLogin", CheckLogin);
+            g.MapPost("/GenerateVerificationCode", GenerateVerificationCode);
+            g.MapPost("/CommitVerificationCode", CommitVerificationCode);
+            g.MapPost("/GenerateVerificationPhone", GenerateVerificationPhone);
+            g.MapPost("/CommitVerificationPhone", CommitVerificationPhone);
+            g.MapPost("/Login", Login);
+            g.MapPost("/CommitPassword", CommitPassword);
+            g.MapPost("/CheckPopularPassword", CheckPopularPassword);
+            g.MapGet("/CheckAuth", CheckAuth);
+            g.MapPost("/LogOut", (Delegate)LogOut);
+            user.MapGet("/GetUpdates", GetUpdates);
+        }
+
+        /// <summary>
+        /// Tells how the phone signs in: by password when the user has one and logs in, otherwise
+        /// by a code; switchToOutCall is how many SMS may be asked before a call is offered.
+        /// </summary>
+        private static IResult CheckLogin(CheckLoginRequest body, Store store)
+        {
+            if (!Store.IsValidPhone(body.Phone))
+            {
+                return Replies.Refused("Неверный номер телефона");
+            }
+
+            var hasPassword = !string.IsNullOrEmpty(store.FindUser(body.Phone)?.Password);
+            return Replies.Ok(new
+            {
+                confirmVia = hasPassword && body.Action == "login" ? "password" : "sms",
+                switchToOutCall = (int?)store.Settings["switchToOutCall"] ?? 2,
+                showHelpPopup = 0
+            });
+        }
+
+        private static IResult GenerateVerificationCode(CodeRequest body, Store store)
+        {
+            if (!Store.IsValidPhone(body.Phone))
+            {
+                return Replies.Refused("Неверный номер телефона");
+            }
+
+            store.SendCode(body.Phone, body.ConfirmVia, body.Action);
+            return Replies.Ok();
+        }
+
+        /// <summary>
+        /// A wrong code is refused. A right login or registration code signs the phone in (making
+        /// the user if new); a right restore code only lets the password be set.
+        /// </summary>
+        private static async System.Threading.Tasks.Task<IResult> CommitVerificationCode(CodeRequest body, Store store, HttpContext context)
+        {
+            if (!store.CommitCode(body.Phone, body.Code, body.Action))
+            {
+                return Replies.Refused("Неверный код");
+            }
+
+            if (body.Action != "restore")
+            {
+                await Replies.SignInAsync(context, store.GetOrAddUser(body.Phone));
+            }
+
+            return Replies.Ok();
+        }
+
+        private static IResult GenerateVerificationPhone(VerificationPhoneRequest body, Store store)
+        {
+            if (!Store.IsValidPhone(body.Phone))
+            {
+                return Replies.Refused("Неверный номер телефона");
+            }
+
+            var (token, servicePhone) = store.StartCallCheck(body.Phone, body.Action);
+            return Replies.Ok(new
+            {
+                code = servicePhone.Substring(servicePhone.Length - 4),
+                servicePhone,
+                token,
+                intervalSec = (int?)store.Settings["outCallIntervalSec"] ?? 2,
+                qr = string.Empty
+            });
+        }
+
+        /// <summary>
+        /// Polled by the app until the call came: an unknown token asks for a new check, no call yet
+        /// says so, a received call signs the phone in.
+        /// </summary>
+        private static async System.Threading.Tasks.Task<IResult> CommitVerificationPhone(VerificationPhoneRequest body, Store store, HttpContext context)
+        {
+            var check = store.FindCallCheck(body.Token);
+            if (check == null || check.Phone != Store.NormalizePhone(body.Phone))
+            {
+                return Replies.NotYet(GenerateCodeTryAgain, "Запросите звонок еще раз");
+            }
+
+            if (!check.Called)
+            {
+                return Replies.NotYet(VerifyPhoneNotFoundCall);
+            }
+
+            store.EndCallCheck(body.Token);
+            await Replies.SignInAsync(context, store.GetOrAddUser(check.Phone));
+            return Replies.Ok(new { jwtToken = string.Empty });
+        }
+
+        private static async System.Threading.Tasks.Task<IResult> Login(LoginRequest body, Store store, HttpContext context)
+        {
+            var found = store.FindUser(body.Phone);
+            if (found == null || string.IsNullOrEmpty(found.Password) || found.Password != body.Password)
+            {
+                return Replies.Refused("Неверный телефон или пароль");
+            }
+
+            found.LastAction = "login";
+            await Replies.SignInAsync(context, found);
+            return Replies.Ok(found.Phone);
+        }
+
+        private static IResult CommitPassword(CommitPasswordRequest body, Store store)
+        {
+            if (string.IsNullOrEmpty(body.Pass1) || body.Pass1 != body.Pass2)
+            {
+                return Replies.Refused("Пароли не совпадают");
+            }
+
+            if (!store.SetPassword(body.Phone, body.Code, body.Pass1))
+            {
+                return Replies.Refused("Код устарел, запросите новый");
+            }
+
+            store.Console.WriteLine($"[user] {Store.NormalizePhone(body.Phone)} set a new password");
+            return Replies.Ok();
+        }
+
+        private static IResult CheckPopularPassword([FromBody] string password, Store store)
+        {
+            var popular = store.Settings["popularPasswords"]?.AsArray().Select(p => (string)p) ?? Enumerable.Empty<string>();
+            return popular.Contains(password)
+                ? Replies.Refused("Пароль является популярным")
+                : Replies.Ok();
+        }
+
+        /// <summary>
+        /// The signed-in user's info; with no (or a stale) cookie, success false, which the app
+        /// takes as signed out.
+        /// </summary>
+        private static IResult CheckAuth(Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            return current == null
+                ? Results.Json(new { success = false, message = "Пользователь не авторизован" })
+                : Replies.Ok(UserInfo(current, store));
+        }
+
+        private static async System.Threading.Tasks.Task<IResult> LogOut(HttpContext context)
+        {
+            await context.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
+            return Replies.Ok();
+        }
+
+        private static IResult GetUpdates(Store store, HttpContext context) =>
+            store.CurrentUser(context) == null
+                ? Results.Unauthorized()
+                : Results.Json(new
+                {
+                    notAuth = false,
+                    shopChanged = false,
+                    versionChanged = false,
+                    notificationsCount = 0,
+                    notifications = Array.Empty<object>(),
+                    stories = Array.Empty<object>(),
+                    widgets = Array.Empty<object>()
+                });
+
+        /// <summary>
+        /// The user in the shape of the app's UserInfoModel. No tariff until one is paid, and
+        /// nothing here ever pays.
+        /// </summary>
+        public static object UserInfo(User user, Store store) => new
+        {
+            userId = user.Id,
+            username = user.Name ?? user.Phone,
+            phone = user.Phone,
+            email = user.Email,
+            regionId = user.RegionId,
+            tariffId = user.TariffId,
+            isFreeTarif = user.TariffId == null,
+            balance = 0m,
+            dayCount = 0,
+            checkCount = 0,
+            checkCountFull = 0,
+            isAdmin = false,
+            isSuperAdmin = false,
+            rights = Array.Empty<string>(),
+            features = Array.Empty<string>(),
+            searchPushEnabled = user.DevicePushEnabled,
+            favoriteStatuses = store.FavoriteStatuses,
+            minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],
+            minVersionForXamarinIos = (string)store.Settings["minVersionForXamarinIos"],
+            maxFilterCount = 10,
+            paidTariffBrandsCount = 0,
+            freeTariffBrandsCount = 1,
+            isForeignIp = false,
+            isGarageEnabled = true,
+            paymentsDisabled = false,
+            canSpinWheelOfFortune = false,
+            serverTimeUtc = DateTimeOffset.UtcNow
+        };
+    }
+}
