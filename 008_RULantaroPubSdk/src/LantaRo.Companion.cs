@@ -49,7 +49,7 @@ namespace RU.Lantaro.Pub.Sdk
 		}
 
 		// ILantaRo getSdk()
-		public ILantaRo Sdk {
+		public unsafe ILantaRo Sdk {
 			[global::Android.Runtime.Register("getSdk", "()Lru/lantaro/pub/sdk/LantaRo;", "")]
 			get {
 				const string __id = "getSdk.()Lru/lantaro/pub/sdk/LantaRo;";

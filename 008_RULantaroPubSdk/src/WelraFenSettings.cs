@@ -446,7 +446,7 @@ namespace RU.Lantaro.Pub.Sdk
 				}
 			}
 
-			public global::RU.Lantaro.Pub.Sdk.WelraFenSettings Default {
+			public unsafe global::RU.Lantaro.Pub.Sdk.WelraFenSettings Default {
 				// Metadata.xml XPath method reference: path="/api/package[@name='ru.lantaro.pub.sdk']/class[@name='WelraFenSettings$Companion']/method[@name='getDefault' and count(parameter)=0]"
 				[Register ("getDefault", "()Lru/lantaro/pub/sdk/WelraFenSettings;", "")]
 				get {

@@ -1,0 +1,23 @@
+// Stand-in for Android.Provider.Settings of Mono.Android: the device's secure settings.
+using System;
+using Android.Content;
+
+namespace Android.Provider
+{
+	public static class Settings
+	{
+		public static class Secure
+		{
+			public const string AndroidId = "android_id";
+
+			static readonly string androidId = Guid.NewGuid().ToString("N").Substring(0, 16);
+
+			/// <summary>The device's id, made once per process.</summary>
+			public static string GetString(ContentResolver resolver, string name) => name == AndroidId ? androidId : null;
+		}
+
+		public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
+		public const string ActionAppNotificationSettings = "android.settings.APP_NOTIFICATION_SETTINGS";
+		public const string ExtraAppPackage = "android.provider.extra.APP_PACKAGE";
+	}
+}

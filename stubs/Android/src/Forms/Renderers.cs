@@ -1,0 +1,178 @@
+// Stand-in for the renderer base classes of Xamarin.Forms.Platform.Android: a renderer is a
+// view group that follows its Forms element (element changes, property changes, effects). No
+// pixels: the native control keeps what is set on it.
+using System;
+using System.ComponentModel;
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+using Xamarin.Forms.Platform.Android;
+using AView = Android.Views.View;
+
+namespace Xamarin.Forms
+{
+	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
+	public sealed class ExportRendererAttribute : HandlerAttribute
+	{
+		public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
+		public ExportRendererAttribute(Type handler, Type target, Type[] supportedVisuals) : base(handler, target, supportedVisuals) { }
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+	{
+		public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+		{
+			OldElement = oldElement;
+			NewElement = newElement;
+		}
+
+		public TElement OldElement { get; }
+		public TElement NewElement { get; }
+	}
+
+	public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+	{
+		public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
+	}
+
+	public interface IVisualElementRenderer : IRegisterable, IDisposable
+	{
+		VisualElement Element { get; }
+		AView View { get; }
+		event EventHandler<VisualElementChangedEventArgs> ElementChanged;
+		event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged;
+		SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint);
+		void SetElement(VisualElement element);
+		void UpdateLayout();
+	}
+
+	public abstract class VisualElementRenderer<TElement> : FormsViewGroup, IVisualElementRenderer, IEffectControlProvider
+		where TElement : VisualElement
+	{
+		protected VisualElementRenderer(Context context) : base(context) { }
+		protected VisualElementRenderer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		public TElement Element { get; private set; }
+		VisualElement IVisualElementRenderer.Element => Element;
+		public AView View => this;
+
+		public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
+		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged;
+
+		public virtual SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) =>
+			new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
+
+		public void SetElement(TElement element)
+		{
+			var oldElement = Element;
+			if (oldElement != null)
+				oldElement.PropertyChanged -= SendPropertyChanged;
+			Element = element;
+			if (element != null)
+				element.PropertyChanged += SendPropertyChanged;
+			OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, element));
+			if (element != null)
+				element.EffectControlProvider = this;
+			ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(oldElement, element));
+		}
+
+		void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TElement)element);
+
+		void SendPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			OnElementPropertyChanged(sender, e);
+			ElementPropertyChanged?.Invoke(this, e);
+		}
+
+		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
+		protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
+
+		void IEffectControlProvider.RegisterEffect(Effect effect)
+		{
+			if (effect is PlatformEffect platformEffect)
+				OnRegisterEffect(platformEffect);
+		}
+
+		protected virtual void OnRegisterEffect(PlatformEffect effect)
+		{
+			effect.SetContainer(this);
+			effect.SetControl(this);
+		}
+
+		public void UpdateLayout() { }
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Element != null) {
+				Element.PropertyChanged -= SendPropertyChanged;
+				if (Platform.GetRenderer(Element) == this)
+					Platform.SetRenderer(Element, null);
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	public abstract class ViewRenderer : ViewRenderer<View, AView>
+	{
+		protected ViewRenderer(Context context) : base(context) { }
+	}
+
+	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>
+		where TView : View where TNativeView : AView
+	{
+		protected ViewRenderer(Context context) : base(context) { }
+		protected ViewRenderer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		public TNativeView Control { get; private set; }
+
+		protected virtual TNativeView CreateNativeControl() => default;
+
+		protected void SetNativeControl(TNativeView control)
+		{
+			if (Control != null)
+				RemoveView(Control);
+			Control = control;
+			if (control != null)
+				AddView(control);
+		}
+
+		protected override void OnRegisterEffect(PlatformEffect effect)
+		{
+			effect.SetContainer(this);
+			effect.SetControl(Control ?? (AView)this);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				Control?.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public abstract class PlatformEffect : PlatformEffect<ViewGroup, AView>
+	{
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android.AppCompat
+{
+	public abstract class ViewRenderer<TView, TNativeView> : Xamarin.Forms.Platform.Android.ViewRenderer<TView, TNativeView>
+		where TView : View where TNativeView : AView
+	{
+		protected ViewRenderer(Context context) : base(context) { }
+	}
+}
+
+namespace Xamarin.Forms.Platform.Android
+{
+	/// <summary>Stand-in for FormsViewGroup: the view group that renderers derive from.</summary>
+	public class FormsViewGroup : ViewGroup
+	{
+		public FormsViewGroup(Context context) : base(context) { }
+		protected FormsViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+	}
+}
