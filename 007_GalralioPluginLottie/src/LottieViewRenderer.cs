@@ -8,6 +8,8 @@ using RLottie.Android;
 using Galralio.Plugin.Lottie;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Plugin.Lottie.LottieView), typeof(Galralio.Plugin.Lottie.LottieViewRenderer))]
+
 namespace Galralio.Plugin.Lottie
 {
 	public class LottieViewRenderer : ViewRenderer<LottieView, RLottieView>

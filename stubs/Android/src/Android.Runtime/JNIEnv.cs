@@ -20,7 +20,7 @@ namespace Android.Runtime
 	}
 
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
-	public sealed class RegisterAttribute : Attribute
+	public sealed partial class RegisterAttribute : Attribute
 	{
 		public RegisterAttribute(string name) { Name = name; }
 
@@ -39,13 +39,13 @@ namespace Android.Runtime
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
-	public sealed class PreserveAttribute : Attribute
+	public sealed partial class PreserveAttribute : Attribute
 	{
 		public bool AllMembers;
 		public bool Conditional;
 	}
 
-	public static class JNINativeWrapper
+	public static partial class JNINativeWrapper
 	{
 		public static Delegate CreateDelegate(Delegate dlg) => dlg;
 	}

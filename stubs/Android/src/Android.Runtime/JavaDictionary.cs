@@ -9,7 +9,7 @@ using Java.Interop;
 namespace Android.Runtime
 {
 	[Register("java/util/HashMap", DoNotGenerateAcw = true)]
-	public class JavaDictionary : Java.Lang.Object, IDictionary
+	public partial class JavaDictionary : Java.Lang.Object, IDictionary
 	{
 		public JavaDictionary() : base(JavaVm.Ref(new Hashtable()), JniHandleOwnership.TransferLocalRef)
 		{
@@ -57,7 +57,7 @@ namespace Android.Runtime
 		IEnumerator IEnumerable.GetEnumerator() => Map.GetEnumerator();
 	}
 
-	public class JavaDictionary<K, V> : JavaDictionary, IDictionary<K, V>
+	public partial class JavaDictionary<K, V> : JavaDictionary, IDictionary<K, V>
 	{
 		public JavaDictionary()
 		{

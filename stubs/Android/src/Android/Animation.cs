@@ -7,7 +7,7 @@ using Android.OS;
 
 namespace Android.Animation
 {
-	public abstract class Animator : Java.Lang.Object
+	public abstract partial class Animator : Java.Lang.Object
 	{
 		public event EventHandler AnimationStart;
 		public event EventHandler AnimationEnd;
@@ -41,7 +41,7 @@ namespace Android.Animation
 		protected abstract void Apply();
 	}
 
-	public class ValueAnimator : Animator
+	public partial class ValueAnimator : Animator
 	{
 		protected float[] values = new float[0];
 		public event EventHandler<AnimatorUpdateEventArgs> Update;
@@ -58,14 +58,14 @@ namespace Android.Animation
 			Update?.Invoke(this, new AnimatorUpdateEventArgs(this));
 		}
 
-		public class AnimatorUpdateEventArgs : EventArgs
+		public partial class AnimatorUpdateEventArgs : EventArgs
 		{
 			public AnimatorUpdateEventArgs(ValueAnimator animation) { Animation = animation; }
 			public ValueAnimator Animation { get; }
 		}
 	}
 
-	public sealed class ObjectAnimator : ValueAnimator
+	public sealed partial class ObjectAnimator : ValueAnimator
 	{
 		Java.Lang.Object target;
 		string propertyName;
@@ -84,7 +84,7 @@ namespace Android.Animation
 		}
 	}
 
-	public sealed class AnimatorSet : Animator
+	public sealed partial class AnimatorSet : Animator
 	{
 		readonly List<Animator> animators = new List<Animator>();
 
@@ -107,14 +107,13 @@ namespace Android.Animation
 
 namespace Android.Views.Animations
 {
-	public class DecelerateInterpolator : Java.Lang.Object, Android.Animation.ITimeInterpolator { }
-	public class AccelerateDecelerateInterpolator : Java.Lang.Object, Android.Animation.ITimeInterpolator { }
-	public class LinearInterpolator : Java.Lang.Object, Android.Animation.ITimeInterpolator { }
+	public partial class DecelerateInterpolator : Java.Lang.Object, Android.Animation.ITimeInterpolator { }
+	public partial class LinearInterpolator : Java.Lang.Object, Android.Animation.ITimeInterpolator { }
 }
 
 namespace Java.Lang
 {
-	public sealed class Float : Number
+	public sealed partial class Float : Number
 	{
 		public Float(float value) : base(Java.Interop.JavaVm.Ref(value), Android.Runtime.JniHandleOwnership.TransferLocalRef) { }
 		public static explicit operator float(Float value) => value.FloatValue();

@@ -1,5 +1,5 @@
 // Stand-in for Android.App of Mono.Android: Application, Activity, Service, notifications and
-// the manifest attributes, as the app calls them. ActivityManager plays the system's part:
+// the manifest attributes, as the app calls them. ActivityThread plays the system's part:
 // it makes the app and its activity and drives their lifecycle on the main loop.
 using System;
 using System.Collections.Generic;
@@ -108,13 +108,13 @@ namespace Android.App
 		internal void ActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 	}
 
-	public sealed class WindowManagerLayoutParams : Java.Lang.Object
+	public sealed partial class WindowManagerLayoutParams : Java.Lang.Object
 	{
 		public Android.Views.SoftInput SoftInputMode { get; set; }
 	}
 
 	/// <summary>The system's side of starting an app: makes the Application and the activity and runs their lifecycle on the main loop.</summary>
-	public static class ActivityManager
+	public static partial class ActivityThread
 	{
 		static readonly List<Activity> activities = new List<Activity>();
 
@@ -135,16 +135,17 @@ namespace Android.App
 
 		/// <summary>Starts the app as the launcher does: Application.OnCreate, then the activity's OnCreate, OnStart and OnResume.</summary>
 		public static TActivity Launch<TApplication, TActivity>(Intent intent = null)
-			where TApplication : Application, new() where TActivity : Activity, new()
+			where TApplication : Application where TActivity : Activity
 		{
 			TActivity activity = null;
 			Exception error = null;
 			using var done = new System.Threading.ManualResetEventSlim();
 			new Handler(Looper.MainLooper).Post(() => {
 				try {
-					var app = new TApplication();
+					var app = Activate<TApplication>();
 					app.OnCreate();
-					activity = new TActivity { Application = app };
+					activity = Activate<TActivity>();
+					activity.Application = app;
 					if (intent != null)
 						activity.Intent = intent;
 					lock (activities)
@@ -160,8 +161,26 @@ namespace Android.App
 			});
 			done.Wait();
 			if (error != null)
-				throw error;
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
 			return activity;
+		}
+
+		/// <summary>
+		/// Makes an app component as Android does: through its (IntPtr, JniHandleOwnership) constructor,
+		/// for a Java object made for it, or else its parameterless one.
+		/// </summary>
+		static T Activate<T>() where T : Java.Lang.Object
+		{
+			const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+			var peer = typeof(T).GetConstructor(any, null, new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null);
+			try {
+				if (peer != null && peer.DeclaringType == typeof(T))
+					return (T)peer.Invoke(new object[] { Java.Interop.JavaVm.Ref(new object()), JniHandleOwnership.DoNotTransfer });
+				return (T)Activator.CreateInstance(typeof(T), true);
+			} catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null) {
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
 		}
 
 		/// <summary>The app goes to the background (home pressed) or comes back.</summary>
@@ -171,7 +190,7 @@ namespace Android.App
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ServiceAttribute : Attribute
+	public sealed partial class ServiceAttribute : Attribute
 	{
 		public bool Exported { get; set; }
 		public string Name { get; set; }
@@ -179,7 +198,7 @@ namespace Android.App
 	}
 
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
-	public sealed class MetaDataAttribute : Attribute
+	public sealed partial class MetaDataAttribute : Attribute
 	{
 		public MetaDataAttribute(string name) { Name = name; }
 		public string Name { get; }
@@ -187,36 +206,8 @@ namespace Android.App
 		public string Resource { get; set; }
 	}
 
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ActivityAttribute : Attribute
-	{
-		public string Label { get; set; }
-		public string Icon { get; set; }
-		public string Theme { get; set; }
-		public bool MainLauncher { get; set; }
-		public bool Exported { get; set; }
-		public Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-		public Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-		public Content.PM.LaunchMode LaunchMode { get; set; }
-		public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-		public string Name { get; set; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ApplicationAttribute : Attribute
-	{
-		public string Label { get; set; }
-		public string Icon { get; set; }
-		public bool AllowBackup { get; set; }
-		public string Name { get; set; }
-		public bool Debuggable { get; set; }
-		public bool UsesCleartextTraffic { get; set; }
-		public Type BackupAgent { get; set; }
-		public string FullBackupContent { get; set; }
-	}
-
 	[Register("android/app/Service", DoNotGenerateAcw = true)]
-	public abstract class Service : ContextWrapper
+	public abstract partial class Service : ContextWrapper
 	{
 		protected Service() { }
 		protected Service(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -226,7 +217,7 @@ namespace Android.App
 
 	public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
 
-	public sealed class NotificationChannel : Java.Lang.Object
+	public sealed partial class NotificationChannel : Java.Lang.Object
 	{
 		public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
 		public string Id { get; }
@@ -235,7 +226,7 @@ namespace Android.App
 		public string Description { get; set; }
 	}
 
-	public sealed class Notification : Java.Lang.Object
+	public sealed partial class Notification : Java.Lang.Object
 	{
 		internal Notification(string title, string text, PendingIntent intent) { Title = title; Text = text; ContentIntent = intent; }
 		public string Title { get; }
@@ -244,7 +235,7 @@ namespace Android.App
 	}
 
 	/// <summary>The status bar: notifications shown are kept (and printed) until cancelled.</summary>
-	public sealed class NotificationManager : Java.Lang.Object
+	public sealed partial class NotificationManager : Java.Lang.Object
 	{
 		readonly Dictionary<string, NotificationChannel> channels = new Dictionary<string, NotificationChannel>();
 		readonly Dictionary<int, Notification> active = new Dictionary<int, Notification>();
@@ -291,7 +282,7 @@ namespace Android.App
 	[Flags]
 	public enum PendingIntentFlags { OneShot = 1073741824, UpdateCurrent = 134217728, Immutable = 67108864, CancelCurrent = 268435456 }
 
-	public sealed class PendingIntent : Java.Lang.Object
+	public sealed partial class PendingIntent : Java.Lang.Object
 	{
 		PendingIntent(Context context, Intent intent) { Context = context; Intent = intent; }
 		public Context Context { get; }

@@ -51,7 +51,7 @@ namespace Android.Content
 			}
 		}
 
-		public virtual void StartActivity(Intent intent) => Android.App.ActivityManager.StartActivity(this, intent);
+		public virtual void StartActivity(Intent intent) => Android.App.ActivityThread.StartActivity(this, intent);
 		public string GetString(int resId) => Resources.GetString(resId);
 	}
 
@@ -79,6 +79,8 @@ namespace Android.Content
 						Context.InputMethodService => new Android.Views.InputMethods.InputMethodManager(),
 						Context.NotificationService => new Android.App.NotificationManager(),
 						Context.ConnectivityService => new Android.Net.ConnectivityManager(),
+						Context.WindowService => new Android.Views.WindowManager(),
+						Context.ActivityService => new Android.App.ActivityManager(),
 						_ => null,
 					};
 					if (service != null)
@@ -89,12 +91,12 @@ namespace Android.Content
 		}
 	}
 
-	public class ContentResolver : Java.Lang.Object
+	public partial class ContentResolver : Java.Lang.Object
 	{
 	}
 
 	[Register("android/content/Intent", DoNotGenerateAcw = true)]
-	public class Intent : Java.Lang.Object
+	public partial class Intent : Java.Lang.Object
 	{
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
@@ -134,7 +136,7 @@ namespace Android.Content
 	}
 
 	[Flags]
-	public enum ActivityFlags { NewTask = 268435456, ClearTop = 67108864, SingleTop = 536870912, ClearTask = 32768, GrantReadUriPermission = 1, NoHistory = 1073741824 }
+	public enum ActivityFlags { ExcludeFromRecents = 8388608, NewTask = 268435456, ClearTop = 67108864, SingleTop = 536870912, ClearTask = 32768, GrantReadUriPermission = 1, NoHistory = 1073741824 }
 
 	public interface ISharedPreferences : IJavaObject
 	{
@@ -159,7 +161,7 @@ namespace Android.Content
 	}
 
 	/// <summary>Preferences kept in memory for the life of the process.</summary>
-	public class SharedPreferences : Java.Lang.Object, ISharedPreferences
+	public partial class SharedPreferences : Java.Lang.Object, ISharedPreferences
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -211,7 +213,7 @@ namespace Android.Content
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ContentProviderAttribute : Attribute
+	public sealed partial class ContentProviderAttribute : Attribute
 	{
 		public ContentProviderAttribute(string[] authorities) { Authorities = authorities; }
 		public string[] Authorities { get; }
@@ -221,7 +223,7 @@ namespace Android.Content
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class IntentFilterAttribute : Attribute
+	public sealed partial class IntentFilterAttribute : Attribute
 	{
 		public IntentFilterAttribute(string[] actions) { Actions = actions; }
 		public string[] Actions { get; }
@@ -235,7 +237,7 @@ namespace Android.Content
 		public int Priority { get; set; }
 	}
 
-	public abstract class ContentProvider : Java.Lang.Object
+	public abstract partial class ContentProvider : Java.Lang.Object
 	{
 		public Context Context => Android.App.Application.Context;
 		public virtual bool OnCreate() => true;
@@ -252,7 +254,7 @@ namespace Android.Content.PM
 
 namespace Android.Content.PM
 {
-	public class PackageManager : Java.Lang.Object
+	public partial class PackageManager : Java.Lang.Object
 	{
 	}
 }
@@ -278,14 +280,8 @@ namespace Android.Content.Res
 		public string GetString(int id) => "@" + id;
 		public int GetDimensionPixelSize(int id) => 0;
 
-		public int GetIdentifier(string name, string defType, string defPackage) => name switch
-		{
-			"status_bar_height" => (int)(24 * DisplayMetrics.Density),
-			"navigation_bar_height" => (int)(48 * DisplayMetrics.Density),
-			_ => 0,
-		};
 
-		public sealed class Theme : Java.Lang.Object
+		public sealed partial class Theme : Java.Lang.Object
 		{
 			public TypedArray ObtainStyledAttributes(int resid, int[] attrs) => new TypedArray(attrs.Length);
 			public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(attrs.Length);
@@ -293,7 +289,7 @@ namespace Android.Content.Res
 		}
 	}
 
-	public sealed class Configuration : Java.Lang.Object
+	public sealed partial class Configuration : Java.Lang.Object
 	{
 		public UiMode UiMode { get; set; } = UiMode.NightNo;
 		public float FontScale { get; set; } = 1;
@@ -302,7 +298,7 @@ namespace Android.Content.Res
 	[Flags]
 	public enum UiMode { NightUndefined = 0, NightNo = 16, NightYes = 32, NightMask = 48 }
 
-	public sealed class TypedArray : Java.Lang.Object
+	public sealed partial class TypedArray : Java.Lang.Object
 	{
 		readonly int length;
 
@@ -315,7 +311,7 @@ namespace Android.Content.Res
 		public void Recycle() { }
 	}
 
-	public class ColorStateList : Java.Lang.Object
+	public partial class ColorStateList : Java.Lang.Object
 	{
 		readonly int[][] states;
 		readonly int[] colors;
@@ -338,7 +334,7 @@ namespace Android.Content.Res
 		}
 	}
 
-	public class AssetManager : Java.Lang.Object
+	public partial class AssetManager : Java.Lang.Object
 	{
 		public Stream Open(string fileName) => File.OpenRead(Path.Combine(AppContext.BaseDirectory, "Assets", fileName));
 	}

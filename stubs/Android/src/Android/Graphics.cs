@@ -55,7 +55,7 @@ namespace Android.Graphics
 
 	public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
 
-	public sealed class Typeface : Java.Lang.Object
+	public sealed partial class Typeface : Java.Lang.Object
 	{
 		Typeface(string family, TypefaceStyle style) { Family = family; Style = style; }
 
@@ -73,7 +73,7 @@ namespace Android.Graphics
 		public static Typeface CreateFromFile(string path) => new Typeface(path, TypefaceStyle.Normal);
 	}
 
-	public class PointF : Java.Lang.Object
+	public partial class PointF : Java.Lang.Object
 	{
 		public float X;
 		public float Y;
@@ -82,7 +82,7 @@ namespace Android.Graphics
 		public void Set(float x, float y) { X = x; Y = y; }
 	}
 
-	public class Point : Java.Lang.Object
+	public partial class Point : Java.Lang.Object
 	{
 		public int X;
 		public int Y;
@@ -90,17 +90,19 @@ namespace Android.Graphics
 		public Point(int x, int y) { X = x; Y = y; }
 	}
 
-	public class Rect : Java.Lang.Object
+	public partial class Rect : Java.Lang.Object
 	{
 		public int Left, Top, Right, Bottom;
 		public Rect() { }
 		public Rect(int left, int top, int right, int bottom) { Set(left, top, right, bottom); }
 		public int Width() => Right - Left;
 		public int Height() => Bottom - Top;
+		public float ExactCenterX() => (Left + Right) * 0.5f;
+		public float ExactCenterY() => (Top + Bottom) * 0.5f;
 		public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
 	}
 
-	public class RectF : Java.Lang.Object
+	public partial class RectF : Java.Lang.Object
 	{
 		public float Left, Top, Right, Bottom;
 		public RectF() { }
@@ -113,7 +115,7 @@ namespace Android.Graphics
 		public bool Contains(float x, float y) => x >= Left && x < Right && y >= Top && y < Bottom;
 	}
 
-	public sealed class Outline : Java.Lang.Object
+	public sealed partial class Outline : Java.Lang.Object
 	{
 		public Rect Rect { get; } = new Rect();
 		public float Radius { get; private set; }
@@ -130,12 +132,13 @@ namespace Android.Graphics
 		public int Width { get; }
 		public int Height { get; }
 		public bool IsRecycled { get; private set; }
+		public int ByteCount => Width * Height * 4;
 		public void Recycle() { IsRecycled = true; }
 
 		public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight);
 		public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height);
 
-		public sealed class Config : Java.Lang.Object
+		public sealed partial class Config : Java.Lang.Object
 		{
 			Config() { }
 			public static Config Argb8888 { get; } = new Config();
@@ -163,18 +166,18 @@ namespace Android.Graphics
 	[Flags]
 	public enum PaintFlags { AntiAlias = 1, Dither = 4, FilterBitmap = 2 }
 
-	public sealed class PorterDuff
+	public sealed partial class PorterDuff
 	{
 		public enum Mode { Clear = 0, Src = 1, Dst = 2, SrcOver = 3, DstOver = 4, SrcIn = 5, DstIn = 6, SrcOut = 7, DstOut = 8, SrcAtop = 9, DstAtop = 10, Xor = 11, Multiply = 13, Screen = 14 }
 	}
 
-	public sealed class PorterDuffXfermode : Java.Lang.Object
+	public sealed partial class PorterDuffXfermode : Java.Lang.Object
 	{
 		public PorterDuffXfermode(PorterDuff.Mode mode) { Mode = mode; }
 		public PorterDuff.Mode Mode { get; }
 	}
 
-	public class Path : Java.Lang.Object
+	public partial class Path : Java.Lang.Object
 	{
 		public void Reset() { }
 		public void AddRoundRect(RectF rect, float[] radii, Direction dir) { }
@@ -190,7 +193,7 @@ namespace Android.Graphics
 	}
 
 	/// <summary>No pixels: drawing calls are accepted and leave nothing.</summary>
-	public class Canvas : Java.Lang.Object
+	public partial class Canvas : Java.Lang.Object
 	{
 		public Canvas() { }
 		public Canvas(Bitmap bitmap) { Width = bitmap.Width; Height = bitmap.Height; }
@@ -204,6 +207,7 @@ namespace Android.Graphics
 		public void Translate(float dx, float dy) { }
 		public void Scale(float sx, float sy) { }
 		public bool ClipPath(Path path) => true;
+		public bool ClipPath(Path path, Region.Op op) => true;
 		public bool ClipOutPath(Path path) => true;
 		public bool ClipRect(RectF rect) => true;
 		public void DrawPath(Path path, Paint paint) { }
@@ -215,7 +219,7 @@ namespace Android.Graphics
 		public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
 	}
 
-	public class Matrix : Java.Lang.Object
+	public partial class Matrix : Java.Lang.Object
 	{
 		readonly float[] values = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
 
@@ -264,21 +268,21 @@ namespace Android.Graphics.Drawables
 		public virtual void Draw(Canvas canvas) { }
 	}
 
-	public sealed class ColorFilter : Java.Lang.Object
+	public sealed partial class ColorFilter : Java.Lang.Object
 	{
 		internal ColorFilter(Color color, PorterDuff.Mode mode) { Color = color; Mode = mode; }
 		public Color Color { get; }
 		public PorterDuff.Mode Mode { get; }
 	}
 
-	public class ColorDrawable : Drawable
+	public partial class ColorDrawable : Drawable
 	{
 		public ColorDrawable() { }
 		public ColorDrawable(Color color) { Color = color; }
 		public Color Color { get; set; }
 	}
 
-	public class BitmapDrawable : Drawable
+	public partial class BitmapDrawable : Drawable
 	{
 		public BitmapDrawable(Resources res, Bitmap bitmap) { Bitmap = bitmap; }
 		public Bitmap Bitmap { get; }
@@ -286,7 +290,7 @@ namespace Android.Graphics.Drawables
 		public override int IntrinsicHeight => Bitmap?.Height ?? -1;
 	}
 
-	public class GradientDrawable : Drawable
+	public partial class GradientDrawable : Drawable
 	{
 		public GradientDrawable() { }
 		public GradientDrawable(Orientation orientation, int[] colors) { GradientOrientation = orientation; Colors = colors; }
@@ -304,6 +308,7 @@ namespace Android.Graphics.Drawables
 		public void SetCornerRadius(float radius) => CornerRadius = radius;
 		public void SetCornerRadii(float[] radii) => CornerRadii = radii;
 		public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = color; }
+		public void SetStroke(int width, Color color, float dashWidth, float dashGap) => SetStroke(width, color);
 		public void SetStroke(int width, ColorStateList colors) { StrokeWidth = width; StrokeColor = new Color(colors?.DefaultColor ?? 0); }
 		public void SetShape(ShapeType shape) => Shape = shape;
 
@@ -312,22 +317,17 @@ namespace Android.Graphics.Drawables
 
 	public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
 
-	public class LayerDrawable : Drawable
+	public partial class LayerDrawable : Drawable
 	{
 		public LayerDrawable(Drawable[] layers) { Layers = layers; }
 		public Drawable[] Layers { get; }
 	}
 
-	public class RippleDrawable : LayerDrawable
+	public partial class RippleDrawable : LayerDrawable
 	{
 		public RippleDrawable(ColorStateList color, Drawable content, Drawable mask) : base(new[] { content }) { RippleColor = color; Content = content; Mask = mask; }
 		public ColorStateList RippleColor { get; }
 		public Drawable Content { get; }
 		public Drawable Mask { get; }
-	}
-
-	public class StateListDrawable : Drawable
-	{
-		public void AddState(int[] stateSet, Drawable drawable) { }
 	}
 }

@@ -8,7 +8,7 @@ using Android.Runtime;
 namespace Android.OS
 {
 	[Register("android/os/Looper", DoNotGenerateAcw = true)]
-	public sealed class Looper : Java.Lang.Object
+	public sealed partial class Looper : Java.Lang.Object
 	{
 		static readonly object mainGate = new object();
 		static Looper main;
@@ -137,7 +137,7 @@ namespace Android.OS
 	}
 
 	[Register("android/os/Handler", DoNotGenerateAcw = true)]
-	public class Handler : Java.Lang.Object
+	public partial class Handler : Java.Lang.Object
 	{
 		readonly Looper looper;
 

@@ -5,7 +5,7 @@ using Android.Runtime;
 namespace Android.Net
 {
 	[Register("android/net/Uri", DoNotGenerateAcw = true)]
-	public sealed class Uri : Java.Lang.Object
+	public sealed partial class Uri : Java.Lang.Object
 	{
 		readonly string text;
 
@@ -33,18 +33,18 @@ namespace Android.Net
 	}
 
 	/// <summary>The device's network: connected by Wi-Fi.</summary>
-	public sealed class ConnectivityManager : Java.Lang.Object
+	public sealed partial class ConnectivityManager : Java.Lang.Object
 	{
 		public Network ActiveNetwork { get; } = new Network();
 		public NetworkCapabilities GetNetworkCapabilities(Network network) => network == null ? null : new NetworkCapabilities();
 	}
 
-	public sealed class Network : Java.Lang.Object { }
+	public sealed partial class Network : Java.Lang.Object { }
 
 	public enum NetCapability { Internet = 12, Validated = 16 }
 	public enum TransportType { Cellular = 0, Wifi = 1, Ethernet = 3 }
 
-	public sealed class NetworkCapabilities : Java.Lang.Object
+	public sealed partial class NetworkCapabilities : Java.Lang.Object
 	{
 		public bool HasCapability(NetCapability capability) => true;
 		public bool HasTransport(TransportType transportType) => transportType == TransportType.Wifi;

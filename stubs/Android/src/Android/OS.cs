@@ -14,6 +14,7 @@ namespace Android.OS
 
 		public bool ContainsKey(string key) => values.ContainsKey(key);
 		public ICollection<string> KeySet() => values.Keys;
+		void Put(string key, object value) => values[key] = value;
 		public void PutString(string key, string value) => values[key] = value;
 		public void PutInt(string key, int value) => values[key] = value;
 		public void PutBoolean(string key, bool value) => values[key] = value;
@@ -33,7 +34,7 @@ namespace Android.OS
 	public enum BuildVersionCodes { Lollipop = 21, M = 23, N = 24, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, Tiramisu = 33 }
 
 	/// <summary>The device: a phone on Android 13.</summary>
-	public static class Build
+	public static partial class Build
 	{
 		public static string Manufacturer => "Google";
 		public static string Model => "Pixel 7";
@@ -42,7 +43,7 @@ namespace Android.OS
 		public static string Product => "panther";
 		public static string Serial => "unknown";
 
-		public static class VERSION
+		public static partial class VERSION
 		{
 			public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
 			public static string Release => "13";

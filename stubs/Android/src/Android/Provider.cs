@@ -4,9 +4,9 @@ using Android.Content;
 
 namespace Android.Provider
 {
-	public static class Settings
+	public static partial class Settings
 	{
-		public static class Secure
+		public static partial class Secure
 		{
 			public const string AndroidId = "android_id";
 

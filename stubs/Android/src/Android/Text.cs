@@ -42,7 +42,7 @@ namespace Android.Text
 
 	public interface IInputFilter : IJavaObject { }
 
-	public class TextChangedEventArgs : EventArgs
+	public partial class TextChangedEventArgs : EventArgs
 	{
 		public TextChangedEventArgs(string text, int start, int before, int after) { Text = text; Start = start; BeforeCount = before; AfterCount = after; }
 		public string Text { get; }
@@ -51,13 +51,13 @@ namespace Android.Text
 		public int AfterCount { get; }
 	}
 
-	public class AfterTextChangedEventArgs : EventArgs
+	public partial class AfterTextChangedEventArgs : EventArgs
 	{
 		public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
 		public IEditable Editable { get; }
 	}
 
-	public class SpannableString : Java.Lang.Object, ISpannable
+	public partial class SpannableString : Java.Lang.Object, ISpannable
 	{
 		protected string text;
 		readonly List<(Java.Lang.Object what, int start, int end)> spans = new List<(Java.Lang.Object, int, int)>();
@@ -75,7 +75,7 @@ namespace Android.Text
 		public override string ToString() => text;
 	}
 
-	public class SpannableStringBuilder : SpannableString, IEditable
+	public partial class SpannableStringBuilder : SpannableString, IEditable
 	{
 		public SpannableStringBuilder(string text) : base(text) { }
 		public SpannableStringBuilder(ICharSequence text) : base(text) { }
@@ -86,11 +86,11 @@ namespace Android.Text
 		public void Clear() => text = "";
 	}
 
-	public static class TextUtils
+	public static partial class TextUtils
 	{
 		public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
 
-		public sealed class TruncateAt : Java.Lang.Object
+		public sealed partial class TruncateAt : Java.Lang.Object
 		{
 			TruncateAt() { }
 			public static TruncateAt End { get; } = new TruncateAt();
@@ -115,7 +115,7 @@ namespace Android.Text.Method
 
 	public interface IMovementMethod : IJavaObject { }
 
-	public class TextKeyListener : Java.Lang.Object, IKeyListener
+	public partial class TextKeyListener : Java.Lang.Object, IKeyListener
 	{
 		public TextKeyListener(Capitalize cap, bool autotext) { Cap = cap; AutoText = autotext; }
 		public Capitalize Cap { get; }
@@ -126,14 +126,14 @@ namespace Android.Text.Method
 		public enum Capitalize { None = 0, Sentences = 1, Words = 2, Characters = 3 }
 	}
 
-	public class DigitsKeyListener : Java.Lang.Object, IKeyListener
+	public partial class DigitsKeyListener : Java.Lang.Object, IKeyListener
 	{
 		public string Accepted { get; private set; }
 		public static DigitsKeyListener GetInstance(string accepted) => new DigitsKeyListener { Accepted = accepted };
 		public InputTypes InputType => InputTypes.ClassNumber;
 	}
 
-	public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
+	public partial class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
 	{
 		public virtual ICharSequence GetTransformationFormatted(ICharSequence source, View view) =>
 			new Java.Lang.String(new string('\u2022', source?.Length() ?? 0));
@@ -141,13 +141,13 @@ namespace Android.Text.Method
 		public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
 	}
 
-	public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
+	public partial class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
 	{
 		public ICharSequence GetTransformationFormatted(ICharSequence source, View view) => source;
 		public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
 	}
 
-	public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
+	public partial class LinkMovementMethod : Java.Lang.Object, IMovementMethod
 	{
 		public static LinkMovementMethod Instance { get; } = new LinkMovementMethod();
 	}
@@ -155,22 +155,19 @@ namespace Android.Text.Method
 
 namespace Android.Text.Style
 {
-	public class ForegroundColorSpan : Java.Lang.Object
+	public partial class ForegroundColorSpan : Java.Lang.Object
 	{
 		public ForegroundColorSpan(Android.Graphics.Color color) { ForegroundColor = color; }
 		public Android.Graphics.Color ForegroundColor { get; }
 	}
 
-	public class StyleSpan : Java.Lang.Object
+	public partial class StyleSpan : Java.Lang.Object
 	{
 		public StyleSpan(Android.Graphics.TypefaceStyle style) { Style = style; }
 		public Android.Graphics.TypefaceStyle Style { get; }
 	}
 
-	public class UnderlineSpan : Java.Lang.Object { }
-	public class StrikethroughSpan : Java.Lang.Object { }
-
-	public class AbsoluteSizeSpan : Java.Lang.Object
+	public partial class AbsoluteSizeSpan : Java.Lang.Object
 	{
 		public AbsoluteSizeSpan(int size, bool dip) { Size = size; Dip = dip; }
 		public int Size { get; }

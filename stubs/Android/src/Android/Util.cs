@@ -15,7 +15,7 @@ namespace Android.Util
 	}
 
 	[Register("android/util/DisplayMetrics", DoNotGenerateAcw = true)]
-	public class DisplayMetrics : Java.Lang.Object
+	public partial class DisplayMetrics : Java.Lang.Object
 	{
 		public float Density;
 		public float ScaledDensity;
@@ -26,7 +26,7 @@ namespace Android.Util
 		public float Ydpi;
 	}
 
-	public class TypedValue : Java.Lang.Object
+	public partial class TypedValue : Java.Lang.Object
 	{
 		public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit switch
 		{

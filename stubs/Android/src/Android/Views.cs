@@ -20,8 +20,6 @@ namespace Android.Views
 	public enum ImportantForAccessibility { Auto = 0, Yes = 1, No = 2, NoHideDescendants = 4 }
 	public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
 	public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
-	public enum SystemUiFlags { Visible = 0, LightStatusBar = 8192, LightNavigationBar = 16 }
-
 	[Flags]
 	public enum GravityFlags
 	{
@@ -37,6 +35,7 @@ namespace Android.Views
 	[Register("android/view/View", DoNotGenerateAcw = true)]
 	public partial class View : Java.Lang.Object
 	{
+		public const int NoId = -1;
 		static int nextId = 0x00ff0000;
 		Context context;
 		ViewStates visibility;
@@ -71,7 +70,7 @@ namespace Android.Views
 		public float ScaleX { get; set; } = 1;
 		public float ScaleY { get; set; } = 1;
 		public float Elevation { get; set; }
-		public bool Enabled { get; set; } = true;
+		public virtual bool Enabled { get; set; } = true;
 		public bool Clickable { get; set; }
 		public bool LongClickable { get; set; }
 		public bool Focusable { get; set; }
@@ -247,7 +246,14 @@ namespace Android.Views
 					group.GetChildAt(i).Attach(attached);
 		}
 
-		public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
+		/// <summary>The view with this id; in an inflated layout, made as a <typeparamref name="T"/> when first looked up.</summary>
+		public T FindViewById<T>(int id) where T : View
+		{
+			var found = FindViewById(id);
+			if (found == null && InflatedLayout.Within(this) is { } layout)
+				found = layout.Make<T>(id);
+			return (T)found;
+		}
 
 		public virtual View FindViewById(int id)
 		{
@@ -264,7 +270,7 @@ namespace Android.Views
 
 		public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
-		public class MeasureSpec
+		public partial class MeasureSpec
 		{
 			public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | (int)mode;
 			public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
@@ -276,38 +282,38 @@ namespace Android.Views
 		public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
 		public interface IOnClickListener : IJavaObject { void OnClick(View v); }
 
-		public class TouchEventArgs : EventArgs
+		public partial class TouchEventArgs : EventArgs
 		{
 			public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
 			public bool Handled { get; set; }
 			public MotionEvent Event { get; }
 		}
 
-		public class LongClickEventArgs : EventArgs
+		public partial class LongClickEventArgs : EventArgs
 		{
 			public LongClickEventArgs(bool handled) { Handled = handled; }
 			public bool Handled { get; set; }
 		}
 
-		public class FocusChangeEventArgs : EventArgs
+		public partial class FocusChangeEventArgs : EventArgs
 		{
 			public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
 			public bool HasFocus { get; }
 		}
 
-		public class ViewAttachedToWindowEventArgs : EventArgs
+		public partial class ViewAttachedToWindowEventArgs : EventArgs
 		{
 			public ViewAttachedToWindowEventArgs(View attachedView) { AttachedView = attachedView; }
 			public View AttachedView { get; }
 		}
 
-		public class ViewDetachedFromWindowEventArgs : EventArgs
+		public partial class ViewDetachedFromWindowEventArgs : EventArgs
 		{
 			public ViewDetachedFromWindowEventArgs(View detachedView) { DetachedView = detachedView; }
 			public View DetachedView { get; }
 		}
 
-		public class LayoutChangeEventArgs : EventArgs
+		public partial class LayoutChangeEventArgs : EventArgs
 		{
 			public LayoutChangeEventArgs(int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
 			{
@@ -399,7 +405,7 @@ namespace Android.Views
 
 		protected override void OnLayout(bool changed, int l, int t, int r, int b) { }
 
-		public class LayoutParams : Java.Lang.Object
+		public partial class LayoutParams : Java.Lang.Object
 		{
 			public const int MatchParent = -1;
 			public const int WrapContent = -2;
@@ -410,7 +416,7 @@ namespace Android.Views
 			public int Height { get; set; }
 		}
 
-		public class MarginLayoutParams : LayoutParams
+		public partial class MarginLayoutParams : LayoutParams
 		{
 			public MarginLayoutParams(int width, int height) : base(width, height) { }
 			public MarginLayoutParams(LayoutParams source) : base(source) { }
@@ -422,7 +428,7 @@ namespace Android.Views
 		}
 	}
 
-	public sealed class ViewPropertyAnimator : Java.Lang.Object
+	public sealed partial class ViewPropertyAnimator : Java.Lang.Object
 	{
 		readonly View view;
 		readonly List<Action> changes = new List<Action>();
@@ -430,17 +436,17 @@ namespace Android.Views
 
 		internal ViewPropertyAnimator(View view) { this.view = view; }
 
-		public ViewPropertyAnimator Alpha(float value) { changes.Add(() => view.Alpha = value); return Start(); }
-		public ViewPropertyAnimator TranslationY(float value) { changes.Add(() => view.TranslationY = value); return Start(); }
-		public ViewPropertyAnimator TranslationX(float value) { changes.Add(() => view.TranslationX = value); return Start(); }
-		public ViewPropertyAnimator ScaleX(float value) { changes.Add(() => view.ScaleX = value); return Start(); }
-		public ViewPropertyAnimator ScaleY(float value) { changes.Add(() => view.ScaleY = value); return Start(); }
+		public ViewPropertyAnimator Alpha(float value) { changes.Add(() => view.Alpha = value); return Begin(); }
+		public ViewPropertyAnimator TranslationY(float value) { changes.Add(() => view.TranslationY = value); return Begin(); }
+		public ViewPropertyAnimator TranslationX(float value) { changes.Add(() => view.TranslationX = value); return Begin(); }
+		public ViewPropertyAnimator ScaleX(float value) { changes.Add(() => view.ScaleX = value); return Begin(); }
+		public ViewPropertyAnimator ScaleY(float value) { changes.Add(() => view.ScaleY = value); return Begin(); }
 		public ViewPropertyAnimator SetDuration(long duration) => this;
 		public ViewPropertyAnimator SetStartDelay(long delay) => this;
 		public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable runnable) { endAction = runnable.Run; return this; }
 		public ViewPropertyAnimator WithEndAction(Action action) { endAction = action; return this; }
 
-		ViewPropertyAnimator Start()
+		ViewPropertyAnimator Begin()
 		{
 			view.Post(() => {
 				foreach (var change in changes.ToArray())
@@ -453,13 +459,14 @@ namespace Android.Views
 		}
 
 		public void Cancel() { changes.Clear(); endAction = null; }
+		public void Start() { }
 	}
 
-	public sealed class MotionEvent : Java.Lang.Object
+	public sealed partial class MotionEvent : Java.Lang.Object
 	{
 		MotionEvent(MotionEventActions action, float x, float y, long time) { Action = action; X = x; Y = y; EventTime = time; }
 
-		public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) => new MotionEvent(action, x, y, eventTime);
+		public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) => new MotionEvent(action, x, y, eventTime) { DownTime = downTime, MetaState = metaState };
 		public MotionEventActions Action { get; private set; }
 		public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
 		public float X { get; private set; }
@@ -478,14 +485,14 @@ namespace Android.Views
 
 	public enum MetaKeyStates { None = 0 }
 
-	public sealed class KeyEvent : Java.Lang.Object
+	public sealed partial class KeyEvent : Java.Lang.Object
 	{
 		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
 		public KeyEventActions Action { get; }
 		public Keycode KeyCode { get; }
 	}
 
-	public sealed class ViewTreeObserver : Java.Lang.Object
+	public sealed partial class ViewTreeObserver : Java.Lang.Object
 	{
 		readonly List<IOnGlobalLayoutListener> layoutListeners = new List<IOnGlobalLayoutListener>();
 
@@ -500,9 +507,24 @@ namespace Android.Views
 		}
 
 		public interface IOnGlobalLayoutListener : IJavaObject { void OnGlobalLayout(); }
+
+		public event EventHandler<PreDrawEventArgs> PreDraw;
+
+		public bool DispatchOnPreDraw()
+		{
+			var args = new PreDrawEventArgs(true);
+			PreDraw?.Invoke(this, args);
+			return args.Handled;
+		}
+
+		public partial class PreDrawEventArgs : EventArgs
+		{
+			public PreDrawEventArgs(bool handled) { Handled = handled; }
+			public bool Handled { get; set; }
+		}
 	}
 
-	public abstract class ViewOutlineProvider : Java.Lang.Object
+	public abstract partial class ViewOutlineProvider : Java.Lang.Object
 	{
 		public static ViewOutlineProvider Background { get; } = new BackgroundProvider();
 		public abstract void GetOutline(View view, Outline outline);
@@ -513,7 +535,7 @@ namespace Android.Views
 		}
 	}
 
-	public class LayoutInflater : Java.Lang.Object
+	public partial class LayoutInflater : Java.Lang.Object
 	{
 		readonly Context context;
 
@@ -536,27 +558,38 @@ namespace Android.Views
 	}
 
 	/// <summary>The view tree of an inflated layout resource.</summary>
-	public sealed class InflatedLayout : ViewGroup
+	public sealed partial class InflatedLayout : ViewGroup
 	{
 		public InflatedLayout(Context context, int layoutResource) : base(context) { LayoutResource = layoutResource; }
 
 		public int LayoutResource { get; }
 
-		public override View FindViewById(int id) => base.FindViewById(id);
-
-		/// <summary>The child view with this id, made as a <typeparamref name="T"/> when the layout first gives it out.</summary>
-		public new T FindViewById<T>(int id) where T : View
+		/// <summary>The inflated layout that is this view, or that was inflated into it (attached to it as root).</summary>
+		internal static InflatedLayout Within(View view)
 		{
-			if (base.FindViewById(id) is T found)
-				return found;
-			var view = (T)Activator.CreateInstance(typeof(T), Context);
+			if (view is InflatedLayout layout)
+				return layout;
+			if (view is ViewGroup group)
+				for (var i = 0; i < group.ChildCount; i++)
+					if (group.GetChildAt(i) is InflatedLayout inner)
+						return inner;
+			return null;
+		}
+
+		/// <summary>The layout's view with this id, made as a <typeparamref name="T"/> when the layout first gives it out.</summary>
+		internal View Make<T>(int id) where T : View
+		{
+			var type = typeof(T);
+			var view = (View)(type.GetConstructor(new[] { typeof(Context) }) != null
+				? Activator.CreateInstance(type, Context)
+				: Activator.CreateInstance(type, true));
 			view.Id = id;
 			AddView(view);
 			return view;
 		}
 	}
 
-	public abstract class ActionMode : Java.Lang.Object
+	public abstract partial class ActionMode : Java.Lang.Object
 	{
 		public abstract void Finish();
 
@@ -568,7 +601,7 @@ namespace Android.Views
 			bool OnPrepareActionMode(ActionMode mode, IMenu menu);
 		}
 
-		public abstract class Callback2 : Java.Lang.Object, ICallback
+		public abstract partial class Callback2 : Java.Lang.Object, ICallback
 		{
 			public abstract bool OnActionItemClicked(ActionMode mode, IMenuItem item);
 			public abstract bool OnCreateActionMode(ActionMode mode, IMenu menu);
@@ -590,22 +623,40 @@ namespace Android.Views
 
 	public interface IMenuItem : IJavaObject
 	{
+		IMenuItem SetVisible(bool visible);
 		int ItemId { get; }
 		string TitleFormatted { get; }
 	}
 
-	public class GestureDetector : Java.Lang.Object
+	public partial class GestureDetector : Java.Lang.Object
 	{
 		readonly IOnGestureListener listener;
 
 		public GestureDetector(Context context, IOnGestureListener listener) { this.listener = listener; }
 
-		public bool OnTouchEvent(MotionEvent e) => e.Action switch
+		long lastUpTime = long.MinValue;
+
+		/// <summary>A down then up is a tap; two taps within 300 ms are a double tap.</summary>
+		public bool OnTouchEvent(MotionEvent e)
 		{
-			MotionEventActions.Down => listener.OnDown(e),
-			MotionEventActions.Up => listener.OnSingleTapUp(e) | (listener is IOnDoubleTapListener d && d.OnSingleTapConfirmed(e)),
-			_ => false,
-		};
+			switch (e.Action) {
+			case MotionEventActions.Down:
+				return listener.OnDown(e);
+			case MotionEventActions.Up:
+				var handled = listener.OnSingleTapUp(e);
+				if (listener is IOnDoubleTapListener d) {
+					if (e.EventTime - lastUpTime <= 300) {
+						lastUpTime = long.MinValue;
+						return d.OnDoubleTap(e) | handled;
+					}
+					lastUpTime = e.EventTime;
+					handled |= d.OnSingleTapConfirmed(e);
+				}
+				return handled;
+			default:
+				return false;
+			}
+		}
 
 		public interface IOnGestureListener : IJavaObject
 		{
@@ -624,7 +675,7 @@ namespace Android.Views
 			bool OnSingleTapConfirmed(MotionEvent e);
 		}
 
-		public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
+		public partial class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
 		{
 			public virtual bool OnDown(MotionEvent e) => false;
 			public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
@@ -638,7 +689,7 @@ namespace Android.Views
 		}
 	}
 
-	public sealed class VelocityTracker : Java.Lang.Object
+	public sealed partial class VelocityTracker : Java.Lang.Object
 	{
 		readonly List<(float x, float y, long t)> points = new List<(float, float, long)>();
 
@@ -665,7 +716,7 @@ namespace Android.Views
 		}
 	}
 
-	public sealed class Window : Java.Lang.Object
+	public sealed partial class Window : Java.Lang.Object
 	{
 		public View DecorView { get; internal set; }
 		public int StatusBarColor { get; private set; }
@@ -696,7 +747,7 @@ namespace Android.Views.InputMethods
 	[Flags]
 	public enum ShowFlags { Implicit = 1, Forced = 2 }
 
-	public sealed class InputMethodManager : Java.Lang.Object
+	public sealed partial class InputMethodManager : Java.Lang.Object
 	{
 		public bool IsAcceptingText { get; private set; }
 		public bool IsActive => IsAcceptingText;

@@ -10,7 +10,7 @@ using Android.Util;
 
 namespace Android.Webkit
 {
-	public class WebView : Android.Widget.FrameLayout
+	public partial class WebView : Android.Widget.FrameLayout
 	{
 		readonly Dictionary<string, Java.Lang.Object> javascriptInterfaces = new Dictionary<string, Java.Lang.Object>();
 		readonly List<string> history = new List<string>();
@@ -76,7 +76,10 @@ namespace Android.Webkit
 		}
 	}
 
-	public class WebSettings : Java.Lang.Object
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed partial class JavascriptInterfaceAttribute : Attribute { }
+
+	public partial class WebSettings : Java.Lang.Object
 	{
 		public bool JavaScriptEnabled { get; set; }
 		public bool DomStorageEnabled { get; set; }
@@ -112,7 +115,7 @@ namespace Android.Webkit
 		public IDictionary<string, string> RequestHeaders { get; } = new Dictionary<string, string>();
 	}
 
-	public abstract class WebResourceError : Java.Lang.Object
+	public abstract partial class WebResourceError : Java.Lang.Object
 	{
 		public abstract ClientError ErrorCode { get; }
 		public abstract Java.Lang.ICharSequence DescriptionFormatted { get; }
@@ -121,7 +124,7 @@ namespace Android.Webkit
 
 	public enum ClientError { Unknown = -1, HostLookup = -2, Connect = -6, Timeout = -8, BadUrl = -12 }
 
-	public class WebResourceResponse : Java.Lang.Object
+	public partial class WebResourceResponse : Java.Lang.Object
 	{
 		public WebResourceResponse(string mimeType, string encoding, System.IO.Stream data) { MimeType = mimeType; Encoding = encoding; Data = data; }
 		public string MimeType { get; }
@@ -129,7 +132,7 @@ namespace Android.Webkit
 		public System.IO.Stream Data { get; }
 	}
 
-	public class WebViewClient : Java.Lang.Object
+	public partial class WebViewClient : Java.Lang.Object
 	{
 		public WebViewClient() { }
 		protected WebViewClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
@@ -140,7 +143,7 @@ namespace Android.Webkit
 		public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
 	}
 
-	public class WebChromeClient : Java.Lang.Object
+	public partial class WebChromeClient : Java.Lang.Object
 	{
 	}
 
@@ -150,7 +153,7 @@ namespace Android.Webkit
 	}
 
 	/// <summary>The browser's cookies, by URL.</summary>
-	public class CookieManager : Java.Lang.Object
+	public partial class CookieManager : Java.Lang.Object
 	{
 		readonly Dictionary<string, List<string>> cookies = new Dictionary<string, List<string>>();
 

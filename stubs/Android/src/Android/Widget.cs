@@ -14,14 +14,14 @@ using Android.Views.InputMethods;
 
 namespace Android.Widget
 {
-	public class FrameLayout : ViewGroup
+	public partial class FrameLayout : ViewGroup
 	{
 		public FrameLayout(Context context) : base(context) { }
 		public FrameLayout(Context context, IAttributeSet attrs) : base(context) { }
 		public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context) { }
 		protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-		public new class LayoutParams : MarginLayoutParams
+		public new partial class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 			public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
@@ -29,13 +29,13 @@ namespace Android.Widget
 		}
 	}
 
-	public class RelativeLayout : ViewGroup
+	public partial class RelativeLayout : ViewGroup
 	{
 		public RelativeLayout(Context context) : base(context) { }
 		public RelativeLayout(Context context, IAttributeSet attrs) : base(context) { }
 		protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-		public new class LayoutParams : MarginLayoutParams
+		public new partial class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 			public void AddRule(LayoutRules verb) { }
@@ -45,14 +45,14 @@ namespace Android.Widget
 
 	public enum LayoutRules { AlignParentTop = 10, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15, Below = 3, Above = 2 }
 
-	public class LinearLayout : ViewGroup
+	public partial class LinearLayout : ViewGroup
 	{
 		public LinearLayout(Context context) : base(context) { }
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context) { }
 		protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 		public Orientation Orientation { get; set; }
 
-		public new class LayoutParams : MarginLayoutParams
+		public new partial class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
 			public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
@@ -63,7 +63,7 @@ namespace Android.Widget
 
 	public enum Orientation { Horizontal = 0, Vertical = 1 }
 
-	public class ScrollView : FrameLayout
+	public partial class ScrollView : FrameLayout
 	{
 		public ScrollView(Context context) : base(context) { }
 		public int ScrollY { get; private set; }
@@ -72,7 +72,7 @@ namespace Android.Widget
 	}
 
 	[Register("android/widget/TextView", DoNotGenerateAcw = true)]
-	public class TextView : View
+	public partial class TextView : View
 	{
 		string text = "";
 		readonly System.Collections.Generic.List<ITextWatcher> watchers = new System.Collections.Generic.List<ITextWatcher>();
@@ -130,6 +130,7 @@ namespace Android.Widget
 
 		public void SetText(string value) => SetTextCore(value ?? "");
 		public void SetText(Java.Lang.ICharSequence value, BufferType type) => SetTextCore(value?.ToString() ?? "");
+		public void SetText(string value, BufferType type) => SetTextCore(value ?? "");
 		public void SetText(int resid) => SetTextCore(Resources.GetString(resid));
 
 		void SetTextCore(string value)
@@ -152,6 +153,7 @@ namespace Android.Widget
 		}
 
 		protected virtual void OnTextChanged(Java.Lang.ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
+		public virtual bool OnKeyPreIme(Keycode keyCode, KeyEvent e) => false;
 
 		public void Append(string more) => SetText(text + more);
 		public void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
@@ -192,7 +194,7 @@ namespace Android.Widget
 			bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e);
 		}
 
-		public class EditorActionEventArgs : EventArgs
+		public partial class EditorActionEventArgs : EventArgs
 		{
 			public EditorActionEventArgs(bool handled, TextView v, ImeAction actionId, KeyEvent e) { Handled = handled; ActionId = actionId; Event = e; }
 			public bool Handled { get; set; }
@@ -201,26 +203,27 @@ namespace Android.Widget
 		}
 	}
 
-	public class EditText : TextView
+	public partial class EditText : TextView
 	{
 		public EditText(Context context) : base(context) { Focusable = true; FocusableInTouchMode = true; }
 		public EditText(Context context, IAttributeSet attrs) : this(context) { }
 		public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
 		protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
+		public override bool OnCheckIsTextEditor() => true;
 		public void SetSelection(int index) => Select(index, index);
 		public void SetSelection(int start, int stop) => Select(start, stop);
 		public void SelectAll() => Select(0, Text.Length);
 	}
 
-	public class Button : TextView
+	public partial class Button : TextView
 	{
 		public Button(Context context) : base(context) { Clickable = true; }
 		public Button(Context context, IAttributeSet attrs) : this(context) { }
 		protected Button(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 	}
 
-	public abstract class CompoundButton : Button, ICheckable
+	public abstract partial class CompoundButton : Button, ICheckable
 	{
 		bool isChecked;
 
@@ -251,7 +254,7 @@ namespace Android.Widget
 			return base.PerformClick();
 		}
 
-		public class CheckedChangeEventArgs : EventArgs
+		public partial class CheckedChangeEventArgs : EventArgs
 		{
 			public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
 			public bool IsChecked { get; }
@@ -264,14 +267,14 @@ namespace Android.Widget
 		void Toggle();
 	}
 
-	public class CheckBox : CompoundButton
+	public partial class CheckBox : CompoundButton
 	{
 		public CheckBox(Context context) : base(context) { }
 		protected CheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 	}
 
 	[Register("android/widget/ImageView", DoNotGenerateAcw = true)]
-	public class ImageView : View
+	public partial class ImageView : View
 	{
 		public ImageView(Context context) : base(context) { }
 		public ImageView(Context context, IAttributeSet attrs) : base(context) { }
@@ -309,7 +312,7 @@ namespace Android.Widget
 		public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
 		public void ClearColorFilter() { }
 
-		public sealed class ScaleType : Java.Lang.Object
+		public sealed partial class ScaleType : Java.Lang.Object
 		{
 			readonly string name;
 			ScaleType(string name) { this.name = name; }
@@ -323,13 +326,13 @@ namespace Android.Widget
 		}
 	}
 
-	public class ImageButton : ImageView
+	public partial class ImageButton : ImageView
 	{
 		public ImageButton(Context context) : base(context) { Clickable = true; }
 		protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 	}
 
-	public class ProgressBar : View
+	public partial class ProgressBar : View
 	{
 		public ProgressBar(Context context) : base(context) { }
 		public ProgressBar(Context context, IAttributeSet attrs) : base(context) { }
@@ -339,7 +342,7 @@ namespace Android.Widget
 		public ColorStateList IndeterminateTintList { get; set; }
 	}
 
-	public class Toast : Java.Lang.Object
+	public partial class Toast : Java.Lang.Object
 	{
 		readonly string text;
 		Toast(string text) { this.text = text; }

@@ -18,7 +18,7 @@ using Xamarin.Forms.Platform.Android;
 
 namespace Xamarin.Forms
 {
-	public static class Forms
+	public static partial class Forms
 	{
 		public static Context Context { get; private set; }
 		public static bool IsInitialized { get; private set; }
@@ -34,11 +34,30 @@ namespace Xamarin.Forms
 			Device.Info = new AndroidDeviceInfo(activity);
 			Device.SetIdiom(TargetIdiom.Phone);
 			Ticker.SetDefault(new AndroidTicker());
+			RegisterStockRenderers();
 			Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
 			IsInitialized = true;
 		}
 
 		public static void SetFlags(params string[] flags) => Device.SetFlags(flags);
+
+		/// <summary>The platform's own renderers; the app's [ExportRenderer]s registered after them take their place.</summary>
+		static void RegisterStockRenderers()
+		{
+			var r = Registrar.Registered;
+			r.Register(typeof(Label), typeof(Platform.Android.FastRenderers.LabelRenderer));
+			r.Register(typeof(Image), typeof(Platform.Android.FastRenderers.ImageRenderer));
+			r.Register(typeof(ImageButton), typeof(ImageButtonRenderer));
+			r.Register(typeof(Entry), typeof(EntryRenderer));
+			r.Register(typeof(Editor), typeof(EditorRenderer));
+			r.Register(typeof(Picker), typeof(PickerRenderer));
+			r.Register(typeof(CheckBox), typeof(CheckBoxRenderer));
+			r.Register(typeof(WebView), typeof(WebViewRenderer));
+			r.Register(typeof(ScrollView), typeof(ScrollViewRenderer));
+			r.Register(typeof(CollectionView), typeof(CollectionViewRenderer));
+			r.Register(typeof(CarouselView), typeof(CollectionViewRenderer));
+			r.Register(typeof(Page), typeof(PageRenderer));
+		}
 	}
 }
 

@@ -12,7 +12,7 @@ using AView = Android.Views.View;
 namespace Xamarin.Forms
 {
 	[AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-	public sealed class ExportRendererAttribute : HandlerAttribute
+	public sealed partial class ExportRendererAttribute : HandlerAttribute
 	{
 		public ExportRendererAttribute(Type handler, Type target) : base(handler, target) { }
 		public ExportRendererAttribute(Type handler, Type target, Type[] supportedVisuals) : base(handler, target, supportedVisuals) { }
@@ -21,7 +21,7 @@ namespace Xamarin.Forms
 
 namespace Xamarin.Forms.Platform.Android
 {
-	public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
+	public partial class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
 	{
 		public ElementChangedEventArgs(TElement oldElement, TElement newElement)
 		{
@@ -33,7 +33,7 @@ namespace Xamarin.Forms.Platform.Android
 		public TElement NewElement { get; }
 	}
 
-	public class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
+	public partial class VisualElementChangedEventArgs : ElementChangedEventArgs<VisualElement>
 	{
 		public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
 	}
@@ -49,11 +49,31 @@ namespace Xamarin.Forms.Platform.Android
 		void UpdateLayout();
 	}
 
-	public abstract class VisualElementRenderer<TElement> : FormsViewGroup, IVisualElementRenderer, IEffectControlProvider
+	public abstract partial class VisualElementRenderer<TElement> : FormsViewGroup, IVisualElementRenderer, IEffectControlProvider
 		where TElement : VisualElement
 	{
 		protected VisualElementRenderer(Context context) : base(context) { }
 		protected VisualElementRenderer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		VisualElementPackager packager;
+
+		/// <summary>Whether child elements get renderers made for them automatically.</summary>
+		protected bool AutoPackage { get; set; } = true;
+
+		/// <summary>A page appears when its view is attached to the window, and disappears when detached.</summary>
+		protected override void OnAttachedToWindow()
+		{
+			base.OnAttachedToWindow();
+			if (Element is Page page)
+				page.SendAppearing();
+		}
+
+		protected override void OnDetachedFromWindow()
+		{
+			base.OnDetachedFromWindow();
+			if (Element is Page page)
+				page.SendDisappearing();
+		}
 
 		public TElement Element { get; private set; }
 		VisualElement IVisualElementRenderer.Element => Element;
@@ -68,12 +88,18 @@ namespace Xamarin.Forms.Platform.Android
 		public void SetElement(TElement element)
 		{
 			var oldElement = Element;
-			if (oldElement != null)
+			if (oldElement != null) {
 				oldElement.PropertyChanged -= SendPropertyChanged;
+				oldElement.FocusChangeRequested -= SendFocusChangeRequested;
+			}
 			Element = element;
-			if (element != null)
+			if (element != null) {
 				element.PropertyChanged += SendPropertyChanged;
+				element.FocusChangeRequested += SendFocusChangeRequested;
+			}
 			OnElementChanged(new ElementChangedEventArgs<TElement>(oldElement, element));
+			packager?.Dispose();
+			packager = AutoPackage && element != null ? new VisualElementPackager(this, element) : null;
 			if (element != null)
 				element.EffectControlProvider = this;
 			ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(oldElement, element));
@@ -85,6 +111,19 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			OnElementPropertyChanged(sender, e);
 			ElementPropertyChanged?.Invoke(this, e);
+		}
+
+		void SendFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e) => OnFocusChangeRequested(sender, e);
+
+		/// <summary>The element asked for focus (Focus/Unfocus): the native view takes or drops it.</summary>
+		protected virtual void OnFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e)
+		{
+			if (e.Focus)
+				e.Result = RequestFocus();
+			else {
+				ClearFocus();
+				e.Result = true;
+			}
 		}
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e) { }
@@ -107,6 +146,8 @@ namespace Xamarin.Forms.Platform.Android
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && Element != null) {
+				packager?.Dispose();
+				packager = null;
 				Element.PropertyChanged -= SendPropertyChanged;
 				if (Platform.GetRenderer(Element) == this)
 					Platform.SetRenderer(Element, null);
@@ -115,15 +156,17 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	public abstract class ViewRenderer : ViewRenderer<View, AView>
+	public abstract partial class ViewRenderer : ViewRenderer<View, AView>
 	{
 		protected ViewRenderer(Context context) : base(context) { }
 	}
 
-	public abstract class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>
+	public abstract partial class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>
 		where TView : View where TNativeView : AView
 	{
-		protected ViewRenderer(Context context) : base(context) { }
+		protected ViewRenderer(Context context) : base(context) { AutoPackage = false; }
+		[Obsolete("This constructor is obsolete as of version 2.5. Please use ViewRenderer(Context) instead.")]
+		protected ViewRenderer() : base(Forms.Context) { AutoPackage = false; }
 		protected ViewRenderer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		public TNativeView Control { get; private set; }
@@ -145,6 +188,17 @@ namespace Xamarin.Forms.Platform.Android
 			effect.SetControl(Control ?? (AView)this);
 		}
 
+		protected override void OnFocusChangeRequested(object sender, VisualElement.FocusRequestArgs e)
+		{
+			var view = Control ?? (AView)this;
+			if (e.Focus)
+				e.Result = view.RequestFocus();
+			else {
+				view.ClearFocus();
+				e.Result = true;
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -153,24 +207,26 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	public abstract class PlatformEffect : PlatformEffect<ViewGroup, AView>
+	public abstract partial class PlatformEffect : PlatformEffect<ViewGroup, AView>
 	{
 	}
 }
 
 namespace Xamarin.Forms.Platform.Android.AppCompat
 {
-	public abstract class ViewRenderer<TView, TNativeView> : Xamarin.Forms.Platform.Android.ViewRenderer<TView, TNativeView>
+	public abstract partial class ViewRenderer<TView, TNativeView> : Xamarin.Forms.Platform.Android.ViewRenderer<TView, TNativeView>
 		where TView : View where TNativeView : AView
 	{
 		protected ViewRenderer(Context context) : base(context) { }
+		[Obsolete("This constructor is obsolete as of version 2.5. Please use ViewRenderer(Context) instead.")]
+		protected ViewRenderer() : base(Forms.Context) { }
 	}
 }
 
 namespace Xamarin.Forms.Platform.Android
 {
 	/// <summary>Stand-in for FormsViewGroup: the view group that renderers derive from.</summary>
-	public class FormsViewGroup : ViewGroup
+	public partial class FormsViewGroup : ViewGroup
 	{
 		public FormsViewGroup(Context context) : base(context) { }
 		protected FormsViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }

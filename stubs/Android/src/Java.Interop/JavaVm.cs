@@ -14,7 +14,7 @@ namespace Java.Interop
 {
 	/// <summary>Marks a C# class as the Java-side class of a bound library.</summary>
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface, Inherited = false)]
-	public sealed class JavaClassAttribute : Attribute
+	public sealed partial class JavaClassAttribute : Attribute
 	{
 		public JavaClassAttribute(string name) { Name = name; }
 		public string Name { get; }
@@ -23,14 +23,14 @@ namespace Java.Interop
 
 	/// <summary>Marks a Java-side method, constructor (name "&lt;init&gt;"), field or property.</summary>
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Field | AttributeTargets.Property)]
-	public sealed class JavaMemberAttribute : Attribute
+	public sealed partial class JavaMemberAttribute : Attribute
 	{
 		public JavaMemberAttribute(string name, string signature) { Name = name; Signature = signature; }
 		public string Name { get; }
 		public string Signature { get; }
 	}
 
-	public sealed class JavaClass
+	public sealed partial class JavaClass
 	{
 		internal JavaClass(string name, Type type) { Name = name; Type = type; }
 		public string Name { get; }
@@ -44,7 +44,7 @@ namespace Java.Interop
 		public string Signature { get; }
 	}
 
-	public static class JavaVm
+	public static partial class JavaVm
 	{
 		static readonly object gate = new object();
 		static readonly Dictionary<IntPtr, object> objects = new Dictionary<IntPtr, object>();

@@ -10,7 +10,7 @@ namespace Java.Interop
 		JniPeerMembers JniPeerMembers { get; }
 	}
 
-	public sealed class JniType
+	public sealed partial class JniType
 	{
 		internal JniType(JavaClass cls)
 		{
@@ -23,7 +23,7 @@ namespace Java.Interop
 		public JniObjectReference PeerReference { get; }
 	}
 
-	public class JniPeerMembers
+	public partial class JniPeerMembers
 	{
 		JniType type;
 
@@ -96,7 +96,7 @@ namespace Java.Interop
 		public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => new JniObjectReference(JavaVm.Ref(Invoke(encodedMember, parameters)));
 	}
 
-	public sealed class JniInstanceFields
+	public sealed partial class JniInstanceFields
 	{
 		readonly JniPeerMembers members;
 
@@ -126,7 +126,7 @@ namespace Java.Interop
 		public void SetValue(string encodedMember, IJavaPeerable self, double value) => Set(encodedMember, self, value);
 	}
 
-	public sealed class JniStaticFields
+	public sealed partial class JniStaticFields
 	{
 		readonly JniPeerMembers members;
 
@@ -142,7 +142,7 @@ namespace Java.Interop
 
 namespace Android.Runtime
 {
-	public class XAPeerMembers : Java.Interop.JniPeerMembers
+	public partial class XAPeerMembers : Java.Interop.JniPeerMembers
 	{
 		public XAPeerMembers(string jniPeerTypeName, System.Type managedPeerType) : base(jniPeerTypeName, managedPeerType)
 		{

@@ -7,7 +7,7 @@ using Java.Interop;
 namespace Java.Lang
 {
 	[Register("java/lang/String", DoNotGenerateAcw = true)]
-	public sealed class String : Object, ICharSequence
+	public sealed partial class String : Object, ICharSequence
 	{
 		public String(string value) : base(JavaVm.Ref(value), JniHandleOwnership.TransferLocalRef) { }
 		internal String(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -20,7 +20,7 @@ namespace Java.Lang
 	}
 
 	[Register("java/lang/Number", DoNotGenerateAcw = true)]
-	public abstract class Number : Object
+	public abstract partial class Number : Object
 	{
 		protected Number(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 		protected object Value => JavaVm.Deref(Handle);
@@ -32,7 +32,7 @@ namespace Java.Lang
 	}
 
 	[Register("java/lang/Integer", DoNotGenerateAcw = true)]
-	public sealed class Integer : Number
+	public sealed partial class Integer : Number
 	{
 		public Integer(int value) : base(JavaVm.Ref(value), JniHandleOwnership.TransferLocalRef) { }
 		internal Integer(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -40,7 +40,7 @@ namespace Java.Lang
 	}
 
 	[Register("java/lang/Long", DoNotGenerateAcw = true)]
-	public sealed class Long : Number
+	public sealed partial class Long : Number
 	{
 		public Long(long value) : base(JavaVm.Ref(value), JniHandleOwnership.TransferLocalRef) { }
 		internal Long(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -48,7 +48,7 @@ namespace Java.Lang
 	}
 
 	[Register("java/lang/Double", DoNotGenerateAcw = true)]
-	public sealed class Double : Number
+	public sealed partial class Double : Number
 	{
 		public Double(double value) : base(JavaVm.Ref(value), JniHandleOwnership.TransferLocalRef) { }
 		internal Double(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -56,7 +56,7 @@ namespace Java.Lang
 	}
 
 	[Register("java/lang/Boolean", DoNotGenerateAcw = true)]
-	public sealed class Boolean : Object
+	public sealed partial class Boolean : Object
 	{
 		public Boolean(bool value) : base(JavaVm.Ref(value), JniHandleOwnership.TransferLocalRef) { }
 		internal Boolean(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -65,38 +65,38 @@ namespace Java.Lang
 		public override string ToString() => BooleanValue() ? "true" : "false";
 	}
 
-	public class Throwable : System.Exception
+	public partial class Throwable : System.Exception
 	{
 		public Throwable() { }
 		public Throwable(string message) : base(message) { }
 		public Throwable(string message, System.Exception inner) : base(message, inner) { }
 	}
 
-	public class Exception : Throwable
+	public partial class Exception : Throwable
 	{
 		public Exception() { }
 		public Exception(string message) : base(message) { }
 	}
 
-	public class RuntimeException : Exception
+	public partial class RuntimeException : Exception
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
 	}
 
-	public class NullPointerException : RuntimeException { public NullPointerException(string message) : base(message) { } }
-	public class ClassCastException : RuntimeException { public ClassCastException(string message) : base(message) { } }
-	public class InstantiationException : Exception { public InstantiationException(string message) : base(message) { } }
-	public class Error : Throwable { public Error(string message) : base(message) { } }
-	public class LinkageError : Error { public LinkageError(string message) : base(message) { } }
-	public class NoClassDefFoundError : LinkageError { public NoClassDefFoundError(string message) : base(message) { } }
-	public class NoSuchMethodError : LinkageError { public NoSuchMethodError(string message) : base(message) { } }
-	public class NoSuchFieldError : LinkageError { public NoSuchFieldError(string message) : base(message) { } }
-	public class AbstractMethodError : LinkageError { public AbstractMethodError(string message) : base(message) { } }
+	public partial class NullPointerException : RuntimeException { public NullPointerException(string message) : base(message) { } }
+	public partial class ClassCastException : RuntimeException { public ClassCastException(string message) : base(message) { } }
+	public partial class InstantiationException : Exception { public InstantiationException(string message) : base(message) { } }
+	public partial class Error : Throwable { public Error(string message) : base(message) { } }
+	public partial class LinkageError : Error { public LinkageError(string message) : base(message) { } }
+	public partial class NoClassDefFoundError : LinkageError { public NoClassDefFoundError(string message) : base(message) { } }
+	public partial class NoSuchMethodError : LinkageError { public NoSuchMethodError(string message) : base(message) { } }
+	public partial class NoSuchFieldError : LinkageError { public NoSuchFieldError(string message) : base(message) { } }
+	public partial class AbstractMethodError : LinkageError { public AbstractMethodError(string message) : base(message) { } }
 }
 
 namespace Java.Lang
 {
-	public class IllegalStateException : RuntimeException { public IllegalStateException(string message) : base(message) { } }
-	public class IllegalArgumentException : RuntimeException { public IllegalArgumentException(string message) : base(message) { } }
+	public partial class IllegalStateException : RuntimeException { public IllegalStateException(string message) : base(message) { } }
+	public partial class IllegalArgumentException : RuntimeException { public IllegalArgumentException(string message) : base(message) { } }
 }

@@ -19,23 +19,17 @@ namespace Java.Lang
 		void Run();
 	}
 
-	public sealed class Runnable : Object, IRunnable
+	public sealed partial class Runnable : Object, IRunnable
 	{
 		readonly Action action;
 		public Runnable(Action action) { this.action = action; }
 		public void Run() => action();
 	}
-
-	public static class JavaSystem
-	{
-		public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-		public static long NanoTime() => System.Diagnostics.Stopwatch.GetTimestamp() * (1_000_000_000L / System.Diagnostics.Stopwatch.Frequency);
-	}
 }
 
 namespace Java.Lang.Reflect
 {
-	public sealed class Field : Java.Lang.Object
+	public sealed partial class Field : Java.Lang.Object
 	{
 		public bool Accessible { get; set; }
 	}
@@ -44,7 +38,7 @@ namespace Java.Lang.Reflect
 namespace Java.IO
 {
 	[Register("java/io/File", DoNotGenerateAcw = true)]
-	public class File : Java.Lang.Object
+	public partial class File : Java.Lang.Object
 	{
 		public File(string pathname) { AbsolutePath = System.IO.Path.GetFullPath(pathname); }
 		public File(File parent, string child) : this(System.IO.Path.Combine(parent.AbsolutePath, child)) { }
@@ -80,7 +74,7 @@ namespace Java.Interop
 {
 	/// <summary>Exposes a managed method to Java (here: to JavaScript in a WebView, by name).</summary>
 	[AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
-	public sealed class ExportAttribute : Attribute
+	public sealed partial class ExportAttribute : Attribute
 	{
 		public ExportAttribute() { }
 		public ExportAttribute(string name) { Name = name; }
@@ -91,9 +85,9 @@ namespace Java.Interop
 namespace Android.Runtime
 {
 	[AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
-	public sealed class GeneratedEnumAttribute : Attribute { }
+	public sealed partial class GeneratedEnumAttribute : Attribute { }
 
-	public static class ResourceIdManager
+	public static partial class ResourceIdManager
 	{
 		public static void UpdateIdValues() { }
 	}
@@ -102,9 +96,9 @@ namespace Android.Runtime
 namespace Android
 {
 	/// <summary>The framework's own resource ids (android.R), as the app names them.</summary>
-	public sealed class Resource
+	public sealed partial class Resource
 	{
-		public sealed class Attribute
+		public sealed partial class Attribute
 		{
 			public const int ColorAccent = 16843829;
 			public const int StateChecked = 16842912;
@@ -114,7 +108,7 @@ namespace Android
 			public const int SelectableItemBackground = 16843534;
 		}
 
-		public sealed class Id
+		public sealed partial class Id
 		{
 			public const int Content = 16908290;
 		}

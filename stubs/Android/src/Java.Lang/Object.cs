@@ -55,6 +55,7 @@ namespace Java.Lang
 				return;
 			Dispose(true);
 			disposed = true;
+			handle = IntPtr.Zero;
 			GC.SuppressFinalize(this);
 		}
 

@@ -20,7 +20,7 @@ using AView = Android.Views.View;
 
 namespace Bumptech.Glide
 {
-	public sealed class Glide : Java.Lang.Object
+	public sealed partial class Glide : Java.Lang.Object
 	{
 		static readonly Glide instance = new Glide();
 
@@ -31,7 +31,7 @@ namespace Bumptech.Glide
 		public void ClearDiskCache() { }
 	}
 
-	public sealed class RequestManager : Java.Lang.Object
+	public sealed partial class RequestManager : Java.Lang.Object
 	{
 		internal RequestManager(Context context) { Context = context; }
 
@@ -60,7 +60,7 @@ namespace Bumptech.Glide
 		}
 	}
 
-	public sealed class RequestBuilder : Java.Lang.Object
+	public sealed partial class RequestBuilder : Java.Lang.Object
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<ImageView, ITarget> Targets = new System.Runtime.CompilerServices.ConditionalWeakTable<ImageView, ITarget>();
@@ -182,12 +182,12 @@ namespace Bumptech.Glide
 		public DrawableImageViewTarget(ImageView view) : base(view) { }
 	}
 
-	public abstract class TransitionOptions : Java.Lang.Object { }
+	public abstract partial class TransitionOptions : Java.Lang.Object { }
 }
 
 namespace Bumptech.Glide.Load
 {
-	public sealed class DataSource : Java.Lang.Object
+	public sealed partial class DataSource : Java.Lang.Object
 	{
 		readonly string name;
 		DataSource(string name) { this.name = name; }
@@ -202,7 +202,7 @@ namespace Bumptech.Glide.Load
 
 namespace Bumptech.Glide.Load.Engine
 {
-	public sealed class DiskCacheStrategy : Java.Lang.Object
+	public sealed partial class DiskCacheStrategy : Java.Lang.Object
 	{
 		readonly string name;
 		DiskCacheStrategy(string name) { this.name = name; }
@@ -214,7 +214,7 @@ namespace Bumptech.Glide.Load.Engine
 		public override string ToString() => name;
 	}
 
-	public class GlideException : Java.Lang.Exception
+	public partial class GlideException : Java.Lang.Exception
 	{
 		public GlideException(string message, Exception cause) : base(message + ": " + cause?.Message) { Cause = cause; }
 		public Exception Cause { get; }
@@ -225,7 +225,7 @@ namespace Bumptech.Glide.Load.Engine
 
 namespace Bumptech.Glide.Load.Resource.Drawable
 {
-	public sealed class DrawableTransitionOptions : TransitionOptions
+	public sealed partial class DrawableTransitionOptions : TransitionOptions
 	{
 		public static DrawableTransitionOptions WithCrossFade() => new DrawableTransitionOptions();
 		public static DrawableTransitionOptions WithCrossFade(int duration) => new DrawableTransitionOptions();
@@ -246,7 +246,7 @@ namespace Bumptech.Glide.Request
 		bool OnResourceReady(Java.Lang.Object p0, Java.Lang.Object p1, ITarget p2, DataSource p3, bool p4);
 	}
 
-	public abstract class BaseRequestOptions : Java.Lang.Object
+	public abstract partial class BaseRequestOptions : Java.Lang.Object
 	{
 		internal int OverrideWidth { get; private set; }
 		internal int OverrideHeight { get; private set; }
@@ -265,7 +265,7 @@ namespace Bumptech.Glide.Request
 		}
 	}
 
-	public class RequestOptions : BaseRequestOptions
+	public partial class RequestOptions : BaseRequestOptions
 	{
 		public RequestOptions Override(int width, int height) { SetSize(width, height); return this; }
 		public RequestOptions Override(int size) => Override(size, size);
@@ -278,6 +278,7 @@ namespace Bumptech.Glide.Request
 		public RequestOptions CenterInside() => this;
 		public RequestOptions SkipMemoryCache(bool skip) => this;
 		public RequestOptions DontAnimate() => this;
+		public RequestOptions Timeout(int timeoutMs) => this;
 		public RequestOptions DontTransform() => this;
 		public static RequestOptions CircleCropTransform() => new RequestOptions();
 	}
@@ -294,7 +295,7 @@ namespace Bumptech.Glide.Request.Target
 		void OnLoadCleared(Android.Graphics.Drawables.Drawable placeholder);
 	}
 
-	public abstract class CustomTarget : Java.Lang.Object, ITarget
+	public abstract partial class CustomTarget : Java.Lang.Object, ITarget
 	{
 		protected CustomTarget() { }
 		protected CustomTarget(int width, int height) { }
@@ -305,7 +306,7 @@ namespace Bumptech.Glide.Request.Target
 		public abstract void OnLoadCleared(Android.Graphics.Drawables.Drawable placeholder);
 	}
 
-	public abstract class ImageViewTarget : Java.Lang.Object, ITarget
+	public abstract partial class ImageViewTarget : Java.Lang.Object, ITarget
 	{
 		protected ImageViewTarget(ImageView view) { View = view; }
 		public ImageView View { get; }
@@ -325,7 +326,7 @@ namespace Bumptech.Glide.Request.Transition
 
 namespace Bumptech.Glide.Util
 {
-	public class ViewPreloadSizeProvider : Java.Lang.Object
+	public partial class ViewPreloadSizeProvider : Java.Lang.Object
 	{
 		public ViewPreloadSizeProvider() { }
 		public void SetView(AView view) { }

@@ -11,7 +11,7 @@ using Android.Views;
 
 namespace RLottie.Android
 {
-	public class RLottieDrawable : Drawable
+	public partial class RLottieDrawable : Drawable
 	{
 		public RLottieDrawable(string json, string name, int width, int height)
 		{
@@ -44,7 +44,7 @@ namespace RLottie.Android
 		public void SetAntiAlias(bool antiAlias) { AntiAlias = antiAlias; }
 	}
 
-	public class RLottieView : View
+	public partial class RLottieView : View
 	{
 		readonly List<(Enum type, string keypath, object[] args)> overrides = new List<(Enum, string, object[])>();
 

@@ -6,7 +6,7 @@ using Android.Runtime;
 namespace Kotlin.Jvm.Internal
 {
 	[Register("kotlin/jvm/internal/DefaultConstructorMarker", DoNotGenerateAcw = true)]
-	public sealed class DefaultConstructorMarker : Java.Lang.Object
+	public sealed partial class DefaultConstructorMarker : Java.Lang.Object
 	{
 		internal DefaultConstructorMarker(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 	}

@@ -1,0 +1,401 @@
+// Stand-in for the phone's screen and touch, as text. Whenever the shown page or dialog changes
+// it prints the page's type, title and the texts on it, numbered; typed lines touch it:
+//   tap <text or number>        tap the element showing that text (button, tap gesture, touch
+//                               effect command, list item, tab, switch) or answer a dialog
+//   type <placeholder or automation id> <text>   type into a field
+//   back                        the back key (cancels an open dialog)
+//   screen                      print the screen again
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Android.OS;
+using Xamarin.Forms.Internals;
+using AView = Android.Views.View;
+
+namespace Xamarin.Forms.Platform.Android
+{
+	public sealed class TextScreen
+	{
+		readonly FormsAppCompatActivity activity;
+		readonly TextWriter output;
+		readonly Handler handler = new Handler(Looper.MainLooper);
+		readonly List<Item> items = new List<Item>();
+		object dialog;
+		string shown;
+
+		public TextScreen(FormsAppCompatActivity activity, TextWriter output)
+		{
+			this.activity = activity;
+			this.output = output;
+			MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, args) => Open(args));
+			MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (page, args) => Open(args));
+			MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (page, args) => Open(args));
+			Watch();
+		}
+
+		sealed class Item
+		{
+			public string Text;
+			public Element Element;
+			public AView Native;
+			public Action Tap;
+		}
+
+		/// <summary>Reads typed lines until the end of input; each runs on the main loop.</summary>
+		public void Run(TextReader input)
+		{
+			string line;
+			while ((line = input.ReadLine()) != null) {
+				if (line.Trim().Length == 0)
+					continue;
+				Execute(line);
+				Thread.Sleep(300);
+			}
+		}
+
+		/// <summary>Runs one typed line on the main loop and returns what it answered (empty when it did its work).</summary>
+		public string Execute(string line)
+		{
+			var done = new TaskCompletionSource<string>();
+			handler.Post(() => {
+				try {
+					done.SetResult(Command(line.Trim()));
+				} catch (Exception e) {
+					done.SetResult("error: " + e.Message);
+				}
+			});
+			var answer = done.Task.Result;
+			if (!string.IsNullOrEmpty(answer))
+				lock (output)
+					output.WriteLine(answer);
+			return answer;
+		}
+
+		/// <summary>The screen as printed: the shown page (or dialog) and its numbered texts.</summary>
+		public string Render()
+		{
+			var done = new TaskCompletionSource<string>();
+			handler.Post(() => done.SetResult(Describe()));
+			return done.Task.Result;
+		}
+
+		void Watch()
+		{
+			handler.PostDelayed(() => {
+				var now = Describe();
+				if (now != shown) {
+					shown = now;
+					lock (output)
+						output.WriteLine(now);
+				}
+				Watch();
+			}, 250);
+		}
+
+		void Open(object args)
+		{
+			dialog = args;
+		}
+
+		void Close(Action answer)
+		{
+			dialog = null;
+			answer();
+		}
+
+		string Command(string line)
+		{
+			var space = line.IndexOf(' ');
+			var verb = (space < 0 ? line : line.Substring(0, space)).ToLowerInvariant();
+			var rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+			switch (verb) {
+			case "tap":
+				return Tap(rest);
+			case "type":
+				return Type(rest);
+			case "back":
+				if (dialog != null)
+					return Tap(dialog switch { AlertArguments a => a.Cancel ?? a.Accept, ActionSheetArguments s => s.Cancel ?? "", PromptArguments p => p.Cancel, _ => "" });
+				activity.OnBackPressed();
+				return "";
+			case "screen":
+				shown = Describe();
+				return shown;
+			default:
+				return "say: tap <text>, type <field> <text>, back, screen";
+			}
+		}
+
+		string Describe()
+		{
+			Collect();
+			var lines = new List<string>();
+			switch (dialog) {
+			case AlertArguments a:
+				lines.Add($"== Alert \"{a.Title}\"");
+				break;
+			case ActionSheetArguments s:
+				lines.Add($"== Action sheet \"{s.Title}\"");
+				break;
+			case PromptArguments p:
+				lines.Add($"== Prompt \"{p.Title}\"");
+				break;
+			default:
+				var page = ShownPage(activity.TopPage);
+				lines.Add(page == null ? "== (no page)" : $"== {page.GetType().Name} \"{page.Title}\"");
+				break;
+			}
+			for (var i = 0; i < items.Count; i++)
+				lines.Add($"  {i + 1} {items[i].Text}");
+			return string.Join(Environment.NewLine, lines);
+		}
+
+		static Page ShownPage(Page page) => page switch
+		{
+			NavigationPage navigation when navigation.CurrentPage != null => ShownPage(navigation.CurrentPage),
+			MultiPage<Page> multi when multi.CurrentPage != null => ShownPage(multi.CurrentPage),
+			FlyoutPage flyout => ShownPage(flyout.IsPresented ? flyout.Flyout : flyout.Detail),
+			_ => page,
+		};
+
+		void Collect()
+		{
+			items.Clear();
+			switch (dialog) {
+			case AlertArguments a:
+				Add(a.Message, null);
+				if (a.Accept != null)
+					Add($"[{a.Accept}]", null, () => Close(() => a.SetResult(true)));
+				if (a.Cancel != null)
+					Add($"[{a.Cancel}]", null, () => Close(() => a.SetResult(false)));
+				return;
+			case ActionSheetArguments s:
+				foreach (var button in s.Buttons ?? Enumerable.Empty<string>())
+					Add($"[{button}]", null, () => Close(() => s.SetResult(button)));
+				if (s.Destruction != null)
+					Add($"[{s.Destruction}]", null, () => Close(() => s.SetResult(s.Destruction)));
+				if (s.Cancel != null)
+					Add($"[{s.Cancel}]", null, () => Close(() => s.SetResult(s.Cancel)));
+				return;
+			case PromptArguments p:
+				Add(p.Message, null);
+				Add($"field {p.Placeholder}: \"{promptText}\"", null);
+				Add($"[{p.Accept}]", null, () => Close(() => p.SetResult(promptText)));
+				Add($"[{p.Cancel}]", null, () => Close(() => p.SetResult(null)));
+				return;
+			}
+			var top = activity.TopPage;
+			Tabs(top);
+			var page = ShownPage(top);
+			if (page != null)
+				Walk(page);
+		}
+
+		string promptText = "";
+
+		void Tabs(Page page)
+		{
+			switch (page) {
+			case NavigationPage navigation:
+				Tabs(navigation.CurrentPage);
+				break;
+			case MultiPage<Page> multi:
+				foreach (var child in multi.Children)
+					if (child != multi.CurrentPage)
+						Add($"tab {child.Title}", child, () => multi.CurrentPage = child);
+				Tabs(multi.CurrentPage);
+				break;
+			}
+		}
+
+		void Add(string text, Element element, Action tap = null, AView native = null)
+		{
+			if (!string.IsNullOrWhiteSpace(text))
+				items.Add(new Item { Text = text.Replace("\n", " ").Trim(), Element = element, Tap = tap, Native = native });
+		}
+
+		void Walk(Element element)
+		{
+			if (element is VisualElement visual && !visual.IsVisible)
+				return;
+			switch (element) {
+			case Label label:
+				Add(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text, label);
+				return;
+			case Button button:
+				Add($"[{button.Text}]", button, () => ((IButtonController)button).SendClicked());
+				return;
+			case ImageButton imageButton:
+				Add($"[image {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}]", imageButton, () => ((IButtonController)imageButton).SendClicked());
+				return;
+			case Entry entry:
+				Add($"field {entry.Placeholder ?? entry.AutomationId}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				return;
+			case Editor editor:
+				Add($"field {editor.Placeholder ?? editor.AutomationId}: \"{editor.Text}\"", editor);
+				return;
+			case SearchBar search:
+				Add($"field {search.Placeholder ?? search.AutomationId}: \"{search.Text}\"", search);
+				return;
+			case Switch toggle:
+				Add($"switch {(toggle.IsToggled ? "on" : "off")}", toggle, () => toggle.IsToggled = !toggle.IsToggled);
+				return;
+			case CheckBox check:
+				Add($"check {(check.IsChecked ? "on" : "off")}", check, () => check.IsChecked = !check.IsChecked);
+				return;
+			case ListView list:
+				var cells = list.TemplatedItems;
+				for (var i = 0; i < cells.Count; i++) {
+					var cell = cells[i];
+					var index = i;
+					var before = items.Count;
+					if (cell is TextCell textCell)
+						Add(textCell.Text, cell);
+					else if (cell is ViewCell viewCell && viewCell.View != null)
+						Walk(viewCell.View);
+					for (var k = before; k < items.Count; k++)
+						if (items[k].Tap == null)
+							items[k].Tap = () => list.NotifyRowTapped(index, cell);
+				}
+				return;
+			}
+
+			var renderer = element is VisualElement v ? Platform.GetRenderer(v) : null;
+			if (element is ItemsView itemsView && renderer is ItemsViewRenderer itemsRenderer) {
+				var source = itemsView.ItemsSource?.Cast<object>().ToList();
+				foreach (var view in itemsRenderer.ItemViews) {
+					var before = items.Count;
+					Walk(view);
+					var item = view.BindingContext;
+					if (itemsView is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None && source != null && source.Contains(item))
+						for (var k = before; k < items.Count; k++)
+							if (items[k].Tap == null)
+								items[k].Tap = () => {
+									if (selectable.SelectionMode == SelectionMode.Multiple)
+										selectable.SelectedItems.Add(item);
+									else
+										selectable.SelectedItem = item;
+								};
+				}
+				return;
+			}
+
+			var children = ((IElementController)element).LogicalChildren;
+			if (children.Count == 0 && renderer != null && !(renderer is DefaultRenderer))
+				WalkNative(renderer.View, element);
+			foreach (var child in children.ToList())
+				Walk(child);
+		}
+
+		/// <summary>The texts that a custom renderer's native views show.</summary>
+		void WalkNative(AView view, Element owner)
+		{
+			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
+				return;
+			if (view is global::Android.Widget.EditText edit)
+				Add($"field {edit.Hint}: \"{edit.Text}\"", owner, null, edit);
+			else if (view is global::Android.Widget.TextView text)
+				Add(text.Text, owner, null, text);
+			if (view is global::Android.Views.ViewGroup group)
+				for (var i = 0; i < group.ChildCount; i++)
+					WalkNative(group.GetChildAt(i), owner);
+		}
+
+		Item Find(string what)
+		{
+			if (int.TryParse(what, out var number) && number >= 1 && number <= items.Count)
+				return items[number - 1];
+			bool Same(Item i) => string.Equals(i.Text.Trim('[', ']'), what, StringComparison.OrdinalIgnoreCase);
+			return items.FirstOrDefault(Same)
+				?? items.FirstOrDefault(i => i.Text.IndexOf(what, StringComparison.OrdinalIgnoreCase) >= 0);
+		}
+
+		string Tap(string what)
+		{
+			Collect();
+			var item = Find(what);
+			if (item == null)
+				return $"nothing shows \"{what}\"";
+			if (item.Tap != null) {
+				item.Tap();
+				return "";
+			}
+			if (item.Native != null && TapNative(item.Native))
+				return "";
+			for (var e = item.Element; e != null; e = e.Parent) {
+				if (e is View view) {
+					var gesture = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+					if (gesture != null) {
+						gesture.SendTapped(view);
+						return "";
+					}
+					if (TouchCommand(view))
+						return "";
+				}
+				if (e is Page)
+					break;
+			}
+			return $"\"{item.Text}\" does nothing when tapped";
+		}
+
+		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command.</summary>
+		static bool TouchCommand(View view)
+		{
+			foreach (var effect in view.Effects) {
+				var type = effect.GetType();
+				var command = type.GetField("CommandProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as BindableProperty;
+				if (command == null || !(view.GetValue(command) is ICommand run))
+					continue;
+				var parameterProperty = type.GetField("CommandParameterProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as BindableProperty;
+				var parameter = parameterProperty == null ? null : view.GetValue(parameterProperty);
+				if (run.CanExecute(parameter))
+					run.Execute(parameter);
+				return true;
+			}
+			return false;
+		}
+
+		static bool TapNative(AView view)
+		{
+			for (var v = view; v != null; v = v.Parent as AView)
+				if (v.Clickable && v.PerformClick())
+					return true;
+			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
+			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
+			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);
+		}
+
+		string Type(string rest)
+		{
+			Collect();
+			if (dialog is PromptArguments) {
+				promptText = rest;
+				return "";
+			}
+			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.Length)) {
+				var name = item.Text.Substring(6, item.Text.IndexOf(": \"", StringComparison.Ordinal) - 6);
+				var automation = item.Element?.AutomationId;
+				foreach (var key in new[] { name, automation }.Where(k => !string.IsNullOrEmpty(k)))
+					if (rest.StartsWith(key, StringComparison.OrdinalIgnoreCase) && (rest.Length == key.Length || rest[key.Length] == ' ')) {
+						var text = rest.Substring(key.Length).TrimStart();
+						switch (item.Element) {
+						case Entry entry when item.Native == null: entry.Text = text; break;
+						case Editor editor when item.Native == null: editor.Text = text; break;
+						case SearchBar search when item.Native == null: search.Text = text; break;
+						default:
+							if (item.Native is global::Android.Widget.EditText edit)
+								edit.Text = text;
+							break;
+						}
+						return "";
+					}
+			}
+			return $"no field is called \"{rest.Split(' ')[0]}\"";
+		}
+	}
+}
