@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using Galralio.Core.IoC.Base;
-using Galralio.Core.Interfaces;
 
 #nullable enable
 namespace Galralio.Core.Common

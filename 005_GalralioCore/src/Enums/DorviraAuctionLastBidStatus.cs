@@ -6,6 +6,11 @@ namespace Galralio.Core.Enums;
 public enum DorviraAuctionLastBidStatus
 {
     /// <summary>
+    /// No status known (no bid data came).
+    /// </summary>
+    None = 0,
+
+    /// <summary>
     /// Не подана.
     /// </summary>
     NotApplied = 1,

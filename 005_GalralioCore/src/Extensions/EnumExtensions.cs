@@ -10,7 +10,7 @@ namespace Galralio.Core.Extensions
     public static class EnumExtensions
     {
         public static string ToLocalizedString(this Enum value) =>
-            value.GetAttributes<LocalizationAttribute>()?.Localization;
+            value.GetAttributes<Localization>()?.LangKey;
         
         /// <summary>
         /// Builds one DTO for each declared member, pairing the value with its localized text,

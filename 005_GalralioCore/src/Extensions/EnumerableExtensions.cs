@@ -205,10 +205,11 @@ namespace Galralio.Core.Extensions
 
         public static IEnumerable<TSource> DistinctBy<TSource, TKey>(
             this IEnumerable<TSource> source,
-            Func<TSource, TKey> keySelector)
+            Func<TSource, TKey> keySelector,
+            IEqualityComparer<TKey> comparer = null)
         {
             // Keeps the first element for each key in source order.
-            var seenKeys = new HashSet<TKey>();
+            var seenKeys = new HashSet<TKey>(comparer);
             foreach (var element in source)
             {
                 if (seenKeys.Add(keySelector(element)))

@@ -161,7 +161,7 @@ namespace Galralio.Core.Extensions
         public static string ToValueString(this int? val, string valType) =>
             $"{val ?? default:N0} {valType}";
         
-        public static string ToValueString(this int val, string valType) =>
+        public static string ToValueString(this int val, string valType = null) =>
             string.IsNullOrEmpty(valType) ? $"{val:N0}" : $"{val:N0} {valType}";
 
         public static string ToMileageFormat(this int val) =>
@@ -198,6 +198,8 @@ namespace Galralio.Core.Extensions
         public static int FloorByFive(this double val) => (int) Math.Floor(val / 5d) * 5;
         public static int FloorByFive(this int val) => ((double) val).FloorByFive();
         public static int CeilingByFive(this double val) => (int) Math.Ceiling(val / 5d) * 5;
+        public static long ToLong(this int val) => val;
+
         public static int CeilingByFive(this int val) => ((double) val).CeilingByFive();
         
         public static string ToDeclension(this int value, DeclensionsEnum declension)

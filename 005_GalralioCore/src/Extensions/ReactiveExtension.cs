@@ -70,7 +70,7 @@ namespace Galralio.Core.Extensions
 
         public static IObservable<Unit> ToSignal<T>(this IObservable<T> observable) => observable.Select(_ => Unit.Default);
 
-        public static IObservable<TSource> ThrottleMs<TSource>(this IObservable<TSource> source, int dueTimeMs)
+        public static IObservable<TSource> ThrottleMs<TSource>(this IObservable<TSource> source, int dueTimeMs = 250)
         {
             return source.Throttle(TimeSpan.FromMilliseconds(dueTimeMs));
         }

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web;
 using Galralio.Core.Common;
-using Galralio.Core.Common.Constants;
+using static Galralio.Core.Common.Constants;
 using Galralio.Core.Enums;
 
 namespace Galralio.Core.Extensions

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using Galralio.Core.Common;
-using Galralio.Core.Common.Constants;
+using static Galralio.Core.Common.Constants;
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.RestResponses.Account;

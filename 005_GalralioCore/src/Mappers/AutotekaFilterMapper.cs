@@ -13,7 +13,7 @@ namespace Galralio.Core.Mappers
         /// <summary>
         /// OnlyAutoteka is nullable on the source, and a missing value becomes false on the DTO.
         /// </summary>
-        public static void Map(AutotekaFilter from, AutotekaFilterDto to)
+        public static void Map(this AutotekaFilter from, AutotekaFilterDto to)
         {
             if (from == null)
             {
@@ -45,7 +45,7 @@ namespace Galralio.Core.Mappers
         /// Reverse copy; the same field list must be kept in step with the method above when a
         /// filter is added.
         /// </summary>
-        public static void Map(AutotekaFilterDto from, AutotekaFilter to)
+        public static void Map(this AutotekaFilterDto from, AutotekaFilter to)
         {
             if (from == null)
             {

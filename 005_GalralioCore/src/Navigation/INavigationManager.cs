@@ -174,7 +174,7 @@ namespace Galralio.Core.Navigation
         /// Two entry points: by check id through the given check manager, optionally with a hash,
         /// or from a history item already loaded.
         /// </summary>
-        Task ShowAutotekaCheckReportAsync(ICheckManager checkManager, int checkId, bool fromPreCheck, string hash = null);
+        Task ShowAutotekaCheckReportAsync(ICheckManager checkManager, int checkId, bool fromPreCheck = false, string hash = null);
         Task ShowAutotekaCheckReportAsync(AutotekaHistoryItemDto checkReport, bool fromPreCheck);
         /// <summary>
         /// Only title, url and navigation type are required. With isRelativeUrl left true the url
@@ -182,7 +182,7 @@ namespace Galralio.Core.Navigation
         /// </summary>
         Task ShowWebViewsAsync(string title,
             string url,
-            NavigationType navigationType,
+            NavigationType navigationType = NavigationType.Push,
             bool isRelativeUrl = true,
             bool useCookies = true,
             bool withOsQuery = false,
@@ -211,7 +211,7 @@ namespace Galralio.Core.Navigation
         Task ShowTariffsPageAsync(NavigationType navigationType = NavigationType.Push);
         Task ShowWheelFortuneAsync(WheelOfFortuneModel response);
         Task OpenBusinessTariffPageAsync();
-        Task ShowSupportChatPageAsync(NavigationType navigationType);
+        Task ShowSupportChatPageAsync(NavigationType navigationType = NavigationType.Push);
         Task<CityItem> ShowSelectCityPageAsync();
         Task SearchItemsGroupPageAsync(CarModelDto[] data,
             string title,
@@ -295,10 +295,10 @@ namespace Galralio.Core.Navigation
         /// asOverlay shows the page above the current one instead of pushing it; openPrePublish,
         /// when set, is called to continue into pre-publication.
         /// </summary>
-        Task ShowAboutPrePublishPageAsync(bool asOverlay, int? tariffId = null, bool forBuying = false, Action openPrePublish = null);
+        Task ShowAboutPrePublishPageAsync(bool asOverlay = false, int? tariffId = null, bool forBuying = false, Action openPrePublish = null);
         Task ShowAboutAutotekaPageAsync(bool asOverlay);
-        Task ShowSchoolPageAsync(bool asOverlay);
-        Task ShowAboutPreCheckPageAsync(bool asOverlay);
+        Task ShowSchoolPageAsync(bool asOverlay = false);
+        Task ShowAboutPreCheckPageAsync(bool asOverlay = false);
         Task CheckNetworkAccess();
         Task<bool?> ShowCodeDidNotComePageAsync(string parameter);
         Task ShowImpossibleToLogInPageAsync();

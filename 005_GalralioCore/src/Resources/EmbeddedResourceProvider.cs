@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using Galralio.Core.Common.Json;
+using static Galralio.Core.Common.Json;
 using System.Threading.Tasks;
 
 namespace Galralio.Core.Resources
@@ -46,7 +46,7 @@ namespace Galralio.Core.Resources
             {
                 // A missing resource or JSON that fails to parse both give default(T), null for
                 // reference types.
-                return stream == null ? default : await JsonSerializer.DeserializeAsync<T>(stream, JsonSettings.Default);
+                return stream == null ? default : await JsonSerializer.DeserializeAsync<T>(stream, JsonSettings);
             }
             catch (Exception e)
             {

@@ -1,6 +1,5 @@
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Analytics.Models;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
@@ -18,7 +17,6 @@ using System.Reactive;
 using System.Reactive.Subjects;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Dorvira.Clickstream.Generated.Data;
 using Galralio.Core.Models.Dto.Notifications;
 
 namespace Galralio.Core.Common.Helpers
@@ -286,7 +284,7 @@ namespace Galralio.Core.Common.Helpers
                     // Waits until navigation has been set up. If setup reports failure, the web
                     // view is not shown.
                     if(await _navigationManager.InitTaskCompletionSource.Task)
-                        await _navigationManager.ShowWebViewsAsync(link.title, link.url, NavigationType.Push, fullScreen: true);
+                        await _navigationManager.ShowWebViewsAsync(link.title, link.url, NavigationType.Push);
                 },
                 "phone" => async link =>
                 {

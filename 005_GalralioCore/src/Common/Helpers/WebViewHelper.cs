@@ -135,7 +135,7 @@ namespace Galralio.Core.Common.Helpers
             var queryValues = new Dictionary<string, string>();
             if (withOsQuery)
             {
-                queryValues.Add("os", HProvider.Shared.DevicePlatform is HDevicePlatform.iOS ? "ios" : "android");
+                queryValues.Add("os", HProvider.Shared.DevicePlatform == HDevicePlatform.iOS ? "ios" : "android");
             }
 
             if (addBottomSafeArea)

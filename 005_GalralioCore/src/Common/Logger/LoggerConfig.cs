@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Threading.Tasks;
-using HProvider = Galralio.Core.Helpers.DataProvider;
 using Microsoft.AppCenter.Crashes;
 using Serilog;
 using Serilog.Core;

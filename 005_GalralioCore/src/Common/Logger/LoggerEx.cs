@@ -3,7 +3,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using Galralio.Core.Extensions;
 using Galralio.Core.Services.Settings;
-using HProvider = Galralio.Core.Helpers.DataProvider;
 using Ioc = Galralio.Core.IoC.Base.BaseCompositionRoot;
 using Serilog;
 

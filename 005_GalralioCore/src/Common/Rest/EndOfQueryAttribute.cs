@@ -4,18 +4,16 @@ using Refit;
 namespace Galralio.Core.Common.Rest
 {
     /// <summary>
-    /// Refit copies the parameter value into the request properties under the key given to the base
-    /// constructor.
+    /// Marks the parameter whose value RestClientHandler appends to the query ("EndOfQueryAttribute"
+    /// request property). Refit's PropertyAttribute is sealed, so the value is put there with
+    /// [Property(EndOfQueryAttribute.Key)].
     /// </summary>
     [AttributeUsage(AttributeTargets.Parameter)]
-    public class EndOfQueryAttribute : PropertyAttribute
+    public class EndOfQueryAttribute : Attribute
     {
         /// <summary>
         /// This key must match the one RestClientHandler looks up.
         /// </summary>
-        public EndOfQueryAttribute()
-            : base("EndOfQueryAttribute")
-        {
-        }
+        public const string Key = "EndOfQueryAttribute";
     }
 }

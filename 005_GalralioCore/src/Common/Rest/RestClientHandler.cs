@@ -115,11 +115,10 @@ namespace Galralio.Core.Common.Rest
                     // thrown before a reply arrived.
                     ClickstreamProvider.Instance.Send(
                         new Dorvira.Clickstream.Generated.Events.LorvitraLoadTimeV3(
-                               contextId: null,
-                               httpCode: response?.StatusCode is null ? -1 : (long)response.StatusCode,
-                               httpUrl: null,
-                               requestTime: (long)duration.TotalMilliseconds,
-                               serverPath: request.RequestUri.AbsolutePath));
+                               number: response?.StatusCode is null ? -1 : (long)response.StatusCode,
+                               chain: null,
+                               timestamp: (long)duration.TotalMilliseconds,
+                               type: request.RequestUri.AbsolutePath));
                 }
             }
         }

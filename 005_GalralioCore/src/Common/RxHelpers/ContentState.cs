@@ -69,9 +69,9 @@ namespace Galralio.Core.Common.RxHelpers {
 
         public void SetState(LayoutState value) => State = value;
 
-        public void SetLoadedOrError(bool isLoaded) => State = isLoaded ? LayoutState.Loaded : LayoutState.Error;
+        public void SetLoadedOrError(bool isLoaded) => State = isLoaded ? LayoutState.Success : LayoutState.Error;
 
-        public void SetLoadedOrDefault(bool isLoaded) => State = isLoaded ? LayoutState.Loaded : LayoutState.Default;
+        public void SetLoadedOrDefault(bool isLoaded) => State = isLoaded ? LayoutState.Success : LayoutState.None;
 
         /// <summary>
         /// Changes State only; IsBusy is left as it is.

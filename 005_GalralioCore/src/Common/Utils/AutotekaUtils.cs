@@ -261,11 +261,7 @@ namespace Galralio.Core.Common.Utils
             return navigationManager.ShowWebViewsAsync(
                 title: title,
                 url: link,
-                type: NavigationType.Push,
-                isNeedTrackIconVisible: false,
-                showAutotekaStartPage: false,
-                isNeedUpSale: true,
-                originReferer: null,
+                navigationType: NavigationType.Push,
                 targetUrlActions: link.GetWebViewTargetUrlActions());
         }
 

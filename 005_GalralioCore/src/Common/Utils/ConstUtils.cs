@@ -11,16 +11,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Common.Extensions;
 using Galralio.Core.Common.Logger;
-using Galralio.Core.Common.Services.Interfaces;
-using Galralio.Core.Common.Services.Stepper;
-using Galralio.Core.Connectivity;
 using Galralio.Core.Enums;
 using Galralio.Core.Enums.Overlay;
 using Galralio.Core.Extensions;
-using Galralio.Core.Handlers.LogoutHandler;
-using Galralio.Core.Helpers;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Account;
 using Galralio.Core.Managers.Common;
@@ -30,14 +24,12 @@ using Galralio.Core.Managers.Garage;
 using Galralio.Core.Managers.InAppCommunications;
 using Galralio.Core.Managers.Mobile;
 using Galralio.Core.Models;
-using Galralio.Core.Models.Addresses;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.Dto.Common;
 using Galralio.Core.Models.Dto.Favorite;
 using Galralio.Core.Models.Dto.Garage;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Models.FilterModels;
 using Galralio.Core.Models.Http;
 using Galralio.Core.Models.RestResponses.Account;
 using Galralio.Core.Models.RestResponses.FilterModels;
@@ -65,7 +57,7 @@ namespace Galralio.Core.Common.Utils
 {
 	public static class ConstUtils
 	{
-		public static string GetExternSource(int? externSourceId)
+		public static string GetExternSource(this int? externSourceId)
 		{
 			if (externSourceId == null)
 			{
@@ -163,9 +155,9 @@ namespace Galralio.Core.Common.Utils
 					settingsService.UserInfo.IsPurchaseEnable()
 						? "Выбрать тариф"
 						: "Написать в чат поддержки",
-					() => navigationManager.ShowTariffsPageAsync(NavigationType.Push), icon: "ic_lock_big",
-					titleHorizontalAlignment: HTextAlignment.Center,
-					contentHorizontalAlignment: HTextAlignment.Center).ConfigureAwait(false);
+					() => navigationManager.ShowTariffsPageAsync(NavigationType.Push), image: "ic_lock_big",
+					titleAlignment: HTextAlignment.Center,
+					textAlignment: HTextAlignment.Center).ConfigureAwait(false);
 
 				return false;
 			}
@@ -178,9 +170,9 @@ namespace Galralio.Core.Common.Utils
 					message ?? string.Empty,
 					"Написать в чат поддержки",
 					() => navigationManager.ShowSupportChatPageAsync(NavigationType.Push),
-					icon: "ic_lock_big",
-					titleHorizontalAlignment: HTextAlignment.Center,
-					contentHorizontalAlignment: HTextAlignment.Center).ConfigureAwait(false);
+					image: "ic_lock_big",
+					titleAlignment: HTextAlignment.Center,
+					textAlignment: HTextAlignment.Center).ConfigureAwait(false);
 
 				return false;
 			}
@@ -193,11 +185,11 @@ namespace Galralio.Core.Common.Utils
 					message,
 					"Подключить",
 					navigationManager.ShowPostponedPublicationPageAsync,
-					icon: "ic_fire_blue",
-					titleHorizontalAlignment: HTextAlignment.Center,
-					contentHorizontalAlignment: HTextAlignment.Center,
-					contentFontSize: 18,
-					titleFontSize: 16).ConfigureAwait(false);
+					image: "ic_fire_blue",
+					titleAlignment: HTextAlignment.Center,
+					textAlignment: HTextAlignment.Center,
+					textSize: 18,
+					titleSize: 16).ConfigureAwait(false);
 
 				return false;
 			}
@@ -244,7 +236,7 @@ namespace Galralio.Core.Common.Utils
 			};
 		}
 
-		public static Task OpenAdvertAsync(int carId, ICommonManager commonManager,
+		public static Task OpenAdvertAsync(this int carId, ICommonManager commonManager,
 			ISettingsService settingsService, INavigationManager navigationManager,
 			IDialogsService dialogsService, ILogger logger, string? fromPage = null)
 		{
@@ -329,9 +321,9 @@ namespace Galralio.Core.Common.Utils
 					confirmTitle,
 					message,
 					buttonTitle,
-					icon: "ic_lock_big",
-					titleHorizontalAlignment: HTextAlignment.Center,
-					contentHorizontalAlignment: HTextAlignment.Center)
+					image: "ic_lock_big",
+					titleAlignment: HTextAlignment.Center,
+					textAlignment: HTextAlignment.Center)
 				.ConfigureAwait(false);
 
 			if (!dialogResult)
@@ -352,7 +344,7 @@ namespace Galralio.Core.Common.Utils
 			{
 				result = Enum.TryParse(input, true, out CheckStatus converted)
 					? converted
-					: CheckStatus.Unknown;
+					: CheckStatus.Undefined;
 			}
 
 			return result;
@@ -383,17 +375,17 @@ namespace Galralio.Core.Common.Utils
 			return settingsService?.UserInfo?.UseImv == true;
 		}
 
-		public static bool UseGarage(ISettingsService settingsService)
+		public static bool UseGarage(this ISettingsService settingsService)
 		{
 			return settingsService.UserInfo?.IsGarageEnabled == true;
 		}
 
-		public static bool IsTrialTariff(ISettingsService settingsService)
+		public static bool IsTrialTariff(this ISettingsService settingsService)
 		{
 			return IsTrialTariff(settingsService.UserInfo);
 		}
 
-		public static bool IsTrialTariff(UserInfoModelDto? user)
+		public static bool IsTrialTariff(this UserInfoModelDto? user)
 		{
 			return user?.TariffId is (int)TariffTypeEnum.Trial or (int)TariffTypeEnum.DeferredTrial;
 		}
@@ -403,7 +395,7 @@ namespace Galralio.Core.Common.Utils
 			return settingsService?.UserInfo?.DisableOldTariffs == true;
 		}
 
-		public static bool IsVpnOn(UserInfoModelDto? user)
+		public static bool IsVpnOn(this UserInfoModelDto? user)
 		{
 			return user?.IsForeignIp == true;
 		}
@@ -531,7 +523,7 @@ namespace Galralio.Core.Common.Utils
 			return await getIdsFunc(generation.Id, model.Id).ConfigureAwait(false);
 		}
 
-		public static string RemoveUnallowedChars(string number)
+		public static string RemoveUnallowedChars(this string number)
 		{
 			return new string(number
 				.Where(c => char.IsDigit(c)
@@ -570,7 +562,7 @@ namespace Galralio.Core.Common.Utils
 
 			return numberType switch
 			{
-				NumberType.Russia or NumberType.ForeignFrame or NumberType.ForeignEngine =>
+				NumberType.CarRegistration or NumberType.JapanBodyNumber or NumberType.Vin =>
 					number.IsNumber(numberType.Value),
 				_ => false
 			};
@@ -755,7 +747,7 @@ namespace Galralio.Core.Common.Utils
 
 			// The 500 ms debounce stops repeated taps from opening the car page more than once.
 			// Analytics fires before navigation, once per accepted tap.
-			var showActionsCommand = viewModel.CreateCommandFromTask(async vm =>
+			var showActionsCommand = viewModel.CreateCommandFromTask(async (SearchResultItemViewModel vm) =>
 			{
 				analyticsAction?.Invoke(vm.Id);
 				return await OpenCarAsync(navigationManager, vm, fromPage).ConfigureAwait(false);
@@ -765,7 +757,7 @@ namespace Galralio.Core.Common.Utils
 		}
 
 		public static Task<SearchResultCarActionsPageNavigationResult?> OpenCarAsync(
-			INavigationManager navigationManager, SearchResultItemViewModel selectedCar, string fromPage,
+			INavigationManager navigationManager, SearchResultItemViewModel selectedCar, string fromPage = null,
 			bool showMarketOnCarPage = true, bool showDuplicatesOnCarPage = true)
 		{
 			var navParam = new AdvertCarDetailsPageNavigationParameter(selectedCar, fromPage,
@@ -1001,7 +993,7 @@ namespace Galralio.Core.Common.Utils
 			return true;
 		}
 
-		public static PurchaseDetailsContainer GetPurchaseDetails(IPurchaseDetailsView view)
+		public static PurchaseDetailsContainer GetPurchaseDetails(this IPurchaseDetailsView view)
 		{
 			var purchaseDate = view.PurchaseDate;
 			int? purchasePrice = null;
@@ -1033,7 +1025,7 @@ namespace Galralio.Core.Common.Utils
 			return details;
 		}
 
-		public static void FillPurchaseDetails(IPurchaseDetailsView view, ITimeService timeService,
+		public static void FillPurchaseDetails(this IPurchaseDetailsView view, ITimeService timeService,
 			PurchaseDetailsContainer? purchaseDetails)
 		{
 			if (purchaseDetails == null)
@@ -1228,7 +1220,7 @@ namespace Galralio.Core.Common.Utils
 			return true;
 		}
 
-		public static int CalculateTotalExpenses(GarageCar garageCar)
+		public static int CalculateTotalExpenses(this GarageCar garageCar)
 		{
 			if (garageCar.Expenses == null)
 			{
@@ -1240,7 +1232,7 @@ namespace Galralio.Core.Common.Utils
 			return totalExpenses;
 		}
 
-		public static int? GetGarageCarCostCategoryId(GarageCar garageCar, string name)
+		public static int? GetGarageCarCostCategoryId(this GarageCar garageCar, string name)
 		{
 			if (garageCar.Expenses == null)
 			{
@@ -1312,7 +1304,7 @@ namespace Galralio.Core.Common.Utils
 				$"Подключить за {baseTariff.Price} ₽ на {days} дней");
 		}
 
-		public static void FillRecommendations(IBrandModelRecommendationPageViewModel pageViewModel,
+		public static void FillRecommendations(this IBrandModelRecommendationPageViewModel pageViewModel,
 			IEnumerable<SelectableItemVm<ConstantModelDto>> allItems,
 			IEnumerable<RecommendedBrandsDto> recommendations,
 			Func<SelectableItemVm<ConstantModelDto>, SelectableItemVm<RecommendedBrandsDto>, bool> checkEqual,
@@ -1414,7 +1406,7 @@ namespace Galralio.Core.Common.Utils
 				return (settingsService.GetDefaultTableUserSettings(), null);
 			}
 
-			return (givenSettings.Value, givenSettings);
+			return (givenSettings, givenSettings);
 		}
 
 		[SuppressMessage("ReSharper", "HeuristicUnreachableCode")]

@@ -23,7 +23,7 @@ namespace Galralio.Core.Common.Utils
         private static IDialogsService DialogsService => IoC.Base.BaseCompositionRoot.Container.Resolve<IDialogsService>();
         private static ISettingsService SettingsService => IoC.Base.BaseCompositionRoot.Container.Resolve<ISettingsService>();
 
-        public static async Task ChatAsync(int carId, ILogger logger = null)
+        public static async Task ChatAsync(this int carId, ILogger logger = null)
         {
             var (model, errorString, errorType) = await SearchManager.GetSellerChatDeeplink(carId);
             
@@ -73,7 +73,7 @@ namespace Galralio.Core.Common.Utils
         }
 
         public static async Task CallAsync(
-            int carId,
+            this int carId,
             bool force = false,
             string fromPage = null, 
             CancellationToken cancellationToken = default)

@@ -12,7 +12,7 @@ namespace Galralio.Core.Common.Utils
         /// <summary>
         /// Returns empty unless exactly ten digits remain after the country code.
         /// </summary>
-        public static string GetClearNumberWithoutCountryCode(string phone)
+        public static string GetClearNumberWithoutCountryCode(this string phone)
         {
             if (!PhoneNumberFilled(phone))
                 return string.Empty;

@@ -180,7 +180,7 @@ namespace Galralio.Core.Common.Utils
                 return new SearchResultItemViewModel(
                     carModelDto,
                     false,
-                    SearchResultItemViewModel.SearchResultItemPageType.Default,
+                    SearchResultItemViewModel.SearchResultItemPageType.Undefined,
                     false,
                     true);
             }

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Managers.Base;
 using Galralio.Core.Mappers;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.Http;
@@ -23,7 +22,7 @@ namespace Galralio.Core.Managers.Account
         {
         }
 
-        public async Task<(bool? Success, UserInfoModelDto? Result)> CheckAuthAsync(
+        public async Task<(bool? IsSuccess, UserInfoModelDto? UserInfo)> CheckAuthAsync(
             CancellationToken cancellationToken = default)
         {
             // The auth check gets a 150 second timeout, far above the other calls, and returns a

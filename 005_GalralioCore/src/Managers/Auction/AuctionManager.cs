@@ -23,7 +23,7 @@ namespace Galralio.Core.Managers.Auction
         /// <inheritdoc />
         public async Task<PackagesResponse> GetPackagesAsync(CancellationToken cancellationToken = default)
         {
-            [Clickstream(LogTarget.P, LogTarget.Mc, LogTarget.Cm)]
+            [Dorvira.Clickstream.Clickstream(LogTarget.P, LogTarget.Mc, LogTarget.Cm)]
             async Task<PackagesResponse> Fn(CancellationToken ct)
             {
                 return await Api.GetPackagesAsync(ct);

@@ -23,7 +23,7 @@ namespace Galralio.Core.Managers.Check
         {
         }
 
-        public async Task<(int? Id, CheckCommonDto LastCheck)> CheckCarHistoryAsync(string vinOrCarNumber, bool force, CancellationToken ct = default)
+        public async Task<(int? checkId, CheckCommonDto payload)> CheckCarHistoryAsync(string vinOrCarNumber, bool force, CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(
                 async ctPolly => await Api.CheckCarHistoryAsync(new CheckCarHistoryRequest(vinOrCarNumber, force), ctPolly), ct);
@@ -33,7 +33,7 @@ namespace Galralio.Core.Managers.Check
             return !CheckResponse(result) ? (null, null) : (result.Result?.Id, result.Result?.LastCheck?.Map());
         }
              
-        public async Task<(bool Success, CheckCommonDto LastCheck)> CheckAvtocodAsync(string vinOrCarNumber, bool force, CancellationToken ct = default)
+        public async Task<(bool isSuccess, CheckCommonDto payload)> CheckAvtocodAsync(string vinOrCarNumber, bool force, CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(
                 async ctPolly => await Api.AvtocodCheckAsync(new AvtocodCheckRequest(vinOrCarNumber, force), ctPolly), ct);
@@ -75,7 +75,7 @@ namespace Galralio.Core.Managers.Check
             return !CheckResponse(result) ? null : result.Result?.Map();
         }
 
-        public async Task<(AutotekaFeedDto FeedModel, bool Success)> GetAutotekaFeedShortInfoAsync(int id, CancellationToken ct = default)
+        public async Task<(AutotekaFeedDto, bool isPublication)> GetAutotekaFeedShortInfoAsync(int id, CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(async ctPolly => await Api.GetAutotekaFeedShortInfoAsync(id, ctPolly), ct);
 
@@ -98,18 +98,18 @@ namespace Galralio.Core.Managers.Check
         /// Number-based preview never notifies the user on failure, unlike the feed-id overload,
         /// which notifies by default.
         /// </summary>
-        public Task<(AutotekaPreviewDto Info, bool Success)> AutotekaPreviewAsync(string number, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite, CancellationToken ct = default)
+        public Task<(AutotekaPreviewDto payload, bool isSuccess)> AutotekaPreviewAsync(string number, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite, CancellationToken ct = default)
         {
             return AutotekaPreviewAsync(new AutotekaCheckRequest(number, CheckMapper.Map(autotekaCheckType)), false, ct: ct);
         }
 
-        public Task<(AutotekaPreviewDto Info, bool Success)> AutotekaPreviewAsync(int feedId, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite,
+        public Task<(AutotekaPreviewDto payload, bool isSuccess)> AutotekaPreviewAsync(int feedId, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite,
             bool notifyUser = true, CancellationToken ct = default)
         {
             return AutotekaPreviewAsync(new AutotekaCheckRequest(feedId, CheckMapper.Map(autotekaCheckType)), notifyUser, ct: ct);
         }
 
-        public async Task<(AutotekaPreviewDto Info, bool Success)> AutotekaFeedPreviewAsync(int feedId, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite, CancellationToken ct = default)
+        public async Task<(AutotekaPreviewDto payload, bool isSuccess)> AutotekaFeedPreviewAsync(int feedId, AutotekaCheckType autotekaCheckType = AutotekaCheckType.Lite, CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(
                 async ctPolly => await Api.AutotekaFeedPreviewAsync(new AutotekaCheckRequest(feedId, CheckMapper.Map(autotekaCheckType)), ctPolly), ct);

@@ -20,7 +20,7 @@ namespace Galralio.Core.Managers.Client
             : base(api)
         { }
 
-        public async Task<(bool success, DictionaryConstantsModelDto[] result)> GetConstantsAsync(CancellationToken cancellationToken = default)
+        public async Task<(bool IsSuccess, DictionaryConstantsModelDto[] Collection)> GetConstantsAsync(CancellationToken cancellationToken = default)
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetConstantsAsync(ctPolly), cancellationToken);
             // On a failed check the result is always null, so callers must test the success flag
@@ -35,7 +35,7 @@ namespace Galralio.Core.Managers.Client
                 .ToArray());
         }
 
-        public async Task<(bool success, ConstantModelDto[] result)> GetMarksAsync(CancellationToken cancellationToken = default)
+        public async Task<(bool IsSuccess, ConstantModelDto[] Collection)> GetMarksAsync(CancellationToken cancellationToken = default)
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetMarksAsync(ctPolly), cancellationToken);
             if (!CheckResponse(response, true, null)) return (false, null);
@@ -46,7 +46,7 @@ namespace Galralio.Core.Managers.Client
                 .ToArray());
         }
 
-        public async Task<(bool success, ConstantModelDto[] result)> GetGenerationsAsync(int modelId, CancellationToken cancellationToken = default)
+        public async Task<(bool IsSuccess, ConstantModelDto[] Collection)> GetGenerationsAsync(int modelId, CancellationToken cancellationToken = default)
         {
             // The model id is captured by the lambda, so every retry attempt requests the same
             // model.

@@ -9,7 +9,6 @@ using Galralio.Core.Models.RestResponses;
 using Galralio.Core.Models.RestResponses.Common;
 using Galralio.Core.Models.RestResponses.FilterModels;
 using Galralio.Core.Services.Http.Api;
-using Galralio.Core.Services.Http.HttpClients;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +34,7 @@ namespace Galralio.Core.Managers.Common
             // token the policy hands it rather than capturing ct directly.
             var response = await HttpService.RequestAsync(ctPolly => Api.GetFilterDictionaryAsync(data, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             // On a failed check this returns null, so callers must treat null as "request failed".
             if (!CheckResponse(response, true, null))
@@ -47,7 +46,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetRegionCatalogAsync(hash, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -58,7 +57,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetMarkModels(markId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -72,7 +71,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetModelYears(modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -89,7 +88,7 @@ namespace Galralio.Core.Managers.Common
             var response = await HttpService.RequestAsync(ctPolly => Api.GetYears(markId, modelId, generationId, 
                                                                                   yearMin, yearMax, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -100,7 +99,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetModelModifications(modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -111,7 +110,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetYearGenerations(year, modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -122,7 +121,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetBodyTypes(generationId, modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             // Unlike the sibling generation/model lookups, a failed check yields an empty array
             // here rather than null, so callers of this method need not null-check.
@@ -135,7 +134,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetVolumes(generationId, modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -146,7 +145,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetEngineTypes(generationId, modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -157,7 +156,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetTransmissions(generationId, modelId, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
@@ -168,11 +167,11 @@ namespace Galralio.Core.Managers.Common
         /// Returns the DTO together with the server message and error type instead of null on
         /// failure, unlike the other methods in this class.
         /// </summary>
-        public async Task<(AdvertUrlDto, string message, ErrorTypes? errorType)> GetAdvertUrlAsync(int advertId, AdvertUserActionSourceEnum source, CancellationToken ct = default)
+        public async Task<(AdvertUrlDto payload, string errorMessage, ErrorTypes? errorType)> GetAdvertUrlAsync(int advertId, AdvertUserActionSourceEnum source, CancellationToken ct = default)
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetAdvertUrlAsync(advertId, source, ctPolly), 
                                                           ct, 
-                                                          toastErrorTimeSpan: default, 
+                                                          timeout: default, 
                                                           RetryPolicyTypes.DefaultRetry);
             // No CheckResponse gate here: a failed call still yields an AdvertUrlDto (Url may be
             // null) so the caller can read the message and error type and tell the contact-limit
@@ -188,7 +187,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetComplectationItemsAsync(ctPolly),
                                                           ct,
-                                                          toastErrorTimeSpan: default,
+                                                          timeout: default,
                                                           RetryPolicyTypes.DefaultRetry);
             // A failed check or a null/empty result both give an empty sequence, never null.
             if (!CheckResponse(response, true, null) || response.Result.IsNullOrEmpty())
@@ -223,7 +222,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetLocations(ctPolly),
                                                           ct,
-                                                          toastErrorTimeSpan: default,
+                                                          timeout: default,
                                                           RetryPolicyTypes.DefaultRetry);
 
             // A failed check or a null/empty result both give an empty array, never null.
@@ -238,7 +237,7 @@ namespace Galralio.Core.Managers.Common
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetResources(data, ctPolly),
                                                           ct,
-                                                          toastErrorTimeSpan: default,
+                                                          timeout: default,
                                                           RetryPolicyTypes.DefaultRetry);
             // Passes false as the second CheckResponse argument, where every other call here
             // passes true; the raw result is returned untyped as object.

@@ -7,7 +7,6 @@ using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.Dto.Search;
 using System.Linq;
 using System.Threading.Tasks;
-using Galralio.Core.Models.Dto.Filters;
 using System.Collections.Generic;
 
 namespace Galralio.Core.Managers.Dictionarys

@@ -25,7 +25,7 @@ namespace Galralio.Core.Managers.DorviraPrePublish
         {
             // The request is wrapped in a local function so the shared request service can re-run
             // it on retry, each attempt with its own token.
-            [Clickstream(LogTarget.P, LogTarget.Mc, LogTarget.Cm)]
+            [Dorvira.Clickstream.Clickstream(LogTarget.P, LogTarget.Mc, LogTarget.Cm)]
             async Task<ConfiguratorInfoResponse> Fn(CancellationToken ctPolly)
             {
                 return await Api.GetConfiguratorInfoAsync(duration, ctPolly);

@@ -29,10 +29,10 @@ public class EcoOfferManager:
         
         var response =
             await HttpService.RequestAsync(
-                cancellationToken:cancellationToken,
-                func: ctPolly =>
+                ct:cancellationToken,
+                operation: ctPolly =>
                           Api.SetDorviraId(
-                              dorviraId: dorviraIdDto,
+                              data: dorviraIdDto,
                               ct: ctPolly));
         
         if (!CheckResponse(response))

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using System.Net.Http;
-using Galralio.Core.Managers.Base;
 using Galralio.Core.Services.Http.Api;
 using System;
 using System.Reactive;
@@ -79,7 +78,7 @@ namespace Galralio.Core.Managers.FileBinary
                                                                 ct);
             // The result is only the check outcome with required: false; the response body is not
             // inspected.
-            return CheckResponse(response, required:false);
+            return CheckResponse(response, needUserNotify:false);
         }
 
         public async Task<FileDto[]> GetAlbumAsync(int galleryId, CancellationToken ct = default)
@@ -109,7 +108,7 @@ namespace Galralio.Core.Managers.FileBinary
 
             // Success depends only on the check with required: false; nothing from the body is
             // read back.
-            return CheckResponse(response, required:false);
+            return CheckResponse(response, needUserNotify:false);
         }
     }
 }

@@ -1,6 +1,5 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Managers.Base;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.Http;
 using Galralio.Core.Models.RestResponses;
@@ -132,7 +131,7 @@ namespace Galralio.Core.Managers.Filters
 
             // Passed required: false, so a failed recommendations call is checked under the
             // non-required rule; on failure the caller gets null.
-            return CheckResponse(response, required:false)
+            return CheckResponse(response, needUserNotify:false)
                         ? response.Result
                         : null;
         }

@@ -31,16 +31,15 @@ namespace Galralio.Core.Managers.Garage
 			// that per-attempt token.
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.GetById(id, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// GarageCar is returned as default, which is null for a reference type, so callers
 			// must null-check before use.
 			if (!CheckResponse(response))
 				return default;
 
-			// Map comes from the static import of GarageMapper and turns the response DTO into the
-			// GarageCar model.
-			return Map(response.Result);
+			// GarageMapper.Map turns the response DTO into the GarageCar model.
+			return Mappers.GarageMapper.Map(response.Result);
 		}
 
 		public async Task<GarageCarGetSummaryDtoGarageCarQueryResultDto> GetAllAsync(bool? isSold, int? take, int? skip,
@@ -60,7 +59,7 @@ namespace Galralio.Core.Managers.Garage
 			};
 
 			var response =
-					await HttpService.RequestAsync(pollyCt => Api.GetAll(request, pollyCt), ct, retryPolicyName: RetryPolicyTypes.DefaultRetry);
+					await HttpService.RequestAsync(pollyCt => Api.GetAll(request, pollyCt), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -73,7 +72,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.GetFinancialInformation(startedOn, endedOn, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -86,7 +85,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.CreateFromCustom(car, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -103,7 +102,7 @@ namespace Galralio.Core.Managers.Garage
 			};
 
 			var response =
-				await HttpService.RequestAsync(pollyCt => Api.CreateFromCheck(car, pollyCt), ct, retryPolicyName: RetryPolicyTypes.DefaultRetry);
+				await HttpService.RequestAsync(pollyCt => Api.CreateFromCheck(car, pollyCt), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -124,7 +123,7 @@ namespace Galralio.Core.Managers.Garage
 
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.CreateFromFavorites(car, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -141,7 +140,7 @@ namespace Galralio.Core.Managers.Garage
 
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.CreateFromUrl(car, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -154,7 +153,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdatePurchaseData(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// The update and delete methods return only whether the response passed CheckResponse.
 			// No response body is read.
@@ -165,7 +164,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateSaleData(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -174,7 +173,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateComment(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -183,7 +182,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateCosts(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -197,7 +196,7 @@ namespace Galralio.Core.Managers.Garage
 
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.AddImageGallery(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -209,7 +208,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UploadFileAsync(garageCarId, file, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -220,7 +219,7 @@ namespace Galralio.Core.Managers.Garage
 		public async Task<bool> DeleteFile(int garageCarId, string fileCode, CancellationToken ct = default)
 		{
 			var response = await HttpService.RequestAsync(pollyCt => Api.DeleteFile(garageCarId, fileCode, pollyCt), ct,
-				retryPolicyName: RetryPolicyTypes.DefaultRetry);
+				retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -228,7 +227,7 @@ namespace Galralio.Core.Managers.Garage
 		public async Task<bool> Delete(int garageCarId, CancellationToken ct = default)
 		{
 			var response = await HttpService.RequestAsync(pollyCt => Api.Delete(garageCarId, pollyCt), ct,
-				retryPolicyName: RetryPolicyTypes.DefaultRetry);
+				retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -237,7 +236,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.AddCost(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -248,7 +247,7 @@ namespace Galralio.Core.Managers.Garage
 		public async Task<bool> DeleteCostAsync(int costId, CancellationToken ct = default)
 		{
 			var response = await HttpService.RequestAsync(pollyCt => Api.DeleteCost(costId, pollyCt), ct,
-				retryPolicyName: RetryPolicyTypes.DefaultRetry);
+				retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -257,7 +256,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateCost(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -269,7 +268,7 @@ namespace Galralio.Core.Managers.Garage
 			// the server.
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.GetCostHistory(carId, categoryId, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// The result is never null: both a failed response and a null body give an empty
 			// array. Callers therefore cannot tell a failure apart from a car with no costs.
@@ -284,7 +283,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.GetProfitsByMonths(pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			if (!CheckResponse(response))
 				return null;
@@ -296,7 +295,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateMainInfo(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response);
 		}
@@ -304,7 +303,7 @@ namespace Galralio.Core.Managers.Garage
 		public async Task<GarageGoalsInfoDto> GetListGoalsAsync(CancellationToken ct = default)
 		{
 			var response =
-					await HttpService.RequestAsync(pollyCt => Api.ListGoals(pollyCt), ct, retryPolicyName: RetryPolicyTypes.DefaultRetry);
+					await HttpService.RequestAsync(pollyCt => Api.ListGoals(pollyCt), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// Returns null on failure, the same as the explicit if-return form used elsewhere.
 			return !CheckResponse(response) ? null : response.Result;
@@ -314,7 +313,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.CreateFinancialGoal(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// The goal create, delete and update calls pass false as the second argument to
 			// CheckResponse. ArchiveGoalAsync and all non-goal methods use the default, so they
@@ -326,7 +325,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.CreateSalesGoal(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response, false);
 		}
@@ -334,7 +333,7 @@ namespace Galralio.Core.Managers.Garage
 		public async Task<bool> DeleteGoalAsync(int goalId, CancellationToken ct = default)
 		{
 			var response =
-				await HttpService.RequestAsync(pollyCt => Api.DeleteGoal(goalId, pollyCt), ct, retryPolicyName: RetryPolicyTypes.DefaultRetry);
+				await HttpService.RequestAsync(pollyCt => Api.DeleteGoal(goalId, pollyCt), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response, false);
 		}
@@ -344,7 +343,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateFinancialGoal(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// The body is read only when the check passes. Otherwise null is returned, so a null
 			// result means the updated goal info is unavailable.
@@ -356,7 +355,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 					await HttpService.RequestAsync(pollyCt => Api.UpdateSalesGoal(data, pollyCt), ct,
-						retryPolicyName: RetryPolicyTypes.DefaultRetry);
+						retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			return CheckResponse(response, false) ? response.Result : null;
 		}
@@ -365,7 +364,7 @@ namespace Galralio.Core.Managers.Garage
 		{
 			var response =
 				await HttpService.RequestAsync(pollyCt => Api.ArchiveGoal(goalId, pollyCt), ct,
-					retryPolicyName: RetryPolicyTypes.DefaultRetry);
+					retryPolicy: RetryPolicyTypes.DefaultRetry);
 
 			// Unlike the other goal operations, this uses CheckResponse with its default second
 			// argument.
@@ -375,7 +374,7 @@ namespace Galralio.Core.Managers.Garage
         public async Task<GarageAutotekaEntryPointDto> GetGarageEntryPointAsync(CancellationToken ct = default)
         {
             var response =
-                    await HttpService.RequestAsync(pollyCt => Api.GetGarageEntryPoint(pollyCt), ct, retryPolicyName: RetryPolicyTypes.DefaultRetry);
+                    await HttpService.RequestAsync(pollyCt => Api.GetGarageEntryPoint(pollyCt), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
 
             // Returns null when the response fails the check.
             return !CheckResponse(response) ? null : response.Result;

@@ -186,7 +186,8 @@ namespace Galralio.Core.Managers.HttpClient
 
             // The exception factory needs the settings object, so it is assigned after
             // construction.
-            restSettings.ExceptionFactory = new RestExceptionFactory(restSettings, typeHttpClient).CreateAsync;
+            var exceptionFactory = new RestExceptionFactory(restSettings, typeHttpClient);
+            restSettings.ExceptionFactory = message => new ValueTask<Exception>(exceptionFactory.CreateAsync(message));
             _refitSettings[typeHttpClient] = restSettings;
 
             return restSettings;

@@ -43,14 +43,14 @@ namespace Galralio.Core.Managers.Image
         public async Task<bool> RemoveAsync(string code, CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(ctPolly => Api.RemoveAsync(code, ctPolly), ct);
-            return CheckResponse(result, handleException: false);
+            return CheckResponse(result, needUserNotify: false);
         }
 
         public async Task<ImageItemDto[]> GetFromGalleryAsync(int galleryId, int? height = default,
             CancellationToken ct = default)
         {
             var result = await HttpService.RequestAsync(
-                ctPolly => Api.GetFromGalleryAsync(galleryId, ctPolly: ctPolly), ct);
+                ctPolly => Api.GetFromGalleryAsync(galleryId, ct: ctPolly), ct);
 
             return (CheckResponse(result) || result.Result != null)
                 ? result.Result.Where(HasUrl).Select(a => a.MapToImageItem()).VerifyToArray()

@@ -1,8 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Galralio.Core.Enums;
-using Galralio.Core.Models.Dto.InAppCommunication;
-using Galralio.Core.Models.RestRequests.InAppCommunication;
 using Galralio.Core.Models.RestResponses.InAppCommunication;
 using Galralio.Core.Services.Http.Api;
 

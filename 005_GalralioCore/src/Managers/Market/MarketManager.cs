@@ -2,7 +2,6 @@ using System.Linq;
 using System.Net.Http;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Managers.Security;
 using Galralio.Core.Mappers;
 using System.Threading;
 using System.Threading.Tasks;
@@ -86,7 +85,7 @@ public class MarketManager(IMarketApi api) : BaseManager<IMarketApi>(api), IMark
     /// CheckResponse is not applied here: IsForbidden is true only for the MarketTestRequestsEnded
     /// error type, and Filter is whatever the mapped result holds, possibly null.
     /// </summary>
-    public async Task<(bool IsForbidden, GetMarketRequestParametersDto Filter)> GetCurrentFilterAsync(CancellationToken cancellationToken = default)
+    public async Task<(bool status, GetMarketRequestParametersDto filter)> GetCurrentFilterAsync(CancellationToken cancellationToken = default)
     {
         var response = await HttpService.RequestAsync(ctPolly => Api.GetCurrentFilterAsync(ctPolly), cancellationToken);
 

@@ -7,7 +7,6 @@ using Dorvira.Clickstream.Client;
 
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
-using Galralio.Core.Managers.Base;
 using Galralio.Core.Models.Dto.Mobile;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.Http;
@@ -37,7 +36,7 @@ namespace Galralio.Core.Managers.Mobile
             var request = new RegisterTokenRequest
             {
                 Token = token,
-                Os = platform == HDevicePlatform.iOS ? MobileOs.iOS : MobileOs.Android,
+                Os = platform == HDevicePlatform.iOS ? MobileOs.Ios : MobileOs.Android,
                 Version = appVersion
             };
 
@@ -267,7 +266,7 @@ namespace Galralio.Core.Managers.Mobile
             // automatically.
             var response = await HttpService.RequestAsync(
                 ctPolly => Api.Installation(request, ctPolly, "YOUR_INSTALLATION_KEY"), cancellationToken,
-                retryPolicyType: RetryPolicyTypes.NoRetry);
+                retryPolicy: RetryPolicyTypes.NoRetry);
 
             return CheckResponse(response, false);
         }

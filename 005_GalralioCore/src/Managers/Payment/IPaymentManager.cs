@@ -1,6 +1,5 @@
 using Galralio.Core.Models;
 using Galralio.Core.Models.Dto.Account;
-using Galralio.Core.Models.Dto.Platform;
 using Galralio.Core.Models.RestRequests.Payment;
 using Galralio.Core.Models.RestResponses.Payment;
 

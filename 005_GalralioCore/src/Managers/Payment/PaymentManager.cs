@@ -25,13 +25,13 @@ public class PaymentManager : BaseManager<IPaymentApi>, IPaymentManager
     public async Task<SavedPaymentCardData[]> GetBankCards(CancellationToken ct = default)
         => (await HttpService.RequestAsync(ctPolly => Api.GetBankCardsAsync(ctPolly),
             ct,
-            usePolly: RetryPolicyTypes.DefaultRetry)).Result.VerifyToArray();
+            retryPolicy: RetryPolicyTypes.DefaultRetry)).Result.VerifyToArray();
 
     public async Task<PaymentDto> GetPaymentByIdAsync(int id, CancellationToken cancellationToken = default)
     {
         var response = await HttpService.RequestAsync(ctPolly => Api.GetPaymentByIdAsync(id, ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.DefaultRetry);
+            retryPolicy: RetryPolicyTypes.DefaultRetry);
         // Only response is null-guarded; Map is then called on Result as it stands.
         return CheckResponse(response) ? response?.Result.Map() : null;
     }
@@ -43,7 +43,7 @@ public class PaymentManager : BaseManager<IPaymentApi>, IPaymentManager
     public async Task<ApiManagerResponse<MakeBankCardPaymentResponse>> MakePaymentBankCardsAsync(MakePaymentBankCardRequest request, CancellationToken cancellationToken = default)
         => await HttpService.RequestAsync(ctPolly => Api.MakePaymentBankCardAsync(request, ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.NoRetry);
+            retryPolicy: RetryPolicyTypes.NoRetry);
 
     /// <summary>
     /// Also NoRetry for the same reason; the raw ApiManagerResponse is returned so the caller sees
@@ -52,12 +52,12 @@ public class PaymentManager : BaseManager<IPaymentApi>, IPaymentManager
     public async Task<ApiManagerResponse<MakeWebViewPaymentResponse>> MakePaymentWebViewAsync(MakePaymentWebViewRequest request, CancellationToken cancellationToken = default)
         => await HttpService.RequestAsync(ctPolly => Api.MakePaymentWebViewAsync(request, ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.NoRetry);
+            retryPolicy: RetryPolicyTypes.NoRetry);
 
     public async Task<ApiManagerResponse<GetPaymentInfoResponse>> GetPaymentInfoAsync(GetPaymentInfoRequest request, CancellationToken cancellationToken = default)
         => await HttpService.RequestAsync(ctPolly => Api.GetPaymentInfoAsync(request ?? new GetPaymentInfoRequest(), ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.DefaultRetry);
+            retryPolicy: RetryPolicyTypes.DefaultRetry);
 
     /// <summary>
     /// Removal is retried under DefaultRetry, so the same card ids may be sent more than once.
@@ -65,5 +65,5 @@ public class PaymentManager : BaseManager<IPaymentApi>, IPaymentManager
     public async Task<bool> RemoveBankCardsAsync(int[] bankCardsIds, CancellationToken cancellationToken = default)
         => CheckResponse(await HttpService.RequestAsync(ctPolly => Api.RemoveBankCardsAsync(bankCardsIds, ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.DefaultRetry), true);
+            retryPolicy: RetryPolicyTypes.DefaultRetry), true);
 }

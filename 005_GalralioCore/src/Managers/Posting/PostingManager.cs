@@ -19,7 +19,7 @@ public class PostingManager : BaseManager<IPostingApi>, IPostingManager
     /// </summary>
     public async Task<VinInfoDto> GetVinInfo(string vin, CancellationToken ct = default)
     {
-        var response = await HttpService.RequestAsync(ctPolly => Api.GetVinInfo(vin, ctPolly), ct, usePolly: RetryPolicyTypes.DefaultRetry);
+        var response = await HttpService.RequestAsync(ctPolly => Api.GetVinInfo(vin, ctPolly), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
         // Result?.Map() keeps a successful response with no body from throwing, returning null
         // instead.
         return CheckResponse(response, true) ? response.Result?.Map() : null;

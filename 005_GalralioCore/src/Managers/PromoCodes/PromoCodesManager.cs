@@ -19,18 +19,18 @@ namespace Galralio.Core.Managers.PromoCodes
             // receives a body.
             var response = await HttpService.RequestAsync(ctPolly => Api.GetPromoCodesAsync(request ?? new GetPaymentInfoRequest(), ctPolly),
                 cancellationToken,
-                usePolly: RetryPolicyTypes.DefaultRetry);
+                retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Unlike the other calls here, Result is read without a null-conditional after a
             // successful check.
             return CheckResponse(response, true) ? response.Result : null;
         }
 
-        public async Task<(string error, Models.RestResponses.PromoCodes.PromoCodeModel promocode)> CheckPromoCodeAsync(string promocode, GetPaymentInfoRequest request = null, CancellationToken cancellationToken = default)
+        public async Task<(string, Models.RestResponses.PromoCodes.PromoCodeModel)> CheckPromoCodeAsync(string promocode, GetPaymentInfoRequest request = null, CancellationToken cancellationToken = default)
         {
             var loginResponse = await HttpService
                                       .RequestAsync(ctPolly => Api.CheckPromoCodeAsync(promocode, request ?? new GetPaymentInfoRequest(), ctPolly),
                                                     cancellationToken,
-                                                    usePolly: RetryPolicyTypes.DefaultRetry);
+                                                    retryPolicy: RetryPolicyTypes.DefaultRetry);
 
             // On failure the error text is returned with a null promo code; on success the error
             // is null, so exactly one side of the tuple is meant to be read.
@@ -50,7 +50,7 @@ namespace Galralio.Core.Managers.PromoCodes
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetActivePromocodeFilterAsync(ctPolly),
                 cancellationToken,
-                usePolly: RetryPolicyTypes.DefaultRetry);
+                retryPolicy: RetryPolicyTypes.DefaultRetry);
             return CheckResponse(response) ? response.Result : null;
         }
     }

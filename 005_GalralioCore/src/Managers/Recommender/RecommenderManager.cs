@@ -17,7 +17,7 @@ public class RecommenderManager : BaseManager<IRecommenderApi>, IRecommenderMana
 
     public async Task<CarModelDto[]> GetListAsync(CancellationToken ct = default)
     {
-        var response = await HttpService.RequestAsync(ctPolly => Api.GetList(ctPolly), ct, usePolly:RetryPolicyTypes.DefaultRetry);
+        var response = await HttpService.RequestAsync(ctPolly => Api.GetList(ctPolly), ct, retryPolicy:RetryPolicyTypes.DefaultRetry);
         // Each item is mapped with false as the second argument; null means the call failed, an
         // empty array means no recommendations.
         return CheckResponse(response, true) ? response?.Result?.Select(item => SearchMapper.Map(item, false)).ToArray() : null;
@@ -28,5 +28,5 @@ public class RecommenderManager : BaseManager<IRecommenderApi>, IRecommenderMana
     /// gets no payload.
     /// </summary>
     public async Task<bool> SetShownAsync(int[] ids, CancellationToken ct = default)
-        => CheckResponse(await HttpService.RequestAsync(ctPolly => Api.SetShown(new ShownRequest { Ids = ids }, ctPolly), ct, usePolly: RetryPolicyTypes.DefaultRetry), true);
+        => CheckResponse(await HttpService.RequestAsync(ctPolly => Api.SetShown(new ShownRequest { Ids = ids }, ctPolly), ct, retryPolicy: RetryPolicyTypes.DefaultRetry), true);
 }

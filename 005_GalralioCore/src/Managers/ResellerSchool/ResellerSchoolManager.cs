@@ -19,7 +19,7 @@ public class ResellerSchoolManager : BaseManager<IResellerSchoolApi>, IResellerS
     {
         var response = await HttpService.RequestAsync(ctPolly => Api.GetResellerSchoolSettingsAsync(ctPolly),
             cancellationToken,
-            usePolly:RetryPolicyTypes.DefaultRetry);
+            retryPolicy:RetryPolicyTypes.DefaultRetry);
         return CheckResponse(response) ? response?.Result : null;
     }
 
@@ -31,7 +31,7 @@ public class ResellerSchoolManager : BaseManager<IResellerSchoolApi>, IResellerS
     {
         var response = await HttpService.RequestAsync(ctPolly => Api.SendApplicationAsync(ctPolly),
             cancellationToken,
-            usePolly: RetryPolicyTypes.DefaultRetry);
+            retryPolicy: RetryPolicyTypes.DefaultRetry);
         return CheckResponse(response) ? response?.Result : null;
     }
 }

@@ -34,7 +34,7 @@ public interface ISearchManager
     /// <summary>
     /// MinId is nullable, so a caller can omit the lower id bound.
     /// </summary>
-    Task<CarModelDto[]> GetDemoCarsAsync(int? minId, CancellationToken ct = default);
+    Task<CarModelDto[]> GetDemoCarsAsync(int? minId = null, CancellationToken ct = default);
 
     
     /// <summary>

@@ -121,7 +121,7 @@ namespace Galralio.Core.Managers.Search
             return response?.Result?.Select(item => PopupMapper.Map(item))?.ToArray();
         }
 
-        public async Task<(Models.Dto.Popup.GalleryImageModelDto[] Images, AdvertContactTypes[] ContactTypes)>
+        public async Task<(Models.Dto.Popup.GalleryImageModelDto[], AdvertContactTypes[] contactTypes)>
             GetExtendedAdvertImages(long id, CancellationToken ct = default)
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.GetExtendedAdvertImages(id, ctPolly), ct: ct);
@@ -236,7 +236,7 @@ namespace Galralio.Core.Managers.Search
             return response.Result?.Select(item => SearchMapper.Map(item, isBlocked: true)).ToArray();
         }
 
-        public async Task<(Galralio.Core.Models.Dto.Search.AdvertUserCallModel Data, string Message, ErrorTypes? ErrorType)> AdvertUserCall(
+        public async Task<(Galralio.Core.Models.Dto.Search.AdvertUserCallModel, string, ErrorTypes?)> AdvertUserCall(
             int id, AdvertUserActionSourceEnum source, bool? force = default, CancellationToken ct = default)
         {
             var response = await HttpService.RequestAsync(ctPolly => Api.AdvertUserCall(new(id, force, source), ctPolly), ct);
@@ -277,7 +277,7 @@ namespace Galralio.Core.Managers.Search
             return CheckResponse(response);
         }
 
-        public async Task<(Galralio.Core.Models.Dto.Advert.CarDetailDto Data, string Message, ErrorTypes? ErrorType)> GetCarDetailAsync(
+        public async Task<(Galralio.Core.Models.Dto.Advert.CarDetailDto, string, ErrorTypes?)> GetCarDetailAsync(
             long id, CancellationToken ct = default)
         {
             // Car details use a fixed five-minute timeout rather than the default.
@@ -313,7 +313,7 @@ namespace Galralio.Core.Managers.Search
             return (ApiManagerResponse<string>)response;
         }
 
-        public async Task<(SellerChatDeeplinkResponse deeplink, string message, ErrorTypes? errorType)> GetSellerChatDeeplink(
+        public async Task<(SellerChatDeeplinkResponse, string, ErrorTypes?)> GetSellerChatDeeplink(
             long advertId,
             CancellationToken ct = default)
         {

@@ -26,7 +26,7 @@ namespace Galralio.Core.Managers.Services
             int[] id = null,
             CancellationToken ct = default)
         {
-            var response = await HttpService.RequestAsync(b => Api.GetPrePublishListAsync(tariffId, all, id, b), ct, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(b => Api.GetPrePublishListAsync(tariffId, all, id, b), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Null on failure, so callers can tell a failed call from an empty list.
             if (!CheckResponse(response, false)) return null;
 
@@ -35,7 +35,7 @@ namespace Galralio.Core.Managers.Services
 
         public async Task<bool> ChangeRegionAsync(int? newRegionId, CancellationToken ct = default)
         {
-            var response = await HttpService.RequestAsync(b => Api.ChangeRegionAsync(newRegionId, b), ct, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(b => Api.ChangeRegionAsync(newRegionId, b), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
             return CheckResponse(response, false);
         }
 
@@ -43,7 +43,7 @@ namespace Galralio.Core.Managers.Services
             int? duration = null,
             CancellationToken ct = default)
         {
-            var response = await HttpService.RequestAsync(b => Api.GetRegionsIdsAsync(duration, b), ct, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(b => Api.GetRegionsIdsAsync(duration, b), ct, retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Failure returns an empty array, so callers cannot tell it apart from a region list
             // that is really empty.
             return !CheckResponse(response, false) ? Array.Empty<RegionIdModel>() : response.Result;

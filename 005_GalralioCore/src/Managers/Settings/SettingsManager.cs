@@ -1,6 +1,5 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Extensions.Http;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.Http;
@@ -27,7 +26,7 @@ namespace Galralio.Core.Managers.Settings
         public async Task<bool> SaveMyProfileAsync(MyProfileDto profile, Action<int, string> errorAction, CancellationToken cancellationToken = default)
         {
             var request = profile;
-            var response = await HttpService.RequestAsync(x => Api.SaveMyProfileAsync(request, x), cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(x => Api.SaveMyProfileAsync(request, x), cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Failure goes to errorAction, which replaces the alert. If errorAction is null, the
             // default alert is shown.
             return CheckResponse(response, errorAction: errorAction);
@@ -35,7 +34,7 @@ namespace Galralio.Core.Managers.Settings
 
         public async Task<bool> AddLearningCommentAsync(string data, CancellationToken cancellationToken = default)
         {
-            var response = await HttpService.RequestAsync(x => Api.AddLearningCommentAsync(data, x), cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(x => Api.AddLearningCommentAsync(data, x), cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Failure shows the server's error text as an alert, within CheckResponse's
             // status-code limits.
             return CheckResponse(response);

@@ -29,26 +29,26 @@ namespace Galralio.Core.Managers.Tariffs
         {
             // This call passes false, so a failed status lookup is logged but never shown to the
             // user.
-            var response = await HttpService.RequestAsync(Api.GetCallbackCallFormStatusAsync, cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(Api.GetCallbackCallFormStatusAsync, cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             return CheckResponse(response, false) ? response.Result : null;
         }
 
         public async Task<bool> SendCallbackCallApplicationAsync(CallbackCallRequest data, CancellationToken cancellationToken = default)
         {
-            var response = await HttpService.RequestAsync(x => Api.SendCallbackCallApplicationAsync(data, x), cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(x => Api.SendCallbackCallApplicationAsync(data, x), cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             return CheckResponse(response);
         }
 
         public async Task<TariffDescriptionResponse> GetFreeTariffDescriptionAsync(CancellationToken cancellationToken = default)
         {
             // This call passes false, so failure is silent to the user and the caller gets null.
-            var response = await HttpService.RequestAsync(Api.GetFreeTariffDescriptionAsync, cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(Api.GetFreeTariffDescriptionAsync, cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             return CheckResponse(response, false) ? response.Result : null;
         }
 
         public async Task<UpSaleDataResponse> GetUpsaleInfoAsync(UpSaleRequest data, CancellationToken cancellationToken = default)
         {
-            var response = await HttpService.RequestAsync(x => Api.GetUpsaleInfoAsync(data, x), cancellationToken, policyType: RetryPolicyTypes.DefaultRetry);
+            var response = await HttpService.RequestAsync(x => Api.GetUpsaleInfoAsync(data, x), cancellationToken, retryPolicy: RetryPolicyTypes.DefaultRetry);
             // Here the user is alerted on failure, unlike in the status and free-tariff lookups.
             return CheckResponse(response) ? response.Result : null;
         }

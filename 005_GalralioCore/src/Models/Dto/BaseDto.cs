@@ -1,4 +1,3 @@
-using Galralio.Core.Dto;
 using System.Text.Json.Serialization;
 
 namespace Galralio.Core.Models.Dto

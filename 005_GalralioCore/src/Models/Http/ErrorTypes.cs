@@ -16,6 +16,11 @@ public enum ErrorTypes
 	AuctionDorviraNotAvailable = 1005,
 	DelayContactBonusLimit = 1006,
 	DelayNotAvailableInRegion = 1007,
+	AdvertPageLimit = 1008,
+	AdvertDateLimit = 1009,
+	TariffClickLimit = 1010,
+	VasClickLimit = 1011,
+	SearchResultUnavailable = 1012,
 
     MarketTestRequestsEnded = 2000,
 

@@ -14,10 +14,10 @@ namespace Galralio.Core.Navigation.Parameters
             NumberType requestType, 
             AutotekaPreviewDto preview,
             AutotekaStartPageDto autotekaStartPageDto,
-            bool fromPreCheck,
+            bool fromPreCheck = false,
             AutotekaCheckType[] checksTypes = null)
             : this(number, requestType, preview, autotekaStartPageDto,
-                fromPreCheck ? AutotekaRequestedFromPage.Precheck : AutotekaRequestedFromPage.Default, checksTypes)
+                fromPreCheck ? AutotekaRequestedFromPage.Precheck : AutotekaRequestedFromPage.Undefinded, checksTypes)
         {
            
         }
@@ -55,7 +55,7 @@ namespace Galralio.Core.Navigation.Parameters
             AutotekaPreviewDto preview,
             AutotekaStartPageDto autotekaStartPageDto, 
             bool fromPreCheck)
-            : this(preview, autotekaStartPageDto, fromPreCheck ? AutotekaRequestedFromPage.Precheck : AutotekaRequestedFromPage.Default)
+            : this(preview, autotekaStartPageDto, fromPreCheck ? AutotekaRequestedFromPage.Precheck : AutotekaRequestedFromPage.Undefinded)
         {
      
         }

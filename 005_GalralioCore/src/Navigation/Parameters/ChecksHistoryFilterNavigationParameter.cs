@@ -1,8 +1,6 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.ViewModels;
-using Galralio.Core.ViewModels.AutotekaFullInfo;
-using Galralio.Core.ViewModels.MainGarage;
 using Galralio.Core.ViewModels.PopupsViewModel;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -1,6 +1,5 @@
 using System;
 using Galralio.Core.Models.Dto;
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Support;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -1,5 +1,4 @@
 using System;
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Input;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -1,4 +1,3 @@
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Common.Filters;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -1,6 +1,5 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto.Auction;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Galralio.Core.Models;
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Common.Filters;
 
 namespace Galralio.Core.Navigation.Parameters

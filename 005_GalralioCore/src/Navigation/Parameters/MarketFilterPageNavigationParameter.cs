@@ -1,6 +1,4 @@
 using Galralio.Core.Models.Dto.Market;
-using Galralio.Core.Navigation.Abstract;
-using Galralio.Core.ViewModels.AutotekaFullInfo;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.RestResponses.InAppCommunication;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

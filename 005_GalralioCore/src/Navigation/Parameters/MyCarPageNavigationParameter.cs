@@ -1,6 +1,4 @@
-using Galralio.Core.Dependencies;
 using Galralio.Core.Models.Dto.Garage;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

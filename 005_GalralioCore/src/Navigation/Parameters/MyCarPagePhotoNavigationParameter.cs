@@ -1,4 +1,3 @@
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Galralio.Core.Enums;
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.PopupsViewModel.items;
-using Galralio.Core.ViewModels.SearchDetails;
 using Galralio.Core.ViewModels.Search.Items;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -1,5 +1,4 @@
 using Galralio.Core.Models.RestResponses.Common;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,5 +1,4 @@
 using Galralio.Core.Models.RestResponses.Account;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,16 +1,13 @@
 using System;
 using System.Threading.Tasks;
-using Galralio.Core.Dependencies;
 using Galralio.Core.Extensions;
-using Galralio.Core.Helpers.HighPriority;
 using Galralio.Core.Models;
 using Galralio.Core.Models.RestResponses.Account;
 using Galralio.Core.Models.RestResponses.PromoCodes;
 using Galralio.Core.Models.RestResponses.Tariffs;
-using Galralio.Core.Navigation.Abstract;
-using Galralio.Core.ViewModels.AutotekaFullInfo;
-using Galralio.Core.ViewModels.PaymentViewModels;
 using Galralio.Core.ViewModels.Tariffs.Items;
+
+using Galralio.Core.Resx;
 
 namespace Galralio.Core.Navigation.Parameters
 {
@@ -87,7 +84,7 @@ namespace Galralio.Core.Navigation.Parameters
         }
 
         public PurchaseTariffNavigationParameter(
-            int? servicePrice,
+            int? servicePrice = null,
             NewTariffItemViewModel data = null,
             TaskCompletionSource<PurchaseResult> makePaymentTcs = null,
             int[] regionsIds = null,

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,6 +1,5 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Models.RestResponses.Tariffs;
-using Galralio.Core.Navigation.Abstract;
 
 namespace Galralio.Core.Navigation.Parameters
 {

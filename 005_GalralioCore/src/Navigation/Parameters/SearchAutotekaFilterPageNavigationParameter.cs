@@ -1,8 +1,6 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto;
 using Galralio.Core.Models.RestResponses.Account;
-using Galralio.Core.Navigation.Abstract;
-using Galralio.Core.ViewModels.AutotekaFullInfo;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,8 +1,6 @@
 using System.Windows.Input;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Search.Items;
-using Galralio.Core.ViewModels.Common.Items;
 
 namespace Galralio.Core.Navigation.Parameters
 {

@@ -1,6 +1,4 @@
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.Main;
-using Galralio.Core.ViewModels.Main.NavMenu;
 using Galralio.Core.ViewModels.Search;
 using System.Collections.Generic;
 

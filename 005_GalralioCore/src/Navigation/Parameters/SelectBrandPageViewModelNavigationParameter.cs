@@ -1,9 +1,5 @@
 using Galralio.Core.Models.Dto.Client;
-using Galralio.Core.Navigation.Abstract;
-using Galralio.Core.Navigation.Themes;
-using Galralio.Core.Navigation.ViewsRegistrations.Pages;
 using Galralio.Core.ViewModels.Common.Filters;
-using Galralio.Core.ViewModels.Login;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Galralio.Core.Navigation.Abstract;
 using Galralio.Core.ViewModels.PostponedPublication.Items;
 
 namespace Galralio.Core.Navigation.Parameters

@@ -13,8 +13,8 @@ namespace Galralio.Core.Navigation.Parameters
 	/// </summary>
 	public class SelectRegionPageViewModelNavigationParameter : INavigationParameter
 	{
-		public SelectRegionPageViewModelNavigationParameter(int[] selectedRegionIds, int[] selectedCityIds,
-			int? radius, bool needRequestForConfirm = false, HashSet<int> excludedRegions = null, bool isAllowChangeRegion = false,
+		public SelectRegionPageViewModelNavigationParameter(int[] selectedRegionIds, int[] selectedCityIds = null,
+			int? radius = null, bool needRequestForConfirm = false, HashSet<int> excludedRegions = null, bool isAllowChangeRegion = false,
 			bool isMultipleChangeRegion = false, DateTime? regionChangeTime = default, string regionName = null,
 			MyProfileDto userProfile = null, int? postponedDuration = null, RecommendedRegionDto[] recommendedRegions = null)
 		{

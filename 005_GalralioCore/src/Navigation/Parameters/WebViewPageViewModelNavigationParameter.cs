@@ -10,7 +10,7 @@ namespace Galralio.Core.Navigation.Parameters
 	/// </summary>
 	public class WebViewPageViewModelNavigationParameter : WebViewViewModelNavigationParameter, INavigationParameter
 	{
-        public WebViewPageViewModelNavigationParameter(string title, string url, bool isRelativeUrl, bool useCookies, bool withOsQuery, Dictionary<string, string>? defaultCookies, WebViewTargetUrlAction[]? targetUrlActions, bool supportMultipleWindows, bool centerTitle, Action<WebViewCallbackData>? callbackAction = null)
+        public WebViewPageViewModelNavigationParameter(string title, string url, bool isRelativeUrl = true, bool useCookies = true, bool withOsQuery = false, Dictionary<string, string>? defaultCookies = null, WebViewTargetUrlAction[]? targetUrlActions = null, bool supportMultipleWindows = false, bool centerTitle = false, Action<WebViewCallbackData>? callbackAction = null)
 			: base(useCookies, withOsQuery, supportMultipleWindows, url, isRelativeUrl, defaultCookies, targetUrlActions, callbackAction)
 		{
 			Title = title;

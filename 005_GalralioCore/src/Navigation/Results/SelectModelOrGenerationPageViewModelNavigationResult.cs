@@ -9,7 +9,7 @@ public class SelectModelOrGenerationPageViewModelNavigationResult : INavigationR
 {
     public SelectModelOrGenerationPageViewModelNavigationResult(
         ConstantModelDto[] selectedModels,
-        ConstantModelDto[] selectedGenerations)
+        ConstantModelDto[] selectedGenerations = null)
     {
         SelectedModels = selectedModels;
         SelectedGenerations = selectedGenerations;

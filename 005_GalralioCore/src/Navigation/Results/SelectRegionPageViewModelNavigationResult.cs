@@ -11,7 +11,7 @@ public class SelectRegionPageViewModelNavigationResult : INavigationResult
 {
     public SelectRegionPageViewModelNavigationResult(
         IEnumerable<RegionItem> selectedRegions,
-        IEnumerable<CityItem> selectedCities)
+        IEnumerable<CityItem> selectedCities = null)
     {
         SelectedRegions = selectedRegions;
         SelectedCities = selectedCities;

@@ -6,7 +6,7 @@ namespace Refit.Implementation
     using System.Collections.Generic;
     using System.Threading.Tasks;
 
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
     /// <inheritdoc />
     private partial class GalralioCoreServicesHttpApiIAccountApi : global::Galralio.Core.Services.Http.Api.IAccountApi

@@ -7,7 +7,7 @@ namespace Refit.Implementation
     using System.Threading;
     using System.Threading.Tasks;
 
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
     [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverageAttribute]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

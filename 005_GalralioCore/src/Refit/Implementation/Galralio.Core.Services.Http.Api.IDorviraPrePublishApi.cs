@@ -7,7 +7,7 @@ namespace Refit.Implementation
     using System.Threading;
     using System.Threading.Tasks;
 
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
     /// <summary>
     /// The attributes have the same purpose as on the other generated clients: they hide the type

@@ -12,7 +12,7 @@ namespace Refit.Implementation
     using global::Galralio.Core.Services.Http.Api;
     using global::Galralio.Core.Models.RestResponses.InAppCommunication;
 
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
         partial class GalralioCoreServicesHttpApiIStoryApi 
             : IStoryApi

@@ -17,7 +17,7 @@ namespace Refit.Implementation
     using global::Galralio.Core.Models.RestRequests;
     using global::Galralio.Core.Models.RestResponses;
 
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
         [ExcludeFromCodeCoverage]
         [DebuggerNonUserCode]

@@ -22,7 +22,7 @@ using Galralio.Core.Services.Http.Api;
 namespace Refit.Implementation
 {
     /// <inheritdoc />
-    static partial class Generated
+    static partial class GeneratedGalralio_Core
     {
         /// <inheritdoc />
         partial class GalralioCoreServicesHttpApiIMobileApi : Galralio.Core.Services.Http.Api.IMobileApi

@@ -1,10 +1,7 @@
 namespace Refit.Implementation
 {
-    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
-    [global::System.Diagnostics.DebuggerNonUserCode]
     [global::System.Reflection.Obfuscation(Exclude=true)]
-    [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-    static partial class Generated
+    static partial class GeneratedGalralio_Core
     {
         partial class GalralioCoreServicesHttpApiIGarageApi : Galralio.Core.Services.Http.Api.IGarageApi
         {
@@ -64,7 +61,7 @@ namespace Refit.Implementation
                 // updated car data back from this call.
                 return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.Garage.GarageResponseDto>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("AddImageGallery", new global::System.Type[] { typeof(Galralio.Core.Models.RestResponses.Garage.GarageCarAddImageGalleryDto), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
             }
-            System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.FileBinary.FileDto> Galralio.Core.Services.Http.Api.IGarageApi.UploadFileAsync(int garageCarId, Galralio.Core.Services.Http.FileInfoPart file, System.Threading.CancellationToken ct)
+            System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.FileBinary.FileDto> Galralio.Core.Services.Http.Api.IGarageApi.UploadFileAsync(int garageCarId, Refit.FileInfoPart file, System.Threading.CancellationToken ct)
             {
                 // garageCarId comes before file here, as it does in the Type array. The request
                 // builder relies on that position to bind each value.
@@ -72,7 +69,7 @@ namespace Refit.Implementation
                 // The returned delegate's object result is cast to the exact Task type of the
                 // interface method. If the interface return type changes, this cast must change
                 // with it or an InvalidCastException follows.
-                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.FileBinary.FileDto>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadFileAsync", new global::System.Type[] { typeof(int), typeof(Galralio.Core.Services.Http.FileInfoPart), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
+                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.FileBinary.FileDto>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadFileAsync", new global::System.Type[] { typeof(int), typeof(Refit.FileInfoPart), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
             }
             System.Threading.Tasks.Task Galralio.Core.Services.Http.Api.IGarageApi.DeleteFile(int garageCarId, string fileCode, System.Threading.CancellationToken ct)
             {
@@ -206,12 +203,12 @@ namespace Refit.Implementation
             /// Both look up "UploadAsync" with the same Type array, so they resolve to the same
             /// request description.
             /// </summary>
-            public System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]> UploadAsync(int galleryId, Galralio.Core.Services.Http.FileInfoPart file, int? typeId, System.Threading.CancellationToken ct)
+            public System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]> UploadAsync(int galleryId, Refit.FileInfoPart file, int? typeId, System.Threading.CancellationToken ct)
             {
                 var arguments = new object[] { galleryId, file, typeId, ct };
                 // Four values go in, typeId before ct, matching the Type array with int? in the
                 // third slot.
-                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadAsync", new global::System.Type[] { typeof(int), typeof(Galralio.Core.Services.Http.FileInfoPart), typeof(int?), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
+                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadAsync", new global::System.Type[] { typeof(int), typeof(Refit.FileInfoPart), typeof(int?), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
             }
 
             public System.Threading.Tasks.Task RemoveAsync(string code, System.Threading.CancellationToken ct)
@@ -249,10 +246,10 @@ namespace Refit.Implementation
             /// and produce the same request. Any change to one copy must be made to the other, or
             /// the two call paths will drift apart.
             /// </summary>
-            System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]> Galralio.Core.Services.Http.Api.IImageApi.UploadAsync(int galleryId, Galralio.Core.Services.Http.FileInfoPart file, int? typeId, System.Threading.CancellationToken ct)
+            System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]> Galralio.Core.Services.Http.Api.IImageApi.UploadAsync(int galleryId, Refit.FileInfoPart file, int? typeId, System.Threading.CancellationToken ct)
             {
                 var arguments = new object[] { galleryId, file, typeId, ct };
-                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadAsync", new global::System.Type[] { typeof(int), typeof(Galralio.Core.Services.Http.FileInfoPart), typeof(int?), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
+                return (System.Threading.Tasks.Task<Galralio.Core.Models.RestResponses.ImageBinary.ImageBinaryModel[]>)((System.Func<System.Net.Http.HttpClient, object[], object>)requestBuilder.BuildRestResultFuncForMethod("UploadAsync", new global::System.Type[] { typeof(int), typeof(Refit.FileInfoPart), typeof(int?), typeof(System.Threading.CancellationToken) }, null))(Client, arguments);
             }
             System.Threading.Tasks.Task Galralio.Core.Services.Http.Api.IImageApi.RemoveAsync(string code, System.Threading.CancellationToken ct)
             {

@@ -1,6 +1,6 @@
 namespace Refit.Implementation
 {
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
         partial class GalralioCoreServicesHttpApiIFilterApi : global::Galralio.Core.Services.Http.Api.IFilterApi
         {

@@ -13,7 +13,6 @@ namespace Refit.Implementation {
     using Galralio.Core.Services.Http.Api;
     using Galralio.Core.Models.RestRequests.Payment;
     using Galralio.Core.Models.RestResponses.Payment;
-    using Galralio.Core.Models.RestRequests.Posting;
     using Galralio.Core.Models.RestResponses.Posting;
     using Galralio.Core.Models.RestResponses.PromoCodes;
     using Galralio.Core.Models.RestRequests.Recommender;
@@ -27,7 +26,7 @@ namespace Refit.Implementation {
     using Galralio.Core.Models.Dto;
     using Galralio.Core.Models.RestResponses.Advert;
     using System.Runtime.CompilerServices;
-    static partial class Generated {
+    static partial class GeneratedGalralio_Core {
         /// <inheritdoc />
         partial class GalralioCoreServicesHttpApiIPaymentApi : Galralio.Core.Services.Http.Api.IPaymentApi
         {

@@ -1,6 +1,6 @@
 namespace Refit.Implementation
 {
-    internal static partial class Generated
+    internal static partial class GeneratedGalralio_Core
     {
         partial class GalralioCoreServicesHttpApiISearchApi : global::Galralio.Core.Services.Http.Api.ISearchApi
         {

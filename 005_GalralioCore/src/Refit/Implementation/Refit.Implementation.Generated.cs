@@ -6,7 +6,7 @@ namespace Refit.Implementation
 #if !REFIT_INTERNAL
    public
 #endif
-    static partial class Generated
+    static partial class GeneratedGalralio_Core
     {
         /// <inheritdoc />
 #if !REFIT_INTERNAL

@@ -2,7 +2,7 @@
 namespace Refit.Implementation {
     using System;
     using System.Net.Http;
-    static partial class Generated {
+    static partial class GeneratedGalralio_Core {
         
         partial class GalralioCoreServicesHttpApiICommonApi : global::Galralio.Core.Services.Http.Api.ICommonApi
         {

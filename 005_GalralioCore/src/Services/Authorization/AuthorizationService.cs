@@ -281,7 +281,7 @@ namespace Galralio.Core.Services.Authorization
         /// The outcome has three states: true refreshes the token from cookies, false logs out, and
         /// null (unknown) republishes the token saved in settings.
         /// </summary>
-        public async Task<(bool? IsSuccess, UserInfoModelDto? User)> CheckAuthAndGetUserAsync()
+        public async Task<(bool? result, UserInfoModelDto?)> CheckAuthAndGetUserAsync()
         {
             var accessToken = _settingsService.AccessToken;
             _logger.InformationEx("Has AccessToken {Val}");
@@ -343,7 +343,7 @@ namespace Galralio.Core.Services.Authorization
             bool? isSuccess;
             if (!_isAuthorized || _userInfoPeriodicSubject.HasObservers)
             {
-                isSuccess = (await CheckAuthAndGetUserAsync()).IsSuccess;
+                isSuccess = (await CheckAuthAndGetUserAsync()).result;
             }
             else
             {
@@ -402,7 +402,7 @@ namespace Galralio.Core.Services.Authorization
 
             // The one-time account update, the dictionary refresh and notifications run only for a
             // successful check that also returned a user.
-            if (result.isSuccess == true && result.user != null)
+            if (result.IsSuccess == true && result.UserInfo != null)
             {
                 if (_isFirstCheckAuth)
                 {
@@ -416,7 +416,7 @@ namespace Galralio.Core.Services.Authorization
                 {
                     // ReSharper disable once UnusedVariable
                     _dictionaryManager.Value.UpdateAsync().FireAndForget();
-                    _appVersionService.CheckAndRequestUpdateAsync(result.user).FireAndForget();
+                    _appVersionService.CheckAndRequestUpdateAsync(result.UserInfo).FireAndForget();
                 }
 
                 if (HProvider.Shared.IsPushServicesAvailable)
@@ -425,7 +425,7 @@ namespace Galralio.Core.Services.Authorization
             else
             {
                 // Messages for signed-out users are fetched and saved here for display.
-                _logger.Error("CheckAuth Error: {CheckAuth}", result.isSuccess);
+                _logger.Error("CheckAuth Error: {CheckAuth}", result.IsSuccess);
                 
                 var manager = BaseCompositionRoot.Container.Resolve<IInAppCommunicationsManager>();
                 if (manager != null)
@@ -440,7 +440,7 @@ namespace Galralio.Core.Services.Authorization
                 }
             }
             // Runs on every outcome; on failure it gets null statuses.
-            _dictionaryManager.Value.TryUpdateFavoriteStatues(result.user?.FavoriteStatuses);
+            _dictionaryManager.Value.TryUpdateFavoriteStatues(result.UserInfo?.FavoriteStatuses);
             return result;
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Galralio.Core.Models.Dto.Account;
-using Galralio.Core.Resources.Common;
 
 namespace Galralio.Core.Services.Authorization
 {

@@ -18,12 +18,12 @@ namespace Galralio.Core.Services.Cache
         /// <summary>
         /// Получает хэш из кэша, не делает запросов
         /// </summary>
-        Task<string> GetRegionCatalogHashAsync(CancellationToken cancellationToken);
+        Task<string> GetRegionCatalogHashAsync(CancellationToken cancellationToken = default);
 
         /// <summary>
         /// Заменить кэш регионов новым
         /// </summary>
-        Task ReplaceAsync(RegionCatalog regionCatalog, CancellationToken cancellationToken);
+        Task ReplaceAsync(RegionCatalog regionCatalog, CancellationToken cancellationToken = default);
 
         /// <summary>
         /// Возвращает список городов по id регионов

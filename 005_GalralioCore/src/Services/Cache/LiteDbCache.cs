@@ -14,7 +14,6 @@ using Galralio.Core.Extensions;
 using Galralio.Core.Models.Cache;
 using Galralio.Core.Models.RestResponses.Common;
 using Galralio.Core.Services.Cache.LiteDB;
-using Galralio.Core.Services.Information;
 
 namespace Galralio.Core.Services.Cache
 {

@@ -8,11 +8,9 @@ using System.Threading.Tasks;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Common;
-using Galralio.Core.Models.RestResponses.Base;
 using Galralio.Core.Models.RestResponses.Common;
 using Galralio.Core.Services.Cache;
 using Galralio.Core.Services.Settings;
-using static HProvider.Shared;
 using Serilog;
 
 namespace Galralio.Core.Services.Gateway
@@ -279,7 +277,7 @@ namespace Galralio.Core.Services.Gateway
             {
                 // The stored cache hash is sent only when the cache was filled by this same build;
                 // after an app update an empty hash is sent instead of the old one.
-                var versionHash = _settingsService.LastBuildWithCacheOfRegions == AppBuild
+                var versionHash = _settingsService.LastBuildWithCacheOfRegions == HProvider.Shared.AppBuild
                     ? await _cacheService.GetRegionCatalogHashAsync().ConfigureAwait(false)
                     : string.Empty;
                 
@@ -290,7 +288,7 @@ namespace Galralio.Core.Services.Gateway
                 
                 // The build is recorded even when the server returns null, so the next refresh
                 // sends the cached hash instead of an empty one.
-                _settingsService.LastBuildWithCacheOfRegions = AppBuild;
+                _settingsService.LastBuildWithCacheOfRegions = HProvider.Shared.AppBuild;
 
                 if(result != null)
                 {

@@ -64,12 +64,12 @@ namespace Galralio.Core.Services.Gateway
         /// <summary>
         /// Получить список подходящих регионов/областей
         /// </summary>
-        Task<IEnumerable<RegionItem>> GetRegionsAsync(CancellationToken cancellationToken);
+        Task<IEnumerable<RegionItem>> GetRegionsAsync(CancellationToken cancellationToken = default);
         
         /// <summary>
         /// Regions sorted by order, in descending order when isDescSort is true.
         /// </summary>
         Task<IEnumerable<RegionItem>> GetRegionsAsync<TKey>(Func<RegionItem, TKey> order,
-            bool isDescSort, CancellationToken cancellationToken);
+            bool isDescSort = false, CancellationToken cancellationToken = default);
     }
 }

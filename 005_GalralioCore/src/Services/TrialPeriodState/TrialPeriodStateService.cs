@@ -121,7 +121,7 @@ public class TrialPeriodStateService : IDisposable
             "У вас снова действуют ограничения :(\n\nТысячи пользователей уже выбрали свой тариф и эффективно используют функции Galralio в работе – не отставайте и вы!",
             "Перейти в тарифы",
             () => _navigationManager.ShowTariffsPageAsync(NavigationType.Push),
-            messageAlignment: HTextAlignment.Center,
+            textAlignment: HTextAlignment.Center,
             titleAlignment: HTextAlignment.Center).FireAndForget();
     }
 

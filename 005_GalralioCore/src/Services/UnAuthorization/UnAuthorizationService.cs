@@ -34,7 +34,7 @@ public class UnAuthorizationService : IUnAuthorizationService
     /// Returns the status and message from a RestException. For any other failure it returns
     /// Unauthorized and a null message.
     /// </summary>
-    public async Task<(HttpStatusCode statusCode, string errorMessage)> UnAuthorizeAsync(
+    public async Task<(HttpStatusCode ResponseStatusCode, string ResponseText)> UnAuthorizeAsync(
         DelegateResult<HttpResponse> delegateResult)
     {
         HttpStatusCode statusCode = HttpStatusCode.Unauthorized;
@@ -55,7 +55,7 @@ public class UnAuthorizationService : IUnAuthorizationService
                 // Logout happens only when the failing request went through the Galralio client.
                 // Rejections from other hosts are logged and returned without logging out.
                 if (_httpClientManager.GetTypeHttpClientByRequest(restException.RequestMessage.RequestUri) ==
-                    NamedHttpclient.Galralio) await GalralioUnAuthorizedAsync();
+                    Enums.TypeHttpClient.Default) await GalralioUnAuthorizedAsync();
             }
             catch (Exception ex)
             {

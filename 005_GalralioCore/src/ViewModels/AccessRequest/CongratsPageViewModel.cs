@@ -10,7 +10,7 @@ public class CongratsPageViewModel : BasePageViewModel
 {
     public CongratsPageViewModel(ISettingsService settingsService)
     {
-        AcceptCommand = CreateCommandFromTask(NextAsync);
+        AcceptCommand = this.CreateCommandFromTask(NextAsync);
         // Onboarding is cleared as soon as this page is built, even if Accept is never tapped.
         settingsService.IsOnboarding = false;
     }

@@ -26,7 +26,7 @@ public class SwitchOnLocationPageViewModel : BasePageViewModel
         _mobileManager = mobileManager;
         _settingsService = settingsService;
 
-        AcceptCommand = CreateCommandFromTask(NextAsync);
+        AcceptCommand = this.CreateCommandFromTask(NextAsync);
     }
 
     public ICommand AcceptCommand { get; }
@@ -55,10 +55,10 @@ public class SwitchOnLocationPageViewModel : BasePageViewModel
 
                 // Coordinates are sent only as a pair. Otherwise the request carries just the
                 // timezone.
-                if (location.Latitude.HasValue && location.Longitude.HasValue)
+                if (location.latitude.HasValue && location.longitude.HasValue)
                 {
-                    request.Lat = location.Latitude;
-                    request.Long = location.Longitude;
+                    request.Lat = location.latitude;
+                    request.Long = location.longitude;
                 }
             }
 

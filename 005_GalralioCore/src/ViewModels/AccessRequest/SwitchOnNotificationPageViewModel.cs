@@ -21,7 +21,7 @@ public class SwitchOnNotificationPageViewModel : BasePageViewModel
         _mobileManager = mobileManager;
         _settingsService = settingsService;
 
-        AcceptCommand = CreateCommandFromTask(NextAsync);
+        AcceptCommand = this.CreateCommandFromTask(NextAsync);
     }
 
     public ICommand AcceptCommand { get; }

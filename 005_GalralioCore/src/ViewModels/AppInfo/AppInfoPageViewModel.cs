@@ -26,14 +26,14 @@ namespace Galralio.Core.ViewModels.AppInfo
             // Both link commands stay disabled until Constants has loaded from the server.
             var canExecuteConstants = this.WhenAnyValue(a => a.Constants).Select(a => a != null);
 
-            OpenTermsOfUseCommand = CreateCommandFromTask(OpenTermsOfUseAsync, canExecuteConstants);
-            OpenPrivacyPolicyCommand = CreateCommandFromTask(OpenPrivacyPolicyAsync, canExecuteConstants);
+            OpenTermsOfUseCommand = this.CreateCommandFromTask(OpenTermsOfUseAsync, canExecuteConstants);
+            OpenPrivacyPolicyCommand = this.CreateCommandFromTask(OpenPrivacyPolicyAsync, canExecuteConstants);
 
             // Constants are fetched once, on the first appearance of the page, not each time the
             // user returns to it.
             IsFirstAppearingObservable
                 .ToSignal()
-                .InvokeCommand(CreateCommandFromTask(async () =>
+                .InvokeCommand(this.CreateCommandFromTask(async () =>
                 {
                     Constants = await mobileManager.GetConstants();
                     return Constants;

@@ -124,7 +124,7 @@ namespace Galralio.Core.ViewModels.Authorization
 
             RepeatCommand = this.CreateCommandFromTask(RepeatAsync, CanGenerateCode);
 
-            CodeDidNotComeCommand = this.CreateCommandFromTask(CodeDidNotComeAsync, executeOnInit: false);
+            CodeDidNotComeCommand = this.CreateCommandFromTask(CodeDidNotComeAsync);
 
             // Until a code is verified, the main button resends. VerifyCodeAsync later points it
             // at Continue or FinishRegistration.
@@ -263,13 +263,13 @@ namespace Galralio.Core.ViewModels.Authorization
                 // is sent.
                 CodeLength = authorizationType switch
                 {
-                    UserAuthorizationType.Call => SmsCodeLength,
+                    UserAuthorizationType.OutCall => SmsCodeLength,
                     UserAuthorizationType.Sms => SmsCodeLength,
                     _ => throw new NotSupportedException($"Not supported authorization type: {authorizationType}")
                 };
                 BasicRepeatText = authorizationType switch
                 {
-                    UserAuthorizationType.Call => "повторно",
+                    UserAuthorizationType.OutCall => "повторно",
                     UserAuthorizationType.Sms => "повторно",
                     _ => throw new NotSupportedException($"Not supported authorization type: {authorizationType}")
                 };
@@ -320,7 +320,7 @@ namespace Galralio.Core.ViewModels.Authorization
             var showError = false;
             // Only Call and Sms get any attempts. Other types give zero attempts and the result
             // stays false.
-            var attemptsCount = authorization == UserAuthorizationType.Call || authorization == UserAuthorizationType.Sms
+            var attemptsCount = authorization == UserAuthorizationType.OutCall || authorization == UserAuthorizationType.Sms
                 ? SmsCheckingAttemptsCount
                 : 0;
             for (var attempt = 1; attempt <= attemptsCount; attempt++)

@@ -254,7 +254,7 @@ namespace Galralio.Core.ViewModels.Authorization
                         await NavigationManager.ShowImpossibleToLogInPageAsync();
                     }
 
-                    if (errorType == ErrorTypes.None)
+                    if (errorType == ErrorTypes.Ok)
                     {
                         await FinishRegistrationAsync(_parameter.UserPhoneNumber);
                         // Ends polling after success so the finished flow is not committed twice.

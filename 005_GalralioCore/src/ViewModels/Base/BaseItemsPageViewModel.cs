@@ -7,7 +7,6 @@ using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using Galralio.Core.Common.Elements;
 using Galralio.Core.Common.RxHelpers;
 using Galralio.Core.Enums;
 using Galralio.Core.Models.RestResponses.InAppCommunication;

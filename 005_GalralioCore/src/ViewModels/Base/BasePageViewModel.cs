@@ -91,7 +91,7 @@ namespace Galralio.Core.ViewModels.Base
                         // stack.
                         await _dialogsService.CloseCurrentToastAsync();
                         await _dialogsService.ToastAsync("Проблемы с сетью",
-                                color: CoreColors.TextDanger);
+                                backgroundColor: CoreColors.TextDanger);
                     }
                 })
                 .DisposeWith(SubscriptionDisposables);

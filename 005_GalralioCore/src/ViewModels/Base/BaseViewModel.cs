@@ -29,7 +29,7 @@ namespace Galralio.Core.ViewModels.Base
     /// </summary>
     public abstract class BaseViewModel : ReactiveObject, IBaseViewModel, IBaseViewModelDisposable, IEnableLogger
     {
-        protected readonly ILogger logger;
+        protected readonly Serilog.ILogger logger;
         private readonly CancellationDisposable _cancellationTokenSource = new();
 
         public BaseViewModel()

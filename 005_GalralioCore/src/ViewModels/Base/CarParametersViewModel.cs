@@ -40,22 +40,22 @@ namespace Galralio.Core.ViewModels.Base
             _commonManager = commonManager;
             _clientManager = clientManager;
             
-            SelectMarkCommand = this.CreateCommandFromTask(SelectMarkAsync, throttle: 500); 
-            ClearMarkCommand = this.CreateCommandFromAction(ClearMark, throttle: 500);
-            SelectModelCommand = this.CreateCommandFromTask(SelectModelAsync, throttle: 500);
-            ClearModelCommand = this.CreateCommandFromAction(ClearModel, throttle: 500);
-            SelectGenerationCommand = this.CreateCommandFromTask(SelectGenerationAsync, throttle: 500);
-            ClearGenerationCommand = this.CreateCommandFromAction(ClearGeneration, throttle: 500);
-            SelectYearOfIssueCommand = this.CreateCommandFromTask(SelectYearOfIssueAsync, throttle: 500);
-            ClearYearOfIssueCommand = this.CreateCommandFromAction(ClearYearOfIssue, throttle: 500);
-            SelectEngineVolumeCommand = this.CreateCommandFromTask(SelectEngineVolumeAsync, throttle: 500);
-            ClearEngineVolumeCommand = this.CreateCommandFromAction(ClearEngineVolume, throttle: 500);
-            SelectTransmissionTypeCommand = this.CreateCommandFromTask(SelectTransmissionTypeAsync, throttle: 500);
-            ClearTransmissionTypeCommand = this.CreateCommandFromAction(ClearTransmissionType, throttle: 500);
-            SelectBodyTypesCommand = this.CreateCommandFromTask(SelectBodyTypesAsync, throttle: 500);
-            ClearBodyTypesCommand = this.CreateCommandFromAction(ClearBodyTypes, throttle: 500);
-            SelectEnginesCommand = this.CreateCommandFromTask(SelectEnginesAsync, throttle: 500);
-            ClearEnginesCommand = this.CreateCommandFromAction(ClearEngines, throttle: 500);
+            SelectMarkCommand = this.CreateCommandFromTask(SelectMarkAsync, debounceMs: 500); 
+            ClearMarkCommand = this.CreateCommandFromAction(ClearMark, debounceMs: 500);
+            SelectModelCommand = this.CreateCommandFromTask(SelectModelAsync, debounceMs: 500);
+            ClearModelCommand = this.CreateCommandFromAction(ClearModel, debounceMs: 500);
+            SelectGenerationCommand = this.CreateCommandFromTask(SelectGenerationAsync, debounceMs: 500);
+            ClearGenerationCommand = this.CreateCommandFromAction(ClearGeneration, debounceMs: 500);
+            SelectYearOfIssueCommand = this.CreateCommandFromTask(SelectYearOfIssueAsync, debounceMs: 500);
+            ClearYearOfIssueCommand = this.CreateCommandFromAction(ClearYearOfIssue, debounceMs: 500);
+            SelectEngineVolumeCommand = this.CreateCommandFromTask(SelectEngineVolumeAsync, debounceMs: 500);
+            ClearEngineVolumeCommand = this.CreateCommandFromAction(ClearEngineVolume, debounceMs: 500);
+            SelectTransmissionTypeCommand = this.CreateCommandFromTask(SelectTransmissionTypeAsync, debounceMs: 500);
+            ClearTransmissionTypeCommand = this.CreateCommandFromAction(ClearTransmissionType, debounceMs: 500);
+            SelectBodyTypesCommand = this.CreateCommandFromTask(SelectBodyTypesAsync, debounceMs: 500);
+            ClearBodyTypesCommand = this.CreateCommandFromAction(ClearBodyTypes, debounceMs: 500);
+            SelectEnginesCommand = this.CreateCommandFromTask(SelectEnginesAsync, debounceMs: 500);
+            ClearEnginesCommand = this.CreateCommandFromAction(ClearEngines, debounceMs: 500);
         }
         
         [Reactive]

@@ -145,7 +145,7 @@ namespace Galralio.Core.ViewModels.Checks
         
         protected async Task<string> GetGalralioReportUrl(string number, bool force)
         {
-            var (id, _, _) = await _checkManager.CheckCarHistoryAsync(number, force);
+            var (id, _) = await _checkManager.CheckCarHistoryAsync(number, force);
             // A null id gives no URL and no web view; an id of zero or less becomes -1, so an id
             // of 0 gives "verification/galralio-report/-1".
             return id != null ? $"verification/galralio-report/{(id <= 0 ? -1 : id)}" : null;

@@ -63,7 +63,7 @@ namespace Galralio.Core.ViewModels.Common
         public CarAdvertsViewModel(
             int pageSize,
             Func<int, int, Task<IEnumerable<ISearchResultItemViewModel>>> loadItemsFunction,
-            Func<ICollection<ISearchResultItemViewModel>, int> getStartPositionFunction,
+            Func<ICollection<ISearchResultItemViewModel>, int> getStartPositionFunction = null,
             IObservable<bool> isFirstAppearingObservable = null,
             bool canLoadMore = false,
             string clickstreamVisibleItemType = null,
@@ -80,8 +80,8 @@ namespace Galralio.Core.ViewModels.Common
                 .WhenAnyValue(a => a.CanLoadMore)
                 .DistinctUntilChanged();
 
-            LoadMoreCommand = this.CreateCommandFromTask(LoadMoreItems, canLoadMoreChanges, useCancel: false);
-            RefreshCommand = this.CreateCommandFromTask(RefreshItems, forceCancelExecute: true);
+            LoadMoreCommand = this.CreateCommandFromTask(LoadMoreItems, canLoadMoreChanges);
+            RefreshCommand = this.CreateCommandFromTask(RefreshItems);
             EditingCommand = this.CreateCommandFromAction(ToggleEditing);
             SelectAllCommand = this.CreateCommandFromAction(SelectAll);
 

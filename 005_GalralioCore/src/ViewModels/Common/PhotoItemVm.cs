@@ -15,7 +15,37 @@ namespace Galralio.Core.ViewModels.Common
     public class PhotoItemVm : ImageItemVm
     {
         private readonly IFileProvider _fileProvider;
-        
+
+        public PhotoItemVm(ImageItemDto image, IFileProvider fileProvider, Func<ImageItemDto, Task<bool>> openFunc,
+            Func<Task<bool>> confirmDeleteFunc, bool canDelete, FilePickerResult? file = null, int? limit = null,
+            int? galleryId = null, int? typeId = null)
+            : base(image, openFunc)
+        {
+            _fileProvider = fileProvider;
+            IsImageLoaded = image != null;
+            // Delete removes the uploaded image after confirmation and returns it; Close stops a
+            // running upload (the slot turns to Refresh); Refresh uploads the picked file again.
+            ActionCommand = ReactiveCommand.CreateFromTask<ImageItemDto?>(async () =>
+            {
+                switch (ImageAction)
+                {
+                    case ImageActionIcon.Delete when canDelete && Image != null:
+                        if (!await confirmDeleteFunc() || !await _fileProvider.TryRemoveImageAsync(Image)) return null;
+                        return Image;
+                    case ImageActionIcon.Close:
+                        UpdateModel(false, false, ImageActionIcon.Refresh, BorderColor);
+                        return null;
+                    case ImageActionIcon.Refresh:
+                        UpdateModel(false, true, ImageActionIcon.Close, BorderColor);
+                        await TryUploadImagesAsync(file, limit, galleryId, typeId);
+                        if (ImageAction != ImageActionIcon.Delete) UpdateModel(true, false, ImageActionIcon.Refresh, BorderColor);
+                        return null;
+                    default:
+                        return null;
+                }
+            });
+        }
+
         public ReactiveCommand<Unit, ImageItemDto?> ActionCommand { get; }
 
         private bool _isLoadFailed;

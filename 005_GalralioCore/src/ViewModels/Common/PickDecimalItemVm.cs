@@ -1,6 +1,4 @@
 using Galralio.Core.Extensions;
-using Galralio.Core.Models.App.Common;
-using Galralio.Core.ViewModels.Infrastructure;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 

@@ -33,7 +33,7 @@ namespace Galralio.Core.ViewModels.Common
             IsEnable = true;
             CanDeselect = canDeselect;
             // Multiple executions are blocked, so a double tap cannot toggle the item twice.
-            SelectCommand = this.CreateCommandFromTask(SelectAsync, allowsMultipleExecutions: false);
+            SelectCommand = this.CreateCommandFromTask(SelectAsync);
         }
 
         [Reactive]

@@ -40,7 +40,7 @@ namespace Galralio.Core.ViewModels.Common
                 }
 
                 CurrentTooltip = _tooltips[CurrentTooltipIndex++];
-            }, canExecute: null, allowsMultipleExecutions: true);
+            }, canExecute: null, useIsBusyWrapper: false);
             CloseCommand = this.CreateCommandFromTask<bool>(async (bool fromBackground) =>
             {
                 // A tap on the background is ignored unless the parameter allows it.
@@ -50,7 +50,7 @@ namespace Galralio.Core.ViewModels.Common
                 }
                 SendTooltipActionAnalytics("close");
                 await HideAsync();
-            }, canExecute: null, allowsMultipleExecutions: true);
+            }, canExecute: null, useIsBusyWrapper: false);
             // Every change of the current tooltip sends one show event.
             this.WhenAnyValue(a => a.CurrentTooltip).Subscribe(HandleCurrentTooltip).DisposeWith(SubscriptionDisposables);
         }

@@ -170,7 +170,7 @@ namespace Galralio.Core.ViewModels.Controls
         {
             switch (_tariffType)
             {
-                case TariffGroupTypeEnum.Trial:
+                case TariffGroupTypeEnum.Free:
                 case TariffGroupTypeEnum.Comfort:
                     await OpenUpSalePopup();
                     return;
@@ -179,7 +179,7 @@ namespace Galralio.Core.ViewModels.Controls
                 {
                     if (ConstUtils.IsFreeTariff(_settingsService))
                     {
-                        ClickstreamProvider.Instance.Send(new LorvitraAutoPageBlockActionV1("precheck_activate", blockId: "precheck_autoteka", fromPage: _fromPage));
+                        ClickstreamProvider.Instance.Send(new LorvitraAutoPageBlockActionV1("precheck_activate", blockType: "precheck_autoteka", fromPage: _fromPage));
                         await NavigationManager.OpenBusinessTariffPageAsync();
                         return;
                     }
@@ -187,7 +187,7 @@ namespace Galralio.Core.ViewModels.Controls
                     if (ConstUtils.IsTrialTariff(_settingsService) ||
                         ConstUtils.GetTariffGroup(_settingsService) is TariffGroupTypeEnum.Business or TariffGroupTypeEnum.Pro)
                     {
-                        ClickstreamProvider.Instance.Send(new LorvitraAutoPageBlockActionV1("additional_info", blockId: "precheck_autoteka", fromPage: _fromPage));
+                        ClickstreamProvider.Instance.Send(new LorvitraAutoPageBlockActionV1("additional_info", blockType: "precheck_autoteka", fromPage: _fromPage));
                         await NavigationManager.ShowAutotekaCarPreCheckDescriptionPageAsync();
                         return;
                     }
@@ -222,7 +222,7 @@ namespace Galralio.Core.ViewModels.Controls
             }
 
             var getPreviewResult = await _checkManager.AutotekaPreviewAsync(feedId, AutotekaCheckType.Lite);
-            var previewPageData = getPreviewResult.AutotekaPreview;
+            var previewPageData = getPreviewResult.payload;
 
             // No preview for this feed falls back to the per-advert check page.
             if (previewPageData is null)

@@ -149,8 +149,8 @@ namespace Galralio.Core.ViewModels.Controls
 		{
 		}
 
-		public ToggleControlViewModel(string title, 
-			IEnumerable<TItem> items, 
+		public ToggleControlViewModel(string title = null, 
+			IEnumerable<TItem> items = null, 
 			TItem defaultItem = default, 
 			Func<TItem, string> func = null,
 			string defaultItemTitle = null)

@@ -7,10 +7,10 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
+using DynamicData;
 using DynamicData.Binding;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common.Logger;
-using Galralio.Core.Common.Messages;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
@@ -132,7 +132,6 @@ namespace Galralio.Core.ViewModels.Favorite
                 LoadItems,
                 null,
                 IsFirstAppearingObservable,
-                analyticsSourceCarAdvert: "favorites",
                 banners: Banners)
                 .DisposeWith(CommandDisposables);
 
@@ -143,21 +142,20 @@ namespace Galralio.Core.ViewModels.Favorite
                 null,
                 true,
                 false,
-                throttleTimeout: 500);
+                debounceMs: 500);
 
             SelectStatusesCommand = this.CreateCommandFromTask(
                 SelectStatuses,
-                allowsConcurrentExecution: false,
-                throttleTimeout: 500);
+                debounceMs: 500);
 
             DeleteCheckedCommand = this.CreateCommandFromTask(DeleteAsync,
-                throttleTimeout: 500);
+                debounceMs: 500);
 
-            MessageButtonCommand = this.CreateCommandFromAction(MessageButton, throttleTimeout: 500);
-            CloseMessageCommand = this.CreateCommandFromAction(CloseMessage, throttleTimeout: 500);
+            MessageButtonCommand = this.CreateCommandFromAction(MessageButton, debounceMs: 500);
+            CloseMessageCommand = this.CreateCommandFromAction(CloseMessage, debounceMs: 500);
 
-            MoreRecommendationsCommand = this.CreateCommandFromTask(ShowMoreRecommendations, throttleTimeout: 500);
-            AllRecommendationsCommand = this.CreateCommandFromTask(ShowAllRecommendations, throttleTimeout: 500);
+            MoreRecommendationsCommand = this.CreateCommandFromTask(ShowMoreRecommendations, debounceMs: 500);
+            AllRecommendationsCommand = this.CreateCommandFromTask(ShowAllRecommendations, debounceMs: 500);
 
             // In demo mode no subscriptions are made, so filtering, the empty view, heart toggles
             // and user info updates are all inactive.
@@ -436,8 +434,7 @@ namespace Galralio.Core.ViewModels.Favorite
 
                 return cars.Items.Select(x => new SearchResultItemViewModel(
                         x,
-                        isPrivatePage: false,
-                        pageType: SearchResultItemViewModel.SearchResultItemPageType.Favorite)
+                        pageType: SearchResultItemViewModel.SearchResultItemPageType.Favorites)
                     {
                         ShowActionsCommand = _showActionsCommand,
                         IsHideEnabled = false,
@@ -574,8 +571,7 @@ namespace Galralio.Core.ViewModels.Favorite
             // open two adverts.
             var showRecommendationsActionCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(
                 ShowRecommendationsActionsAsync,
-                allowsConcurrentExecution: false,
-                throttleTimeout: 500);
+                debounceMs: 500);
 
             var useImv = SettingsService.UserInfo?.UseImv;
 
@@ -585,9 +581,7 @@ namespace Galralio.Core.ViewModels.Favorite
                 .Take(10)
                 .Select(item => new SearchResultItemViewModel(
                     item,
-                    isPrivatePage: false,
                     pageType: SearchResultItemViewModel.SearchResultItemPageType.Undefined,
-                    isRecommendationsCarItem: true,
                     useImv: useImv)
                 {
                     ShowActionsCommand = showRecommendationsActionCommand

@@ -49,8 +49,8 @@ namespace Galralio.Core.ViewModels.Garage
                 new IntOrEmptyValidator(
                     minValue: 1,
                     maxValue: 99999999,
-                    minError: "Укажите сумму",
-                    maxError: ResourceStrings.MaxAmount)
+                    lessErrorFormat: "Укажите сумму",
+                    greaterErrorFormat: ResourceStrings.MaxAmount)
             );
 
             // A minimum of -1 lets the reason be left empty.

@@ -1,4 +1,5 @@
 using Galralio.Core.Common;
+using Galralio.Core.Extensions;
 using Galralio.Core.ViewModels.Base;
 using Serilog;
 using Galralio.Core.Managers.Garage;
@@ -129,6 +130,49 @@ public class BaseAnalyticsPageViewModel : BasePageViewModel
             EndedOn = EndedOn.Date.Add(new TimeSpan(23, 59, 59));
         }
         _financialInformation = await _garageManager.GetFinancialInformationAsync(StartedOn, EndedOn);
+    }
+
+    /// <summary>
+    /// Shows the last loaded financial information: totals with the change against the previous
+    /// period (profit and sold count rising is good, cost falling is good), frozen funds and the
+    /// warning banner.
+    /// </summary>
+    protected void SetFinancialInformation()
+    {
+        var info = _financialInformation;
+        if (info == null)
+        {
+            return;
+        }
+
+        var delta = info.Delta;
+        HasDelta = delta is { TotalProfit: not null } or { TotalCost: not null } or { TotalSold: not null };
+        _totalSold = info.TotalSold;
+        FrozenFunds = GetFormattedFinancial(info.FrozenFunds.ToPrice(addCurrencySymbol: false));
+        CompareWithPeriod = delta == null
+            ? null
+            : $"{delta.StartDate:dd.MM.yyyy} – {delta.EndDate:dd.MM.yyyy}";
+
+        Profit = CreateFinancialData(info.TotalProfit.ToPrice(addCurrencySymbol: false), info.TotalProfit, delta?.TotalProfit, "₽", false);
+        Cost = CreateFinancialData(info.TotalCost.ToPrice(addCurrencySymbol: false), info.TotalCost, delta?.TotalCost, "₽", true);
+        Sold = CreateFinancialData(info.TotalSold.ToString(), info.TotalSold, delta?.TotalSold, "шт.", false);
+
+        WarningMessage = info.WarningMessage;
+        UpdateWarningState();
+    }
+
+    private FinancialData CreateFinancialData(string total, int current, int? growth, string currency, bool inverted)
+    {
+        var change = growth ?? 0;
+        return new FinancialData
+        {
+            Total = GetFormattedFinancial(total, currency: currency),
+            DeltaTotal = growth.HasValue
+                ? GetFormattedFinancial(Math.Abs(change).ToString(), CalculateProfitPercentChange(current, change), currency)
+                : null,
+            DeltaIcon = UpdateDeltaIcon(change),
+            DeltaColor = UpdateDeltaColor(change, inverted)
+        };
     }
 
     /// <summary>

@@ -179,7 +179,7 @@ namespace Galralio.Core.ViewModels.Garage
             if (images == null || images.Count <= 0) return;
 
             var result = await NavigationManager.ShowPhotoGalleryWithDeletePageAsync(
-                new PhotoGalleryPageNavigationParameter(images.Images, pageSource: "my_cars", position: position));
+                new PhotoGalleryPageNavigationParameter(images.Images, null, null, fromPage: "my_cars", currentPosition: position));
 
             // A true Model in the result means photos were changed on the gallery page, so the
             // data is reloaded before visibility is worked out again.
@@ -228,7 +228,7 @@ namespace Galralio.Core.ViewModels.Garage
 
             foreach (var file in result.Item2)
             {
-                var image = new ImageItemDto(file.Name, tag);
+                var image = new ImageItemDto(file.Name, tag, null);
 
                 var imageVm = CreatePhotoItem(image, true,
                     ImageActionIcon.Close, file, limit, galleryId.Value, tag);

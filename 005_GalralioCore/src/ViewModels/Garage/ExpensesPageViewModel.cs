@@ -54,8 +54,8 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
         _dialogsService = dialogsService;
         _networkService = networkService;
 
-        CancelLastActionCommand = this.CreateCommandFromAction(CancelLastAction, debounceDuration: 500);
-        AddNewExpenseCommand = this.CreateCommandFromTask(AddNewExpenseAsync, debounceDuration: 500);
+        CancelLastActionCommand = this.CreateCommandFromAction(CancelLastAction, debounceMs: 500);
+        AddNewExpenseCommand = this.CreateCommandFromTask(AddNewExpenseAsync, debounceMs: 500);
 
         // Runs only on the first appearance; coming back from a pushed page keeps the built
         // categories and history.
@@ -199,14 +199,14 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
         if (category == null)
         {
             var totalExpenses = ConstUtils.CalculateTotalExpenses(_parameter.GarageCar);
-            AllExpensesForCategoryText = totalExpenses.ToPrice(shortenThousands: true);
+            AllExpensesForCategoryText = totalExpenses.ToPrice();
             TotalCostBreakdown = "Итого на этот автомобиль".ToLower();
 
             await GetCostHistoryAsync();
         }
         else
         {
-            AllExpensesForCategoryText = category.Amount.ToPrice(isSpaceAtEnd: true);
+            AllExpensesForCategoryText = category.Amount.ToPrice();
             TotalCostBreakdown = category.TotalText;
 
             await GetCostHistoryAsync(category.Id);

@@ -296,7 +296,7 @@ namespace Galralio.Core.ViewModels.Garage
         private void FillExpenses(GarageCar garageCar)
         {
             int totalExpenses = garageCar.CalculateTotalExpenses();
-            Expenses = totalExpenses.ToPrice(withComboChars: true, toPriceExpenses: 0);
+            Expenses = totalExpenses.ToPrice();
             Spending = $"{"Траты · "}{Expenses}";
 
             IsSpendingInfoVisible = totalExpenses > 0;
@@ -420,7 +420,7 @@ namespace Galralio.Core.ViewModels.Garage
                 await _dialogsService.CloseCurrentToastAsync();
                 _dialogsService.Toast(
                     "Проблемы с сетью",
-                    textColor: CoreColors.TextDanger);
+                    backgroundColor: CoreColors.TextDanger);
 
                 return;
             }
@@ -466,7 +466,7 @@ namespace Galralio.Core.ViewModels.Garage
                 .FirstOrDefault(a => a.Id == addedCost.CategoryId)?.Label;
 
             string message =
-                $"Трата в {aexpense.Amount.ToPrice(withComboChars: true, toPriceExpenses: 0)} "
+                $"Трата в {aexpense.Amount.ToPrice()} "
               + $"добавлена в категорию «{categoryName}»";
             // The inputs are cleared only after the server returns the cost. On failure the typed
             // values stay so they can be resent.
@@ -743,7 +743,7 @@ namespace Galralio.Core.ViewModels.Garage
             {
                 CarModelDto advert = await _searchManager.GetCarAsync(advertCarId.Value);
                 searchCar = advert != null
-                    ? new SearchResultItemViewModel(advert, false, pageType: SearchResultItemViewModel.SearchResultItemPageType.MyAutoItem)
+                    ? new SearchResultItemViewModel(advert, false, pageType: SearchResultItemViewModel.SearchResultItemPageType.MyAuto)
                     : null;
             }
 
@@ -770,6 +770,38 @@ namespace Galralio.Core.ViewModels.Garage
         /// The photos model gets the reload, loaded-check and change-check callbacks, so edits it
         /// makes refresh this page and the save button.
         /// </summary>
+        /// <summary>
+        /// Loads the car again and fills the page from it (title, purchase, sale, expenses,
+        /// categories, photos and Autoteka block), then takes a new baseline for the save button.
+        /// </summary>
+        private async Task ReloadDataAsync()
+        {
+            GarageCar garageCar = await _garageManager.GetByIdAsync(_garageCarId);
+
+            if (garageCar == null)
+            {
+                return;
+            }
+
+            _garageCar = garageCar;
+            Title = garageCar.Year.HasValue ? $"{garageCar.Name}, {garageCar.Year}" : garageCar.Name;
+            Comment = garageCar.Comment;
+            IsCarSold = garageCar.SaleDate.HasValue;
+            CarRevenue = IsCarSold
+                ? garageCar.ProfitAmount.GetValueOrDefault().ToPrice(SignOptions.Negative)
+                : garageCar.EstimatedProfitAmount.GetValueOrDefault().ToPrice(SignOptions.Negative);
+            DaysOnSale = garageCar.DaysOnSale?.ToDaysDeclension();
+            FillPurchaseDetails(garageCar.PurchaseDetails);
+            FillSellDetails(garageCar);
+            FillExpenses(garageCar);
+            Categories = new ObservableCollection<CategoriesSelectableItemViewModel>(ProduceItems(garageCar));
+            CarPhotosParameters.GarageCar = garageCar;
+            FillAutotekaFeed();
+            _isContentVisible = true;
+            _myCarDefault = CreateMyCarDefault();
+            CheckIsChangedInternal();
+        }
+
         private void CreateCarPhotosParameters() =>
             CarPhotosParameters = new CarPhotosParametersViewModel(
                 _fileProvider,

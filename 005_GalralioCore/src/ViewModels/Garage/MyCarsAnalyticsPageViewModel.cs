@@ -1,11 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
-using Dorvira.Clickstream.Generated.Events.Enums;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Extensions;
@@ -17,7 +17,6 @@ using Galralio.Core.Models.RestResponses.Garage.ProfitsByMonths;
 using Galralio.Core.Navigation;
 using Galralio.Core.Navigation.Results;
 using Galralio.Core.Services.Platform;
-using Galralio.Core.Services.ServiceProvider;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Garage.Items;
 using ReactiveUI;
@@ -37,6 +36,23 @@ namespace Galralio.Core.ViewModels.Garage
         private readonly IPlatformDateTimeHelper _dateTimeHelper;
         private CarProfitItem _previousCarItem;
         private GarageCarGetProfitsByMonthsResponseDto _profits;
+
+        public MyCarsAnalyticsPageViewModel(IGarageManager garageManager, ITimeService timeService,
+            IPlatformDateTimeHelper dateTimeHelper)
+            : base(garageManager, timeService)
+        {
+            _garageManager = garageManager;
+            _timeService = timeService;
+            _dateTimeHelper = dateTimeHelper;
+            SelectStartedOnCommand = this.CreateCommandFromTask(SelectStartedOnAsync);
+            SelectedEndedOnCommand = this.CreateCommandFromTask(SelectEndedOnAsync);
+            this.WhenAnyValue(vm => vm.StartedOn)
+                .Subscribe(OnStartedOnChanged)
+                .DisposeWith(SubscriptionDisposables);
+            this.WhenAnyValue(vm => vm.EndedOn)
+                .Subscribe(OnEndedOnChanged)
+                .DisposeWith(SubscriptionDisposables);
+        }
 
         public ICommand SelectStartedOnCommand { get; }
 
@@ -72,7 +88,7 @@ namespace Galralio.Core.ViewModels.Garage
                     UpdateFinancialInformationAsync(),
                     GetProfitsByMonthsAsync()
                 },
-                updateViewCallback: () =>
+                afterTasks: () =>
                 {
                     // Runs after both loads finish, so the month items are built from the current
                     // response.

@@ -60,12 +60,12 @@ namespace Galralio.Core.ViewModels.Garage
                 .Subscribe(HandleAppResume)
                 .DisposeWith(SubscriptionDisposables);
 
-            PreviousOnboardingCommand = this.CreateCommandFromTask(OnPreviousOnboarding, shouldOpen: true, transitionDurationMs: OnboardingTransitionDurationMs);
-            NextOnboardingCommand = this.CreateCommandFromTask(OnNextOnboarding, shouldOpen: true, transitionDurationMs: OnboardingTransitionDurationMs);
-            AddMyCarCommand = this.CreateCommandFromTask<string>(AddMyCarAsync, transitionDurationMs: OnboardingTransitionDurationMs);
-            ShowMyCarsCommand = this.CreateCommandFromTask(ShowMyCarsPage, shouldOpen: true, transitionDurationMs: OnboardingTransitionDurationMs);
+            PreviousOnboardingCommand = this.CreateCommandFromTask(OnPreviousOnboarding, debounceMs: OnboardingTransitionDurationMs);
+            NextOnboardingCommand = this.CreateCommandFromTask(OnNextOnboarding, debounceMs: OnboardingTransitionDurationMs);
+            AddMyCarCommand = this.CreateCommandFromTask<string>(AddMyCarAsync, debounceMs: OnboardingTransitionDurationMs);
+            ShowMyCarsCommand = this.CreateCommandFromTask(ShowMyCarsPage, debounceMs: OnboardingTransitionDurationMs);
 
-            _timerChangedValueCommand = DebounceReactiveCommand.CreateFromTask(OnTimerChangedValue, transitionDurationMs: OnboardingTransitionDurationMs);
+            _timerChangedValueCommand = DebounceReactiveCommand.CreateFromTask(OnTimerChangedValue, debounceMs: OnboardingTransitionDurationMs);
 
             // Slides load once, on the first appearance. Later appearances reuse them.
             IsFirstAppearingObservable

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
 using DynamicData;
 using Galralio.Core.Analytics;
-using Galralio.Core.Analytics.Base;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Utils;
@@ -420,7 +419,7 @@ namespace Galralio.Core.ViewModels.Garage
 
         private async Task CarOpen(GarageCarItem car)
         {
-            var result = await NavigationManager.ShowMyCarPageAsync(car.Dto.Id, isEmptyGoals: IsEmptyGoals);
+            var result = await NavigationManager.ShowMyCarPageAsync(car.Dto.Id, isEmptyGoal: IsEmptyGoals);
 
             if (result == null)
                 return;

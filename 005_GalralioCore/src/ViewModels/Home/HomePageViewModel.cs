@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Linq;
 using System.Reactive.Linq;
@@ -8,7 +9,6 @@ using Dorvira.Clickstream.Generated.Events;
 using DynamicData;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
-using Galralio.Core.Common.Contracts;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;

@@ -5,7 +5,6 @@ using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
-using Galralio.Core.LightDependencyInjection;
 using Galralio.Core.Managers.Common;
 using Galralio.Core.Managers.Mobile;
 using Galralio.Core.Models.RestResponses.Services;
@@ -70,7 +69,7 @@ public class MainPageViewModel : BasePageViewModel
         
         TabSelectedCommand = this.CreateCommandFromTask<TabMenuItemEnum>(
             OnTabSelected, 
-            throttleMs: 500);
+            debounceMs: 500);
 
         // Every badge subscription and the badge logic in OnTabSelectedWithBadges run only when
         // this toggle is on.

@@ -17,7 +17,6 @@ using Galralio.Core.Enums;
 using Galralio.Core.Enums.Overlay;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
-using Galralio.Core.Localization;
 using Galralio.Core.Managers.Market;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.Dto.Client;
@@ -212,7 +211,7 @@ namespace Galralio.Core.ViewModels.Market
 
         private void SetItems()
         {
-            CarAdverts = new CarAdvertsViewModel(PageSize ,LoadItems, isFirstAppearingObservable: IsFirstAppearingObservable, isGroupsAllowed: true, pageSection: "market", banners: Banners).DisposeWith(CommandDisposables);
+            CarAdverts = new CarAdvertsViewModel(PageSize ,LoadItems, isFirstAppearingObservable: IsFirstAppearingObservable, banners: Banners).DisposeWith(CommandDisposables);
         }
 
         private async Task SetPreviewVisible(bool isRequestNotAvailable = false)
@@ -512,7 +511,7 @@ namespace Galralio.Core.ViewModels.Market
             if (selectedCar.IsDisabledByPromocode)
             {
                 await BaseCompositionRoot.Container.Resolve<IDialogsService>()
-                    .NewConfirmAsync("41328f4c-7658-4e0a-90bd-673c9b6e4bd2", "Недоступен по условиям подключенного тарифа", "Измените параметры сохраненного поиска с учетом ограничений промокода", icon: "ic_lock", containerWidth: 90, textAlignment: HTextAlignment.Center);
+                    .NewConfirmAsync("41328f4c-7658-4e0a-90bd-673c9b6e4bd2", "Недоступен по условиям подключенного тарифа", "Измените параметры сохраненного поиска с учетом ограничений промокода", image: "ic_lock", textAlignment: HTextAlignment.Center);
                 return navigationResult;
             }
 

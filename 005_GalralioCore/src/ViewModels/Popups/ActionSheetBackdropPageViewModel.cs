@@ -32,7 +32,7 @@ namespace Galralio.Core.ViewModels.Popups
         {
             return actions
                 .Select(action => new SelectableItemVm<ActionItem>(action, action.Name, SelectActionAsync,
-                    multiSelect: true));
+                    canDeselect: true));
         }
 
         private void FillActions()

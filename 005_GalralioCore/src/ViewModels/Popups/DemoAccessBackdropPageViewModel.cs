@@ -31,12 +31,12 @@ namespace Galralio.Core.ViewModels.Popups
 
             _settingsService = settingsService;
 
-            PrimaryCommand = CreateCommandFromTask(PrimaryAsync);
-            OpenTermsOfUseCommand = CreateCommandFromTask(OpenTermsOfUseAsync);
-            OpenPrivacyPolicyCommand = CreateCommandFromTask(OpenPrivacyPolicyAsync);
+            PrimaryCommand = this.CreateCommandFromTask(PrimaryAsync);
+            OpenTermsOfUseCommand = this.CreateCommandFromTask(OpenTermsOfUseAsync);
+            OpenPrivacyPolicyCommand = this.CreateCommandFromTask(OpenPrivacyPolicyAsync);
             
             // Debounce is turned off for the chat command, unlike the other commands here.
-            ShowChatCommand = CreateCommandFromTask(ShowChatAsync, debounce: false);
+            ShowChatCommand = this.CreateCommandFromTask(ShowChatAsync);
         }
 
 

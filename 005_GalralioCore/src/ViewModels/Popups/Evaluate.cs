@@ -19,7 +19,7 @@ namespace Galralio.Core.ViewModels.Popups
             // A null callback is allowed; selecting then does nothing.
             _selectAction = selectAction;
             Number = number;
-            SelectCommand = CreateCommandFromAction(OnSelect);
+            SelectCommand = this.CreateCommandFromAction(OnSelect);
             IsSelected = false;
         }
 

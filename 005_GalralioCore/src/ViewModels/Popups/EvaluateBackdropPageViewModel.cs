@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using Galralio.Core.Analytics.Attributes;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto;

@@ -1,12 +1,10 @@
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Text.Json.Serialization;
-using Galralio.Core.Analytics.Attributes;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Extensions;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Page;
 using Dorvira.Clickstream.Generated.Events;
 using ReactiveUI;
 

@@ -1,11 +1,9 @@
-using Galralio.Core.Analytics.Attributes;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Auction;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Page;
 using ReactiveUI;
 
 #nullable disable

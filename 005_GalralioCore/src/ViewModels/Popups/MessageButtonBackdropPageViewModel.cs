@@ -113,8 +113,8 @@ namespace Galralio.Core.ViewModels.Popups
             // never ran.
             _parameter = new MessageButtonBackdropPageNavigationParameter("39215029-ff37-4e31-b440-2ff1875c59s7", string.Empty, string.Empty, string.Empty);
 
-            PrimaryCommand = this.CreateCommandFromTask(PrimaryAsync, throttleValueInMs: 500);
-            SecondaryCommand = this.CreateCommandFromTask(SecondaryAsync, throttleValueInMs: 500);
+            PrimaryCommand = this.CreateCommandFromTask(PrimaryAsync, debounceMs: 500);
+            SecondaryCommand = this.CreateCommandFromTask(SecondaryAsync, debounceMs: 500);
         }
 
         public ICommand PrimaryCommand { get; }

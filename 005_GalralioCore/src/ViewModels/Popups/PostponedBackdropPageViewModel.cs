@@ -32,7 +32,7 @@ namespace Galralio.Core.ViewModels.Popups
         {
             _settingsService = settingsService;
 
-            EvaluateCommand = this.CreateCommandFromTask(EvaluateAsync, throttleValueInMs: 500);
+            EvaluateCommand = this.CreateCommandFromTask(EvaluateAsync, debounceMs: 500);
         }
 
         [Reactive]

@@ -20,7 +20,7 @@ namespace Galralio.Core.ViewModels.Popups
     {
         public PostponedPublicationBackdropPageViewModel()
         {
-            BuyCommand = this.CreateCommandFromTask<bool>(BuyAsync, throttleValueInMs: 500);
+            BuyCommand = this.CreateCommandFromTask<bool>(BuyAsync, debounceMs: 500);
         }
 
         public ReactiveCommand<bool, Unit> BuyCommand { get; }

@@ -13,7 +13,7 @@ namespace Galralio.Core.ViewModels.Popups
     {
         public RestoreBackdropPageViewModel()
         {
-            RestoreCommand = this.CreateCommandFromAction(RestoreAsync, throttleValueInMs: 500);
+            RestoreCommand = this.CreateCommandFromAction(RestoreAsync, debounceMs: 500);
         }
 
         public ICommand RestoreCommand { get; }

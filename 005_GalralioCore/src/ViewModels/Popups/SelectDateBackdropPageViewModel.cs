@@ -18,7 +18,7 @@ namespace Galralio.Core.ViewModels.Popups
             // The defaults apply until UpdateData supplies bounds: from now, with no upper limit.
             MinDate = DateTime.Now;
             MaxDate = DateTime.MaxValue;
-            ApplyCommand = this.CreateCommandFromTask(ApplyAsync, throttleValueInMs: 500);
+            ApplyCommand = this.CreateCommandFromTask(ApplyAsync, debounceMs: 500);
         }
 
         [Reactive]

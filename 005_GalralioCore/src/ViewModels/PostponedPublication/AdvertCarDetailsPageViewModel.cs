@@ -44,7 +44,6 @@ using Galralio.Core.Services.Network;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Common;
 using Galralio.Core.ViewModels.Controls;
-using Galralio.Core.ViewModels.Items;
 using Galralio.Core.ViewModels.PostponedPublication.Items;
 using Galralio.Core.ViewModels.Search;
 using Galralio.Core.ViewModels.Search.Items;
@@ -53,7 +52,7 @@ using ReactiveUI.Fody.Helpers;
 using Galralio.Core.Services.Platform;
 using System.Windows.Input;
 using Galralio.Core.Analytics;
-using Galralio.Core.Common.Constants;
+using static Galralio.Core.Common.Constants;
 using Galralio.Core.Navigation;
 using System.Drawing;
 using Dorvira.Clickstream.Generated;
@@ -130,7 +129,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 .WhenAnyValue(o => o.CarId)
                 .Select(o => o.HasValue);
 
-            FillDataCommand = this.CreateCommandFromTask(FillDataAsync, activeDebounceImemdiately: false);
+            FillDataCommand = this.CreateCommandFromTask(FillDataAsync);
             FavoriteCommand = this.CreateCommandFromTask(FavoriteAsync, carIdChangedObservable);
             OpenMarketCommand = this.CreateCommandFromTask(OpenMarketAsync);
             OpenRegionsMarketCommand = this.CreateCommandFromTask(OpenRegionsMarketAsync);
@@ -140,7 +139,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 .WhenAnyValue(o => o.AdvertCar)
                 .Select(o => o != null);
 
-            MoreCarActionsCommand = this.CreateCommandFromTask(MoreCarActionsAsync, adverCarChangedObservable, activeDebounceImemdiately: false);
+            MoreCarActionsCommand = this.CreateCommandFromTask(MoreCarActionsAsync, adverCarChangedObservable);
             SelectStatusCommand = this.CreateCommandFromTask(SelectFavoriteStatusAsync);
 
             OpenCarCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(OpenCarAsync);
@@ -154,10 +153,10 @@ namespace Galralio.Core.ViewModels.PostponedPublication
 
             ErrorButtonCommand = DebounceReactiveCommand.CreateFromTask(ErrorButtonAsync);
 
-            AddMyCarCommand = this.CreateCommandFromTask(AddMyCarAsync, activeDebounceImemdiately: false);
-            OpenMyCarCommand = this.CreateCommandFromTask(OpenMyCarAsync, activeDebounceImemdiately: false);
-            ShowGarageTipDescriptionCommand = this.CreateCommandFromTask(ShowGarageTipDescriptionAsync, activeDebounceImemdiately: false);
-            HideGarageTipCommand = this.CreateCommandFromAction(HideGarageTip, activeDebounceImemdiately: false);
+            AddMyCarCommand = this.CreateCommandFromTask(AddMyCarAsync);
+            OpenMyCarCommand = this.CreateCommandFromTask(OpenMyCarAsync);
+            ShowGarageTipDescriptionCommand = this.CreateCommandFromTask(ShowGarageTipDescriptionAsync);
+            HideGarageTipCommand = this.CreateCommandFromAction(HideGarageTip);
         }
 
         public ICommand SellerProfileCommand { get; }
@@ -1203,17 +1202,17 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 var advertUrlDto = _commonManager.GetAdvertUrlAsync(carId.Value,
                     ConstUtils.GetAdvertUserActionSourceEnum(from)).Result;
 
-                if (!string.IsNullOrEmpty(advertUrlDto.ErrorMessage))
+                if (!string.IsNullOrEmpty(advertUrlDto.errorMessage))
                 {
-                    if (!string.IsNullOrEmpty(advertUrlDto.ErrorMessage) &&
-                        advertUrlDto.ErrorType
+                    if (!string.IsNullOrEmpty(advertUrlDto.errorMessage) &&
+                        advertUrlDto.errorType
                             is ErrorTypes.ActivityLimit
                             or ErrorTypes.NotAvailable
                             or ErrorTypes.DelayNotAvailable
                             or ErrorTypes.AuctionDorviraNotAvailable
                             or ErrorTypes.DelayNotAvailableInRegion)
                     {
-                        ShowErrorText(advertUrlDto.ErrorMessage, advertUrlDto.ErrorType);
+                        ShowErrorText(advertUrlDto.errorMessage, advertUrlDto.errorType);
                     }
                 }
             }
@@ -1499,7 +1498,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 .Show<CarDetailActionsPageViewModel,
                     CarDetailActionsPageNavigationParameter,
                     CarDetailActionsPageNavigationResult?>(
-                    parameter: parameter,
+                    param: parameter,
                     layer: OverlayLayer.Page);
 
             return await overlayHandle.GetResult();
@@ -1630,9 +1629,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 .ShowMyCarPageAsync(result[0].GarageCarId,
                     false,
                     false,
-                    res.PurchaseDetails,
-                    purchaseDetailsButtonExpanded: showGarageAutotekaBanner?.ShowGarageAutotekaBanner
-                                                   != true);
+                    res.PurchaseDetails);
             // When the opened page reports IsUpdate, IsInGarage is left unchanged here.
             if (navigationResult?.IsUpdate is true)
             {

@@ -77,7 +77,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             // requested. A null car makes IsDelayed compare as null, so the button stays disabled.
             CanOpenAdvert = HasAdvertBlock && (_openInApp || car?.IsDelayed == false);
             CanUsePhone = types != null && types.Contains(AdvertContactTypes.Phone);
-            CanUseDorviraChat = types != null && types.Contains(AdvertContactTypes.Chat);
+            CanUseDorviraChat = types != null && types.Contains(AdvertContactTypes.DorviraChat);
             // Contacting needs both an advert and at least one channel. A null types array leaves
             // both channels off.
             CanContact = HasAdvertBlock && (CanUsePhone || CanUseDorviraChat);
@@ -103,16 +103,16 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             }
             else if (CanUseDorviraChat)
             {
-                type = AdvertContactTypes.Chat;
+                type = AdvertContactTypes.DorviraChat;
                 await _car.Id.ChatAsync(logger);
             }
 
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageCallV2(
                 (long?)_car.Id,
-                from_page: _fromPage,
-                source: _pageForAnalytics,
-                delayed: _car.IsDelayed,
-                contact_type: type?.ToString()));
+                fromPage: _fromPage,
+                type: _pageForAnalytics,
+                premoderation: _car.IsDelayed,
+                pagetype: type?.ToString()));
 
         }
 
@@ -140,10 +140,10 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             // fails.
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageOpenV3(
                 (long?)_car.Id,
-                from_page: fromPageAnalyticsValue,
-                source: _pageForAnalytics,
-                delayed: _car.IsDelayed,
-                open_type: openTypeAnalyticsValue));
+                fromPage: fromPageAnalyticsValue,
+                type: _pageForAnalytics,
+                premoderation: _car.IsDelayed,
+                pagetype: openTypeAnalyticsValue));
 
             if (openInApp)
             {
@@ -158,7 +158,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             if (networkService != null && !await networkService.CheckAvailableNetworkAccess())
             {
                 await _dialogsService.CloseCurrentToastAsync();
-                _dialogsService.Toast("Проблемы с сетью", textColor: CoreColors.TextDanger);
+                _dialogsService.Toast("Проблемы с сетью", backgroundColor: CoreColors.TextDanger);
             }
 
             await _car.Id.OpenAdvertAsync(_commonManager, _settingsService, NavigationManager, _dialogsService, logger, _fromPage);

@@ -116,7 +116,7 @@ public class PostponedRegionPageViewModel : BasePageViewModel<SelectRegionPageVi
         // price stay null and every region is listed.
         _selectedRegion = regions?.FirstOrDefault(item => item.Id == _parameter.SelectedRegionIds.FirstOrDefault());
         SelectedRegion = _selectedRegion?.Name;
-        SelectedRegionPrice = _selectedRegion?.Price.ToPrice(suffix: true);
+        SelectedRegionPrice = _selectedRegion?.Price.ToPrice();
 
         // Throws or fails here if regions is null, since OrderBy is called without the null check
         // used above.

@@ -14,7 +14,7 @@ namespace Galralio.Core.ViewModels.Purchase
     /// Base for card payment pages, with a shared success flow: complete the waiting caller, trim
     /// the purchase screens from the stack, then show the success overlay.
     /// </summary>
-    public class BasePurchaseBankCardPageVM<TParameter> : BasePageViewModel<TParameter>
+    public abstract class BasePurchaseBankCardPageVM<TParameter> : BasePageViewModel<TParameter>
         where TParameter : class, INavigationParameter
     {
 
@@ -22,7 +22,7 @@ namespace Galralio.Core.ViewModels.Purchase
         {
         }
 
-        protected async Task AlertSuccess(PurchaseResult result, IPaymentManager paymentManager, TaskCompletionSource<PurchaseResult> tcs, bool needClose = true)
+        protected async Task AlertSuccess(PurchaseResult result, IPaymentManager paymentManager, TaskCompletionSource<PurchaseResult> tcs = null, bool needClose = true)
         {
             // The result is delivered first, so the caller waiting on tcs resumes even if a later
             // navigation or lookup step throws. TrySetResult ignores a source that is already

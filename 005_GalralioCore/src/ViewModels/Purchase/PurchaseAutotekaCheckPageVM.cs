@@ -1,5 +1,4 @@
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Customizations;
 using Galralio.Core.Enums;
 using Galralio.Core.Managers.Payment;
 using Galralio.Core.Models.RestRequests.Payment;

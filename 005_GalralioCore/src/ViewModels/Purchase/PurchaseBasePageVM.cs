@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
-using DebounceMonitoring.API.Operations;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common.Inputs;
 using Galralio.Core.Enums;
@@ -103,13 +102,13 @@ namespace Galralio.Core.ViewModels.Purchase
             if (Request is BuyData buyData)
             {
                 ClickstreamProvider.Instance.Send(new LorvitraPaymentWidgetPaybuttonV4(
-                    hasCardData: savedCard != null,
-                    checkSwitch: buyData.TariffData?.CheckSwitch,
-                    checksCount: buyData.TariffData?.ChecksCount,
-                    earlyAccessAllRegions: buyData.TariffData?.EarlyAccessAllRegions,
-                    earlyAccessSwitch: buyData.TariffData?.EarlyAccessSwitch,
+                    hasSavedCards: savedCard != null,
+                    lorvitraCheckSwitch: buyData.TariffData?.CheckSwitch,
+                    lorvitraChecksCount: buyData.TariffData?.ChecksCount,
+                    lorvitraEarlyAccessAllRegions: buyData.TariffData?.EarlyAccessAllRegions,
+                    lorvitraEarlyAccessSwitch: buyData.TariffData?.EarlyAccessSwitch,
                     regionId: buyData.TariffData?.RegionId,
-                    saveCard: newCard?.SaveCard,
+                    saveCardEnabled: newCard?.SaveCard,
                     tariffId: buyData.TariffData?.TariffId));
             }
             
@@ -137,8 +136,8 @@ namespace Galralio.Core.ViewModels.Purchase
             }
 
             ClickstreamProvider.Instance.Send(new LorvitraPaymentWidgetPaybuttonV1(
-                hasCardData: cards.NotNullAndAny(),
-                saveCard: newCard?.SaveCard));
+                hasSavedCards: cards.NotNullAndAny(),
+                saveCardEnabled: newCard?.SaveCard));
             
             var (response, message) = await _paymentManager.MakePaymentBankCardsAsync(
                 new MakePaymentBankCardRequest(Request, cardData));
@@ -188,11 +187,10 @@ namespace Galralio.Core.ViewModels.Purchase
             if (data is BuyData buyData)
             {
                 ClickstreamProvider.Instance.Send(new LorvitraPaymentPaybuttonV5(
-                    checkSwitch: buyData.TariffData?.CheckSwitch,
-                    checksCount: buyData.TariffData?.ChecksCount,
-                    earlyAccessAllRegions: buyData.TariffData?.EarlyAccessAllRegions,
-                    earlyAccessSwitch: buyData.TariffData?.EarlyAccessSwitch,
-                    hasCardData: false,
+                    lorvitraCheckSwitch: buyData.TariffData?.CheckSwitch,
+                    lorvitraChecksCount: buyData.TariffData?.ChecksCount,
+                    lorvitraEarlyAccessAllRegions: buyData.TariffData?.EarlyAccessAllRegions,
+                    lorvitraEarlyAccessSwitch: buyData.TariffData?.EarlyAccessSwitch,
                     regionId: buyData.TariffData?.RegionId,
                     tariffId: buyData.TariffData?.TariffId,
                     type: "tariff"));
@@ -232,7 +230,7 @@ namespace Galralio.Core.ViewModels.Purchase
             {
                 if (purchaseResult != null)
                 {
-                    await AlertSuccess(purchaseResult, _paymentManager, noNeedConfirmTransaction: false);
+                    await AlertSuccess(purchaseResult, _paymentManager);
                 }
                 
                 return true;
@@ -269,7 +267,7 @@ namespace Galralio.Core.ViewModels.Purchase
             }
             
             return NavigationManager.ShowPopupPageAsync(new MessageButtonBackdropPageNavigationParameter(
-                "open_pay_attention", data.Subtitle, data.Description, headerTextAlignment: HTextAlignment.Center, messageHorizonalAlignment: HTextAlignment.Center),
+                "open_pay_attention", data.Subtitle, data.Description, titleAlignment: HTextAlignment.Center, textAlignment: HTextAlignment.Center),
                 OverlayLayer.Page);
         }
         

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Galralio.Core.Customizations;
 using Galralio.Core.Managers.Payment;
 using Galralio.Core.Managers.PromoCodes;
 using Galralio.Core.Models.RestRequests.Payment;
@@ -71,7 +70,7 @@ namespace Galralio.Core.ViewModels.Purchase
             var promocode = _uriPromocode;
             _uriPromocode = null;
             (_, SelectedPromoCode) = await _promoCodesManager.CheckPromoCodeAsync(
-                promocode, new GetPaymentInfoRequest(new BuyTemplateData(TemplateId, UseBalance: UseBalance)));
+                promocode, new GetPaymentInfoRequest(new BuyTemplateData(TemplateId, fromBalance: UseBalance)));
 
             UpdatePromoCodeDescription();
         }

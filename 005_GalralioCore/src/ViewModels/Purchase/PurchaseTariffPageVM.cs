@@ -1,8 +1,6 @@
 using System;
-using Dorvira.Clickstream.Generated.Event;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Customizations;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Payment;

@@ -14,7 +14,6 @@ using Galralio.Core.Common;
 using Galralio.Core.Common.Inputs;
 using Galralio.Core.Common.Inputs.Validators;
 using Galralio.Core.Extensions;
-using Galralio.Core.Messages;
 using Galralio.Core.Models;
 using Galralio.Core.Models.RestRequests.Payment;
 using Galralio.Core.Models.RestRequests.Search;

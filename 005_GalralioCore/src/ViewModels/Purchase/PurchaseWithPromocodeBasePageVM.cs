@@ -4,7 +4,6 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Constants;
 using Galralio.Core.Enums.Overlay;
 using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Payment;

@@ -35,7 +35,7 @@ namespace Galralio.Core.ViewModels.Purchase
             IKeyboardHelper keyboardHelper) : base(paymentManager)
         {
             // Accepted amounts are integers from 1 to 100000; the error text shows the minimum.
-            TopUpBalance = new(new IntValidator(1, 100000, errorMessageFormat: "Минимум пополнения {0} ₽"), null);
+            TopUpBalance = new(new IntValidator(1, 100000, lessErrorFormat: "Минимум пополнения {0} ₽"), null);
             _authorizationService = authorizationService;
             _keyboardHelper = keyboardHelper;
 
@@ -103,7 +103,7 @@ namespace Galralio.Core.ViewModels.Purchase
             }
 
             // Whole-currency display; a null balance leaves MyBalance null.
-            MyBalance = balance?.ToPrice(decimalPart: false);
+            MyBalance = balance?.ToPrice();
         }
 
         private Task RefreshAsync()

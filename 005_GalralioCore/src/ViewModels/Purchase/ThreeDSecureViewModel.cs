@@ -84,7 +84,7 @@ namespace Galralio.Core.ViewModels.Purchase
                     {
                         // The parent flow's completion source, if any, is passed along so the
                         // purchase result reaches whoever started it.
-                        return AlertSuccess(new PurchaseResult(result), _paymentManager, Parameter?.TaskCompletionSource, popupBeforeSuccess: true);
+                        return AlertSuccess(new PurchaseResult(result), _paymentManager, Parameter?.TaskCompletionSource);
                     }
                 });
             }

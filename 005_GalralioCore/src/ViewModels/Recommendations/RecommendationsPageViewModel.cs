@@ -49,7 +49,7 @@ namespace Galralio.Core.ViewModels.Recommendations
             // to finish.
             IsFirstAppearingObservable
                 .ToSignal()
-                .InvokeCommand(this.CreateCommandFromTask(LoadDataAsync, awaitExecution: true))
+                .InvokeCommand(this.CreateCommandFromTask(LoadDataAsync, awaitWhenBusy: true))
                 .DisposeWith(SubscriptionDisposables);
         }
 
@@ -73,7 +73,7 @@ namespace Galralio.Core.ViewModels.Recommendations
                 // rethrown.
                 _recommenderManager
                     .SetShownAsync(_visibleCarAdvertIds.ToArray())
-                    .FireAndForget(flushExceptions: false);
+                    .FireAndForget(debugThrow: false);
             }
 
             base.Dispose(isDisposing);
@@ -92,7 +92,7 @@ namespace Galralio.Core.ViewModels.Recommendations
         {
             // Each DTO is cloned so the item view model cannot mutate the caller's instance. A
             // null source yields an empty list.
-            var items = carModels?.Select(item => new SearchResultItemViewModel(item.CloneByJson(), type: SearchResultItemViewModel.SearchResultItemPageType.Recommendation, useImv: useImv)
+            var items = carModels?.Select(item => new SearchResultItemViewModel(item.CloneByJson(), pageType: SearchResultItemViewModel.SearchResultItemPageType.Recommendation, useImv: useImv)
             {
                 ShowActionsCommand = _showActionsCommand,
             }) ?? Array.Empty<SearchResultItemViewModel>();

@@ -313,14 +313,14 @@ namespace Galralio.Core.ViewModels.Search
 
             // The item order follows LocalizedEnumValues. The first item returned becomes the
             // default and the reset target.
-            var items = EnumExtensions.LocalizedEnumValues<NevermindYesNoEnum>().ToList();
+            var items = Extensions.EnumExtensions.LocalizedEnumValues<NevermindYesNoEnum>().ToList();
             return new ToggleControlViewModel<BaseDto<NevermindYesNoEnum>>(title, items, items.First(), func ?? ConvertToString);
         }
 
         private static ToggleControlViewModel<BaseDto<NevermindYesNoEnum>> CreateNevermindYesNoViewModel(string title, NevermindYesNoEnum item0, NevermindYesNoEnum item1, NevermindYesNoEnum item2,
             Func<BaseDto<NevermindYesNoEnum>?, string> func)
         {
-            var all = EnumExtensions.LocalizedEnumValues<NevermindYesNoEnum>().ToArray();
+            var all = Extensions.EnumExtensions.LocalizedEnumValues<NevermindYesNoEnum>().ToArray();
             // Single throws if the localized enum values lack one of the requested ids or contain
             // it twice.
             var items = new[] { all.Single(o => o.Id == item0), all.Single(o => o.Id == item1), all.Single(o => o.Id == item2) };

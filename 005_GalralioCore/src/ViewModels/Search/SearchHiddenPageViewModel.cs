@@ -109,7 +109,7 @@ namespace Galralio.Core.ViewModels.Search
             );
 
 
-            return NavigationManager.ShowPopupPageAsync(messageParams, Overlay.OverlayLayer.Page);
+            return NavigationManager.ShowPopupPageAsync(messageParams, Enums.Overlay.OverlayLayer.Page);
         }
     }
 }

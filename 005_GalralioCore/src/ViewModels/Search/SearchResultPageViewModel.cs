@@ -214,7 +214,7 @@ namespace Galralio.Core.ViewModels.Search
 
             // The SignalR connection is started early. LoadItems awaits StartAsync again before it
             // registers the progress listener.
-            _ = _signalrService.StartAsync().FireAndForget();
+            _signalrService.StartAsync().FireAndForget();
 
             this._tableSettings = ConstUtils.GetDefaultTableUserSettings(this._settingsService);
 
@@ -222,18 +222,18 @@ namespace Galralio.Core.ViewModels.Search
 
             this._searchProgressAdapter = new SearchProgressAdapter(this);
 
-            this.ShowActionsCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowActionsAsync, this.CarAdverts.IsEnableObservable, showHud: false, isAsync: true, throttle: 2000);
-            this.ShowBlockedAlertCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowBlockedAlertAsync, this.CarAdverts.IsEnableObservable, showHud: false, isAsync: true);
-            this.ShowBlockedDelayedAlertCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowBlockedDelayedAlert, this.CarAdverts.IsEnableObservable, showHud: false, isAsync: true);
-            this.GotoFilterCommand = CreateCommandFromTask(ShowFilterAsync, isAsync: false);
-            this.GotoSearchSettingsCommand = CreateCommandFromTask(GotoSearchSettingsAsync);
-            this.SelectFilterCommand = CreateCommandFromTask(SelectFilter, CarAdverts.IsEnableObservable, showHud: false);
+            this.ShowActionsCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowActionsAsync, this.CarAdverts.IsEnableObservable, notifyIsBusyChanged: false, debounceMs: 2000);
+            this.ShowBlockedAlertCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowBlockedAlertAsync, this.CarAdverts.IsEnableObservable, notifyIsBusyChanged: false);
+            this.ShowBlockedDelayedAlertCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(this.ShowBlockedDelayedAlert, this.CarAdverts.IsEnableObservable, notifyIsBusyChanged: false);
+            this.GotoFilterCommand = this.CreateCommandFromTask(ShowFilterAsync);
+            this.GotoSearchSettingsCommand = this.CreateCommandFromTask(GotoSearchSettingsAsync);
+            this.SelectFilterCommand = this.CreateCommandFromTask(SelectFilter, CarAdverts.IsEnableObservable, notifyIsBusyChanged: false);
             this.ShowNewLotsCommand = this.CreateCommandFromAction(this.ShowNewLots);
-            this.OpenMarkModelGenerationCommand = CreateCommandFromTask(OpenMarkModelGenerationForFastSearchStartAsync);
-            this.BuyBaseTariffCommand = CreateCommandFromTask(BuyBaseTariffAsync);
-            this.LearnMoreBaseTariffCommand = CreateCommandFromTask(LearnMoreBaseTariffAsync);
-            this.MoreRecommendationsCommand = CreateCommandFromTask(ShowMoreRecommendations);
-            this.AllRecommendationsCommand = CreateCommandFromTask(ShowAllRecommendations);
+            this.OpenMarkModelGenerationCommand = this.CreateCommandFromTask(OpenMarkModelGenerationForFastSearchStartAsync);
+            this.BuyBaseTariffCommand = this.CreateCommandFromTask(BuyBaseTariffAsync);
+            this.LearnMoreBaseTariffCommand = this.CreateCommandFromTask(LearnMoreBaseTariffAsync);
+            this.MoreRecommendationsCommand = this.CreateCommandFromTask(ShowMoreRecommendations);
+            this.AllRecommendationsCommand = this.CreateCommandFromTask(ShowAllRecommendations);
 
             // This replaces the instance created a few lines above. Everything below, including
             // the fast filters control, uses this second instance.
@@ -247,9 +247,9 @@ namespace Galralio.Core.ViewModels.Search
             };
 
             // Throttle 0 lets each filter change trigger a fresh count of matching ads.
-            _filterShowActionViewModel.OnFilterChangedCallbackCommand = CreateCommandFromTask(() => UpdateCarsCountAsync(_filterShowActionViewModel), showHud: false, throttle: 0);
+            _filterShowActionViewModel.OnFilterChangedCallbackCommand = this.CreateCommandFromTask(() => UpdateCarsCountAsync(_filterShowActionViewModel), notifyIsBusyChanged: false, debounceMs: 0);
 
-            _ = PrepareFastFiltersViewModelCreationAsync().FireAndForget();
+            PrepareFastFiltersViewModelCreationAsync().FireAndForget();
 
             this.FastFiltersControlViewModel = new FastFiltersControlViewModel(_newSearchFilterPageViewModel, GotoFilterCommand, _fastFilterApplyCommand);
 
@@ -287,9 +287,9 @@ namespace Galralio.Core.ViewModels.Search
                             RemoveBlockedCars();
                         }
 
-                        _ = LoadFiltersAsync(true).FireAndForget();
+                        LoadFiltersAsync(true).FireAndForget();
 
-                        _ = CarAdverts.InvokeRefresh();
+                        CarAdverts.InvokeRefresh();
                     })
                     .DisposeWith(this.SubscriptionDisposables);
 
@@ -440,7 +440,7 @@ namespace Galralio.Core.ViewModels.Search
 
             if (isCarDetailsUri && idFromUriPath != null)
             {
-                _ = OpenCar(idFromUriPath.Value).FireAndForget();
+                OpenCar(idFromUriPath.Value).FireAndForget();
             }
         }
 
@@ -480,8 +480,8 @@ namespace Galralio.Core.ViewModels.Search
                 return;
             }
 
-            _ = FakeDoorInfo().FireAndForget();
-            _ = ShowWelcomeToastAsync().FireAndForget();
+            FakeDoorInfo().FireAndForget();
+            ShowWelcomeToastAsync().FireAndForget();
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace Galralio.Core.ViewModels.Search
             StatusBarBackgroundColor = IsBaseTariffRestrict ? CoreColors.ConstantBlack : CoreColors.BgBaseDefault;
             PageBackgroundColor = IsBaseTariffRestrict ? CoreColors.ConstantBlack : CoreColors.BgBaseDefault;
 
-            var style = IsBaseTariffRestrict || HProvider.Shared.RequestedTheme == HOSAppTheme.Dark ? StatusBarStyle.LightContent : StatusBarStyle.DarkContent;
+            var style = IsBaseTariffRestrict || HProvider.Shared.RequestedTheme == HOSAppTheme.Dark ? StatusBarStyle.Light : StatusBarStyle.Dark;
 
             _displayHelper.SetStatusBarStyle(style);
         }
@@ -558,7 +558,7 @@ namespace Galralio.Core.ViewModels.Search
 
         public void OnProgress(int? progress, string message)
         {
-            _ = OnProgressAsync(progress, message).FireAndForget();
+            OnProgressAsync(progress, message).FireAndForget();
         }
 
         protected override bool OnBackButtonPressed()
@@ -690,7 +690,7 @@ namespace Galralio.Core.ViewModels.Search
                         skipIndex,
                         (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedSortType : (SearchSortType?)null),
                         (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedPeriodType : (SearchPeriodType?)null),
-                        SortReverse: false,
+                        null,
                         CountSelectedFilters,
                         OnSearchResponse,
                         _analyticsKey,
@@ -752,7 +752,7 @@ namespace Galralio.Core.ViewModels.Search
                     // Blocked items turn off hiding, favourites and phone lookup. A tap opens a
                     // paywall, or the delayed-publication alert when delay is available and the
                     // car is delayed.
-                    var blockedItem = new SearchResultItemViewModel(car, false, SearchResultItemPageType.Full, false, false, null)
+                    var blockedItem = new SearchResultItemViewModel(car, false, SearchResultItemPageType.Search, false, false, null)
                     {
                         ShowActionsCommand = _settingsService?.UserInfo?.DelayAvailable == true && car.IsDelayed
                             ? ShowBlockedDelayedAlertCommand
@@ -794,7 +794,7 @@ namespace Galralio.Core.ViewModels.Search
 
                 this._showingTooltips = false;
 
-                _ = _mobileManager.CompleteTooltipOnboarding(TooltipOnboardings.Search, CancellationToken.None).FireAndForget();
+                _mobileManager.CompleteTooltipOnboarding(TooltipOnboardings.Search, CancellationToken.None).FireAndForget();
 
                 this._showTooltips = false;
             }
@@ -822,7 +822,7 @@ namespace Galralio.Core.ViewModels.Search
                     _showingTooltips = true;
                     _fakeCarAdvertItem = TooltipUtils.FakeCarAdvertItem;
 
-                    _ = ShowTooltips().FireAndForget();
+                    ShowTooltips().FireAndForget();
 
                     yield return _fakeCarAdvertItem;
                 }
@@ -868,7 +868,7 @@ namespace Galralio.Core.ViewModels.Search
 
             _recommendedCars = await _recommenderManager.GetListAsync();
 
-            var recommendation = CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(ShowRecommendationsActionsAsync, showHud: false);
+            var recommendation = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(ShowRecommendationsActionsAsync, notifyIsBusyChanged: false);
 
             var useImv = SettingsService.UserInfo?.UseImv;
             RecommendedItems = _recommendedCars?.Take(10)?.Select(item => new SearchResultItemViewModel(item, false, SearchResultItemPageType.Recommendation, true, false, useImv) { ShowActionsCommand = recommendation })?.ToArray();
@@ -883,7 +883,7 @@ namespace Galralio.Core.ViewModels.Search
 
                 // The 300 ms delay gives the tab switch time to finish before the my-searches page
                 // opens.
-                _ = Task.Run(async () =>
+                Task.Run(async () =>
                 {
                     await Task.Delay(300);
                     await SelectFilterCommand.Execute();
@@ -965,7 +965,7 @@ namespace Galralio.Core.ViewModels.Search
 
         private SearchResultItemViewModel GetItemVm(CarModelDto item, bool isNewCar = false)
         {
-            var carItem = new SearchResultItemViewModel(item, isNewCar, SearchResultItemPageType.Full, default)
+            var carItem = new SearchResultItemViewModel(item, isNewCar, SearchResultItemPageType.Search, default)
             {
                 ShowActionsCommand = ShowActionsCommand
             };
@@ -1060,7 +1060,7 @@ namespace Galralio.Core.ViewModels.Search
 
             ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraSearchSettingsV0());
             var result = await NavigationManager.ShowSearchSettingsPageAsync();
-            if (result?.Model.GetValueOrDefault() ?? false)
+            if (result?.Model ?? false)
             {
                 ItemsLoading = true;
 
@@ -1068,7 +1068,7 @@ namespace Galralio.Core.ViewModels.Search
                 // loading flag is cleared.
                 if (!await PrepareAndRefreshAsync())
                 {
-                    _ = CarAdverts.InvokeRefresh();
+                    CarAdverts.InvokeRefresh();
                 }
                 else
                 {
@@ -1085,7 +1085,7 @@ namespace Galralio.Core.ViewModels.Search
                 return null;
             }
 
-            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecItemClickV1(itemId: selectedCar.Id, source: GetRecommendationsClickStreamFromPage()));
+            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecItemClickV1(advertId: selectedCar.Id, fromPage: GetRecommendationsClickStreamFromPage()));
 
             await ConstUtils.OpenCarAsync(NavigationManager, selectedCar, "search", true, true);
 
@@ -1120,7 +1120,7 @@ namespace Galralio.Core.ViewModels.Search
 
             switch (result.SelectedAction)
             {
-                case SearchCarResultAction.Select:
+                case SearchCarResultAction.OpenAdvert:
                     selectedCar.IsViewed = true;
                     break;
 
@@ -1161,7 +1161,7 @@ namespace Galralio.Core.ViewModels.Search
                 return canApplyTrialTariff == true
                     ? NavigationManager.NavigateAsync<FreeBusinessTariffPageViewModel>(NavigationType.Push)
                     : NavigationManager.ShowTariffsPageAsync();
-            }, iconName: "ic_fire");
+            }, image: "ic_fire");
             return null;
         }
 
@@ -1202,7 +1202,7 @@ namespace Galralio.Core.ViewModels.Search
                     if (result?.IsSavedFilter == true)
                     {
                         await LoadFiltersAsync(true);
-                        _ = CarAdverts.InvokeRefresh();
+                        CarAdverts.InvokeRefresh();
                     }
                 }
                 else
@@ -1233,7 +1233,7 @@ namespace Galralio.Core.ViewModels.Search
             if (result != null && (result.WasChanged || this.CountSelectedFilters != result.CountSelectedFilters))
             {
                 await LoadFiltersAsync(true);
-                _ = CarAdverts.InvokeRefresh();
+                CarAdverts.InvokeRefresh();
             }
         }
 
@@ -1323,8 +1323,8 @@ namespace Galralio.Core.ViewModels.Search
             {
                 _userAgrementOpeningRequested = true;
 
-                _ = NavigationManager.ShowUserAgreementPageAsync("Политика конфиденциальности", confidentialUrl, AgreementType.Confidential).FireAndForget();
-                _ = CloseAsync().FireAndForget();
+                NavigationManager.ShowUserAgreementPageAsync("Политика конфиденциальности", confidentialUrl, AgreementType.Confidential).FireAndForget();
+                CloseAsync().FireAndForget();
                 return;
             }
 
@@ -1333,8 +1333,8 @@ namespace Galralio.Core.ViewModels.Search
             {
                 _userAgrementOpeningRequested = true;
 
-                _ = NavigationManager.ShowUserAgreementPageAsync("Пользовательское соглашение", userAgreementUrl, AgreementType.UserAgreement).FireAndForget();
-                _ = CloseAsync().FireAndForget();
+                NavigationManager.ShowUserAgreementPageAsync("Пользовательское соглашение", userAgreementUrl, AgreementType.UserAgreement).FireAndForget();
+                CloseAsync().FireAndForget();
             }
 
             _showTooltips = userInfo.HasOnboarding(TooltipOnboardings.Search);
@@ -1367,14 +1367,14 @@ namespace Galralio.Core.ViewModels.Search
 
         private Task ShowMoreRecommendations()
         {
-            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecShowV0(source: GetRecommendationsClickStreamFromPage()));
+            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecShowV0(fromPage: GetRecommendationsClickStreamFromPage()));
 
             return ShowRecommendations();
         }
 
         private Task ShowAllRecommendations()
         {
-            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecAllV0(source: GetRecommendationsClickStreamFromPage()));
+            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraRecAllV0(fromPage: GetRecommendationsClickStreamFromPage()));
 
             return ShowRecommendations();
         }
@@ -1484,7 +1484,7 @@ namespace Galralio.Core.ViewModels.Search
 
                 var canContinueObservable = continueVm.WhenAnyValue(a => a.CanContinue);
 
-                continueVm.ContinueCommand = CreateCommandFromTask(OpenModelForFastFilterStartAsync, canContinueObservable);
+                continueVm.ContinueCommand = this.CreateCommandFromTask(OpenModelForFastFilterStartAsync, canContinueObservable);
 
                 filterActionsViewModel.ShowActionViewModel?.OnFilterChangedCallbackCommand?.Subscribe(_ => UpdateCanContinue(filterActionsViewModel));
             }
@@ -1526,7 +1526,7 @@ namespace Galralio.Core.ViewModels.Search
 
                 var canContinueObservable = continueVm.WhenAnyValue(a => a.CanContinue);
 
-                continueVm.ContinueCommand = CreateCommandFromAction(OpenGenerationForFastFilterStart, canContinueObservable);
+                continueVm.ContinueCommand = this.CreateCommandFromAction(OpenGenerationForFastFilterStart, canContinueObservable);
 
                 filterActionsViewModel.ShowActionViewModel?.OnFilterChangedCallbackCommand?.Subscribe(_ => UpdateCanContinue(filterActionsViewModel));
 
@@ -1612,7 +1612,7 @@ namespace Galralio.Core.ViewModels.Search
                 }
                 else
                 {
-                    _ = CarAdverts.InvokeRefresh();
+                    CarAdverts.InvokeRefresh();
                 }
             }
             catch (Exception ex)
@@ -1753,7 +1753,7 @@ namespace Galralio.Core.ViewModels.Search
         {
             if (!await _networkService.CheckAvailableNetworkAccess())
             {
-                await _dialogsService.ToastAsync("Проблемы с сетью", color: CoreColors.TextDanger);
+                await _dialogsService.ToastAsync("Проблемы с сетью", backgroundColor: CoreColors.TextDanger);
                 return false;
             }
             return true;

@@ -34,16 +34,16 @@ namespace Galralio.Core.ViewModels.Search
             SortTypesToggleControlViewModel = new ToggleControlViewModel<SearchSortType>
                 (
                     items: searchSortTypes,
-                    selectedValue: SearchSortType.TimeNew,
-                    itemContentValueSelector: item => item.ToLocalizedString()
+                    defaultItem: SearchSortType.TimeNew,
+                    func: item => item.ToLocalizedString()
                 );
 
             var searchPeriodTypes = GetSearchPeriodTypeEnumerable().VerifyToArray();
             SearchPeriodToggleControlViewModel = new ToggleControlViewModel<SearchPeriodType>
                 (
                     items: searchPeriodTypes,
-                    selectedValue: SearchPeriodType.HalfYear,
-                    itemContentValueSelector: item => item.ToLocalizedString()
+                    defaultItem: SearchPeriodType.HalfYear,
+                    func: item => item.ToLocalizedString()
                 );
 
             // Debounced so that repeated taps do not apply, report and hide more than once.
@@ -100,14 +100,14 @@ namespace Galralio.Core.ViewModels.Search
             SetResult(result);
             
             ClickstreamProvider.Instance.Send(new LorvitraSearchSortApplyV1(
-                interval: result.SelectedPeriodType switch
+                periodType: result.SelectedPeriodType switch
                 {
                     SearchPeriodType.Today => "day",
                     SearchPeriodType.ThreeDays => "3day",
                     SearchPeriodType.ThreeMonths => "3month",               
                     _ => result.SelectedPeriodType.ToString().ToLower()
                 },
-                orderBy: result.SelectedSortType switch
+                type: result.SelectedSortType switch
                 {
                     SearchSortType.TimeNew => "time_newer",
                     SearchSortType.TimeOld => "time_older",

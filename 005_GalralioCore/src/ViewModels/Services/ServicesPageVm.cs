@@ -261,7 +261,7 @@ public class ServicesPageVm : BasePageViewModel, ITabSelectionViewModelAware
 
         // Loads one page of 10 cars including deleted ones, so a user whose cars were all deleted
         // still counts as having added one. A null result opens nothing.
-        var carsSummary = await _garageManager.GetAllAsync(hideDeleted: false, size: 10);
+        var carsSummary = await _garageManager.GetAllAsync(take: 10);
         if (carsSummary == null) return;
 
         var carAddedAtLeastOnce = carsSummary.CarAddedAtLeastOnce;

@@ -240,7 +240,7 @@ public class CommonSettingsPageViewModel : BasePageViewModel
             string.Empty,
             "Да", () => NavigationManager.LogoutAsync(),
             "Нет", () => Task.CompletedTask,
-            backgroundColorFirst: CoreColors.BgBaseSurface);
+            primaryButtonColor: CoreColors.BgBaseSurface);
 
         // Reset before the popup shows, so it stays reset even if the user answers "Нет".
         SettingsService.IsPermissionsAccessRequested = false;

@@ -33,7 +33,7 @@ public class DecorationSettingsPageViewModel : BasePageViewModel
                 Image = "ic_theme_system",
                 Theme = HOSAppTheme.Unspecified
             },
-            onItemSelectedAsync: OnThemeSelectedAsync)
+            func: OnThemeSelectedAsync)
         {
             IsSelected = theme == HOSAppTheme.Unspecified
         };
@@ -45,7 +45,7 @@ public class DecorationSettingsPageViewModel : BasePageViewModel
                 Image = "ic_theme_light",
                 Theme = HOSAppTheme.Light
             },
-            onItemSelectedAsync: OnThemeSelectedAsync)
+            func: OnThemeSelectedAsync)
         {
             IsSelected = theme == HOSAppTheme.Light
         };
@@ -57,7 +57,7 @@ public class DecorationSettingsPageViewModel : BasePageViewModel
                 Image = "ic_theme_dark",
                 Theme = HOSAppTheme.Dark
             },
-            onItemSelectedAsync: OnThemeSelectedAsync)
+            func: OnThemeSelectedAsync)
         {
             IsSelected = theme == HOSAppTheme.Dark
         };

@@ -71,13 +71,13 @@ namespace Galralio.Core.ViewModels.Settings
             CurrentTime = $"{nameof(CurrentTime)}: {DateTimeOffset.Now:O}";
             DevToolsIsEnable = rightsService.DevToolsIsEnable;
 
-            ClearCacheCommand = this.CreateCommandFromAction(ClearCache, isStateImmutable: true);
-            ShareLogsCommand = this.CreateCommandFromTask(LoggerConfig.ShareZipLog, isStateImmutable: true);
+            ClearCacheCommand = this.CreateCommandFromAction(ClearCache);
+            ShareLogsCommand = this.CreateCommandFromTask(LoggerConfig.ShareZipLog);
 
             if (DevToolsIsEnable)
             {
-                TestAppCrashCommand = this.CreateCommandFromAction(TestAppCrash, isStateImmutable: true);
-                CopyPushNotificationTokenCommand = this.CreateCommandFromAction(CopyPushNotificationToken, isStateImmutable: true);
+                TestAppCrashCommand = this.CreateCommandFromAction(TestAppCrash);
+                CopyPushNotificationTokenCommand = this.CreateCommandFromAction(CopyPushNotificationToken);
             }
 
             // The host section also stays available without dev tools if a non-main host was saved
@@ -92,8 +92,8 @@ namespace Galralio.Core.ViewModels.Settings
 
             BaseHost = settingsService.BaseHost;
 
-            SetHostToDevCommand = this.CreateCommandFromAction(() => { BaseHost = "https://dev.app.example/"; }, isStateImmutable: true);
-            SetHostToMainCommand = this.CreateCommandFromAction(() => { BaseHost = "https://app.example/"; }, isStateImmutable: true);
+            SetHostToDevCommand = this.CreateCommandFromAction(() => { BaseHost = "https://dev.app.example/"; });
+            SetHostToMainCommand = this.CreateCommandFromAction(() => { BaseHost = "https://app.example/"; });
 
             // Skip(1) drops the value emitted on subscription, so opening the screen does not
             // write the host back. Throttle saves only after 300 ms without typing, so a
@@ -104,11 +104,11 @@ namespace Galralio.Core.ViewModels.Settings
                 .Subscribe(val => settingsService.BaseHost = val)
                 .DisposeWith(SubscriptionDisposables);
 
-            CopyAdjustIdCommand = this.CreateCommandFromTask(CopyAdjustId, isStateImmutable: true);
-            CopyAdvertisingIdCommand = this.CreateCommandFromTask(CopyAdvertisingId, isStateImmutable: true);
-            CopyDeviceIdCommand = this.CreateCommandFromTask(CopyDeviceId, isStateImmutable: true);
-            CopyInstallationIdCommand = this.CreateCommandFromTask(CopyInstallationId, isStateImmutable: true);
-            ChangeSearchAdvertViewCommand = this.CreateCommandFromTask(ChangeSearchAdvertView, isStateImmutable: true);
+            CopyAdjustIdCommand = this.CreateCommandFromTask(CopyAdjustId);
+            CopyAdvertisingIdCommand = this.CreateCommandFromTask(CopyAdvertisingId);
+            CopyDeviceIdCommand = this.CreateCommandFromTask(CopyDeviceId);
+            CopyInstallationIdCommand = this.CreateCommandFromTask(CopyInstallationId);
+            ChangeSearchAdvertViewCommand = this.CreateCommandFromTask(ChangeSearchAdvertView);
 
             AuctionBaseHost = settingsService.AuctionBaseHost;
 
@@ -244,7 +244,7 @@ namespace Galralio.Core.ViewModels.Settings
 
         private async Task ChangeSearchAdvertView()
         {
-            await _searchManager.SetViewFeed(SearchViewFeed.Advert, CancellationToken.None);
+            await _searchManager.SetViewFeed(SearchViewFeed.Big, CancellationToken.None);
             await _dialogsService.ToastAsync("Готово");
         }
     }

@@ -24,9 +24,9 @@ namespace Galralio.Core.ViewModels.Settings
         public MyCardsPageViewModel(IPaymentManager paymentManager)
         {
             _paymentManager = paymentManager;
-            ChangeModeCommand = this.CreateCommandFromAction(ChangeMode, isStateImmutable: true);
+            ChangeModeCommand = this.CreateCommandFromAction(ChangeMode);
             DeleteSelectedCardsCommand =
-                this.CreateCommandFromTask(DeleteSelectedCardsAsync, isStateImmutable: true);
+                this.CreateCommandFromTask(DeleteSelectedCardsAsync);
         }
 
         public MvxObservableCollection<SelectableItemVm<SavedPaymentCardData>> Cards { get; } = new();
@@ -66,7 +66,7 @@ namespace Galralio.Core.ViewModels.Settings
 
         private SelectableItemVm<SavedPaymentCardData> CreateSelectableItem(SavedPaymentCardData card)
         {
-            return new SelectableItemVm<SavedPaymentCardData>(card, onSelected: OnSelectedCardChanged);
+            return new SelectableItemVm<SavedPaymentCardData>(card, func: OnSelectedCardChanged);
         }
 
         private Task OnSelectedCardChanged(SelectableItemVm<SavedPaymentCardData> selectableItem)
@@ -136,11 +136,11 @@ namespace Galralio.Core.ViewModels.Settings
             var popupPageParam = new MessageButtonBackdropPageNavigationParameter(
                 "e05cb7c1-930a-4bb2-9874-d34dfaf3c50f",
                 message,
-                subTitleText: "Отменить это действие будет невозможно",
-                approveButton: "Удалить",
-                approveButtonCommand: () => RemoveBankCardsAsync(selectedCardsIds),
-                cancelButton: "Отмена",
-                cancelButtonCommand: () =>
+                message: "Отменить это действие будет невозможно",
+                primaryText: "Удалить",
+                primaryAction: () => RemoveBankCardsAsync(selectedCardsIds),
+                secondaryText: "Отмена",
+                secondaryAction: () =>
                 {
                     ChangeMode(false);
                     return Task.CompletedTask;

@@ -60,12 +60,11 @@ namespace Galralio.Core.ViewModels.Settings
             // the first non-empty input arrives.
             var checkEnabledSubject = new Subject<bool>();
 
-            CheckPromocodeCommand = CreateCommandFromTask(
+            CheckPromocodeCommand = this.CreateCommandFromTask(
                 CheckPromocodeAsync,
                 checkEnabledSubject.AsObservable(),
-                asyncLocker: true,
-                withStateIndication: true,
-                debounceMsec: 500);
+                notifyIsBusyChanged: true,
+                debounceMs: 500);
 
             Promocode = new TextInputEntity();
 
@@ -151,22 +150,22 @@ namespace Galralio.Core.ViewModels.Settings
         private async Task CheckPromocodeAsync()
         {
             var result = await _promoCodesManager.CheckPromoCodeAsync(Promocode.Value);
-            var promocode = result.Summary;
+            var promocode = result.Item2;
 
             if (promocode == null)
             {
-                PromocodeError = result.ErrorDescription;
+                PromocodeError = result.Item1;
                 // The entered text is sent as PromocodeHash in both the failure and success
                 // events.
-                ClickstreamProvider.Instance.Send(new LorvitraPromocodeFindV1(Success: false, PromocodeId: null, PromocodeHash: Promocode.Value));
+                ClickstreamProvider.Instance.Send(new LorvitraPromocodeFindV1(flagStatus: false, number: null, promo: Promocode.Value));
                 return;
             }
 
             ClickstreamProvider.Instance.Send(
                 new LorvitraPromocodeFindV1(
-                    Success: true,
-                    PromocodeId: promocode.Id,
-                    PromocodeHash: Promocode.Value)
+                    flagStatus: true,
+                    number: promocode.Id,
+                    promo: Promocode.Value)
                 );
 
             var promoCodeViewModel = await NavigationManager.Overlay.Show<PromoCodeFoundViewModel, PromoCodeModel, PromoCodeReturnModel>(promocode);

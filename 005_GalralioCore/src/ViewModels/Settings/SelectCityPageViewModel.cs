@@ -108,7 +108,7 @@ public class SelectCityPageViewModel : BaseOverlayVm<Unit, CityItem>
 
             _cts = new CancellationTokenSource();
             var regions = await _commonGateway
-                .GetRegionCitiesAsync(null, search, 30, token: _cts.Token);
+                .GetRegionCitiesAsync(null, search, 30, cancellationToken: _cts.Token);
 
             // Cancellation raised after the response arrived still discards it, so stale results
             // for an old term never reach the cache.

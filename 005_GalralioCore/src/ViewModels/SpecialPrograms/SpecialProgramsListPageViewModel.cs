@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
-using Galralio.Core.Common.SchedulingTypes;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Extensions;
 using Galralio.Core.Services.Settings;

@@ -43,7 +43,7 @@ namespace Galralio.Core.ViewModels.Story
             _inAppCommunicationsService = inAppCommunicationsService;
             // Debounced so quick swipes only switch to the final position instead of starting and
             // stopping every group in between.
-            ItemPositionChangedCommand = this.CreateCommandFromAction<int>(ShowGroup, debounce: GroupTransitionDurationMs);
+            ItemPositionChangedCommand = this.CreateCommandFromAction<int>(ShowGroup, debounceMs: GroupTransitionDurationMs);
         }
 
         public ICommand ItemPositionChangedCommand { get; }

@@ -55,8 +55,6 @@ public class SupportPageVm : WebViewPageVm
         
         return new WebViewPageViewModelNavigationParameter("Чат поддержки",
             "Mobile/SupportChat#chatraChatExpanded",
-            isNavbarVisible: true, 
-            isPWA: true,
             withOsQuery: false, 
             defaultCookies: headers, 
             targetUrlActions: actions, 

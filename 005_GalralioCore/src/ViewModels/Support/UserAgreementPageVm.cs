@@ -82,7 +82,7 @@ public class UserAgreementPageVm : WebViewPageVm
                     await _accountManager.SetAgreementAsync(true);
                     break;
                 case AgreementType.Confidential:
-                    await _accountManager.SetAgreementAsync(confidential: true);
+                    await _accountManager.SetAgreementAsync(closeConfidential: true);
                     break;
             }
         }

@@ -46,11 +46,11 @@ namespace Galralio.Core.ViewModels.Tariffs
 			_networkService = networkService;
 			_dialogsService = dialogsService;
 			
-			PayCommand = CreateCommandFromTask(PayCommandAsync);
+			PayCommand = this.CreateCommandFromTask(PayCommandAsync);
 			
 			IsFirstAppearingObservable
 				.ToSignal()
-				.InvokeCommand(CreateCommandFromTask(InitializeDataAsync))
+				.InvokeCommand(this.CreateCommandFromTask(InitializeDataAsync))
 				.DisposeWith(SubscriptionDisposables);
 			
 			// Works as a radio group. Any item's SelectCommand marks that item selected and clears
@@ -281,7 +281,7 @@ namespace Galralio.Core.ViewModels.Tariffs
 			{
 				await _dialogsService.CloseCurrentToastAsync();
 				
-				_dialogsService.Toast("Проблемы с сетью", textColor: CoreColors.TextDanger);
+				_dialogsService.Toast("Проблемы с сетью", backgroundColor: CoreColors.TextDanger);
 				
 				return;
 			}

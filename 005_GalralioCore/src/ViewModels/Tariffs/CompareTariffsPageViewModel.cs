@@ -13,7 +13,6 @@ using Galralio.Core.Common;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Main.Navigation;
 using Galralio.Core.Managers.Tariffs;
 using Galralio.Core.Models.RestResponses.Account;
 using Galralio.Core.Models.RestResponses.Tariffs;

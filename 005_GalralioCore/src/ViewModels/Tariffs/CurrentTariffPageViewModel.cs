@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -460,11 +461,11 @@ namespace Galralio.Core.ViewModels.Tariffs
             // past local time.
             _isAllowChangeRegion = _delayNextChangeRegionDate == null || DateTime.Now > _delayNextChangeRegionDate;
             var navigationParameter = new SelectRegionPageViewModelNavigationParameter(Region?.SelectedRegions.VerifyToIdsArray(),
-                radiusId: Region?.Radius?.Id,
+                radius: Region?.Radius?.Id,
                 excludedRegions: Region?.ExcludedRegions,
                 isAllowChangeRegion: _isAllowChangeRegion,
                 isMultipleChangeRegion: _isMultipleChangeRegion,
-                nextChangeRegionDate: _delayNextChangeRegionDate);
+                regionChangeTime: _delayNextChangeRegionDate);
             var result = await NavigationManager.NavigateAsync<PostponedRegionPageViewModel, SelectRegionPageViewModelNavigationParameter, SelectRegionPageViewModelNavigationResult>(navigationParameter).ConfigureAwait(false);
 
             if(result != null)

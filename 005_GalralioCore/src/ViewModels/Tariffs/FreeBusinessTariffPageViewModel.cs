@@ -12,7 +12,6 @@ using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Account;
 using Galralio.Core.Navigation;
 using Galralio.Core.Services.Authorization;
-using Galralio.Core.Services.Bugsnag;
 using Galralio.Core.Services.Dialogs;
 using Galralio.Core.ViewModels.Base;
 using Microsoft.Extensions.DependencyInjection;

@@ -17,7 +17,6 @@ using Galralio.Core.Managers.Tariffs;
 using Galralio.Core.Models.Dto.Auction;
 using Galralio.Core.Models.RestResponses.Tariffs;
 using Galralio.Core.Navigation.Parameters;
-using Galralio.Core.Services.Bugsnag;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Auction;
 using Galralio.Core.ViewModels.Base;

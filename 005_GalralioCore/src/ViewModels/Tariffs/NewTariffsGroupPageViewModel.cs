@@ -92,7 +92,7 @@ namespace Galralio.Core.ViewModels.Tariffs
                                 TariffTypeEnum.StartOneMonth or TariffTypeEnum.ComfortOneMonth or TariffTypeEnum.BusinessOneMonth => "month",
                                 TariffTypeEnum.StartThreeMonth or TariffTypeEnum.ComfortThreeMonth or TariffTypeEnum.BusinessThreeMonth => "3month",
                                 _ => selectedTariff.Type.ToString().ToLower()
-                            }, SelectedTariff?.TariffSpecialOfferId, selectedTariff.Id, Group?.Group.ToString().ToLower()));
+                            }, null, selectedTariff.Id, Group?.Group.ToString().ToLower()));
 
                 await Buy();
 
@@ -121,7 +121,7 @@ namespace Galralio.Core.ViewModels.Tariffs
 
             ReturnCallCommand = this.CreateCommandFromTask(ReturnCallAsync);
 
-            HasIncreasedCommission = this.WhenAnyValue(a => a.SelectedTariff)
+            this.WhenAnyValue(a => a.SelectedTariff)
                 .Where(a => a != null)
                 .Select(a =>
                 {
@@ -346,7 +346,7 @@ namespace Galralio.Core.ViewModels.Tariffs
                 return;
             }
 
-            var tariffsParameter = new PurchaseTariffNavigationParameter(SelectedTariff: SelectedTariff, ChecksAmount: SelectedTariff.Model.FullChecksCount);
+            var tariffsParameter = new PurchaseTariffNavigationParameter(data: SelectedTariff, checksCount: SelectedTariff.Model.FullChecksCount);
 
             await _buyTariffsActions.BuyAsync(tariffsParameter);
         }

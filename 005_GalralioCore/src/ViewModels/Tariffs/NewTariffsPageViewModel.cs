@@ -56,10 +56,7 @@ public class NewTariffsPageViewModel : BaseRefreshItemsPageVm<NewTariffsGroupIte
         ITariffsManager tariffsManager,
         IMobileManager mobileManager,
         IAuctionManager auctionManager)
-        : base(3,
-            isCloseButtonVisible: true,
-            isRefreshable: true,
-            isOverlayOnHeader: true)
+        : base(3)
     {
         _accountManager = accountManager;
         _settingsService = settingsService;
@@ -87,7 +84,7 @@ public class NewTariffsPageViewModel : BaseRefreshItemsPageVm<NewTariffsGroupIte
         });
         ShowCompareTariffsCommand = this.CreateCommandFromTask(ShowCompareTariffsAsync);
         ShowPostponedPublicationCommand = this.CreateCommandFromTask(ShowPostponedPublicationAsync);
-        ReturnCallCommand = this.CreateCommandFromTask(ReturnCallAsync, performingReportErrorOfCatchedException: false);
+        ReturnCallCommand = this.CreateCommandFromTask(ReturnCallAsync);
 
         // The compare button tracks whether any items exist, re-evaluated each time a refresh
         // starts or ends.
@@ -285,14 +282,14 @@ public class NewTariffsPageViewModel : BaseRefreshItemsPageVm<NewTariffsGroupIte
                     await _dialogsService.NewConfirmAsync("25cbbf11-2107-4e9c-8056-f38c005518e5",
                         "Платеж выполнен",
                         message,
-                        icon: "ic_task_success");
+                        image: "ic_task_success");
                 }
                 else
                 {
                     await _dialogsService.NewConfirmAsync("f0bcdb6d-724f-4b8a-bec9-4c3c1770b3ba",
                         "Платеж выполнен",
                         "Вы приобрели\u00A0услугу «Авито до\u00A0публикации» на\u00A014\u00A0дней. Следить за\u00A0своим тарифом и\u00A0услугой можно на\u00A0вкладке «Главная»",
-                        icon: "ic_task_success");
+                        image: "ic_task_success");
                 }
             }
         }

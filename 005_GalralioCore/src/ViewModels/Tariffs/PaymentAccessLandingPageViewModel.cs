@@ -44,10 +44,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         IDialogsService dialogsService,
         IMobileManager mobileManager,
         BuyTariffsActions buyTariffsActions) : base(
-    pageStubsCount: 3,
-    enableArrowsNavigation: true,
-    isMenuAvailable: true,
-    enableBackButton: true)
+    pageSize: 3)
     {
         _settingsService = settingsService;
         _accountManager = accountManager;
@@ -63,44 +60,44 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         // text wraps.
         PaymentAccessFeatures = new List<PaymentAccessFeaturesModel>()
         {
-            new PaymentAccessFeaturesModel(header: "Поиск и фильтры",
-                label: "Фильтры помогут найти нужные авто: без\u00A0ДТП,\u00A0от частников, не\u00A0в залоге или\u00A0с\u00A0одним владельцем по ПТС. ",
-                iconResourceName: "img_feature1"),
+            new PaymentAccessFeaturesModel(message: "Поиск и фильтры",
+                description: "Фильтры помогут найти нужные авто: без\u00A0ДТП,\u00A0от частников, не\u00A0в залоге или\u00A0с\u00A0одним владельцем по ПТС. ",
+                image: "img_feature1"),
 
-            new PaymentAccessFeaturesModel(header: "Информация из объявлений",
-                label: "Всё, что указал продавец авто: от\u00A0характеристик до фотографий.",
-                iconResourceName: "img_feature2"),
+            new PaymentAccessFeaturesModel(message: "Информация из объявлений",
+                description: "Всё, что указал продавец авто: от\u00A0характеристик до фотографий.",
+                image: "img_feature2"),
 
-            new PaymentAccessFeaturesModel(header: "История цены",
-                label: "Покажем, как менялась цена авто. ",
-                iconResourceName: "img_feature3"),
+            new PaymentAccessFeaturesModel(message: "История цены",
+                description: "Покажем, как менялась цена авто. ",
+                image: "img_feature3"),
 
-            new PaymentAccessFeaturesModel(header: "Дубликаты",
-                label: "Подсветим, на каких ещё площадках продавец\u00A0разметил это же авто.",
-                iconResourceName: "img_feature4"),
+            new PaymentAccessFeaturesModel(message: "Дубликаты",
+                description: "Подсветим, на каких ещё площадках продавец\u00A0разметил это же авто.",
+                image: "img_feature4"),
 
-            new PaymentAccessFeaturesModel(header: "5 бесплатных контактов в день",
-                label: "Чтобы перейти на объявление или\u00A0сразу позвонить\u00A0продавцу. ",
-                iconResourceName: "img_feature5")
+            new PaymentAccessFeaturesModel(message: "5 бесплатных контактов в день",
+                description: "Чтобы перейти на объявление или\u00A0сразу позвонить\u00A0продавцу. ",
+                image: "img_feature5")
         };
 
         // The second argument of each entry is an icon name; the color marks the free plan's
         // single included feature in green and the missing ones in red.
         PaymentAccessNotFeatures = new List<PaymentAccessFeaturesModel>()
         {
-            new PaymentAccessFeaturesModel(header: "Доступ к вкладке «Сервисы»",
-                label: "ic_done_mark",
-                color: CoreColors.TextSuccess),
-            new PaymentAccessFeaturesModel(header: "Поиск и фильтры",
+            new PaymentAccessFeaturesModel(message: "Доступ к вкладке «Сервисы»",
+                description: "ic_done_mark",
+                textColor: CoreColors.TextSuccess),
+            new PaymentAccessFeaturesModel(message: "Поиск и фильтры",
                 "ic_24_close",
-                color: CoreColors.TextDanger),
-            new PaymentAccessFeaturesModel(header: "Объявления с Авито, Юлы, Дрома\nи\u00A0Авто.ру",
+                textColor: CoreColors.TextDanger),
+            new PaymentAccessFeaturesModel(message: "Объявления с Авито, Юлы, Дрома\nи\u00A0Авто.ру",
                 "ic_24_close",
-                color: CoreColors.TextDanger),
-            new PaymentAccessFeaturesModel(header: "Контакты и переходы на объявления",
+                textColor: CoreColors.TextDanger),
+            new PaymentAccessFeaturesModel(message: "Контакты и переходы на объявления",
                 "ic_24_close",
-                color: CoreColors.TextDanger,
-                available: false)
+                textColor: CoreColors.TextDanger,
+                isElementVisible: false)
         };
 
         ConnectObservables();
@@ -219,7 +216,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
             return;
         }
 
-        await _buyTariffsActions.BuyAsync(new PurchaseTariffNavigationParameter(newTariff: tariffs.BaseTariff));
+        await _buyTariffsActions.BuyAsync(new PurchaseTariffNavigationParameter(data: tariffs.BaseTariff));
     }
 
 
@@ -245,7 +242,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         var hasConnection = await _networkService.CheckAvailableNetworkAccess();
         if (!hasConnection)
         {
-            await _dialogsService.ToastAsync("Проблемы с сетью", textColor: CoreColors.TextDanger);
+            await _dialogsService.ToastAsync("Проблемы с сетью", backgroundColor: CoreColors.TextDanger);
             return false;
         }
 

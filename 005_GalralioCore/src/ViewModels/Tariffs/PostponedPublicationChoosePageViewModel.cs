@@ -33,9 +33,9 @@ namespace Galralio.Core.ViewModels.Tariffs
     using Navigation.Results;
     using ReactiveUI;
     using ReactiveUI.Fody.Helpers;
-    using Services.Dialogs;
-    using Services.Network;
-    using Services.Settings;
+    using Galralio.Core.Services.Dialogs;
+    using Galralio.Core.Services.Network;
+    using Galralio.Core.Services.Settings;
     using ViewModels.Auction.Items;
     using ViewModels.Base;
     using ViewModels.Common;
@@ -208,7 +208,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             IsFavoritesVisible = Region.Value == null;
             var activeFilteredRegions = Region.SelectedRegions?.Select(item => item.Id).VerifyToArray();
             var prePublish =
-                await _servicesManager.GetPrePublishListAsync(regionIds: activeFilteredRegions);
+                await _servicesManager.GetPrePublishListAsync();
             _dorviraPrePublish = prePublish;
             // Picks the first offer whose duration is TwoWeeks or Months and whose first region id
             // is the all-country marker. The same filter is run again below for the price, so the
@@ -354,19 +354,14 @@ namespace Galralio.Core.ViewModels.Tariffs
                         else
                         {
                             var paymentItemViewModel = new PaymentItemViewModel(
-                                subscription: new SubscriptionDto
+                                model: new SubscriptionDto
                                 {
                                     Name = item.Name,
                                     Description = group.Description
                                 },
                                 price: item.Price,
-                                vasPrice: null,
-                                benefitPrice: null,
-                                isSelected: false,
-                                isBenefitUsed: false,
-                                purchasedVasBenefit: null,
-                                purchasedVasMetrics: null,
-                                isSelectable: true,
+                                discount: null,
+                                isDiscountVisible: false,
                                 itemId: item.Id,
                                 group: group1,
                                 tariffType: item.Type)!;
@@ -432,7 +427,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             {
                 await _dialogsService.CloseCurrentToastAsync();
 
-                _dialogsService.Toast("Проблемы с сетью", textColor: CoreColors.TextDanger);
+                _dialogsService.Toast("Проблемы с сетью", backgroundColor: CoreColors.TextDanger);
             }
             else if (Region.SelectedRegions?.Length == 0)
             {
@@ -458,7 +453,7 @@ namespace Galralio.Core.ViewModels.Tariffs
 
                 var adp = _dorviraPrePublishItem?.DurationValue;
 
-                ClickstreamProvider.Instance.Send(new LorvitraDelayApplyV1(AdpDuration: _dorviraPrePublishItem?.DurationText));
+                ClickstreamProvider.Instance.Send(new LorvitraDelayApplyV1(periodType: _dorviraPrePublishItem?.DurationText));
 
                 // Completes any earlier pending wait with null, so a previous PayCommandAsync
                 // still awaiting returns quietly instead of hanging.
@@ -513,7 +508,7 @@ namespace Galralio.Core.ViewModels.Tariffs
                 }
 
                 await _buyServiceActions.BuyAsync(new PurchaseTariffNavigationParameter(regionPrice,
-                    tariff: null,
+                    data: null,
                     _makePaymentTcs,
                     ids,
                     regionId,
@@ -607,10 +602,10 @@ namespace Galralio.Core.ViewModels.Tariffs
             var regionList = Region!.SelectedRegions.VerifyToIdsArray();
 
             var parameters = new SelectRegionPageViewModelNavigationParameter(
-                selectedIds: regionList,
-                regionPointIds: null,
-                radiusItem: Region.Radius?.Id,
-                hasRadiusPicker: false,
+                selectedRegionIds: regionList,
+                selectedCityIds: null,
+                radius: Region.Radius?.Id,
+                needRequestForConfirm: false,
                 excludedRegions: Region.ExcludedRegions,
                 false,
                 false,

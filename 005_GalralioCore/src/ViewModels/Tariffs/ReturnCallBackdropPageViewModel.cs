@@ -65,10 +65,10 @@ namespace Galralio.Core.ViewModels.Tariffs
             _dialogsService = dialogsService;
             _accountManager = accountManager;
             _authorizationService = authorizationService;
-            this.SecondaryCommand = (this as BaseViewModel).CreateCommandFromTask(SecondaryAsync, allowsMultipleExecution: true);
-            this.ThirdCommand = (this as BaseViewModel).CreateCommandFromTask(ThirdAsync, allowsMultipleExecution: true);
-            this.OpenPrivacyPolicyCommand = (this as BaseViewModel).CreateCommandFromTask(OpenPrivacyPolicyAsync, allowsMultipleExecution: true);
-            this.FirstButtonCommand = (this as BaseViewModel).CreateCommandFromTask(FirstButtonAsync, allowsMultipleExecution: true);
+            this.SecondaryCommand = (this as BaseViewModel).CreateCommandFromTask(SecondaryAsync, useIsBusyWrapper: false);
+            this.ThirdCommand = (this as BaseViewModel).CreateCommandFromTask(ThirdAsync, useIsBusyWrapper: false);
+            this.OpenPrivacyPolicyCommand = (this as BaseViewModel).CreateCommandFromTask(OpenPrivacyPolicyAsync, useIsBusyWrapper: false);
+            this.FirstButtonCommand = (this as BaseViewModel).CreateCommandFromTask(FirstButtonAsync, useIsBusyWrapper: false);
             this.Phone = new InputEntity<string>();
         }
 
@@ -184,7 +184,7 @@ namespace Galralio.Core.ViewModels.Tariffs
         private Task OpenPrivacyPolicyAsync() => HProvider.Shared.BrowserOpenAsync(_settingsService.PrivacyPolicy);
 
         private void ShowToast()
-            => _dialogsService.Toast("Проблемы с сетью", border: CoreColors.BorderDanger);
+            => _dialogsService.Toast("Проблемы с сетью", backgroundColor: CoreColors.BorderDanger);
 
         /// <summary>
         /// The same button goes through three steps: validate and send, then show one offer (trial

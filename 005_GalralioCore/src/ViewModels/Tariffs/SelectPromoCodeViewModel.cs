@@ -35,7 +35,7 @@ namespace Galralio.Core.ViewModels.Tariffs
 
             ApplyCommand = (this as BaseViewModel).CreateCommandFromTask(
                 ApplyAsync,
-                allowsMultipleExecution: true);
+                useIsBusyWrapper: false);
 
             // Typed text drives the list: when it matches an item's code that item is selected,
             // otherwise any selection is cleared. Any edit also clears the error and description.
@@ -137,22 +137,22 @@ namespace Galralio.Core.ViewModels.Tariffs
             }
 
             var result = await _promoCodesManager.CheckPromoCodeAsync(PromoCode, _paymentInfo);
-            if (result.PromoCode == null)
+            if (result.Item2 == null)
             {
-                Description = result.ErrorMessage;
+                Description = result.Item1;
                 IsError = true;
                 ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(false, null, PromoCode));
                 return;
             }
-            ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(item: true, (long)result.PromoCode.Id, PromoCode));
+            ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(flagStatus: true, (long)result.Item2.Id, PromoCode));
 
             // A code checked on the server but not picked from the list gets a new item view
             // model, because _selectedPromoCode is the returned result.
-            if (result.PromoCode.PromoCode != _selectedPromoCode?.Item.PromoCode)
+            if (result.Item2.PromoCode != _selectedPromoCode?.Item.PromoCode)
             {
                 if (_selectedPromoCode != null)
                     _selectedPromoCode.IsSelected = false;
-                _selectedPromoCode = new PromoCodeItemViewModel(result.PromoCode);
+                _selectedPromoCode = new PromoCodeItemViewModel(result.Item2);
             }
 
             Description = _selectedPromoCode.ShortDescription;

@@ -3,7 +3,6 @@ using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Settings;
 using Galralio.Core.Services.Dialogs;
-using Galralio.Core.Services.Navigation;
 using Galralio.Core.Services.Platform;
 using Galralio.Core.ViewModels.Base;
 using ReactiveUI;
@@ -49,7 +48,7 @@ namespace Galralio.Core.ViewModels.Training
                 this.WhenAnyValue(a => a.Comment)
                     .Select(a => !string.IsNullOrWhiteSpace(a));
 
-            SendCommand = CreateCommandFromTask(SendAsync, canSendCommand);
+            SendCommand = this.CreateCommandFromTask(SendAsync, canSendCommand);
         }
 
         #region -- Private helpers --

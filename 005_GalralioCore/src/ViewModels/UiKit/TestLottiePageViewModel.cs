@@ -12,7 +12,7 @@ public class TestLottiePageViewModel : BasePageViewModel
     {
         // Json is copied to Lottie only on Apply, so editing the text does not re-render the
         // animation on each keystroke.
-        ApplyCommand = CreateCommandFromAction(() =>
+        ApplyCommand = this.CreateCommandFromAction(() =>
         {
             Lottie = Json;
         });

@@ -1,10 +1,10 @@
 using Galralio.Core.Common.Formatters;
 using Galralio.Core.Common.Formatters.Base;
-using Galralio.Core.Common.Formatters.Car;
 using Galralio.Core.Common.Inputs;
 using Galralio.Core.Common.Inputs.Validators;
-using Galralio.Core.Localization;
 using Galralio.Core.ViewModels.Base;
+
+using Galralio.Core.Common.Formatters.Car;
 
 namespace Galralio.Core.ViewModels.UiKit
 {

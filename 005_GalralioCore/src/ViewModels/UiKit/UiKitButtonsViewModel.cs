@@ -26,7 +26,7 @@ public class UiKitButtonsViewModel : BasePageViewModel
 
         // Created before IsEnabled is first set, because the setter publishes to the subject the
         // command already observes.
-        Command = CreateCommandFromTask(() => OnCommandAsync(), _canExecuteSubject);
+        Command = this.CreateCommandFromTask(() => OnCommandAsync(), _canExecuteSubject);
 
         // Lists every enum member so the picker stays in step with the enum when members are
         // added.

@@ -15,7 +15,7 @@ public class UiKitChipsViewModel : BasePageViewModel
     {
         // Rebuilds all sample items so the bound controls can be checked when their sources are
         // replaced.
-        ChangeCommand = CreateCommandFromAction(OnChangeCommandAsync);
+        ChangeCommand = this.CreateCommandFromAction(OnChangeCommandAsync);
 
         // Called in the constructor so every property is populated before the view binds.
         ChangeItem();

@@ -13,8 +13,8 @@ public class UiKitDescriptionsViewModel : BasePageViewModel
     {
         // Add and Change both replace the whole item; the view reacts to the new instance, not to
         // changes in the array.
-        AddCommand = CreateCommandFromAction(OnAddCommandAsync);
-        ChangeCommand = CreateCommandFromAction(OnChangeCommandAsync);
+        AddCommand = this.CreateCommandFromAction(OnAddCommandAsync);
+        ChangeCommand = this.CreateCommandFromAction(OnChangeCommandAsync);
 
         Title = "Что входит в подписку";
         ButtonText = "Активировать пробный период";

@@ -74,15 +74,15 @@ public class UiKitEntriesViewModel : BasePageViewModel
             Inputs = { Price, Phone, Email, FullName, Url, LengthText }
         };
 
-        ValidateCommand = CreateCommandFromAction(Validate);
-        ResetCommand = CreateCommandFromAction(Reset);
+        ValidateCommand = this.CreateCommandFromAction(Validate);
+        ResetCommand = this.CreateCommandFromAction(Reset);
 
-        CustomErrorCommand = CreateCommandFromAction(() =>
+        CustomErrorCommand = this.CreateCommandFromAction(() =>
         {
             SetCustomError(ValidationResult.Invalid("Custom Error"));
         });
 
-        EmptyErrorCommand = CreateCommandFromAction(() =>
+        EmptyErrorCommand = this.CreateCommandFromAction(() =>
         {
             // An invalid result with no message, to show the error styling with no text.
             SetCustomError(ValidationResult.Invalid());

@@ -7,8 +7,6 @@ using Galralio.Core.Extensions;
 using Galralio.Core.Models;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Models.Dto.Auction;
-using Galralio.Core.Models.Dto.Profile;
-using Galralio.Core.Models.RestResponses.Public;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Home;
 using Galralio.Core.ViewModels.Tariffs;

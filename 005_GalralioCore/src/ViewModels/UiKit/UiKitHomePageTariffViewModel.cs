@@ -84,14 +84,14 @@ public class UiKitHomePageTariffViewModel : BasePageViewModel
         // Unlike the first popup, this one is awaited, so the command stays busy until the popup
         // call returns.
         await _dialogsService.OpenDarkPopup(title: "Сейчас вы\u00A0не\u00A0сможете перейти по\u00A0объявлению",
-                description:
+                message:
                 "Это ограничение бесплатной версии. Подключите любой тариф, чтобы получить бесконечное количество переходов.\n\n"
                 + "Вот что есть в тарифах:\n\n"
                 + "- Моментальная выдача объявлений\n"
                 + "- Мини-отчеты Автотеки\n"
                 + "- Телеграм-бот, который отслеживает новые предложения\n"
                 + "- Безлимитный доступ к контактам продавцов",
-                buttonTitle: "Выбрать тариф");
+                textButton: "Выбрать тариф");
     }
 
     /// <summary>

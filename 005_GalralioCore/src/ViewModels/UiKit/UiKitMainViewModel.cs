@@ -171,10 +171,10 @@ public class UiKitMainViewModel : BasePageViewModel
                                 await _navigationManager.Overlay.Hide<WebViewBackdropPageViewModel>();
                                 break;
                             case "buy":
-                                await _dialogsService.ToastAsync(toastMessage: "Buy");
+                                await _dialogsService.ToastAsync(message: "Buy");
                                 break;
                             case "example":
-                                await _dialogsService.ToastAsync(toastMessage: "Example");
+                                await _dialogsService.ToastAsync(message: "Example");
                                 break;
                         }
                     }
@@ -183,7 +183,7 @@ public class UiKitMainViewModel : BasePageViewModel
             
             // The two false flags and the callback are passed as given; the callback receives
             // every value the page sends back.
-            var navigationParameter = new WebViewBackdropViewModelParameter("https://dev.portal.example/Mobile/test", false, false, onCallback: OnCallbackReceived);
+            var navigationParameter = new WebViewBackdropViewModelParameter("https://dev.portal.example/Mobile/test", false, false, callbackAction: OnCallbackReceived);
             await _navigationManager.Overlay.Show<WebViewBackdropPageViewModel, WebViewBackdropViewModelParameter>(navigationParameter);
         }
         

@@ -136,9 +136,9 @@ namespace Galralio.Core.ViewModels.UiKit
                 CoreColors.FromHex(OverlayBackgroundColor.Value),
                 CoreColors.FromHex(PrimaryButtonColor.Value),
                 CoreColors.FromHex(PrimaryTextButtonColor.Value),
-                IsVertical: IsVertical.SelectedItem.Item,
-                TitleSize: int.Parse(TitleSize.Value),
-                TextSize: int.Parse(TextSize.Value));
+                isVertical: IsVertical.SelectedItem.Item,
+                titleSize: int.Parse(TitleSize.Value),
+                textSize: int.Parse(TextSize.Value));
 
             // The overlay is shown on the main thread, and the outer await yields the popup
             // handle. GetResult then waits until the popup closes.
@@ -181,7 +181,7 @@ namespace Galralio.Core.ViewModels.UiKit
         private static ToggleControlViewModel<HTextAlignment> CreateTextAlignmentToggle(string title)
         {
             // Every HTextAlignment value becomes an option, and Start is preselected.
-            return new(title, EnumExtensions.EnumerateValues<HTextAlignment>(), HTextAlignment.Start);
+            return new(title, Extensions.EnumExtensions.EnumerateValues<HTextAlignment>(), HTextAlignment.Start);
         }
         
         private static ToggleControlViewModel<bool> CreateBoolToggle(string title)

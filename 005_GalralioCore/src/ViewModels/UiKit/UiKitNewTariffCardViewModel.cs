@@ -11,7 +11,6 @@ using Galralio.Core.Models.Dto.Subscription;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Subscriptions.Items;
 using Galralio.Core.ViewModels.Common;
-using Galralio.Core.ViewModels.Common.SortingItems.Base;
 
 namespace Galralio.Core.ViewModels.UiKit
 {
@@ -60,14 +59,14 @@ namespace Galralio.Core.ViewModels.UiKit
             // The first card takes its name and description from this view model's properties,
             // which are set before ConnectObservables runs. Changes made later appear only on the
             // next load.
-            Item = new(new SubscriptionDto { Name = Name, Description = Description }, 2490, isPurchased: true);
+            Item = new(new SubscriptionDto { Name = Name, Description = Description }, 2490);
             // The first card starts out selected. Selection is exclusive only through
             // SelectCommand, so this direct assignment does not clear the other cards.
             Item.IsSelected = true;
             
-            Item2 = new(new SubscriptionDto { Name = "Комфорт", Description = "И скидка на отчёты\nАвтотеки" }, 3490, isPurchased: true);
+            Item2 = new(new SubscriptionDto { Name = "Комфорт", Description = "И скидка на отчёты\nАвтотеки" }, 3490);
             
-            Item3 = new(new SubscriptionDto { Name = "Бизнес", Description = "И ещё предпроверка\nленты от\u00A0Автотеки" }, 6990, isPurchased: true);
+            Item3 = new(new SubscriptionDto { Name = "Бизнес", Description = "И ещё предпроверка\nленты от\u00A0Автотеки" }, 6990);
             
             return new [] { Item, Item2, Item3 };
         }

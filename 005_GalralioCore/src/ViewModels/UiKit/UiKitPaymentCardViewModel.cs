@@ -11,7 +11,6 @@ using Galralio.Core.Models.Dto.Subscription;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Subscriptions.Items;
 using Galralio.Core.ViewModels.Common;
-using Galralio.Core.ViewModels.Common.SortingItems.Base;
 
 namespace Galralio.Core.ViewModels.UiKit
 {
@@ -53,8 +52,8 @@ namespace Galralio.Core.ViewModels.UiKit
         {
             Item = new(new SubscriptionDto { Name = "Оплатить только Аукцион", Description = $"Входит «Рынок» — там можно сравнить лоты с похожими объявлениями и\u00A0оценить спрос" },
                 2999,
-                " / 30 дней",
-                isColored: true);
+                " / 30 дней"
+                );
             
             // The discounted card reuses this view model's Name and Description, which are read
             // again on every load.

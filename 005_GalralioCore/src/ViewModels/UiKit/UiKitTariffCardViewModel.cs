@@ -30,7 +30,7 @@ namespace Galralio.Core.ViewModels.UiKit
         {
             _dictionaryManager = dictionaryManager;
 
-            ChangeCommand = CreateCommandFromAction(OnChangeCommandAsync);
+            ChangeCommand = this.CreateCommandFromAction(OnChangeCommandAsync);
 
             Name = "Подписка Galralio Pro";
             Description = "До 31 января · 29 дней";
@@ -125,12 +125,11 @@ namespace Galralio.Core.ViewModels.UiKit
             {
                 var navigationParameter = new SelectRegionPageViewModelNavigationParameter(
                     selectedRegions,
-                    primaryRegionId: Region?.Radius?.Id,
-                    isSearchFilter: false,
+                    radius: Region?.Radius?.Id,
                     excludedRegions: Region?.ExcludedRegions,
                     isAllowChangeRegion: _isAllowChangeRegion,
                     isMultipleChangeRegion: _isMultipleChangeRegion,
-                    delayNextChangeRegionDate: _delayNextChangeRegionDate);
+                    regionChangeTime: _delayNextChangeRegionDate);
 
                 // A cancelled picker gives a result that is not the expected type, so the current
                 // selection stays as it is.

@@ -41,9 +41,9 @@ namespace Galralio.Core.ViewModels.UiKit
         {
             _accountManager = accountManager;
 
-            AutotekaPopupCommand = CreateCommandFromTask(ShowAutotekaPopupAsync);
-            SavedSearchPopupCommand = CreateCommandFromTask(SavedSearchPopupAsync);
-            PrecheckAutotekaPopupCommand = CreateCommandFromTask(ShowPrecheckAutotekaPopupAsync);
+            AutotekaPopupCommand = this.CreateCommandFromTask(ShowAutotekaPopupAsync);
+            SavedSearchPopupCommand = this.CreateCommandFromTask(SavedSearchPopupAsync);
+            PrecheckAutotekaPopupCommand = this.CreateCommandFromTask(ShowPrecheckAutotekaPopupAsync);
         }
 
         #endregion

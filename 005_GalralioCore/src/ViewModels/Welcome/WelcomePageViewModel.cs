@@ -110,7 +110,7 @@ namespace Galralio.Core.ViewModels.Welcome
             // the method returns so the auth check is never wired.
             if (!IsCheckingCurrentToken)
             {
-                this.CreateCommandFromTask(GetStoryUnauthorizedAsync, mainThreadBlockingCommand: true)
+                this.CreateCommandFromTask(GetStoryUnauthorizedAsync)
                     .InvokeCommand();
 
                 IsFirstAppearingObservable.ToSignal()
@@ -119,7 +119,7 @@ namespace Galralio.Core.ViewModels.Welcome
                 return;
             }
 
-            var checkAuthCommand = this.CreateCommandFromTask(CheckAuthAsync, mainThreadBlockingCommand: true);
+            var checkAuthCommand = this.CreateCommandFromTask(CheckAuthAsync);
 
             // Initialization follows every completed auth check, whether it returns true or false.
             checkAuthCommand

@@ -58,6 +58,12 @@ namespace ReactiveUI.Fody.Weaver
             if (!CheckReactiveObject(type, property, "[Reactive]"))
                 return;
             var backingField = FindBackingField(type, property);
+            if (backingField == null && property.SetMethod != null && property.SetMethod.HasBody && !property.SetMethod.IsStatic)
+            {
+                // A hand-written setter raises its own notification: nothing to weave.
+                WriteWarning($"[Reactive] {type.FullName}.{property.Name} is not an auto-property and is left as written.");
+                return;
+            }
             if (backingField == null || property.SetMethod == null || !property.SetMethod.HasBody || property.SetMethod.IsStatic)
             {
                 WriteError($"[Reactive] {type.FullName}.{property.Name} must be an instance auto-property with a setter.", property.GetMethod);

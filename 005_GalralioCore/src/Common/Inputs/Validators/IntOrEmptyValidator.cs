@@ -17,7 +17,7 @@ namespace Galralio.Core.Common.Inputs.Validators
 
         public string GreaterErrorFormat { get; }
 
-        public IntOrEmptyValidator(int minValue, int maxValue,
+        public IntOrEmptyValidator(int minValue = 0, int maxValue = int.MaxValue,
             string lessErrorFormat = null, string greaterErrorFormat = null)
         {
             MinValue = minValue;

@@ -24,7 +24,7 @@ namespace Galralio.Core.Common.Inputs.Validators
 
         public string GreaterErrorFormat { get; }
 
-        public IntValidator(int minValue, int maxValue,
+        public IntValidator(int minValue = 0, int maxValue = int.MaxValue,
             string lessErrorFormat = null, string greaterErrorFormat = null 
             )
         {

@@ -6,7 +6,7 @@ namespace Galralio.Core.Models.Dto.Account
     /// Value type, so a missing server model maps to default with every flag false and every enum
     /// null.
     /// </summary>
-    public struct TableUserModelDto
+    public class TableUserModelDto
     {
         public bool DiffPercent { get; set; }
 

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.Models.Dto.Autoteka;
 using Galralio.Core.Models.RestResponses;
 using Galralio.Core.Models.RestResponses.Market;
-using Galralio.Core.Models.RestResponses.MarketFromAdvert;
-using Galralio.Core.RestClient;
 
 namespace Galralio.Core.Models.Dto.Market
 {

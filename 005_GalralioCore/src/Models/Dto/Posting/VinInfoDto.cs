@@ -53,10 +53,10 @@ namespace Galralio.Core.Models.Dto.Posting
         public object TurboValue { get; set; }
 
         /// <summary>
-        /// Explicit conversion from the response model. Null maps to null, and values are copied
-        /// across field by field.
+        /// Conversion from the response model. Null maps to null, and values are copied across
+        /// field by field.
         /// </summary>
-        public static explicit operator VinInfoParameterDto<T>(VinInfoParameterModel<T> model)
+        public static implicit operator VinInfoParameterDto<T>(VinInfoParameterModel<T> model)
         {
             if (model == null)
                 return null;

@@ -1,5 +1,4 @@
 using System;
-using Galralio.Core.Models.RestResponses.Generations;
 using Galralio.Core.Models.RestResponses.Tariffs;
 
 namespace Galralio.Core.Models.Dto.Search

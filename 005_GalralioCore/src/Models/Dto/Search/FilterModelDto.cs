@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System.Text.Json.Serialization;
-using Galralio.Core.Models.Dto.Autoteka;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.RestResponses.Search;
 using ReactiveUI.Fody.Helpers;

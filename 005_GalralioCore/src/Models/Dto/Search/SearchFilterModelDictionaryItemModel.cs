@@ -1,5 +1,4 @@
 using Galralio.Core.Models.Dto.Client;
-using Galralio.Core.Models.RestResponses.Generations;
 
 namespace Galralio.Core.Models.Dto.Search
 {

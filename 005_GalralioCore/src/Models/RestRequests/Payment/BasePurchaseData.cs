@@ -7,7 +7,7 @@ namespace Galralio.Core.Models.RestRequests.Payment
     /// </summary>
     public abstract class BasePurchaseData : IPurchaseData
     {
-        protected BasePurchaseData(bool fromBalance, int? promocodeId)
+        protected BasePurchaseData(bool fromBalance, int? promocodeId = null)
         {
             FromBalance = fromBalance;
             PromocodeId = promocodeId;

@@ -1,4 +1,3 @@
-using Galralio.Core.Mapping.VmData;
 using Galralio.Core.Models.Dto.Account;
 
 namespace Galralio.Core.Models.RestRequests.Payment

@@ -1,7 +1,6 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Account;
-using Galralio.Core.Models.Dto.Purchase;
 
 namespace Galralio.Core.Models.RestRequests.Payment
 {

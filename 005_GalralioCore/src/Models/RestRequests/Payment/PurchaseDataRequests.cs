@@ -9,7 +9,7 @@ namespace Galralio.Core.Models.RestRequests.Payment
  /// </summary>
  public class BuyTemplateData : BasePurchaseData
  {
-	public BuyTemplateData(int templateId, int? promocodeId, bool fromBalance) : base(fromBalance, promocodeId)
+	public BuyTemplateData(int templateId, int? promocodeId = null, bool fromBalance = false) : base(fromBalance, promocodeId)
 	{
 	 TemplateId = templateId;
 	}

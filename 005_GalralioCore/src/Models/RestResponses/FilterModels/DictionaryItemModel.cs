@@ -1,7 +1,5 @@
 using System;
 
-using Galralio.Core.ExtensionMethods;
-using Galralio.Core.Resources.Normalization.FilterCriteria;
 
 using System.Text.Json;
 using System.Text.Json.Serialization;

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Galralio.Core.Common.Rest;
-using Galralio.Core.Models.Database;
 using Galralio.Core.Models.Dto.Filter;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.RestRequests.Favorite;

@@ -102,8 +102,8 @@ public abstract class BaseHttpService : IHttpService
         if (HProvider.Shared.NetworkAccess != HNetworkAccess.Internet)
         {
             return Task.FromResult(new HttpResponse<TData>(
-                statusCode: HttpStatusCode.GatewayTimeout,
-                errorMessage: "Проверьте соединение с интернетом. Интернет отсутствует либо соединение слишком медленное"));
+                errorCode: HttpStatusCode.GatewayTimeout,
+                error: "Проверьте соединение с интернетом. Интернет отсутствует либо соединение слишком медленное"));
         }
 
         var effectiveTimeout = timeout ?? DefaultTimeout;
@@ -170,8 +170,8 @@ public abstract class BaseHttpService : IHttpService
             (int)timeout.TotalSeconds,
             Polly.Timeout.TimeoutStrategy.Optimistic,
             (_, _, _) => Task.FromResult(new HttpResponse(
-                statusCode: HttpStatusCode.RequestTimeout,
-                errorMessage: null))
+                errorCode: HttpStatusCode.RequestTimeout,
+                error: null))
         );
     }
 
@@ -275,8 +275,8 @@ public abstract class BaseHttpService : IHttpService
             .Handle<ApiException>(ex => ex.StatusCode == HttpStatusCode.BadRequest)
             .FallbackAsync(
                 fallbackAction: ct => Task.FromResult(new HttpResponse<TData>(
-                    statusCode: statusCode,
-                    errorMessage: !string.IsNullOrEmpty(errorMessage) ? errorMessage : "Bad Request")
+                    errorCode: statusCode,
+                    error: !string.IsNullOrEmpty(errorMessage) ? errorMessage : "Bad Request")
                 {
                     ErrorType = errorType
                 }),
@@ -320,8 +320,8 @@ public abstract class BaseHttpService : IHttpService
                     }
 
                     return Task.FromResult(new HttpResponse<TData>(
-                        statusCode: statusCode,
-                        errorMessage: !string.IsNullOrEmpty(errorMessage) ? errorMessage : "Unauthorized Error"));
+                        errorCode: statusCode,
+                        error: !string.IsNullOrEmpty(errorMessage) ? errorMessage : "Unauthorized Error"));
                 },
                 onFallbackAsync: async e =>
                 {

@@ -31,7 +31,7 @@ namespace Galralio.Core.Services.Platform.InAppPurchase
             // here.
             switch (HProvider.Shared.DevicePlatform)
             {
-                case HDevicePlatform.iOS:
+                case var platform when platform == HDevicePlatform.iOS:
                     authorizationService.UserInfoObservable
                         .SubscribeOn(RxApp.TaskpoolScheduler)
                         .Select((UserInfoModelDto a) => a?.Phone)

@@ -36,7 +36,7 @@ public class AdvertResultItemViewModel : BaseItemViewModel
     {
         // Resolved from the container because the parameterless constructor takes no dependencies.
         _dialogsService = BaseCompositionRoot.Container.Resolve<IDialogsService>();
-        CopyLinkCommand = CreateCommandFromTask(CopyLinkAsync);
+        CopyLinkCommand = this.CreateCommandFromTask(CopyLinkAsync);
     }
 
     /// <summary>

@@ -118,8 +118,7 @@ public class PhoneAdvertChecksPageVm : BaseAdvertChecksPageVm
                 .SearchItemsGroupPageAsync(
                     adverts,
                     phone,
-                    showEmptyViewWidthReference: true,
-                    showItemActionsCommand: ShowItemActionsCommand);
+                    showActionsCommand: ShowItemActionsCommand);
 
             return true;
         }

@@ -7,8 +7,6 @@ using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Garage;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Navigation.Interfaces;
-using Galralio.Core.Services.Advert;
 using Galralio.Core.Services.ChecksInfo;
 using Galralio.Core.Services.Dialogs;
 using ReactiveUI;
@@ -16,12 +14,10 @@ using ReactiveUI.Fody.Helpers;
 using System.Reactive.Linq;
 using DynamicData;
 using DynamicData.Binding;
-using Galralio.Core.Collections;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Inputs;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Managers.Check;
-using Galralio.Core.Managers.Providers;
 using Galralio.Core.Models.Dto.Advert;
 using Galralio.Core.Models.Dto.Garage;
 using Galralio.Core.Models.RestResponses.Services;
@@ -30,8 +26,6 @@ using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Controls;
 using Galralio.Core.ViewModels.Search.Items;
 using System.Collections.Generic;
-using Galralio.Core.Common.State;
-using Galralio.Core.Common.Validators.Interfaces;
 
 namespace Galralio.Core.ViewModels.Checks.Advert;
 
@@ -63,7 +57,7 @@ public abstract class BaseAdvertChecksPageVm : BaseChecksPageVm
 
     protected abstract void OpenAdvertAnalytics(long advertId);
 
-    public BaseAdvertChecksPageVm(IDialogsService dialogsService, string title, string info) : base(dialogsService,
+    public BaseAdvertChecksPageVm(IDialogsService dialogsService, string title, string info = null) : base(dialogsService,
         title, info)
     {
         Input = new TextInputEntity();
@@ -71,7 +65,7 @@ public abstract class BaseAdvertChecksPageVm : BaseChecksPageVm
             ConstUtils.CreateShowActionsCommand(OpenAdvertAnalytics, "checks", NavigationManager, this);
         // Checking is enabled only while the input passes validation.
         var checkAdvertCanExecute = this.WhenAnyValue(o => o.Input.IsValidationValid);
-        CheckCommand = CreateCommandFromTask<bool>(CheckWithValidateAsync, checkAdvertCanExecute);
+        CheckCommand = this.CreateCommandFromTask<bool>(CheckWithValidateAsync, checkAdvertCanExecute);
     }
 
     /// <summary>

@@ -95,7 +95,7 @@ namespace Galralio.Core.ViewModels.Checks.Car
             }
 
             // A null history is treated as empty, and cars already in the garage are removed.
-            var myCarItem = await _checkManager.GetAllHistoryAsync(checksTypes: _parameter.ChecksTypes) ?? [];
+            var myCarItem = await _checkManager.GetAllHistoryAsync(checkTypes: _parameter.ChecksTypes) ?? [];
             myCarItem = [.. myCarItem.Where(o => !o.IsInGarage)];
 
             // This is a lazy query, so a new set of item view models is made each time History is

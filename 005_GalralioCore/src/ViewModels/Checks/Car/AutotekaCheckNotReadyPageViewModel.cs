@@ -21,7 +21,7 @@ namespace Galralio.Core.ViewModels.Checks.Car
         public AutotekaCheckNotReadyPageViewModel(ICheckManager checkManager)
         {
             _checkManager = checkManager;
-            BackToChecksCommand = this.CreateCommandFromTask(BackToChecksAsync, canCloseOnAppearing: false);
+            BackToChecksCommand = this.CreateCommandFromTask(BackToChecksAsync);
             CheckReportReadyCommand = this.CreateCommandFromTask(CheckReportReadyAsync);
             // Unlike the advert page, this polls every 5 seconds whether or not the page is
             // visible, and the first check comes only after the first interval.
@@ -53,7 +53,7 @@ namespace Galralio.Core.ViewModels.Checks.Car
 
             ct.ThrowIfCancellationRequested();
             var historyItem = await _checkManager.AutotekaReportResultAsync(_parameter.ReportId.Value,
-                cancellationToken: ct);
+                ct: ct);
             
             // A missing result or one not yet ready for view keeps polling.
             if (historyItem is null || !historyItem.ReportReadyForView())

@@ -29,7 +29,6 @@ using Galralio.Core.Resources;
 using Galralio.Core.Services.ChecksInfo;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Check;
 using Galralio.Core.ViewModels.Purchase;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
@@ -223,10 +222,10 @@ public class AutotekaFoundChecksPageViewModel : BasePageViewModel<AutotekaFoundC
                       ? await _checkManager.AutotekaPreviewAsync(feedId.Value, AutotekaCheckType.Lite, true)
                       : await _checkManager.AutotekaPreviewAsync(number, AutotekaCheckType.Lite);
 
-        if (res.result is null)
+        if (res.payload is null)
             return;
         // Update assigns bound reactive properties, so it runs on the main thread after the await.
-        HProvider.Shared.BeginInvokeOnMainThread(() => Update(res.result, requestType.Value));
+        HProvider.Shared.BeginInvokeOnMainThread(() => Update(res.payload, requestType.Value));
     }
 
     public void Update(AutotekaPreviewDto previewData, NumberType requestType)

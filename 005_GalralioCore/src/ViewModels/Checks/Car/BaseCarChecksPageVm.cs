@@ -34,7 +34,7 @@ namespace Galralio.Core.ViewModels.Checks.Car
                 .DisposeWith(SubscriptionDisposables);
 
             // The 500 ms debounce keeps repeated taps from starting several checks at once.
-            CheckCommand = this.CreateCommandFromTask(CheckWithValidateAsync, debounceTime: 500);
+            CheckCommand = this.CreateCommandFromTask(CheckWithValidateAsync, debounceMs: 500);
         }
 
         [Reactive]

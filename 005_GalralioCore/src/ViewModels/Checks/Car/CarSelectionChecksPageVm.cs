@@ -13,7 +13,6 @@ using Galralio.Core.Services.Authorization;
 using Galralio.Core.Services.ChecksInfo;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Checks.CheckPages;
 using ReactiveUI.Fody.Helpers;
 
 namespace Galralio.Core.ViewModels.Checks.Car
@@ -133,8 +132,7 @@ namespace Galralio.Core.ViewModels.Checks.Car
                 "В этом разделе можно получить полный отчёт об\u00A0истории автомобиля, зная VIN или Госномер. Вся история ваших проверок будет храниться в\u00A0блоке «Мои отчёты»",
                 "Частые вопросы о проверках",
                 ShowChecksInfoAsync,
-                descriptionTextAlignment: HTextAlignment.Center,
-                contentTextAlignment: HTextAlignment.Center);
+                textAlignment: HTextAlignment.Center);
 
             await NavigationManager.ShowPopupPageAsync(navigationParameter);
         }

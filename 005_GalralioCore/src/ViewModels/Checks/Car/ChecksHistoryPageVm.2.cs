@@ -12,7 +12,6 @@ using DynamicData.Aggregation;
 using DynamicData.Binding;
 using Galralio.Core.Analytics;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Collections;
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
@@ -21,7 +20,6 @@ using Galralio.Core.Managers.Garage;
 using Galralio.Core.Models.Dto.Account;
 using Galralio.Core.Models.Dto.Check;
 using Galralio.Core.Models.RestResponses.Garage;
-using Galralio.Core.Navigation.Interfaces;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Navigation.Results;
 using Galralio.Core.Services.ChecksInfo;
@@ -97,8 +95,8 @@ public class ChecksHistoryPageVm<T> : BasePageViewModel<T>, IAutotekaBalanceInfo
             .Subscribe(val => MainContentState.IsBusy = val)
             .DisposeWith(SubscriptionDisposables);
 
-        ReloadCommand = CreateCommandFromTask(ReloadAsync, canReload);
-        FilterCommand = CreateCommandFromTask(FilterAsync, canReload, false);
+        ReloadCommand = this.CreateCommandFromTask(ReloadAsync, canReload);
+        FilterCommand = this.CreateCommandFromTask(FilterAsync, canReload, false);
 
         // Every appearance triggers a reload; the command's can-execute guard is bypassed here.
         IsAppearingObservable.Where(a => a)
@@ -160,7 +158,7 @@ public class ChecksHistoryPageVm<T> : BasePageViewModel<T>, IAutotekaBalanceInfo
 
     protected virtual async Task ReloadAsync()
     {
-        var result = await checkManager.GetAllHistoryAsync(checksType: ChecksTypes);
+        var result = await checkManager.GetAllHistoryAsync(checkTypes: ChecksTypes);
         // Runs before the empty check, so a deep-linked report opens even when the history is
         // empty.
         await OpenAutotekaFromUri();

@@ -62,9 +62,9 @@ namespace Galralio.Core.ViewModels.Common.Filters
             _priceDeclinedItems = ProducePriceDeclinedItems().ToArray();
             PriceDeclinedTitle = "Объявления, где снизилась цена";
 
-            ClearCommand = this.CreateCommandFromAction(Clear, useEmptyDebounce: true);
-            ClearPriceDeclinedCommand = this.CreateCommandFromAction(ClearPriceDeclined, useEmptyDebounce: true);
-            OpenPriceDeclinedSelectionCommand = this.CreateCommandFromTask(OpenPriceDeclinedSelectionAsync, useEmptyDebounce: true);
+            ClearCommand = this.CreateCommandFromAction(Clear, debounceMs: 0);
+            ClearPriceDeclinedCommand = this.CreateCommandFromAction(ClearPriceDeclined, debounceMs: 0);
+            OpenPriceDeclinedSelectionCommand = this.CreateCommandFromTask(OpenPriceDeclinedSelectionAsync, debounceMs: 0);
 
             this.WhenAnyPropertyChanged(nameof(NewAdvert),
                                         nameof(PriceDeclined),
@@ -97,7 +97,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
             // The amount is only sent when an amount other than "any" (id 0) is chosen and the
             // price-declined flag is on; otherwise null is sent so a stale amount is not kept.
-            filterModel.ChangePriceFromType = _changePriceType > 0 && changePriceTypeList.Contains((int)ChangePriceType.PriceDeclined)
+            filterModel.ChangePriceFromType = _changePriceType > 0 && changePriceTypeList.Contains(Constants.ChangePriceTypeListValues.PriceDeclined)
                                                   ? (int?)_changePriceType : null;
         }
 
@@ -115,9 +115,9 @@ namespace Galralio.Core.ViewModels.Common.Filters
                 _isFillingFrom = true;
                 // A null list from the saved filter is treated as no listing type selected.
                 var changePriceType = filterModel.ChangePriceTypeList ?? Array.Empty<int>();
-                NewAdvert = changePriceType.Contains((int)ChangePriceType.NewAdvert);
-                PriceDeclined = changePriceType.Contains((int)ChangePriceType.PriceDeclined);
-                RestoredPriceNotChanged = changePriceType.Contains((int)ChangePriceType.RestoredPriceNotChanged);
+                NewAdvert = changePriceType.Contains(Constants.ChangePriceTypeListValues.NewAdvert);
+                PriceDeclined = changePriceType.Contains(Constants.ChangePriceTypeListValues.PriceDeclined);
+                RestoredPriceNotChanged = changePriceType.Contains(Constants.ChangePriceTypeListValues.RestoredPriceNotChanged);
                 SetChangePriceType(filterModel.ChangePriceFromType);
             }
             finally
@@ -161,13 +161,13 @@ namespace Galralio.Core.ViewModels.Common.Filters
         private IEnumerable<int> GetChangePriceTypeList()
         {
             if (NewAdvert)
-                yield return (int)ChangePriceType.NewAdvert;
+                yield return Constants.ChangePriceTypeListValues.NewAdvert;
 
             if (PriceDeclined)
-                yield return (int)ChangePriceType.PriceDeclined;
+                yield return Constants.ChangePriceTypeListValues.PriceDeclined;
 
             if (RestoredPriceNotChanged)
-                yield return (int)ChangePriceType.RestoredPriceNotChanged;
+                yield return Constants.ChangePriceTypeListValues.RestoredPriceNotChanged;
         }
 
         private void ClearPriceDeclined()

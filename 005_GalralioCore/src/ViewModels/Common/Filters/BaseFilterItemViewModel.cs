@@ -58,7 +58,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
         public string? CommonErrorMessage { get; set; }
 
         public BaseFilterItemViewModel(string? title,
-                                       string? placeholder,
+                                       string? placeholder = null,
                                        Func<Task>? tap = null,
                                        IObservable<bool>? canExecute = null)
         {
@@ -68,7 +68,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
             ClearCommand = DebounceReactiveCommand.Create(Clear);
             TapCommand = DebounceReactiveCommand.CreateFromTask(TapAsync);
-            SetAvailableCommand = this.CreateCommandFromAction(SetAvailable, useEmptyDebounce: true);
+            SetAvailableCommand = this.CreateCommandFromAction(SetAvailable, debounceMs: 0);
             AfterEditingCommand = DebounceReactiveCommand.CreateFromTask(AfterEditingAsync);
             // When the row becomes valid the error text is cleared; when invalid it is shown only
             // if a template is set, otherwise the previous message stays.

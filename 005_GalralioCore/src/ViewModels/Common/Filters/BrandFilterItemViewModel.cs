@@ -15,7 +15,6 @@ using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.RestResponses.FilterModels;
 using Galralio.Core.Models.RestResponses.PromoCodes;
 using Galralio.Core.Navigation.Results;
-using Galralio.Core.ViewModels.Common.Validation;
 using Galralio.Core.ViewModels.Controls;
 using Galralio.Core.ViewModels.Search.Base;
 using ReactiveUI.Fody.Helpers;
@@ -80,7 +79,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
 			// The non-short-circuit | evaluates both sides; when SelectedItems is null the left
 			// side is null and the whole condition is false, so the else branch runs.
-			if (!SelectedItems?.ToArray().Compare(result.SelectedMarks) | isBrandsExcludeSame)
+			if ((!SelectedItems?.ToArray().Compare(result.SelectedMarks) | isBrandsExcludeSame) == true)
 			{
 				var markIds = result.SelectedMarks.VerifyToIdsArray();
 

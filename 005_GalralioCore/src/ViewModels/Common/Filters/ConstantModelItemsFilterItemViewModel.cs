@@ -48,7 +48,7 @@ public class ConstantModelItemsFilterItemViewModel : ItemsFilterItemViewModel<Co
     /// </summary>
     public void SetSelectedItems(
         IEnumerable<int> ids,
-        bool needToNotify,
+        bool needToNotify = false,
         bool needValidate = false)
     {
         base.SetSelectedItems(

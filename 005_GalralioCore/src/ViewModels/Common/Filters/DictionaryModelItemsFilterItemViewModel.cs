@@ -40,7 +40,7 @@ public class DictionaryModelItemsFilterItemViewModel : ItemsFilterItemViewModel<
     /// </summary>
     public void SetSelectedItems(
         IEnumerable<int> ids,
-        bool needToNotify,
+        bool needToNotify = false,
         bool needValidate = false)
     {
         base.SetSelectedItems(

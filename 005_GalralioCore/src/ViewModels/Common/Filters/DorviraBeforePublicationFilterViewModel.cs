@@ -20,7 +20,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
         public DorviraBeforePublicationFilterViewModel(BaseFilterPageViewModel baseFilterPageViewModel)
         {
             _baseFilterPageViewModel = baseFilterPageViewModel;
-            ClearCommand = _baseFilterPageViewModel.CreateCommandFromAction(Clear, useEmptyDebounce: true);
+            ClearCommand = _baseFilterPageViewModel.CreateCommandFromAction(Clear, debounceMs: 0);
         }
 
         public Task FillFromAsync(FilterModelDto filterModel, CancellationToken cancellationToken = default)

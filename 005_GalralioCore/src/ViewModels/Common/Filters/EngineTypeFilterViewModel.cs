@@ -8,7 +8,6 @@ using Galralio.Core.Managers.Dictionarys;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.Dto.Common;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.ViewModels.Common.Validation;
 
 namespace Galralio.Core.ViewModels.Common.Filters
 {

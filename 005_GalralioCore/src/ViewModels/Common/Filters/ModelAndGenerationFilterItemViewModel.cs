@@ -51,7 +51,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
         public void UpdateSelectedItemsFromFilterDictionary(Int32[] selectedModelIds,
                                                             Int32[] selectedGenerationIds,
-                                                            Boolean needToNotify,
+                                                            Boolean needToNotify = true,
                                                             Boolean needValidate = false)
         {
             try

@@ -4,14 +4,11 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Extensions;
-using Galralio.Core.Helpers;
-using Galralio.Core.Interfaces.Dialog;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.Dto.Common;
 using Galralio.Core.Models.Dto.Market;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Extensions;
 using ReactiveUI.Fody.Helpers;
 
 namespace Galralio.Core.ViewModels.Common.Filters

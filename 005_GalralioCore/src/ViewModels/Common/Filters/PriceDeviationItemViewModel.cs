@@ -160,7 +160,7 @@ public class PriceDeviationItemViewModel : BaseFilterItemViewModel, IFilterViewM
     try
     {
       string getValue(int? value)
-        => isPercent ? value.ToPercent() : value.ToPrice(signOption: SignOptions.Negative);
+        => isPercent ? value.ToPercent() : value.ToPrice(sign: SignOptions.Negative);
 
       var minValue = isPercent ? minPercent : min;
       if (minValue.HasValue)
@@ -189,7 +189,7 @@ public class PriceDeviationItemViewModel : BaseFilterItemViewModel, IFilterViewM
     try
     {
       string GetValue(double value)
-        => isPercent ? $"{value} %" : ((int)value).ToPrice(signOption: SignOptions.Negative, isPrefixSpace: true);
+        => isPercent ? $"{value} %" : ((int)value).ToPrice(sign: SignOptions.Negative);
 
       var minValue = isPercent ? minPercent : min;
       var maxValue = isPercent ? maxPercent : max;
@@ -248,8 +248,8 @@ public class PriceDeviationItemViewModel : BaseFilterItemViewModel, IFilterViewM
         var diffMin = Math.Min(Math.Abs(minValue.Value), Math.Abs(maxValue.Value));
         var diffMax = Math.Max(Math.Abs(minValue.Value), Math.Abs(maxValue.Value));
 
-        var diffMinValue = isPercent ? diffMin.ToString() : diffMin.ToPrice(signOption: SignOptions.None, isPrefixSpace: false);
-        var diffMaxValue = isPercent ? diffMax.ToString() : diffMax.ToPrice(signOption: SignOptions.None, isPrefixSpace: false);
+        var diffMinValue = isPercent ? diffMin.ToString() : diffMin.ToPrice(sign: SignOptions.None);
+        var diffMaxValue = isPercent ? diffMax.ToString() : diffMax.ToPrice(sign: SignOptions.None);
         var sign = minValue > 0 ? "выше рынка" : "ниже рынка";
 
         value = $"На {string.Format(isPercent ? "{0} %" : "{0} ₽", diffMinValue + "-" + diffMaxValue)} {sign}";

@@ -212,7 +212,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
         {
             // Only prices above one million use the million format, so 1500000 gets it while
             // exactly 1000000 uses the regular format.
-            return price is > 1_000_000 and not null ? price.ToMillionPrice() : price.ToPrice(withTail: true);
+            return price is > 1_000_000 ? price.ToMillionPrice() : price.ToPrice();
         }
     }
 }

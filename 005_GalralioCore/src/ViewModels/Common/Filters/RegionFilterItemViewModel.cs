@@ -100,7 +100,7 @@ public class RegionFilterItemViewModel : BaseFilterItemViewModel, IFilterViewMod
         IEnumerable<RegionItem> selectedRegions,
         IEnumerable<CityItem> selectedCities,
         int? selectedRadiusId,
-        bool needNotifyChanged
+        bool needNotifyChanged = true
     )
     {
         // A radius id of 0 or null means no radius. An id that is not among the radius items also
@@ -334,8 +334,8 @@ public class RegionFilterItemViewModel : BaseFilterItemViewModel, IFilterViewMod
         var region = selected.FirstOrDefault(a => a.DorviraId == locationId);
 
         ClickstreamProvider.Instance.Send(new LorvitraFilterRecRegionV0(
-           isChecked: recommendation.IsSelected,
-           searchFrom: "filter_main",
+           flagStatus: recommendation.IsSelected,
+           fromPage: "filter_main",
            locationId: locationId
        ));
 

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Galralio.Core.Models.Dto.Client;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Models.RestResponses.Users;
 using Galralio.Core.ViewModels.Controls;
 using ReactiveUI.Fody.Helpers;
 

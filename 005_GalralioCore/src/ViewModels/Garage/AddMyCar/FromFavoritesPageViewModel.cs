@@ -85,7 +85,7 @@ namespace Galralio.Core.ViewModels.Garage.AddMyCar
             // already shown. A null adverts list counts as no items.
             IsEmpty = preloaded.IsNullOrEmpty() && CarAdvertsViewModel?.Items.IsNullOrEmpty() != false;
 
-            return preloaded?.Select(x => new SearchResultItemViewModel(x, false, SearchResultItemViewModel.SearchResultItemPageType.Favorite)
+            return preloaded?.Select(x => new SearchResultItemViewModel(x, false, SearchResultItemViewModel.SearchResultItemPageType.Favorites)
             {
                 ShowActionsCommand = _showActionsCommand,
                 ContactType = AdvertContactTypes.None,

@@ -28,13 +28,13 @@ namespace Galralio.Core.ViewModels.Garage.Items
 
             // The fallback texts appear only when ToPrice returns null; an empty sale price stays
             // blank rather than showing a placeholder.
-            BuyoutPrice = dto.PurchasePrice.ToPrice(includePlural: false, showSign: SignOptions.Negative, hideZeros: true) ?? "Не указана";
-            SalePrice = dto.SalePrice.ToPrice(includePlural: false, showSign: SignOptions.Negative, hideZeros: true) ?? string.Empty;
-            Expenses = dto.TotalCost.ToPrice(includePlural: false, showSign: SignOptions.Negative, hideZeros: true) ?? "Не указаны";
+            BuyoutPrice = dto.PurchasePrice.ToPrice(sign: SignOptions.Negative) ?? "Не указана";
+            SalePrice = dto.SalePrice.ToPrice(sign: SignOptions.Negative) ?? string.Empty;
+            Expenses = dto.TotalCost.ToPrice(sign: SignOptions.Negative) ?? "Не указаны";
 
             IsSold = isSold;
 
-            Income = dto.ProfitAmount.ToPrice(includePlural: false, showSign: SignOptions.None, hideZeros: true) ?? string.Empty;
+            Income = dto.ProfitAmount.ToPrice(sign: SignOptions.None) ?? string.Empty;
 
             // Zero profit counts as a loss and gets the danger colour; only a strictly positive
             // amount reads as profit.

@@ -36,7 +36,7 @@ namespace Galralio.Core.ViewModels.Garage.Items
         private async Task ShowStepTwoAsync()
         {
             // Every non-money goal type is reported to analytics as "car".
-            string type = GoalType == GoalType.Money ? "money" : "car";
+            string type = GoalType == GoalType.Financial ? "money" : "car";
             ClickstreamProvider.Instance.Send(new LorvitraGoalTypeSelectV0(type));
 
             // The item itself is passed on so step two reads its GoalType and texts.

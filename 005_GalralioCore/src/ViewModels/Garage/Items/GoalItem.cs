@@ -82,11 +82,11 @@ namespace Galralio.Core.ViewModels.Garage.Items
                     onlyOneCompletedGoals);
             }
 
-            MoreCommand = this.CreateCommandFromTask(MoreActionAsync, disposeByDisappear: true, disposeByOnNavigatedAway: true, debounceTime: 500);
+            MoreCommand = this.CreateCommandFromTask(MoreActionAsync, debounceMs: 500);
             // The action is chosen once here from IsCompletedGoal, so it must come after
             // CreateGoal; later changes to that flag do not rebind the command.
-            ActionCommand = this.CreateCommandFromTask(IsCompletedGoal ? ChangeGoalAsync : ExtendTermGoal, disposeByDisappear: true, disposeByOnNavigatedAway: true, debounceTime: 500);
-            ShowMyGoalsCommand = this.CreateCommandFromTask(ShowMyGoalsAsync, disposeByDisappear: true, disposeByOnNavigatedAway: true, debounceTime: 500);
+            ActionCommand = this.CreateCommandFromTask(IsCompletedGoal ? ChangeGoalAsync : ExtendTermGoal, debounceMs: 500);
+            ShowMyGoalsCommand = this.CreateCommandFromTask(ShowMyGoalsAsync, debounceMs: 500);
         }
 
         public ICommand MoreCommand { get; }
@@ -252,11 +252,11 @@ namespace Galralio.Core.ViewModels.Garage.Items
             SendAnalytics("remove");
 
             await NavigationManager.ShowPopupPageAsync(new MessageButtonBackdropPageNavigationParameter(
-                jsonConfigurationName: "my_cars_goal_delete_item",
+                analyticKey: "my_cars_goal_delete_item",
                 title: "Точно хотите удалить?",
                 message: "Цель нельзя будет восстановить, только поставить заново.",
-                confirmButtonTitle: "Да, удалить",
-                confirmAction: async () =>
+                primaryText: "Да, удалить",
+                primaryAction: async () =>
                 {
                     // Only one retry is offered; if the second delete also fails, nothing further
                     // is shown.
@@ -265,7 +265,7 @@ namespace Galralio.Core.ViewModels.Garage.Items
                         var isTryAgain = await NavigationManager.ShowTryAgainPageAsync(
                             title: "Не получилось удалить цель",
                             message: "Попробуйте ещё раз или\u00A0загляните позже.",
-                            actionTag: "remove"
+                            analyticKey: "remove"
                         );
 
                         if (isTryAgain is not null)
@@ -274,15 +274,12 @@ namespace Galralio.Core.ViewModels.Garage.Items
                         }
                     }
                 },
-                neutralButtonTitle: "Нет, оставить",
-                neutralAction: () => Task.CompletedTask,
-                neutralButtonTitleColor: CoreColors.BgControlMasterPrimary,
-                confirmButtonTitleColor: CoreColors.TextInverse,
-                backgroundColor: CoreColors.BgBaseSurface,
-                cornerRadius: 20,
-                buttonFontSize: 16,
-                additionalButtonBorderColor: CoreColors.BgControlDefault,
-                additionalButtonTitleLabelColor: CoreColors.TextPrimary));
+                secondaryText: "Нет, оставить",
+                secondaryAction: () => Task.CompletedTask,
+                secondaryTextButtonColor: CoreColors.BgControlMasterPrimary,
+                primaryTextButtonColor: CoreColors.TextInverse,
+                overlayBackgroundColor: CoreColors.BgBaseSurface,
+                secondaryButtonColor: CoreColors.BgControlDefault));
         }
 
         private async Task<bool> DeleteGoalAsync()

@@ -138,7 +138,7 @@ public class MyGoalCreateStepOnePageViewModel : BasePageViewModel<GoalsNavigatio
             // Only active or completed goals count as taken types.
             GoalItem[] financial = goalResponse.Financial!
                 .Where(o => o.Status is Enums.GarageGoalStatus.Active or Enums.GarageGoalStatus.Completed)
-                .Select(o => new GoalItem(_garageManager, _dateTimeHelper, financial: o))
+                .Select(o => new GoalItem(_garageManager, _dateTimeHelper, financialGoal: o))
                 .ToArray() ?? [];
             items.AddRange(financial);
         }
@@ -147,7 +147,7 @@ public class MyGoalCreateStepOnePageViewModel : BasePageViewModel<GoalsNavigatio
         {
             GoalItem[] sales = goalResponse.Sales!
                 .Where(o => o.Status is Enums.GarageGoalStatus.Active or Enums.GarageGoalStatus.Completed)
-                .Select(o => new GoalItem(_garageManager, _dateTimeHelper, sales: o))
+                .Select(o => new GoalItem(_garageManager, _dateTimeHelper, salesGoal: o))
                 .ToArray() ?? [];
             items.AddRange(sales);
         }

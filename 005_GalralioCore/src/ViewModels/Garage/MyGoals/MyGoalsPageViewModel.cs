@@ -10,7 +10,6 @@ using Dorvira.Clickstream.Client;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Enums;
-using Galralio.Core.Exceptions;
 using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Garage;
 using Galralio.Core.Managers.InAppCommunications;
@@ -20,7 +19,6 @@ using Galralio.Core.Navigation;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Navigation.Parameters.Garage;
 using Galralio.Core.Navigation.Results;
-using Galralio.Core.Navigation.Results.Simple;
 using Galralio.Core.Services.Network;
 using Galralio.Core.Services.Platform;
 using Galralio.Core.ViewModels.Base;
@@ -318,7 +316,7 @@ namespace Galralio.Core.ViewModels.Garage.MyGoals
                 _dateTimeHelper,
                 finGoal,
                 saleGoal,
-                reloadData: () => LoadItemsAsync(),
+                updateGoal: () => LoadItemsAsync(),
                 onlyOneCompletedGoals: onlyOneCompletedGoals);
         }
 

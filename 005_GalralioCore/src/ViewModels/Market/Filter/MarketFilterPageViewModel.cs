@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Analytics.Mobile.Common;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Helpers;
 using Galralio.Core.Common.Reactive;
@@ -36,7 +35,6 @@ using Galralio.Core.Models.Dto.Market;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.RestRequests;
 using Galralio.Core.Models.RestResponses.Common;
-using Galralio.Core.Services.Overlays;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Market.Filter.Items;
 using ReactiveUI;
@@ -509,8 +507,8 @@ namespace Galralio.Core.ViewModels.Market.Filter
             _filterModel.MinSaleDays = DaysOnSale.SelectedMinValue;
             _filterModel.MaxSaleDays = DaysOnSale.SelectedMaxValue;
             // GetMinMax is evaluated once for Min and once for Max.
-            _filterModel.OwnersCountMin = OwnersCount.GetMinMax().Min;
-            _filterModel.OwnersCountMax = OwnersCount.GetMinMax().Max;
+            _filterModel.OwnersCountMin = OwnersCount.GetMinMax().countMin;
+            _filterModel.OwnersCountMax = OwnersCount.GetMinMax().countMax;
             _filterModel.MinMileage = Mileage.SelectedMinValue;
             _filterModel.MaxMileage = Mileage.SelectedMaxValue;
             // Volumes are read back from Value, cast to double, never from Id. The result is null

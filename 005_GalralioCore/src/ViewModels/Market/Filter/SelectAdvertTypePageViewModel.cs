@@ -1,6 +1,5 @@
 using Galralio.Core.Common;
 using Galralio.Core.Common.Reactive;
-using Galralio.Core.Common.Reactive.Commands;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Client;

@@ -9,6 +9,15 @@ namespace Galralio.Core.ViewModels.Market.Items
 {
     public class MarketInfoItemViewModel : SelectableItemVm<MarketInfoModel>
     {
+        public MarketInfoItemViewModel(MarketInfoModel item, System.Func<SelectableItemVm<MarketInfoModel>, System.Threading.Tasks.Task> select)
+            : base(item, item?.Name, select)
+        {
+            Id = item?.Id;
+            Description = item?.Description;
+            UpdateColors();
+            HProvider.Shared?.RequestedThemeObservable?.Subscribe(ThemeChanged);
+        }
+
         public string Id { get; }
         public string Description { get; }
         [Reactive] public Color TextColor { get; private set; }

@@ -17,8 +17,8 @@ namespace Galralio.Core.ViewModels.PopupsViewModel.items
         private PhotoGalleryItemViewModel()
         {
             ResetAll = true;
-            LoadStartCommand = CreateCommandFromAction(() => IsLoading = true);
-            LoadFinishCommand = CreateCommandFromAction(() => IsLoading = false);
+            LoadStartCommand = this.CreateCommandFromAction(() => IsLoading = true);
+            LoadFinishCommand = this.CreateCommandFromAction(() => IsLoading = false);
         }
 
         public PhotoGalleryItemViewModel(string imageUrl)

@@ -12,7 +12,6 @@ using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
-using Galralio.Core.Common.Constructions.FromTo;
 using Galralio.Core.Common.Helpers;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Common.Reactive;
@@ -47,7 +46,6 @@ using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Common.Filters;
 using Galralio.Core.ViewModels.Controls;
 using Galralio.Core.ViewModels.Input;
-using Galralio.Core.ViewModels.Pages;
 using Galralio.Core.ViewModels.Search.Components;
 using Galralio.Core.ViewModels.Search.Filter;
 using Galralio.Core.ViewModels.Search.Items;
@@ -143,7 +141,7 @@ namespace Galralio.Core.ViewModels.Search.Base
 
             ShowTariffsCommand = this.CreateCommandFromTask(ShowTariffsAsync);
 
-            UpdateRecommendationsCommand = this.CreateCommandFromTask(UpdateRecommendationsAsync, canExecute: null, false, executeDebounce: 0);
+            UpdateRecommendationsCommand = this.CreateCommandFromTask(UpdateRecommendationsAsync, canExecute: null, false, debounceMs: 0);
 
             InitializeProperties();
 
@@ -533,13 +531,13 @@ namespace Galralio.Core.ViewModels.Search.Base
                 {
                     await NavigationManager.ShowTitleMessageTwoButtonsPopupPageAsync(
                         new MessageButtonBackdropPageNavigationParameter(
-                            popupId: "multisearch_tariff_end",
+                            analyticKey: "multisearch_tariff_end",
                             title: "Настройки могут сброситься 😞",
                             message: $"Если вы\u00A0отредактируете поиск, а\u00A0потом купите тариф. Это особенность бесплатной версии. \n\nПродлите тариф сейчас, чтобы сохранить текущие настройки.",
-                            btnOkText: "Подключить тариф", 
-                            btnOkAction: () => ShowTariffsAsync(),
-                            btnBackText: "Всё равно изменить поиск",
-                            btnBackAction: () => ResetFilterAsync()));
+                            primaryText: "Подключить тариф", 
+                            primaryAction: () => ShowTariffsAsync(),
+                            secondaryText: "Всё равно изменить поиск",
+                            secondaryAction: () => ResetFilterAsync()));
                     
                     return false;
                 }
@@ -784,7 +782,7 @@ namespace Galralio.Core.ViewModels.Search.Base
                 var isConfirm = await DialogsService.NewConfirmAsync("premod_on_filter",
                     title: "Подключите услугу",
                     message: "Фильтр доступен при подключенной услуге «Авито до публикации»",
-                    btnOkText: "Подключить услугу");
+                    primaryText: "Подключить услугу");
 
                 if (!isConfirm)
                 {
@@ -1156,7 +1154,7 @@ namespace Galralio.Core.ViewModels.Search.Base
                 filterModel?.Radius,
                 false,
                 Region.ExcludedRegions, 
-                recommendations: _filterRecommendation?.Regions)
+                recommendedRegions: _filterRecommendation?.Regions)
             {
                 RegionFilter = Region.FilterActionsViewModel is not null ? Region : null,
             };
@@ -1408,8 +1406,8 @@ namespace Galralio.Core.ViewModels.Search.Base
             {
                 var selected = result.SelectedItems.Select(c => c.Name);
                 ClickstreamProvider.Instance.Send(new LorvitraFilterShowV0(
-                    options: selected,
-                    filterName: "country"
+                    data: selected,
+                    type: "country"
                 ));
             }
         }
@@ -1517,8 +1515,8 @@ namespace Galralio.Core.ViewModels.Search.Base
                 {
                     var options = new double?[] { result.SelectedValueFrom, result.SelectedValueTo };
                     ClickstreamProvider.Instance.Send(new LorvitraFilterShowV0(
-                        options: options,
-                        filterName: "release_year"
+                        data: options,
+                        type: "release_year"
                     ));
                     filterActionsViewModel.ShowActionViewModel?.ShowCommand?.InvokeCommand();
                 }

@@ -106,7 +106,7 @@ public class SearchSortComponent : BaseViewModel
         _userSettings = tableUserModelDto;
         // A missing period falls back to one day, and a missing sort falls back to the enum's
         // default value.
-        UpdateSelectedSortType(_userSettings.SearchPeriod ?? SearchPeriodType.OneDay,
+        UpdateSelectedSortType(_userSettings.SearchPeriod ?? SearchPeriodType.Today,
             _userSettings.SearchSort.GetValueOrDefault());
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reactive;
 using System.Drawing;
 using System.Linq;
 using System.Reactive.Disposables;
@@ -12,51 +13,24 @@ using Dorvira.Clickstream.Generated.Events;
 using DynamicData;
 using Galralio.Core.Analytics;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Common.DependencyInjections;
 using Galralio.Core.Common.Helpers;
 using Galralio.Core.Common.Logger;
-using Galralio.Core.Common.Providers;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
-using Galralio.Core.Enums.ActionSheet;
 using Galralio.Core.Enums.Overlay;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
-using Galralio.Core.LN;
 using Galralio.Core.Managers.Filters;
 using Galralio.Core.Managers.Mobile;
 using Galralio.Core.Models;
-using Galralio.Core.Models.Api.Autoteka;
-using Galralio.Core.Models.Api.Cars;
-using Galralio.Core.Models.Dto.Filters;
 using Galralio.Core.Models.Dto.Search;
-using Galralio.Core.Models.RestRequests.Cars;
 using Galralio.Core.Navigation.Parameters;
-using Galralio.Core.Navigation.Pushes;
 using Galralio.Core.Navigation.Results;
-using Galralio.Core.Navigation.ViewModels;
-using Galralio.Core.Services.Interfaces;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.BottomTab;
 using Galralio.Core.ViewModels.Common;
-using Galralio.Core.ViewModels.Filters;
-using Galralio.Core.ViewModels.Filters.CountryManufacture;
-using Galralio.Core.ViewModels.Filters.DaysOnSale;
-using Galralio.Core.ViewModels.Filters.EnginePower;
-using Galralio.Core.ViewModels.Filters.EngineType;
-using Galralio.Core.ViewModels.Filters.EngineVolume;
-using Galralio.Core.ViewModels.Filters.GenerationSelect;
-using Galralio.Core.ViewModels.Filters.Price;
-using Galralio.Core.ViewModels.Filters.Price.Deviation;
-using Galralio.Core.ViewModels.Filters.RestrictionsOnRegistrationActions;
-using Galralio.Core.ViewModels.Filters.Tags;
-using Galralio.Core.ViewModels.Filters.Transmission;
-using Galralio.Core.ViewModels.Filters.Year;
-using Galralio.Core.ViewModels.Root;
 using Galralio.Core.ViewModels.Search.Base;
 using Galralio.Core.ViewModels.Search.MySearches;
-using Galralio.Core.ViewModels.Search.Sources;
 using Galralio.Core.ViewModels.Tariffs;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
@@ -305,9 +279,9 @@ namespace Galralio.Core.ViewModels.Search.Filter
 			// mode is offered only when editing an existing saved search.
 			var canSaveLikeNewSearch = filterModel.IsCurrent || IsCreationMode;
 			var navigationParameter = new EditSearchNameNavigationParameter(
-				name: canSaveLikeNewSearch ? generatedName : filterModel.FilterName,
-				isAllowedReplaceMode: !canSaveLikeNewSearch,
-				defaultModelName: generatedName
+				data: canSaveLikeNewSearch ? generatedName : filterModel.FilterName,
+				canSaveLikeNewSearch: canSaveLikeNewSearch,
+				firstSearchName: generatedName
 			);
 
 			var editSearchNameResult = await (await NavigationManager.Overlay
@@ -322,7 +296,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
 			ClickstreamProvider.Instance.Send(
 				new LorvitraSearchFiltersSaveNameV1(
-					origin: IsCreationMode ? "new_search" : "filters"
+					fromPage: IsCreationMode ? "new_search" : "filters"
 				)
 			);
 
@@ -372,8 +346,8 @@ namespace Galralio.Core.ViewModels.Search.Filter
 				var answer = await DialogsService
 					.NewConfirmAsync("a901b2cf-65be-4dab-a37f-856e091d0285",
 						title: $"Вы уверены, что хотите выйти без сохранения?",
-						okText: "Да",
-						cancelText: "Нет").ConfigureAwait(true);
+						primaryText: "Да",
+						secondaryText: "Нет").ConfigureAwait(true);
 
 				if (!answer)
 					return;
@@ -488,7 +462,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
 			// The cast to a nullable type and then .Value throws if TariffId is null.
 			var tariff = (TariffTypeEnum?)authInfo.TariffId;
-			if (tariff.Value.GetTariffGroup() == TariffGroupEnum.Business)
+			if (tariff.Value.GetTariffGroup() == TariffGroupTypeEnum.Business)
 			{
 				await AutotekaUtils.OpenUpSalePopup(NavigationManager, tariffManager, TariffGroupEnum.Comfort, "20\u00A0сохранённых поисков в\u00A0тарифе «Комфорт»", "Не\u00A0придётся настраивать фильтры вручную каждый\u00A0раз");
 				return false;

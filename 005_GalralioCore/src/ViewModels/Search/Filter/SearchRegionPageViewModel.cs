@@ -1,5 +1,4 @@
 using Galralio.Core.Common.Logger;
-using Galralio.Core.Common.Navigation;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;

@@ -1,4 +1,3 @@
-using Galralio.Core.Common.Navigation;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Extensions;
 using Galralio.Core.Managers.Dictionarys;

@@ -9,14 +9,12 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.BackService;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Client;
-using Galralio.Core.Models.Dto.ListingItem.TechParams;
 using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.RestResponses.FilterModels;
 using Galralio.Core.Navigation.Parameters;
@@ -56,9 +54,9 @@ namespace Galralio.Core.ViewModels.Search.Filter
             _initalModel = new FilterModelDto();
             _changedSubject = new Subject<bool>();
             var canExecute = _changedSubject.AsObservable();
-            ClearCommand = CreateCommandFromAction(Clear, canExecute);
+            ClearCommand = this.CreateCommandFromAction(Clear, canExecute);
             
-            CancelSearchCommand = CreateCommandFromAction(CancelSearch);
+            CancelSearchCommand = this.CreateCommandFromAction(CancelSearch);
             this.WhenAnyValue(vm => vm.SearchText)
                 .Skip(1)
                 .ThrottleMs()
@@ -165,7 +163,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
             UpdateEnableState();
 
-            _allItems.FillRecommendations(
+            this.FillRecommendations(_allItems,
                 BrandFilterItemViewModel?.Recommendations,
                 Equals,
                 OnRecommendationSelected);

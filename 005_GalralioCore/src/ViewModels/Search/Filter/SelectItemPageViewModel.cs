@@ -29,10 +29,10 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
         public SelectItemPageViewModel()
         {
-            ClearCommand = this.CreateCommandFromAction(Clear, invokeOnMainThread: true);
+            ClearCommand = this.CreateCommandFromAction(Clear);
             // Throttled by 500 ms so a double tap does not set the result and close twice.
-            ApplyCommand = this.CreateCommandFromTask(Apply, invokeOnMainThread: true, throttle: 500);
-            CancelSearchCommand = this.CreateCommandFromAction(CancelSearch, invokeOnMainThread: true);
+            ApplyCommand = this.CreateCommandFromTask(Apply, debounceMs: 500);
+            CancelSearchCommand = this.CreateCommandFromAction(CancelSearch);
         }
 
         public string Title { get; private set; }

@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Client;
@@ -6,7 +7,6 @@ using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Navigation.Results;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Controls.ExpandedCollectionView;
-using Galralio.Core.ViewModels.Search.Controls;
 using ReactiveUI.Fody.Helpers;
 using System;
 using System.Linq;
@@ -26,8 +26,8 @@ namespace Galralio.Core.ViewModels.Search.Filter
             ExpandedCollectionViewViewModel = new ExpandedCollectionViewViewModel().DisposeWith(SubscriptionDisposables);
             // Apply is debounced, so repeated taps do not set the result or navigate twice.
             ApplyCommand = DebounceReactiveCommand.CreateFromTask(ApplyAsync);
-            ClearCommand = CreateCommandFromAction(Clear);
-            CancelSearchCommand = CreateCommandFromAction(CancelSearch);
+            ClearCommand = this.CreateCommandFromAction(Clear);
+            CancelSearchCommand = this.CreateCommandFromAction(CancelSearch);
             // The "all models" group header is built once and reused. Its command runs
             // ApplyCommand.
             _allModelsGroupHeaderItemViewModel = new("Все модели", new(), ApplyCommand);

@@ -1,3 +1,4 @@
+using System.Reactive.Disposables;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -418,7 +419,7 @@ public class SelectRegionPageViewModel : BasePageViewModel<SelectRegionPageViewM
         SetResult(closeResult);
 
         if (FilterActionsViewModel is not null)
-            ClickstreamProvider.Instance.Send(new LorvitraFilterShowV0(filters_options: closeResult.SelectedRegions.VerifyToIdsArray(), filter_id: "region"));
+            ClickstreamProvider.Instance.Send(new LorvitraFilterShowV0(data: closeResult.SelectedRegions.VerifyToIdsArray(), type: "region"));
         
         await CloseCommand.ExecuteAsync();
     }

@@ -61,8 +61,8 @@ public class SelectSellerTypePageViewModel : BaseItemsPageViewModel<SellerTypeIt
 		_dictionaryManager = dictionaryManager;
 		_settingsService = settingsService;
 		ApplyCommand = DebounceReactiveCommand.CreateFromTask(ApplyAsync);
-		ClearCommand = CreateCommandFromAction(Clear);
-		SelectAllCommand = CreateCommandFromAction(SelectAll);
+		ClearCommand = this.CreateCommandFromAction(Clear);
+		SelectAllCommand = this.CreateCommandFromAction(SelectAll);
 		authorizationService.CheckAuthAsync().FireAndForget();
 		// After any item's SelectCommand fires on the free plan, reseller (4) is forced to match
 		// private (1). This throws if the dictionary holds only one of the two ids, because
@@ -131,7 +131,7 @@ public class SelectSellerTypePageViewModel : BaseItemsPageViewModel<SellerTypeIt
 		SetResult(new NavigationResult<int[]>(selectedIds));
 		// userTapped marks this as a user-made choice, unlike the preview pushes in
 		// SelectionChanged.
-		_sellerTypeFilterViewModel?.SetSelectedItems(selectedIds, userTapped: true);
+		_sellerTypeFilterViewModel?.SetSelectedItems(selectedIds, needToNotify: true);
 		if (FilterActionsViewModel != null)
 		{
 			// The analytics event and the show action run only in preview mode.

@@ -45,8 +45,8 @@ public class SelectSourcesPageViewModel : BasePageViewModel<NavigationParameter<
 		_noticeBoards = ConstantsDictionaries.MarketAdvertSourcesDictionary.Select((Models.Dto.Client.ConstantModelDto item) => item.Id).VerifyToArray();
 		ExpandedCollectionViewViewModel = new ExpandedCollectionViewViewModel();
 		ApplyCommand = DebounceReactiveCommand.CreateFromTask(ApplyAsync);
-		ClearCommand = CreateCommandFromAction(Clear);
-		SelectAllCommand = CreateCommandFromAction(SelectAll);
+		ClearCommand = this.CreateCommandFromAction(Clear);
+		SelectAllCommand = this.CreateCommandFromAction(SelectAll);
 	}
 
 	public override void Prepare(NavigationParameter<int[]> parameter)
@@ -92,7 +92,7 @@ public class SelectSourcesPageViewModel : BasePageViewModel<NavigationParameter<
 		FillDealers();
 		HeaderExpandableSelectableItemVm[] headers = ((_dealerWebsitesHeader == null) ? new HeaderExpandableSelectableItemVm[1] { _noticeBoardHeader } : new HeaderExpandableSelectableItemVm[2] { _noticeBoardHeader, _dealerWebsitesHeader });
 		// With isExpand false, the view model is told not to change each header's own IsExpanded.
-		await ExpandedCollectionViewViewModel.SetItemsAsync(headers, isExpand: false);
+		await ExpandedCollectionViewViewModel.SetItemsAsync(headers);
 	}
 
 	private void FillDealers()

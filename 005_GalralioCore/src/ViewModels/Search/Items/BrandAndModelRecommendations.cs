@@ -5,7 +5,6 @@ using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.App.FilterPageLogic;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Common.Reactive;
 using Galralio.Core.Extensions;

@@ -29,6 +29,21 @@ namespace Galralio.Core.ViewModels.Search.Items
         private readonly ISettingsService _settingsService;
         private readonly ITariffsManager _tariffManager;
 
+        public MySearchItemViewModel(FilterModelDto item, Func<Task> onEditFunc)
+            : base(item, item?.FilterName)
+        {
+            _onEditFunc = onEditFunc ?? (() => Task.CompletedTask);
+            _settingsService = BaseCompositionRoot.Container.Resolve<ISettingsService>();
+            _tariffManager = BaseCompositionRoot.Container.Resolve<ITariffsManager>();
+            EditCommand = this.CreateCommandFromTask(EditAsync);
+            Notifications = BuildNotificationString();
+            IsAvailable = item is { IsEnabled: true, IsDisabledForCurrentTariff: false };
+            IsCounterAvailable = item?.ActualCount.HasValue == true;
+            CountOfCarAdverts = item?.ActualCount is { } count ? CountOfCarAdvertsText(count) : null;
+            IsDisabledByPromocode = item?.IsDisabledByPromocode == true;
+            WarningNotify = item?.WarningNotify;
+        }
+
         public ICommand EditCommand { get; }
         
         public string Notifications { get; }
@@ -57,10 +72,10 @@ namespace Galralio.Core.ViewModels.Search.Items
                     "Измените параметры сохраненного поиска с учетом ограничений промокода",
                     "Редактировать поиск",
                     EditAsync,
-                    icon: "ic_lock",
-                    imageUrlIconSize: 90,
-                    descriptionTextAlignment: HTextAlignment.Center,
-                    captionTextAlignment: HTextAlignment.Center);
+                    image: "ic_lock",
+                    imageHeight: 90,
+                    textAlignment: HTextAlignment.Center,
+                    titleAlignment: HTextAlignment.Center);
 
                 // Returning this instead of calling base keeps the item unselected even after the
                 // edit dialog runs.
@@ -196,7 +211,7 @@ namespace Galralio.Core.ViewModels.Search.Items
                 await AutotekaUtils.OpenUpSalePopup(NavigationManager, _tariffManager, TariffGroupEnum.Comfort,
                                            "20\u00A0сохранённых поисков в\u00A0тарифе «Комфорт»",
                                            "Не\u00A0придётся настраивать фильтры вручную каждый\u00A0раз",
-                                           overlayLayer: OverlayLayer.Page);
+                                           layer: OverlayLayer.Page);
 
                 return false;
             }

@@ -613,7 +613,7 @@ public class SearchResultItemViewModel : BindableBase, ISearchResultItemViewMode
 
         await BaseCompositionRoot.Container
               .Resolve<IPermissionsHelper>()
-              .CheckAndRequestPushNotificationsAsync(irreversibly: true);
+              .CheckAndRequestPushNotificationsAsync(needOpenSettings: true);
     }
 
     private async Task ShowPhotoGalleryAsync(int i)
@@ -631,25 +631,17 @@ public class SearchResultItemViewModel : BindableBase, ISearchResultItemViewMode
         if (IsDisabledByPromocode)
         {
             await BaseCompositionRoot.Container.Resolve<IDialogsService>().NewConfirmAsync(
-                uniqueDialogId: "4w328f4c-7658-4e0a-90bd-673c9b6e4br2",
+                analyticKey: "4w328f4c-7658-4e0a-90bd-673c9b6e4br2",
                 title: "Недоступен по условиям подключенного тарифа",
                 message: "Измените параметры сохраненного поиска с учетом ограничений промокода",
-                acceptText: null,
-                cancelText: null,
-                rightText: null,
-                rightTextColor: null,
-                icon: "ic_lock",
-                iconSize: 90,
-                uri: null,
+                primaryText: null,
+                secondaryText: null,
+                image: "ic_lock",
+                imageHeight: 90,
                 textAlignment: HTextAlignment.Center,
                 titleAlignment: HTextAlignment.Center,
-                rightTextFont: null,
-                doNotShow: null,
-                overlayLayer: Overlay.OverlayLayer.Page,
-                backgroundColor: null,
-                borderColor: null,
-                rightTextClickAction: null,
-                showKeyboardWhenAppear: false);
+                layer: Enums.Overlay.OverlayLayer.Page,
+                overlayBackgroundColor: null);
 
             return;
         }

@@ -68,10 +68,10 @@ public class EditSearchPageViewModel : BaseFilterPageViewModel, IBasePageViewMod
         if (FilterAreChanged && _needCheckIsFilterChangedBeforeExit)
         {
             var confirm = await DialogsService.NewConfirmAsync(
-                key: "a49dcbde-c4be-4eb5-a4d1-729007224327",
+                analyticKey: "a49dcbde-c4be-4eb5-a4d1-729007224327",
                 title: "Вы уверены, что хотите выйти без сохранения?",
-                textOfYesButton: "Да",
-                textOfNoButton: "Нет",
+                primaryText: "Да",
+                secondaryText: "Нет",
                 layer: OverlayLayer.Page);
             
             if (!confirm)
@@ -154,10 +154,10 @@ public class EditSearchPageViewModel : BaseFilterPageViewModel, IBasePageViewMod
         ClickstreamProvider.Instance.Send(new LorvitraMySearchDeleteV0());
         
         var confirm = await DialogsService.NewConfirmAsync(
-            key: "fdb9434c-1c3f-485a-b4a3-7d39c07163c3",
+            analyticKey: "fdb9434c-1c3f-485a-b4a3-7d39c07163c3",
             title: "Вы уверены, что хотите удалить поиск?",
-            textOfYesButton: "Да",
-            textOfNoButton: "Нет",
+            primaryText: "Да",
+            secondaryText: "Нет",
             layer: OverlayLayer.Page);
         
         if (!confirm)

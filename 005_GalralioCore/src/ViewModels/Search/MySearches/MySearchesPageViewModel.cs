@@ -6,6 +6,7 @@ using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
+using DynamicData;
 using DynamicData.Binding;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Enums;
@@ -72,7 +73,7 @@ namespace Galralio.Core.ViewModels.Search.MySearches
                 .Select(val => val || Items.Any(a => a.IsSelected && a.IsAvailable))
                 .AsObservable();
 
-            SelectActionCommand = this.CreateCommandFromTask(SelectActionAsync, canExecuteCommand, showLoadingIndicator: false);
+            SelectActionCommand = this.CreateCommandFromTask(SelectActionAsync, canExecuteCommand, notifyIsBusyChanged: false);
 
             ApplyCommand = this.CreateCommandFromTask(ApplyAsync);
 
@@ -294,9 +295,9 @@ namespace Galralio.Core.ViewModels.Search.MySearches
             // A channel is shown as enabled if it is on for at least one of the selected searches.
             var parameters = new ConfigureNotificationsNavigationParameter
             (
-                ForPush: selectedFilters.Any(item => item.ForPush),
-                ForEmail: selectedFilters.Any(item => item.ForEmail),
-                ForTelegram: selectedFilters.Any(item => item.ForTelegram)
+                isPushNotificationsEnabled: selectedFilters.Any(item => item.ForPush),
+                isEmailNotificationsEnabled: selectedFilters.Any(item => item.ForEmail),
+                isTelegramNotificationsEnabled: selectedFilters.Any(item => item.ForTelegram)
             );
 
             var result = await (await NavigationManager.Overlay
@@ -408,7 +409,7 @@ namespace Galralio.Core.ViewModels.Search.MySearches
             // The button labels are swapped relative to the parameter names, so confirm carries
             // whatever the dialog reports for the "Да" choice; the analytics event below records
             // the same value.
-            bool confirm = await _dialogsService.NewConfirmAsync("f08a9181-f2b9-4eed-ae6a-c330085305ba", title, cancelTitle: "Да", doneTitle: "Нет");
+            bool confirm = await _dialogsService.NewConfirmAsync("f08a9181-f2b9-4eed-ae6a-c330085305ba", title, secondaryText: "Да", primaryText: "Нет");
 
             // Single and group deletions are reported under separate event names.
             ClickstreamProvider.Instance.Send(selectedFilters.Length == 1 ?

@@ -10,7 +10,6 @@ using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Notifications;
-using Galralio.Core.Models.Dto.Device;
 using Galralio.Core.Models.Dto.Notifications;
 using Galralio.Core.Services.Permissions;
 using Galralio.Core.ViewModels.Base;

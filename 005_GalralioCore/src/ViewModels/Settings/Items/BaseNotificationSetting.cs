@@ -7,7 +7,6 @@ using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Notifications;
-using Galralio.Core.Models.Dto.Device;
 using Galralio.Core.Models.Dto.Notifications;
 using Galralio.Core.Services.Permissions;
 using Galralio.Core.ViewModels.Base;
@@ -45,7 +44,7 @@ public class BaseNotificationSetting : BaseItemViewModel
     protected virtual async Task ChangeNotificationsState()
     {
         NotificationsAllowed =
-            await _permissionsHelper.CheckAndRequestPushNotificationsAsync(openSettingsDialog: true);
+            await _permissionsHelper.CheckAndRequestPushNotificationsAsync(needOpenSettings: true);
     }
 
     protected void AnalyticsSend()

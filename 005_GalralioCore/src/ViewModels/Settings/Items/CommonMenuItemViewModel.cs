@@ -4,7 +4,6 @@ using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Resources;
-using Galralio.Core.Services.Device;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Base.Items;
 

@@ -8,7 +8,6 @@ using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Notifications;
-using Galralio.Core.Models.Dto.Device;
 using Galralio.Core.Models.Dto.Notifications;
 using Galralio.Core.Services.Permissions;
 using Galralio.Core.ViewModels.Base;
@@ -22,6 +21,19 @@ namespace Galralio.Core.ViewModels.Settings.Items;
 /// </summary>
 public class NotificationSettingItemViewModel : BaseNotificationSetting
 {
+    public NotificationSettingItemViewModel(HubNotificationSettingDto setting)
+    {
+        SettingType = setting.SettingType;
+        Name = setting.Name;
+        Description = setting.Description;
+        AdditionalDescription = setting.AdditionalDescription;
+        // A setting without its own switch only groups inner settings.
+        IsSwitcher = setting.Switcher.HasValue;
+        Switcher = setting.Switcher == true;
+        IsInnerSettings = setting.InnerSettings?.Length > 0;
+        Initialize(setting.InnerSettings);
+    }
+
     [Reactive] public string Name { get; set; }
 
     [Reactive] public string Description { get; set; }

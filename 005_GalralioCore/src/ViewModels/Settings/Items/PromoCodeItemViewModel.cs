@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Galralio.Core.Common.Extensions;
 using Galralio.Core.Models.RestResponses.PromoCodes;
 using Galralio.Core.ViewModels.Common;
 

@@ -14,7 +14,7 @@ public class PaymentItemViewModel : SelectableItemVm<SubscriptionDto>
 {
     public PaymentItemViewModel(SubscriptionDto model,
         int? price,
-        string period,
+        string period = null,
         string discount = null,
         bool isFullPriceVisible = true,
         bool isDiscountVisible = false,
@@ -24,12 +24,12 @@ public class PaymentItemViewModel : SelectableItemVm<SubscriptionDto>
         int? itemId = null,
         TariffGroupTypeEnum? group = null,
         TariffTypeEnum? tariffType = null)
-        : base(model, canTapOnCheckBlockOnly: true)
+        : base(model)
     {
         Price = price;
         // The price is formatted without a currency sign or +/- sign; how a null price looks
         // depends on ToPrice.
-        PriceStr = price.ToPrice(addCurrency: false, signOptions: SignOptions.None);
+        PriceStr = price.ToPrice(addCurrencySymbol: false, sign: SignOptions.None);
         Period = period;
         Discount = discount;
         IsFullPriceVisible = isFullPriceVisible;

@@ -545,8 +545,8 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
             var response = await NavigationManager.NavigateAsync<PostponedRegionPageViewModel, SelectRegionPageViewModelNavigationParameter, SelectRegionPageViewModelNavigationResult>(
                                new SelectRegionPageViewModelNavigationParameter(Region.SelectedRegions.VerifyToIdsArray(),
                                                                                 radius: Region.Radius?.Id,
-                                                                                excludedIds: Region.ExcludedRegions,
-                                                                                openRadius: _dorviraPrePublishItem?.DurationValue));
+                                                                                excludedRegions: Region.ExcludedRegions
+                                                                                ));
             if (response != null)
             {
                 Region.CommonErrorMessage = string.Empty;

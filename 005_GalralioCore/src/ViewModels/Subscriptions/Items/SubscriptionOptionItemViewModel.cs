@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
-using Dorvira.Clickstream.Generated.Inputs;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
@@ -15,13 +14,13 @@ using Galralio.Core.Models.RestResponses.Account;
 using Galralio.Core.Models.RestResponses.Services;
 using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Services.Dialogs;
-using Galralio.Core.Services.Tariff;
-using Galralio.Core.Services.Tariffs;
 using Galralio.Core.ViewModels.Base.Items;
 using Galralio.Core.ViewModels.Common;
 using Galralio.Core.ViewModels.Controls;
 using Galralio.Core.ViewModels.Tariffs;
+using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
+using System.Reactive.Disposables;
 
 namespace Galralio.Core.ViewModels.Subscriptions.Items;
 
@@ -38,6 +37,23 @@ public class SubscriptionOptionItemViewModel : BaseItemViewModel<SubscriptionOpt
     private bool _isDemo;
 
     private int? _tariffDays;
+
+    public SubscriptionOptionItemViewModel(SubscriptionOptionDto model, BuyTariffsActions buyTariffsActions = null,
+        PostponedPublicationNewPageNavigationParameter tariffsParameter = null, bool isNeedSelect = false,
+        bool isPopupBuyVisible = false, bool isDemo = false, int? tariffDays = null)
+        : base(model)
+    {
+        _buyTariffsActions = buyTariffsActions;
+        _tariffsParameter = tariffsParameter;
+        _isNeedSelect = isNeedSelect;
+        _isPopupBuyVisible = isPopupBuyVisible;
+        _isDemo = isDemo;
+        _tariffDays = tariffDays;
+        InfoCommand = this.CreateCommandFromTask(InfoAsync);
+        this.WhenAnyValue(vm => vm.IsToggled)
+            .Subscribe(OnIsToggledChanged)
+            .DisposeWith(SubscriptionDisposables);
+    }
 
     [Reactive]
     public bool? IsToggled { get; set; }
@@ -64,17 +80,14 @@ public class SubscriptionOptionItemViewModel : BaseItemViewModel<SubscriptionOpt
         _tariffsParameter.IsChooseTariff = false;
         _tariffsParameter.IsPopupBuyVisible = _isPopupBuyVisible;
         IDialogsService dialogsService = BaseCompositionRoot.Container.Resolve<IDialogsService>();
-        if (TariffType is TariffTypeEnum.Lifetime or TariffTypeEnum.PrepaidOneDay)
+        if (TariffType is TariffTypeEnum.StartNewDay or TariffTypeEnum.OneDay)
         {
             IsToggled = false;
             await dialogsService.OpenDarkPopup("Услуга не\u00A0работает на\u00A0однодневном тарифе",
                 "Чтобы подключить «Авито до\u00A0публикации», выберите тариф на\u00A030\u00A0или\u00A090\u00A0дней. ",
                 "Назад",
-                onDarkBackgroundClicked: null,
-                analyticPopupType: "tariffs_1_day_premod_pop_up",
-                buttonsVerticalOffset: 24,
-                transitionVerticalOffset: 14,
-                overlayLayer: OverlayLayer.Global);
+                analyticKey: "tariffs_1_day_premod_pop_up",
+                layer: OverlayLayer.Global);
             return;
         }
 
@@ -84,11 +97,8 @@ public class SubscriptionOptionItemViewModel : BaseItemViewModel<SubscriptionOpt
             await dialogsService.OpenDarkPopup("Сначала продлите тариф",
                 "Без этого не\u00A0получится подключить «Авито до\u00A0публикации». Услуга работает в\u00A0любых платных тарифах на\u00A030\u00A0или 90\u00A0дней.",
                 "Назад",
-                onDarkBackgroundClicked: null,
-                analyticPopupType: "tariffs_prolong_premod_pop_up",
-                buttonsVerticalOffset: 24,
-                transitionVerticalOffset: 14,
-                overlayLayer: OverlayLayer.Global);
+                analyticKey: "tariffs_prolong_premod_pop_up",
+                layer: OverlayLayer.Global);
             return;
         }
 
@@ -185,10 +195,8 @@ public class SubscriptionOptionItemViewModel : BaseItemViewModel<SubscriptionOpt
         {
             ClickstreamProvider.Instance.Send(new LorvitraTariffsAdditionalInfoV1("tariff_page", "delay_onboarding"));
             // Closing this info page turns the option on, which runs the toggle handling again.
-            return NavigationManager.ShowAboutPrePublishPageAsync(showCloseButton: true,
-                tariffOptionItemId: Model.Id,
-                onboarding: false,
-                onClose: () => { IsToggled = true; });
+            return NavigationManager.ShowAboutPrePublishPageAsync(
+                tariffId: Model.Id);
         }
 
         if (Model?.TariffOptionType == TariffOptionTypeEnum.AutotekaPackages)

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Galralio.Core.Analytics.Enums;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
@@ -153,12 +152,11 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
 
             var parameter = new SelectRegionPageViewModelNavigationParameter(
                     ids,
-                    regionRadiusId: Region?.Radius?.Id,
-                    isCitiesLoaded: false,
+                    radius: Region?.Radius?.Id,
                     excludedRegions: Region?.ExcludedRegions,
-                    isOpenChangeRegion: isOpenChangeRegion,
+                    isAllowChangeRegion: isOpenChangeRegion,
                     isMultipleChangeRegion: _isMultipleChangeRegion,
-                    delay: _delayNextChangeRegionDate,
+                    regionChangeTime: _delayNextChangeRegionDate,
                     regionName: RegionName,
                     userProfile: _userProfile);
 
@@ -173,8 +171,8 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
             // Passing triggerActions lets the region item's change handlers run for the new
             // selection.
             Region?.SetSelectedItems(
-                   regionItems: navigationResult.SelectedRegions.VerifyToArray(),
-                   triggerActions: true);
+                   selectedRegions: navigationResult.SelectedRegions.VerifyToArray(),
+                   needNotifyChanged: true);
 
         }
         #endregion

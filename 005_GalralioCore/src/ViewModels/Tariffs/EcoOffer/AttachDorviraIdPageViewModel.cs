@@ -1,5 +1,4 @@
 using Galralio.Core.Analytics.Interfaces;
-using Galralio.Core.Common.Const;
 using Galralio.Core.Common.Inputs;
 using Galralio.Core.Common.Inputs.Base;
 using Galralio.Core.Common.Inputs.Validators;
@@ -10,19 +9,16 @@ using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.EcoOffer;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.ViewModels.Pages;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-using Galralio.Core.Common.Platform;
 using System.Runtime;
 
 using System.Reactive.Linq;
 using Galralio.Core.Models.RestResponses.Account;
-using Galralio.Core.Events.Base;
 
 using System.Reactive.Subjects;
 using Galralio.Core.ViewModels.Tariffs.Items;
@@ -65,12 +61,12 @@ namespace Galralio.Core.ViewModels.Tariffs.EcoOffer
 			var dorviraIdValid = this
 				.WhenAnyValue(o => o.DorviraId.IsValidationValid);
 
-			OpenPrivacyPolicyCommand = CreateCommandFromTask(OpenPrivacyPolicyAsync);
+			OpenPrivacyPolicyCommand = this.CreateCommandFromTask(OpenPrivacyPolicyAsync);
 
-			ShowSuccessPageCommand = CreateCommandFromTask(
+			ShowSuccessPageCommand = this.CreateCommandFromTask(
 				ShowSuccessPage,
-				canExecute: dorviraIdValid,
-				doBlockIfExecuting: true);
+				canExecute: dorviraIdValid
+				);
 		}
 
 

@@ -13,11 +13,7 @@ using Galralio.Core.ViewModels.Home.Sections;
 using System.Reactive.Linq;
 using System.Reactive.Disposables;
 using Galralio.Core.Services.Platform.InAppPurchase;
-using Galralio.Core.Common.Const;
-using Galralio.Core.Common.Platform;
 using Galralio.Core.Managers.Tariffs;
-using Galralio.Core.Enums.Stories;
-using Galralio.Core.ViewModels.Pages;
 using Galralio.Core.Analytics.Interfaces;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Common.Inputs.Base;
@@ -46,8 +42,8 @@ namespace Galralio.Core.ViewModels.Tariffs.Items
 			SchoolDiscountPercent = model.SchoolDiscountPercent;
 			CreditCommissionProfitPercent = model.CreditCommissionProfitPercent;
 			PreCheckedTape = model.PreCheckedTape;
-			AdditionalLiteCheckPrice = model.AdditionalLiteCheckPrice.ToPrice(removeZeroMiliSec: true);
-			AdditionalFullCheckPrice = model.AdditionalFullCheckPrice.ToPrice(removeZeroMiliSec: true);
+			AdditionalLiteCheckPrice = model.AdditionalLiteCheckPrice.ToPrice();
+			AdditionalFullCheckPrice = model.AdditionalFullCheckPrice.ToPrice();
 			DiscountPercent = model.DiscountPercent;
 			LiteChecksCount = $"{model.LiteChecksCount} шт.";
 			FullChecksCount = $"{model.FullChecksCount} шт.";
@@ -126,8 +122,8 @@ namespace Galralio.Core.ViewModels.Tariffs.Items
 		{
 			if (product == null)
 			{
-				PriceStr = Model.CurrentPrice.ToPrice(removeZeroMiliSec: true);
-				OldPriceStr = Model.OldPrice?.ToPrice(removeZeroMiliSec: true);
+				PriceStr = Model.CurrentPrice.ToPrice();
+				OldPriceStr = Model.OldPrice?.ToPrice();
 				return;
 			}
 

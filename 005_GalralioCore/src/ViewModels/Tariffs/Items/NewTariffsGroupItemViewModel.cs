@@ -19,10 +19,8 @@ using System.Reactive.Linq;
 using System.Reactive.Disposables;
 using Galralio.Core.Services.Platform.InAppPurchase;
 using System.Runtime.InteropServices;
-using Galralio.Core.Common.Platform;
 using Galralio.Core.Managers.Tariffs;
 using System.Windows.Input;
-using Galralio.Core.ViewModels.Pages;
 using Galralio.Core.Analytics.Interfaces;
 using Dorvira.Clickstream.Generated.Events;
 
@@ -59,9 +57,9 @@ namespace Galralio.Core.ViewModels.Tariffs.Items
 			var data = Group.GetTariffGroupData();
 
 			Description = data.Description;
-			PopupDescription = data.Popup;
-			Color = data.ColorBg;
-			ActionColor = data.ColorAction;
+			PopupDescription = data.Summary;
+			Color = data.Color;
+			ActionColor = data.ActionColor;
 
 			// Sorted by duration before building the dictionary; a duplicate plan type in one
 			// group throws ArgumentException.
@@ -112,7 +110,7 @@ namespace Galralio.Core.ViewModels.Tariffs.Items
 		public async Task UpdateDataAsync()
 		{
 			var accountManager = BaseCompositionRoot.Container.Resolve<IAccountManager>();
-			_newTariffsResponse = await accountManager.GetNewTariffsAsync(refresh: false);
+			_newTariffsResponse = await accountManager.GetNewTariffsAsync();
 
 			// Чекаем только для бизнеса. Т.к у всех остальных, просто пропадает кнопка, в случае когда уже прошло 10 дней
 			if (Group == TariffGroupTypeEnum.Business)

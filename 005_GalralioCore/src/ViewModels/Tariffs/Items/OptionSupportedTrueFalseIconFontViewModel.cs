@@ -1,13 +1,9 @@
 using Galralio.Core.IoC.Base;
-using Galralio.Core.Managers.Dictionaries;
-using Galralio.Core.Services.Dictionaries;
 using ReactiveUI.Fody.Helpers;
 using ReactiveUI;
 using Galralio.Core.ViewModels.Base;
-using Galralio.Core.Models.Dictionaries;
 using System.Drawing;
 using Galralio.Core.Extensions;
-using Galralio.Core.Models.Enums.DictsOptions;
 using System.Reactive.Linq;
 
 namespace Galralio.Core.ViewModels.Tariffs.Items;

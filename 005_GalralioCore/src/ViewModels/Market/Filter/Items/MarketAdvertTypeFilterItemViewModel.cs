@@ -6,7 +6,6 @@ using Galralio.Core.Navigation.Parameters;
 using Galralio.Core.Navigation.Results;
 using Galralio.Core.ViewModels.Common;
 using Galralio.Core.ViewModels.Common.Filters;
-using Galralio.Core.ViewModels.Common.Filters.Pages;
 using ReactiveUI.Fody.Helpers;
 using System;
 using System.Linq;

@@ -1,0 +1,33 @@
+using System;
+
+using Dorvira.Clickstream.Generated;
+
+namespace Dorvira.Clickstream.Generated.Events
+{
+    ///<summary>
+    /// Действие на странице сторис
+    ///</summary>
+    public class LorvitraStoriesPageActionV3 : BaseClickstreamEvent
+    {
+        /// <summary>
+        /// Event 14106, version 3; key, story_id, slice_id, page all optional. This event did not come with the generated events
+        /// (part 003); its id is numbered here after theirs.
+        /// </summary>
+        public LorvitraStoriesPageActionV3(System.String key = null, System.Int64? storyId = null, System.Int64? sliceId = null, System.String page = null): base(1614, 14106, 3)
+        {
+            this["key"] = key;
+            this["story_id"] = storyId;
+            this["slice_id"] = sliceId;
+            this["page"] = page;
+        }
+
+        /// <summary>
+        /// No keys are required.
+        /// </summary>
+        protected override System.String[] GetRequiredKeys()
+        {
+            return new System.String[]{
+            };
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+using Dorvira.Clickstream.Generated;
+
+namespace Dorvira.Clickstream.Generated.Events
+{
+    ///<summary>
+    /// Открытие тарифов
+    ///</summary>
+    public class LorvitraTariffsOpenV3 : BaseClickstreamEvent
+    {
+        /// <summary>
+        /// Event 14120, version 3; group all optional. This event did not come with the generated events
+        /// (part 003); its id is numbered here after theirs.
+        /// </summary>
+        public LorvitraTariffsOpenV3(System.String group = null): base(1614, 14120, 3)
+        {
+            this["group"] = group;
+        }
+
+        /// <summary>
+        /// No keys are required.
+        /// </summary>
+        protected override System.String[] GetRequiredKeys()
+        {
+            return new System.String[]{
+            };
+        }
+    }
+}

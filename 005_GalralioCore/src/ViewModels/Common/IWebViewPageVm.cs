@@ -1,0 +1,13 @@
+using Galralio.Core.Models.Dto.Common;
+using Galralio.Core.ViewModels.Base;
+
+namespace Galralio.Core.ViewModels.Common
+{
+    /// <summary>
+    /// A page view model shown in CustomWebView: the address rules the web view acts on.
+    /// </summary>
+    public interface IWebViewPageVm : IBasePageViewModel
+    {
+        WebViewTargetUrlAction[] TargetUrlActions { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Galralio.Core.ViewModels.SelectionList
+{
+    /// <summary>
+    /// Marks the selection list backdrop view model.
+    /// </summary>
+    public interface ISelectionListViewModel
+    {
+    }
+}
