@@ -22,7 +22,7 @@ namespace Galralio.Views.Base
 	/// </summary>
 	public class BaseContentPage : ReactiveContentPage<IBasePageViewModel>, IBaseContentPage
 	{
-		public static readonly BindableProperty StatusBarStyleProperty = BindableObjectExtensions.Create<StatusBarStyle, BaseContentPage>(nameof(StatusBarStyle), c => c.OnStatusBarStylePropertyChanged, StatusBarStyle.Default);
+		public static readonly BindableProperty StatusBarStyleProperty = BindableObjectExtensions.Create<StatusBarStyle, BaseContentPage>(nameof(StatusBarStyle), c => c.OnStatusBarStylePropertyChanged, StatusBarStyle.Auto);
 
 		public static readonly BindableProperty IsSwipeBackEnabledProperty = BindableProperty.Create(
 			nameof(IsSwipeBackEnabled),
@@ -101,12 +101,12 @@ namespace Galralio.Views.Base
 		/// </summary>
 		private StatusBarStyle GetStatusBarStyle(StatusBarStyle? statusBarStyle)
 		{
-			if (statusBarStyle is not null && statusBarStyle != StatusBarStyle.Default)
+			if (statusBarStyle is not null && statusBarStyle != StatusBarStyle.Auto)
 			{
 				return statusBarStyle.Value;
 			}
 
-			return Application.Current.RequestedTheme == OSAppTheme.Dark ? StatusBarStyle.LightContent : StatusBarStyle.DarkContent;
+			return Application.Current.RequestedTheme == OSAppTheme.Dark ? StatusBarStyle.Light : StatusBarStyle.Dark;
 		}
 	}
 

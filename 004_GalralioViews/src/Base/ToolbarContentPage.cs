@@ -36,13 +36,13 @@ namespace Galralio.Views.Base
 			= BindableObjectExtensions.Create<View, ToolbarContentPage<TViewModel>>(
 				nameof(MainContent),
 				c => c.OnMainContentChanged,
-				bindingMode: BindingMode.OneTime);
+				defaultBindingMode: BindingMode.OneTime);
 
 		public static readonly BindableProperty ToolbarProperty
 			= BindableObjectExtensions.Create<View, ToolbarContentPage<TViewModel>>(
 				nameof(Toolbar),
 				c => c.OnToolbarChanged,
-				bindingMode: BindingMode.OneTime);
+				defaultBindingMode: BindingMode.OneTime);
 
 		public static readonly BindableProperty StatusBarBackgroundColorProperty
 			= BindableObjectExtensions.Create<Color?, ToolbarContentPage<TViewModel>>(

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Controls
 {
-    [XamlFilePath("Views/Controls/AutotekaBalanceInfo.xaml")]
     public partial class AutotekaBalanceInfo : LightGrid
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace Galralio.Views.Controls
                 "AutotekaCheckStatus",
                 (AutotekaCheckStatusIconControl a) =>
                     new BindableObjectExtensions.BindablePropertyChangedHandler<AutotekaCheckStatus>(a.OnStatusChanged),
-                AutotekaCheckStatus.Neutral,
+                AutotekaCheckStatus.Grey,
                 Xamarin.Forms.BindingMode.OneTime);
 
         public AutotekaCheckStatus Status
@@ -28,7 +28,7 @@ namespace Galralio.Views.Controls
 
             // Runs the change handler once at construction, so the dot's height, visibility and
             // colours are set even when the status stays at its default of Neutral.
-            OnStatusChanged(AutotekaCheckStatus.Neutral, AutotekaCheckStatus.Neutral);
+            OnStatusChanged(AutotekaCheckStatus.Grey, AutotekaCheckStatus.Grey);
         }
 
         private void OnStatusChanged(AutotekaCheckStatus oldStatus, AutotekaCheckStatus newStatus)
@@ -37,7 +37,7 @@ namespace Galralio.Views.Controls
 
             // Paid hides the frame and shows the lock image instead. Each branch sets both
             // visibilities, so exactly one of the two elements shows.
-            if (newStatus == AutotekaCheckStatus.Paid)
+            if (newStatus == AutotekaCheckStatus.Locked)
             {
                 IconFrame.IsVisible = false;
                 IconImage.IsVisible = true;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Controls
 {
-    [XamlFilePath("Views/Controls/AutotekaChecksCountControl.xaml")]
     public partial class AutotekaChecksCountControl : Grid
     {
         /// <summary>

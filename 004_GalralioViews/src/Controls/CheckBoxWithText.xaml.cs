@@ -3,6 +3,7 @@ namespace Galralio.Views.Controls
     using System;
     using Galralio.Extensions.Forms;
     using Xamarin.Forms;
+    using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
     public partial class CheckBoxWithText
     {

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Controls
 {
-    [XamlFilePath("Views/Controls/CheckboxSelectorView.xaml")]
     public partial class CheckboxSelectorView : LightGrid
     {
         public static readonly BindableProperty SelectCommandProperty = BindableObjectExtensions.Create<ICommand, CheckboxSelectorView>(nameof(SelectCommand),

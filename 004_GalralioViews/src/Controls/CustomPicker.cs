@@ -1,10 +1,8 @@
 using Galralio.Core.Common;
 using Galralio.Core.Extensions;
-using Galralio.Core.Services.Visual;
 using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls;
 

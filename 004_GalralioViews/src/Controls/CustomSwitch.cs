@@ -3,7 +3,6 @@ using Galralio.Core.Extensions;
 using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls;
 

@@ -18,7 +18,6 @@ using Galralio.Plugin.PlatformHelper;
 using Serilog;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls;
 
@@ -155,7 +154,7 @@ public class CustomWebView : WebView
     {
         // The previous URL is updated after the rules run, so ReturnToPrevious inside
         // CheckNavigate still sees the page before this one.
-        CheckNavigate(WebViewNavigationType.Navigated, e);
+        CheckNavigate(WebViewNavigationType.OnNavigated, e);
         _previousUrl = e.Url;
     }
 
@@ -184,9 +183,9 @@ public class CustomWebView : WebView
         // A non-URL address is treated as bad only when a BadPage rule exists. The bad-page HTML
         // is shown on Navigated, and every other rule is skipped.
         if (!loweredUrl.IsUrl()
-            && vm.TargetUrlActions.Any(a => a.Condition == WebViewTargetUrlCondition.BadPage))
+            && vm.TargetUrlActions.Any(a => a.Condition == WebViewTargetUrlCondition.NotUrl))
         {
-            if (type == WebViewNavigationType.Navigated)
+            if (type == WebViewNavigationType.OnNavigated)
             {
                 ShowBadPageHtml();
             }
@@ -194,7 +193,7 @@ public class CustomWebView : WebView
             return;
         }
 
-        if (type == WebViewNavigationType.Navigated)
+        if (type == WebViewNavigationType.OnNavigated)
         {
             // A go-back requested by an OpenWindow rule is carried out here, once the page has
             // finished loading.
@@ -236,27 +235,27 @@ public class CustomWebView : WebView
                 case WebViewTargetUrlActionType.CloseWebView:
                     ViewModel?.CloseCommand.ExecuteAsync().FireAndForget();
                     return;
-                case WebViewTargetUrlActionType.ShowBadPageHtml:
+                case WebViewTargetUrlActionType.ShowNotFoundHtml:
                     ShowBadPageHtml();
                     break;
-                case WebViewTargetUrlActionType.OpenWindow:
+                case WebViewTargetUrlActionType.LauncherOpen:
                     // On Navigated, the external page has already loaded inside the view, so it
                     // steps back before handing the URL to the launcher.
-                    if (type == WebViewNavigationType.Navigated)
+                    if (type == WebViewNavigationType.OnNavigated)
                     {
                         WebViewGoBack(vm.Url);
                     }
                     LauncherOpen(loweredUrl);
                     break;
-                case WebViewTargetUrlActionType.RestartNavigation:
+                case WebViewTargetUrlActionType.ResetToInitialUrl:
                     MainThread.BeginInvokeOnMainThread(() => ChangeUrl(vm.Url));
                     break;
-                case WebViewTargetUrlActionType.ReturnToPrevious:
+                case WebViewTargetUrlActionType.ResetToPreviousUrl:
                     MainThread.BeginInvokeOnMainThread(() => ChangeUrl(_previousUrl));
                     break;
                 // Hides the web view and shows the indicator while the handler processes the page
                 // content.
-                case WebViewTargetUrlActionType.SendContentToController:
+                case WebViewTargetUrlActionType.FinishAndSendContent:
                     IsVisible = false;
                     ShowActivityIndicator();
                     SendContentAction?.Invoke();
@@ -269,7 +268,7 @@ public class CustomWebView : WebView
 
     private void HideActivityIndicator(WebViewNavigationType type)
     {
-        if (type != WebViewNavigationType.Navigated)
+        if (type != WebViewNavigationType.OnNavigated)
         {
             return;
         }
@@ -360,7 +359,7 @@ public class CustomWebView : WebView
     /// </summary>
     private WebViewNavigationType GetWebNavigationEvent(WebNavigatingEventArgs e)
     {
-        return e.NavigationEvent == WebNavigationEvent.Back ? WebViewNavigationType.Reload : WebViewNavigationType.Navigating;
+        return e.NavigationEvent == WebNavigationEvent.Back ? WebViewNavigationType.OnBackNavigating : WebViewNavigationType.OnNavigating;
     }
 
     private void LauncherOpen(string url)

@@ -3,7 +3,6 @@ using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls
 {

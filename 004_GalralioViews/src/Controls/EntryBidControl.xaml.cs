@@ -237,7 +237,7 @@ namespace Galralio.Views.Controls
 
         public void FocusEntry()
         {
-            if (EntryType == EntryControlType.Phone)
+            if (EntryType == EntryControlType.PhoneNumber)
                 PhoneInputEntry.Focus();
             else
                 TextInputEntry.Focus();
@@ -248,7 +248,7 @@ namespace Galralio.Views.Controls
 
         public void UnfocusEntry()
         {
-            if (EntryType == EntryControlType.Phone)
+            if (EntryType == EntryControlType.PhoneNumber)
                 PhoneInputEntry.Unfocus();
             else
                 TextInputEntry.Unfocus();
@@ -288,7 +288,7 @@ namespace Galralio.Views.Controls
 
         private void TextInput_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (EntryType == EntryControlType.Phone)
+            if (EntryType == EntryControlType.PhoneNumber)
                 return;
 
             var value = e.NewTextValue;
@@ -302,7 +302,7 @@ namespace Galralio.Views.Controls
 
         private void PhoneInput_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (EntryType != EntryControlType.Phone) return;
+            if (EntryType != EntryControlType.PhoneNumber) return;
 
             var value = e.NewTextValue;
             if (Text != value)
@@ -356,7 +356,7 @@ namespace Galralio.Views.Controls
 
             switch (newValue)
             {
-                case EntryControlType.Phone:
+                case EntryControlType.PhoneNumber:
                     PhoneInputEntry.IsVisible = true;
                     ShowPhoneMaskStart();
                     break;
@@ -384,7 +384,7 @@ namespace Galralio.Views.Controls
             // when the change came from the phone entry itself.
             if (_ignoreTextChange) return;
 
-            if (EntryType == EntryControlType.Phone)
+            if (EntryType == EntryControlType.PhoneNumber)
             {
                 // Both sides are compared as bare numbers without country code, so a formatted
                 // entry text and a differently formatted bound value that hold the same digits do

@@ -158,7 +158,7 @@ namespace Galralio.Views.Controls {
         }
 
         public void FocusEntry() {
-            if (EntryType == EntryControlType.Phone) {
+            if (EntryType == EntryControlType.PhoneNumber) {
                 PhoneInputEntry.Focus();
             }
             else {
@@ -170,7 +170,7 @@ namespace Galralio.Views.Controls {
         }
 
         public void UnfocusEntry() {
-            if (EntryType == EntryControlType.Phone) {
+            if (EntryType == EntryControlType.PhoneNumber) {
                 PhoneInputEntry.Unfocus();
             }
             else {
@@ -210,7 +210,7 @@ namespace Galralio.Views.Controls {
         private void TextInput_TextChanged(object sender, TextChangedEventArgs e) {
             // Both entries stay subscribed, so each handler forwards text only when its own entry
             // type is active.
-            if (EntryType != EntryControlType.Phone) {
+            if (EntryType != EntryControlType.PhoneNumber) {
                 var newValue = e.NewTextValue;
 
                 if (CapitalizeInput) {
@@ -223,7 +223,7 @@ namespace Galralio.Views.Controls {
         }
 
         private void PhoneInput_TextChanged(object sender, TextChangedEventArgs e) {
-            if (EntryType == EntryControlType.Phone) {
+            if (EntryType == EntryControlType.PhoneNumber) {
                 var newValue = e.NewTextValue;
 
                 if (Text != newValue) {
@@ -276,7 +276,7 @@ namespace Galralio.Views.Controls {
                     ShowPasswordIcon.IsVisible = true;
                 }
             }
-            else if (newValue == EntryControlType.Phone) {
+            else if (newValue == EntryControlType.PhoneNumber) {
                 PhoneInputEntry.IsVisible = true;
                 ShowPhoneMaskStart();
             }
@@ -295,7 +295,7 @@ namespace Galralio.Views.Controls {
                 return;
             }
 
-            if (EntryType == EntryControlType.Phone) {
+            if (EntryType == EntryControlType.PhoneNumber) {
                 // Both sides are compared as cleaned numbers without country code, so formatting
                 // alone never rewrites the entry. An empty value is always written, so clearing
                 // Text empties the field.

@@ -11,12 +11,12 @@ namespace Galralio.Views.Controls {
         public static readonly BindableProperty MenuOptionsProperty =
             BindableObjectExtensions.Create<View, FadingToolbar>(nameof(MenuOptions),
                                                                  c => c.OnMenuOptionsChanged,
-                                                                 bindingMode: BindingMode.OneWay);
+                                                                 defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty BackCommandProperty =
             BindableObjectExtensions.Create<ICommand, FadingToolbar>(nameof(BackCommand),
                                                                      c => c.OnBackCommandChanged,
-                                                                     bindingMode: BindingMode.OneWay);
+                                                                     defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty TitleVisibleProperty =
             BindableObjectExtensions.Create<bool, FadingToolbar>(nameof(TitleVisible),
@@ -27,7 +27,7 @@ namespace Galralio.Views.Controls {
         public static readonly BindableProperty TitleProperty =
             BindableObjectExtensions.Create<View, FadingToolbar>(nameof(View),
                                                                  c => c.OnTitleChanged,
-                                                                 bindingMode: BindingMode.OneWay);
+                                                                 defaultBindingMode: BindingMode.OneWay);
 
         /// <summary>
         /// Sets the opacity of the BoxView that spans both the safe-area row and the bar row, so

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Controls
 {
-    [XamlFilePath("Views/Controls/FromToControl.xaml")]
     public partial class FromToControl : LightGrid
     {
         private static readonly Keyboard DefaultKeyboard = Keyboard.Numeric;
@@ -386,7 +385,7 @@ namespace Galralio.Views.Controls
 
             label.Animate
             (
-                animationName: TitleLabelAnimationName,
+                name: TitleLabelAnimationName,
                 callback: height => { label.HeightRequest = height; },
                 start: start,
                 end: end,

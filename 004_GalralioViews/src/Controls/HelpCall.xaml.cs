@@ -1,6 +1,5 @@
 using System.Windows.Input;
 using Galralio.Core.Extensions;
-using Galralio.Core.Resources.UiKit;
 using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

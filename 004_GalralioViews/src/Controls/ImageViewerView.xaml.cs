@@ -10,7 +10,7 @@ namespace Galralio.Views.Controls
         #region Bindable properties
 
         public static readonly BindableProperty DataSourceProperty = BindableObjectExtensions.Create<ImageViewerViewModel, ImageViewerView>(
-            nameof(DataSource), mode: BindingMode.OneWay);
+            nameof(DataSource), defaultBindingMode: BindingMode.OneWay);
 
         public ImageViewerViewModel DataSource
         {
@@ -24,9 +24,9 @@ namespace Galralio.Views.Controls
         /// </summary>
         public static readonly BindableProperty CurrentPositionProperty = BindableObjectExtensions.Create<int, ImageViewerView>(
             nameof(CurrentPosition), 
-            bindingPropertyChanged: (c) => c.UpdateCurrentPosition,
+            propertyChanged: (c) => c.UpdateCurrentPosition,
             defaultValue: 0,
-            mode: BindingMode.OneWayToSource);
+            defaultBindingMode: BindingMode.OneWayToSource);
 
         public int CurrentPosition
         {
@@ -40,7 +40,7 @@ namespace Galralio.Views.Controls
         /// image.
         /// </summary>
         public static readonly BindableProperty CurrentPositionRequestProperty = BindableObjectExtensions.Create<int, ImageViewerView>(
-           nameof(CurrentPositionRequest), mode: BindingMode.OneWay, defaultValue: 0);
+           nameof(CurrentPositionRequest), defaultBindingMode: BindingMode.OneWay, defaultValue: 0);
 
         public int CurrentPositionRequest
         {
@@ -49,7 +49,7 @@ namespace Galralio.Views.Controls
         }
 
         public static readonly BindableProperty HasBlurredBackgroundProperty = BindableObjectExtensions.Create<bool, ImageViewerView>(
-            nameof(HasBlurredBackground), mode: BindingMode.OneWay);
+            nameof(HasBlurredBackground), defaultBindingMode: BindingMode.OneWay);
 
         public bool HasBlurredBackground
         {
@@ -62,7 +62,7 @@ namespace Galralio.Views.Controls
         /// are not wanted.
         /// </summary>
         public static readonly BindableProperty PrecacheProperty = BindableObjectExtensions.Create<bool, ImageViewerView>(
-            nameof(Precache), mode: BindingMode.OneWay, defaultValue: true);
+            nameof(Precache), defaultBindingMode: BindingMode.OneWay, defaultValue: true);
 
         public bool Precache
         {
@@ -71,7 +71,7 @@ namespace Galralio.Views.Controls
         }
 
         public static readonly BindableProperty ZoomingEnabledProperty = BindableObjectExtensions.Create<bool, ImageViewerView>(
-            nameof(ZoomingEnabled), mode: BindingMode.OneWay, defaultValue: true);
+            nameof(ZoomingEnabled), defaultBindingMode: BindingMode.OneWay, defaultValue: true);
 
         public bool ZoomingEnabled
         {
@@ -84,7 +84,7 @@ namespace Galralio.Views.Controls
         /// not picked up by the view.
         /// </summary>
         public static readonly BindableProperty ItemClickCommandProperty = BindableObjectExtensions.Create<ICommand, ImageViewerView>(
-           nameof(ItemClickCommand), mode: BindingMode.OneTime);
+           nameof(ItemClickCommand), defaultBindingMode: BindingMode.OneTime);
 
         public ICommand ItemClickCommand
         {
@@ -93,7 +93,7 @@ namespace Galralio.Views.Controls
         }
 
         public static readonly BindableProperty ItemSwipedVerticallyCommandProperty = BindableObjectExtensions.Create<ICommand, ImageViewerView>(
-          nameof(ItemSwipedVerticallyCommand), mode: BindingMode.OneTime);
+          nameof(ItemSwipedVerticallyCommand), defaultBindingMode: BindingMode.OneTime);
 
         public ICommand ItemSwipedVerticallyCommand
         {

@@ -4,8 +4,6 @@ using System.Windows.Input;
 using Galralio.Core.Extensions;
 using Galralio.Extensions.Forms;
 using Galralio.Services;
-using Galralio.ViewModels.Misc;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

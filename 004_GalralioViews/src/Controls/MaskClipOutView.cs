@@ -14,7 +14,7 @@ namespace Galralio.Views.Controls
     public static readonly BindableProperty MaskRegionProperty = BindableObjectExtensions
       .Create<Rectangle, MaskClipOutView>(
         nameof(MaskRegion),
-        modeBinding: BindingMode.OneWay);
+        defaultBindingMode: BindingMode.OneWay);
 
     /// <summary>
     /// Padding defaults to 4 on every side, widening the cut-out around MaskRegion.

@@ -11,7 +11,7 @@ namespace Galralio.Views.Controls
         /// </summary>
         public static readonly BindableProperty FilePathProperty =
             BindableObjectExtensions.Create<string, PdfView>(nameof(FilePath),
-                                                              mode: BindingMode.OneTime );
+                                                              defaultBindingMode: BindingMode.OneTime );
 
         /// <summary>
         /// The view only holds the path; display is left to a platform renderer.

@@ -15,13 +15,13 @@ namespace Galralio.Views.Controls
         public static readonly BindableProperty ItemsSourceProperty = BindableObjectExtensions.Create<IEnumerable<Evaluate>, RatingView>(
             nameof(ItemsSource),
             v => v.OnItemsSourcePropertyChanged,
-            propertyMode: BindingMode.TwoWay
+            defaultBindingMode: BindingMode.TwoWay
         );
 
         public static readonly BindableProperty IsErrorProperty = BindableObjectExtensions.Create<bool, RatingView>(
             nameof(IsError),
             v => v.OnIsErrorPropertyChanged,
-            propertyMode: BindingMode.TwoWay
+            defaultBindingMode: BindingMode.TwoWay
         );
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using Galralio.Core.ViewModels.Search.Items;
 using Galralio.Extensions.Forms;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

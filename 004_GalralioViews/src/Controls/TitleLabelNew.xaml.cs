@@ -6,7 +6,6 @@ using Galralio.Effects;
 using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls
 {
@@ -27,11 +26,11 @@ namespace Galralio.Views.Controls
         /// </summary>
         public static BindableProperty TitleProperty = BindableObjectExtensions.Create<string, TitleLabelNew>(
             "Title", v => v.OnTitlePropertyChanged
-            , mode: BindingMode.OneTime);
+            , defaultBindingMode: BindingMode.OneTime);
 
         public static BindableProperty PlaceholderProperty = BindableObjectExtensions.Create<string, TitleLabelNew>(
             "Placeholder", v => v.OnTextPropertyChanged
-            , mode: BindingMode.OneTime);
+            , defaultBindingMode: BindingMode.OneTime);
 
         public static BindableProperty TextProperty = BindableObjectExtensions.Create<string, TitleLabelNew>(
             "Text", v => v.OnTextPropertyChanged);
@@ -44,10 +43,10 @@ namespace Galralio.Views.Controls
             "Amount", v => v.OnTextPropertyChanged);
 
         public static BindableProperty ClearCommandProperty = BindableObjectExtensions.Create<ICommand, TitleLabelNew>(
-            "ClearCommand", v => v.OnClearCommandPropertyChanged, mode: BindingMode.OneTime);
+            "ClearCommand", v => v.OnClearCommandPropertyChanged, defaultBindingMode: BindingMode.OneTime);
 
         public static BindableProperty TapCommandProperty = BindableObjectExtensions.Create<ICommand, TitleLabelNew>(
-            "TapCommand", mode: BindingMode.OneTime);
+            "TapCommand", defaultBindingMode: BindingMode.OneTime);
 
         public static BindableProperty HasTitleProperty = BindableObjectExtensions.Create<bool, TitleLabelNew>(
             "HasTitle", v => v.OnHasTitlePropertyChanged, true, BindingMode.OneTime);
@@ -81,7 +80,7 @@ namespace Galralio.Views.Controls
             "IsEnabledAll", v => v.OnIsEnabledAllPropertyChanged, true);
 
         public static BindableProperty IconProperty = BindableObjectExtensions.Create<string, TitleLabelNew>(
-            "Icon", v => v.OnIconPropertyChanged, mode: BindingMode.OneTime);
+            "Icon", v => v.OnIconPropertyChanged, defaultBindingMode: BindingMode.OneTime);
 
         public static BindableProperty IsClearVisibleProperty = BindableObjectExtensions.Create<bool, TitleLabelNew>(
             "IsClearVisible", v => v.OnIsClearVisiblePropertyChanged, true);
@@ -130,10 +129,10 @@ namespace Galralio.Views.Controls
         }
 
         public static readonly BindableProperty RightContentProperty = BindableObjectExtensions.Create<View, TitleLabelNew>(
-            "RightContent", v => v.OnRightContentPropertyChanged, mode: BindingMode.OneTime);
+            "RightContent", v => v.OnRightContentPropertyChanged, defaultBindingMode: BindingMode.OneTime);
 
         public static readonly BindableProperty MinFontSizeProperty = BindableObjectExtensions.Create<double, TitleLabelNew>(
-            propertyName: "MinFontSize", handler: v => v.OnMinFontSizePropertyChanged, defaultValue: 8, BindingMode.OneTime);
+            propertyName: "MinFontSize", propertyChanged: v => v.OnMinFontSizePropertyChanged, defaultValue: 8, BindingMode.OneTime);
 
         [TypeConverter(typeof(FontSizeConverter))]
         public double MinFontSize

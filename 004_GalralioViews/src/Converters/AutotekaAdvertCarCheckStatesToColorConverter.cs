@@ -17,7 +17,7 @@ namespace Galralio.Views.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return AutotekaUtils.GetFontIconParams((AutotekaAdvertCarCheckStates)value).color;
+            return AutotekaUtils.GetFontIconParams((AutotekaAdvertCarCheckStates)value).Item2;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

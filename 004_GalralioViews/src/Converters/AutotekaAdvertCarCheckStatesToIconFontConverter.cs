@@ -16,7 +16,7 @@ namespace Galralio.Views.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return AutotekaUtils.GetFontIconParams((AutotekaAdvertCarCheckStates)value).iconFont ?? string.Empty;
+            return AutotekaUtils.GetFontIconParams((AutotekaAdvertCarCheckStates)value).Item1 ?? string.Empty;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -44,5 +44,10 @@ namespace Galralio.Views.Converters
 
     public class ColorDependBackgroundParameter
     {
+        public Color? ForTransparent { get; set; }
+
+        public Color ForDark { get; set; }
+
+        public Color ForLight { get; set; }
     }
 }

@@ -184,7 +184,7 @@ namespace Galralio
             }
             catch (Exception ex)
             {
-                LoggerExtensions.Error(_logger, ex, nameof(PhoneDialerOpen));
+                Galralio.Core.Common.Logger.LoggerExtensions.Error(_logger, ex, nameof(PhoneDialerOpen));
             }
         }
 
@@ -219,7 +219,7 @@ namespace Galralio
             return Browser.OpenAsync(url);
         }
 
-        public async Task<(double? Lat, double? Lon)> GetLastKnownLocationAsync()
+        public async Task<(double? latitude, double? longitude)> GetLastKnownLocationAsync()
         {
             var location = await Geolocation.GetLastKnownLocationAsync();
 

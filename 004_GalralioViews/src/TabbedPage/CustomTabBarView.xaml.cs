@@ -36,7 +36,7 @@ namespace Galralio.Views.TabbedPage
 
             var col = 0;
 
-            foreach (var tab in EnumExtensions.EnumerateValues<TabMenuItemEnum>())
+            foreach (var tab in Galralio.Core.Extensions.EnumExtensions.EnumerateValues<TabMenuItemEnum>())
             {
                 var (title, icon, id) = GetTabInfo(tab);
                 var item = new CustomTabBarItemView()
@@ -84,7 +84,7 @@ namespace Galralio.Views.TabbedPage
         public static readonly BindableProperty SelectedTabProperty
             = BindableObjectExtensions.Create<TabMenuItemEnum, CustomTabBarView>(
                 nameof(SelectedTab),
-                defaultValue: TabMenuItemEnum.SearchStories,
+                defaultValue: TabMenuItemEnum.Search,
                 defaultBindingMode: BindingMode.OneWay);
 
         public event EventHandler<TabMenuItemEnum> TabTapped;
@@ -170,10 +170,10 @@ namespace Galralio.Views.TabbedPage
             IClickstreamEvent? @event = tab switch
             {
                 TabMenuItemEnum.Main => new LorvitraMenuMainV0(),
-                TabMenuItemEnum.SearchStories => new LorvitraMenuSearchV0(),
+                TabMenuItemEnum.Search => new LorvitraMenuSearchV0(),
                 TabMenuItemEnum.Services => new LorvitraMenuServicesV0(),
-                TabMenuItemEnum.Favorites => new LorvitraMenuFavoritesV0(),
-                TabMenuItemEnum.Marketplace => new LorvitraMenuMarketV0(),
+                TabMenuItemEnum.Favorite => new LorvitraMenuFavoritesV0(),
+                TabMenuItemEnum.Market => new LorvitraMenuMarketV0(),
                 _ => null
             };
 
@@ -199,10 +199,10 @@ namespace Galralio.Views.TabbedPage
              => tab switch
              {
                  TabMenuItemEnum.Main => ("Главная", "\uE8BF", "mainMenuHomeBtn"),
-                 TabMenuItemEnum.SearchStories => ("Поиск", "\uE8C3", "mainMenuSearchBtn"),
+                 TabMenuItemEnum.Search => ("Поиск", "\uE8C3", "mainMenuSearchBtn"),
                  TabMenuItemEnum.Services => ("Сервисы", "\uE8C2", "mainMenuServiceBtn"),
-                 TabMenuItemEnum.Favorites => ("Избранное", "\uE8C0", "mainMenuFavoriteBtn"),
-                 TabMenuItemEnum.Marketplace => ("Рынок", "\uE8C1", "mainMenuMarketBtn"),
+                 TabMenuItemEnum.Favorite => ("Избранное", "\uE8C0", "mainMenuFavoriteBtn"),
+                 TabMenuItemEnum.Market => ("Рынок", "\uE8C1", "mainMenuMarketBtn"),
                  _ => (string.Empty, string.Empty, string.Empty)
              };
     }

@@ -39,7 +39,7 @@ namespace Galralio.Views.TabbedPage
         public static readonly BindableProperty CurrentTabProperty
             = BindableObjectExtensions.Create<TabMenuItemEnum, CustomTabbedPage>(
                 nameof(CurrentTab),
-                defaultValue: TabMenuItemEnum.SearchStories,
+                defaultValue: TabMenuItemEnum.Search,
                 defaultBindingMode: BindingMode.OneWay);
 
         public static readonly BindableProperty PageBoundsProperty

@@ -13,4 +13,6 @@ public enum AutotekaCheckStatus
     Loading = 16,
     Locked = 32,
     Info = 64,
+    NoPhone = 128,
+    NoVinVin = 256,
 }

@@ -11,4 +11,5 @@ public enum InAppCommunicationShowRuleType
     OnPageOnBoarding = 4,
     BlockPage = 5,
     OnPageOnBannerListing = 6,
+    EveryStart = 7,
 }

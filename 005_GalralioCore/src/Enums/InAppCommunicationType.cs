@@ -11,4 +11,5 @@ public enum InAppCommunicationType
     LantaRo = 4,
     InAppCommunication = 5,
     BannerOnListing = 6,
+    Review = 7,
 }

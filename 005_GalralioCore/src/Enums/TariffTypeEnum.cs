@@ -239,4 +239,7 @@ public enum TariffTypeEnum
     /// </summary>
     [StringValue("Base")]
     Base = 46,
+
+    [StringValue("PrePremod_1d")]
+    PrePremod_1d = 47,
 }

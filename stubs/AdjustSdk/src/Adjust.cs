@@ -1,7 +1,7 @@
 // Stand-in for Com.Adjust.Sdk.Adjust, the Adjust SDK's entry point: keeps the session callback
-// parameters and the tracked events in memory, and gives the device an attribution id once its
-// first session has started (the app coming to the foreground), as the SDK does after its first
-// session. Nothing is sent anywhere.
+// parameters and the tracked events in memory, and, once OnCreate has started it, gives the device
+// an attribution id when its first session starts (the app coming to the foreground), as the SDK
+// does after its first session. Nothing is sent anywhere.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +12,7 @@ namespace Com.Adjust.Sdk
 		static readonly object gate = new object();
 		static readonly Dictionary<string, string> sessionCallbackParameters = new Dictionary<string, string>();
 		static readonly List<AdjustEvent> trackedEvents = new List<AdjustEvent>();
+		static AdjustConfig config;
 		static string adid;
 		static bool inForeground;
 
@@ -51,11 +52,19 @@ namespace Com.Adjust.Sdk
 				sessionCallbackParameters[key] = value;
 		}
 
+		/// <summary>Starts the SDK with the app's settings; sessions count from then on.</summary>
+		public static void OnCreate(AdjustConfig adjustConfig)
+		{
+			lock (gate)
+				config ??= adjustConfig;
+		}
+
 		public static void OnResume()
 		{
 			lock (gate) {
 				inForeground = true;
-				adid ??= Guid.NewGuid().ToString("N");
+				if (config != null)
+					adid ??= Guid.NewGuid().ToString("N");
 			}
 		}
 

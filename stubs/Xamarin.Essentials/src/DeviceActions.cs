@@ -132,3 +132,34 @@ namespace Xamarin.Essentials
         public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult<Location>(null);
     }
 }
+
+namespace Xamarin.Essentials
+{
+    // Stand-in for Xamarin.Essentials.Launcher: this machine has no other apps to hand an address
+    // to, so opening is told on standard output; any well-formed absolute address can be opened.
+    public static class Launcher
+    {
+        public static Task<bool> CanOpenAsync(string uri) => CanOpenAsync(new System.Uri(uri));
+
+        public static Task<bool> CanOpenAsync(System.Uri uri) => Task.FromResult(uri != null && uri.IsAbsoluteUri);
+
+        public static Task OpenAsync(string uri) => OpenAsync(new System.Uri(uri));
+
+        public static Task OpenAsync(System.Uri uri)
+        {
+            System.Console.WriteLine($"[launch] {uri}");
+            return Task.CompletedTask;
+        }
+
+        public static async Task<bool> TryOpenAsync(string uri)
+        {
+            if (!System.Uri.TryCreate(uri, System.UriKind.Absolute, out var parsed) || !await CanOpenAsync(parsed))
+            {
+                return false;
+            }
+
+            await OpenAsync(parsed);
+            return true;
+        }
+    }
+}

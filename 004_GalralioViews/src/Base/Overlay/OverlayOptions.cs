@@ -14,7 +14,7 @@ namespace Galralio.Views.Base.Overlay
             IgnoreSafeArea = false,
             Pan = OverlayPanLayerOptions.Default,
             ShowAnimationType = ShowAnimationType.FromBottom,
-            AppearanceType = AppearanceType.Adaptive
+            AppearanceType = AppearanceType.ButtonFitContent
         };
         
         public bool DefaultEdgeMargin { get; set; }

@@ -157,13 +157,13 @@ namespace Galralio.Views.Base.Overlay
                     {
                         // Intentions are checked in list order and the first one that fails stops
                         // the search, so an intention is only reached if every earlier one
-                        // matched. Positive offsets satisfy the Prevent kinds, negative ones
-                        // CollapseOverlay.
+                        // matched. Positive offsets (pulled down) satisfy Down and Hide,
+                        // negative ones Up.
                         var isCompliedIntention = option.Intention switch
                         {
-                            (PanIntention.PreventOverlayCollapse) => offset > 0 && offset > option.Threshold,
-                            (PanIntention.CollapseOverlay) => offset < 0 && Math.Abs(offset) > option.Threshold,
-                            (PanIntention.PreventAppCollapse) => offset > 0 && offset > option.Threshold,
+                            (PanIntention.Down) => offset > 0 && offset > option.Threshold,
+                            (PanIntention.Up) => offset < 0 && Math.Abs(offset) > option.Threshold,
+                            (PanIntention.Hide) => offset > 0 && offset > option.Threshold,
                             _ => false
                         };
 
@@ -204,7 +204,7 @@ namespace Galralio.Views.Base.Overlay
 
                     // The command runs only after the hide completes, and only if CanExecute
                     // allows it.
-                    if (action == PanAction.CollapseOverlayAndExecuteCommand &&
+                    if (action == PanAction.Command &&
                         overlay.Options?.Pan.Command != null &&
                         overlay.Options.Pan.Command.CanExecute(Unit.Default))
                     {

@@ -97,7 +97,7 @@ namespace Galralio.Views.Base.Overlay
             _overlayContentLayout.SetOverlayBackgroundColor(OverlayBackgroundColor);
             _overlayContentLayout.SetSlideLineColor(SlideLineColor);
 
-            Content = _overlayContentLayout;
+            Content = (View)_overlayContentLayout;
         }
 
         private IOverlayContentLayout GetContentLayout(OverlayOptions options)
@@ -108,15 +108,15 @@ namespace Galralio.Views.Base.Overlay
             // options when none are given.
             switch (options?.AppearanceType)
             {
-                case (AppearanceType.FullPageWithBackgroundOverflow):
+                case (AppearanceType.FullScreen):
                     resultLayout = new FullPageOverlayLayout(options);
                     break;
-                case AppearanceType.FullPageWithAppBackground:
+                case AppearanceType.FullScreenTransparent:
                     // Same full-page layout but with a transparent background so the app shows
                     // through.
                     resultLayout = new FullPageOverlayLayout(options, Color.Transparent);
                     break;
-                case (AppearanceType.FillContent):
+                case (AppearanceType.ButtonFillContentAndFitScreen):
                     resultLayout = new FillContentAndFitScreenButtonOverlayLayout(options);
                     break;
                 default:

@@ -6,6 +6,8 @@ namespace Galralio.Views.Cells.Market
 {
     public partial class StatisticByRegionsItemView : Grid
     {
+        private MarketResultPageViewModel _viewModel;
+
         public ICommand ShowRegionMarketCommand { get; set; }
 
         public StatisticByRegionsItemView()

@@ -32,9 +32,9 @@ namespace Galralio.Views.Controls.ExpandableCollectionView
 		protected override DataTemplate OnSelectTemplate(object item, BindableObject container) =>
 			(ExpandedCollectionViewSelectableItemType)item switch
 			{
-				ExpandedCollectionViewSelectableItemType.Single => _expandedSelectableItemDataTemplate,
-				ExpandedCollectionViewSelectableItemType.Multiple => _mainGroupHeaderItemDataTemplate,
-				ExpandedCollectionViewSelectableItemType.Grandparent => _headerExpandedItemDataTemplate,
+				ExpandedCollectionViewSelectableItemType.ExpandedItem => _expandedSelectableItemDataTemplate,
+				ExpandedCollectionViewSelectableItemType.GroupHeaderExpandable => _mainGroupHeaderItemDataTemplate,
+				ExpandedCollectionViewSelectableItemType.HeaderExpandable => _headerExpandedItemDataTemplate,
 				_ => throw new Exception($"Unsupported ItemType {item} for ExpandedCollectionView")
 			};
 	}

@@ -10,7 +10,6 @@ using Galralio.Extensions.Forms;
 using ReactiveUI;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BindableObjectExtensions = Galralio.Extensions.Forms.BindableObjectExtensions;
 
 namespace Galralio.Views.Controls.ToggleControl
 {

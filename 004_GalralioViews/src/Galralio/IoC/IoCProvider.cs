@@ -19,7 +19,7 @@ namespace Galralio.IoC
         private readonly IReadonlyDependencyResolver _iocResolver;
         private readonly IMutableDependencyResolver _iosRegister;
 
-        private ILogger _logger;
+        private Serilog.ILogger _logger;
         private readonly List<Type> _singeltons = new List<Type>();
 
         public IoCProvider(IReadonlyDependencyResolver iocResolver, IMutableDependencyResolver iocRegister)

@@ -29,7 +29,6 @@ using Galralio.Core.Services.Platform;
 using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Common;
-using Galralio.Core.ViewModels.Login;
 using Galralio.Core.ViewModels.Story;
 using Galralio.Core.ViewModels.Support;
 using Galralio.Helpers;
@@ -91,7 +90,11 @@ namespace Galralio.Navigation
 
         public abstract Task<ReviewDto> ShowEvaluateBackdropPageAsync(
             EvaluateBackdropPageNavigationParameter parameter,
-            OverlayLayer layer = OverlayLayer.Primary);
+            OverlayLayer layer = OverlayLayer.Page);
+
+        public abstract Task ShowPopupPageAsync(
+            MessageButtonBackdropPageNavigationParameter parameter,
+            OverlayLayer layer = OverlayLayer.Page);
 
         #endregion Abstract
 
@@ -105,7 +108,7 @@ namespace Galralio.Navigation
         {
             var request = new NavigationRequest(
                 ViewModelLoaderService.LoadViewModel(typeof(TViewModel)),
-                NavigationType.Root);
+                NavigationType.AsRoot);
 
             OnBeforeNavigation(request.ViewModel);
             CheckMainPageOnInit(request);
@@ -141,7 +144,7 @@ namespace Galralio.Navigation
         #region NavigateAsync<TViewModel>
 
         public async Task<bool> NavigateAsync<TViewModel>(
-            NavigationType navigationType = NavigationType.Default,
+            NavigationType navigationType = NavigationType.Push,
             TabMenuItemEnum? tab = default)
             where TViewModel : class, IBasePageViewModel
         {
@@ -160,7 +163,7 @@ namespace Galralio.Navigation
         public Task ShowWebViewsAsync(
             string title,
             string url,
-            NavigationType navigationType,
+            NavigationType navigationType = NavigationType.Push,
             bool isRelativeUrl = true,
             bool useCookies = true,
             bool withOsQuery = false,
@@ -225,7 +228,7 @@ namespace Galralio.Navigation
                 alignment,
                 image?.TitleColor,
                 image?.DescriptionColor,
-                user == null ? OverlayLayer.Custom : OverlayLayer.Primary,
+                user == null ? OverlayLayer.Global : OverlayLayer.Page,
                 ScreenColor: null,
                 PopupColor: null,
                 image?.ContentItems);
@@ -347,7 +350,7 @@ namespace Galralio.Navigation
                 AnalyticsType = "in_app_evaluation",
                 CheckCanEvaluate = false
             };
-            var result = await ShowEvaluateBackdropPageAsync(param, OverlayLayer.Custom);
+            var result = await ShowEvaluateBackdropPageAsync(param, OverlayLayer.Global);
 
             // A rating of 0 or a dismissed sheet (null) sends nothing and shows no follow-up.
             if (result != null && result.Rate > 0)
@@ -378,7 +381,7 @@ namespace Galralio.Navigation
                                 result.Rate,
                                 result.Comment,
                                 "no_connection"
-                        ))), OverlayLayer.Custom);
+                        ))), OverlayLayer.Global);
                     return;
                 }
 
@@ -425,7 +428,7 @@ namespace Galralio.Navigation
                         )));
             }
 
-            await ShowPopupPageAsync(param, OverlayLayer.Custom);
+            await ShowPopupPageAsync(param, OverlayLayer.Global);
         }
 
         private async Task OnShowInfo(StoryImageModel item)
@@ -439,7 +442,7 @@ namespace Galralio.Navigation
 
             switch (item.StoryButtonType)
             {
-                case StoryButtonType.Link:
+                case StoryButtonType.Launcher:
                     if (item.ButtonLink.IsNotNullOrEmpty())
                     {
                         await HProvider.Shared.LauncherOpenAsync(item.ButtonLink);
@@ -447,9 +450,9 @@ namespace Galralio.Navigation
 
                     break;
                 case StoryButtonType.WebView:
-                    await ShowWebViewsAsync(item.Title, item.ButtonLink, NavigationType.Default, false);
+                    await ShowWebViewsAsync(item.Title, item.ButtonLink, NavigationType.Push, false);
                     break;
-                case StoryButtonType.DeepLink:
+                case StoryButtonType.CloseToRootAndNavigateToTab:
                     if (item.ButtonLink != null)
                     {
                         await NavigateAsync(new Uri(item.ButtonLink));
@@ -534,7 +537,7 @@ namespace Galralio.Navigation
 
             var viewModel = ViewModelLoaderService.LoadViewModel(vmType, param);
 
-            var request = new NavigationRequest(viewModel, NavigationType.Default);
+            var request = new NavigationRequest(viewModel, NavigationType.Push);
 
             return await NavigatedAsync(viewModel, request);
         }
@@ -545,7 +548,7 @@ namespace Galralio.Navigation
 
         public async Task<bool> NavigateAsync<TViewModel, TParameter>(
             TParameter parameter,
-            NavigationType navigationType = NavigationType.Default,
+            NavigationType navigationType = NavigationType.Push,
             TabMenuItemEnum? tab = default)
             where TViewModel : class, IBasePageViewModel
             where TParameter : class, INavigationParameter
@@ -569,7 +572,7 @@ namespace Galralio.Navigation
 
         public async Task<TViewModel> NavigateToVmAsync<TViewModel, TParameter>(
             TParameter parameter,
-            NavigationType navigationType = NavigationType.Default,
+            NavigationType navigationType = NavigationType.Push,
             TabMenuItemEnum? tab = default)
             where TViewModel : class, IBasePageViewModel
             where TParameter : class, INavigationParameter
@@ -589,7 +592,7 @@ namespace Galralio.Navigation
         #region NavigateAsync<TViewModel, TResult>
 
         public async Task<TResult> NavigateResultAsync<TViewModel, TResult>(
-            NavigationType navigationType = NavigationType.Default,
+            NavigationType navigationType = NavigationType.Push,
             TabMenuItemEnum? tab = default)
             where TViewModel : class, IBasePageViewModel
             where TResult : class, INavigationResult
@@ -641,7 +644,7 @@ namespace Galralio.Navigation
 
         public async Task<TResult> NavigateAsync<TViewModel, TParameter, TResult>(
             TParameter parameter,
-            NavigationType navigationType = NavigationType.Default,
+            NavigationType navigationType = NavigationType.Push,
             TabMenuItemEnum? tab = default)
             where TViewModel : class, IBasePageViewModel
             where TParameter : class, INavigationParameter
@@ -719,7 +722,7 @@ namespace Galralio.Navigation
                     break;
 
                 default:
-                    request.ViewModel.IsRootPage = request.NavigationType == NavigationType.Root;
+                    request.ViewModel.IsRootPage = request.NavigationType == NavigationType.AsRoot;
                     break;
             }
 

@@ -1,7 +1,6 @@
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core;
 using Galralio.Core.Analytics;
-using Galralio.Core.Analytics.Events;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Logger;
@@ -11,7 +10,6 @@ using Galralio.Core.Enums.Overlay;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
 using Galralio.Core.Managers.Account;
-using Galralio.Core.Managers.Authorization.TokenSaving;
 using Galralio.Core.Managers.Check;
 using Galralio.Core.Managers.Mobile;
 using Galralio.Core.Managers.ResellerSchool;
@@ -29,6 +27,7 @@ using Galralio.Core.Models.Dto.Search;
 using Galralio.Core.Models.RestResponses.Account;
 using Galralio.Core.Models.RestResponses.Common;
 using Galralio.Core.Models.RestResponses.Games;
+using Galralio.Core.Models.RestResponses.Garage;
 using Galralio.Core.Models.RestResponses.InAppCommunication;
 using Galralio.Core.Models.RestResponses.Payment;
 using Galralio.Core.Models.RestResponses.Services;
@@ -107,6 +106,7 @@ namespace Galralio.Navigation
     public class NavigationManager : BaseNavigationManager, INavigationManager
     {
         private readonly IAccountManager _accountManager;
+        private readonly IDialogsService _dialogsService;
         private readonly IAuthorizationService _authorizationService;
         private readonly IMobileManager _mobileManager;
         private readonly IPermissionsHelper _permissionsHelper;
@@ -404,7 +404,7 @@ namespace Galralio.Navigation
             await
                 (await Overlay
                         .Show<SelectionListBackdropNewPageViewModel, SelectionListPageNavigationParameter,
-                            SelectionListPageNavigationResult>(parameter, OverlayLayer.FullScreen))
+                            SelectionListPageNavigationResult>(parameter, OverlayLayer.Global))
                     .GetResult();
 
         /// <summary>
@@ -434,7 +434,7 @@ namespace Galralio.Navigation
         public async Task<NavigationResult<int>> ShowPhotoGalleryPageAsync(
             PhotoGalleryPageNavigationParameter parameter) => await
             (await Overlay.Show<PhotoGalleryPageViewModel, PhotoGalleryPageNavigationParameter,NavigationResult<int>>(
-                parameter, OverlayLayer.FullScreen)).GetResult();
+                parameter, OverlayLayer.Global)).GetResult();
 
         public async Task<NavigationResult<bool>> ShowPhotoGalleryWithDeletePageAsync(
             PhotoGalleryPageNavigationParameter parameter) => await
@@ -451,7 +451,7 @@ namespace Galralio.Navigation
             return ShowWebViewsAsync(
                 "Кредиты",
                 "Mobile/Credit",
-                NavigationType.Modal,
+                NavigationType.Push,
                 true,
                 true,
                 false,
@@ -466,7 +466,7 @@ namespace Galralio.Navigation
             return ShowWebViewsAsync(
                 "Продленные гарантии",
                 "Mobile/ExtendedWarranty",
-                NavigationType.Modal,
+                NavigationType.Push,
                 true,
                 true,
                 false,
@@ -481,7 +481,7 @@ namespace Galralio.Navigation
             return ShowWebViewsAsync(
                 "Карты помощи на дорогах",
                 "Mobile/HelpCard",
-                NavigationType.Modal,
+                NavigationType.Push,
                 true,
                 true,
                 false,
@@ -518,7 +518,7 @@ namespace Galralio.Navigation
 
         public override Task ShowPopupPageAsync(
             MessageButtonBackdropPageNavigationParameter parameter,
-            OverlayLayer layer = OverlayLayer.Default) =>
+            OverlayLayer layer = OverlayLayer.Page) =>
             Overlay.Show<MessageButtonBackdropPageViewModel, MessageButtonBackdropPageNavigationParameter, bool>(
                 parameter,
                 layer: layer);
@@ -554,7 +554,7 @@ namespace Galralio.Navigation
                 new SelectTimeBackdropPageNavigationParameter {Time = dateTime})).GetResult();
 
         public override async Task<ReviewDto> ShowEvaluateBackdropPageAsync(
-            EvaluateBackdropPageNavigationParameter parameter, OverlayLayer layer = OverlayLayer.Default) =>
+            EvaluateBackdropPageNavigationParameter parameter, OverlayLayer layer = OverlayLayer.Page) =>
             await (await Overlay.Show<EvaluateBackdropPageViewModel, EvaluateBackdropPageNavigationParameter, ReviewDto>(
                     parameter, layer))
                 .GetResult();
@@ -566,10 +566,10 @@ namespace Galralio.Navigation
         public async Task<PostponedBackdropPageViewModel> ShowPostponedBackdropPageAsync(
             PostponedPublicationNavigationParameter parameter) =>
             await Overlay.Show<PostponedBackdropPageViewModel, PostponedPublicationNavigationParameter, ReviewDto>(
-                parameter, OverlayLayer.Top);
+                parameter, OverlayLayer.Global);
 
         public async Task<UpSaleBackdropPageViewModel> ShowUpSaleBackdropPageAsync(
-            UpSaleNavigationParameter parameter, OverlayLayer layer = OverlayLayer.Default) =>
+            UpSaleNavigationParameter parameter, OverlayLayer layer = OverlayLayer.Page) =>
             await Overlay.Show<UpSaleBackdropPageViewModel, UpSaleNavigationParameter, ReviewDto>(parameter, layer);
 
         public async Task<PostponedPublicationBackdropPageViewModel> ShowPostponedPublicationBackdropPageAsync(
@@ -590,7 +590,7 @@ namespace Galralio.Navigation
             await Overlay.Show<RestoreBackdropPageViewModel, InfoPageNavigationParameter, ChipsInfoDto>(parameter);
 
         public async Task<TrialTariffBackdropPageViewModel> ShowTrialTariffBackdropPageAsync() =>
-            await Overlay.Show<TrialTariffBackdropPageViewModel>(OverlayLayer.FullScreen);
+            await Overlay.Show<TrialTariffBackdropPageViewModel>(OverlayLayer.Global);
 
         public Task ShowAutotekaFoundChecksPageAsync(AutotekaFoundChecksPageNavigationParameter parameter) =>
             NavigateAsync<AutotekaFoundChecksPageViewModel, AutotekaFoundChecksPageNavigationParameter>(parameter);
@@ -631,7 +631,7 @@ namespace Galralio.Navigation
 
                 await ShowAutotekaCheckReadyPageAsync(parameter);
             }
-            else if (status == CheckStatus.Processing)
+            else if (status == CheckStatus.Progress)
             {
                 await ShowAutotekaCheckNotReadyPageAsync(
                     new AutotekaCheckNotReadyPageNavigationParameter(checkReport.Id, fromPreCheck));
@@ -651,7 +651,7 @@ namespace Galralio.Navigation
             Overlay
                 .Show<SuccessStatusOverlayVM, SuccessStatusOverlayNavParam, Unit>(
                     param,
-                    OverlayLayer.FullScreen);
+                    OverlayLayer.Global);
 
         public Task Show3DSecureAsync(ThreeDSecureNavParam model) =>
             NavigateAsync<ThreeDSecureViewModel, ThreeDSecureNavParam>(model);
@@ -666,11 +666,11 @@ namespace Galralio.Navigation
             NavigateAsync<CompareTariffsPageViewModel, NavigationParameter<NewTariffsResponse>>(
                 new NavigationParameter<NewTariffsResponse>(newTariffs));
 
-        public Task ShowTariffsPageAsync(NavigationType navigationType = NavigationType.Modal) =>
+        public Task ShowTariffsPageAsync(NavigationType navigationType = NavigationType.Push) =>
             NavigateAsync<NewTariffsPageViewModel>(navigationType);
 
         public Task ShowWheelFortuneAsync(WheelOfFortuneModel response) =>
-            Overlay.Show<WheelFortuneViewModel, WheelOfFortuneModel>(response, OverlayLayer.FullScreen);
+            Overlay.Show<WheelFortuneViewModel, WheelOfFortuneModel>(response, OverlayLayer.Global);
 
         /// <summary>
         /// Resolves the account manager from the container instead of using the injected one. It
@@ -708,11 +708,11 @@ namespace Galralio.Navigation
         public Task ShowCarChecksPageAsync(ChecksType type) =>
             type switch
             {
-                ChecksType.PhoneAdvert =>
+                ChecksType.Phone =>
                     NavigateAsync<PhoneAdvertChecksPageVm>(),
-                ChecksType.AdvertLink =>
+                ChecksType.Link =>
                     NavigateAsync<LinkAdvertChecksPageVm>(),
-                ChecksType.AutotekaCar =>
+                ChecksType.Autoteka =>
                     ShowAutotekaWelcomePageAsync(),
                 _ => Task.CompletedTask
             };
@@ -720,6 +720,8 @@ namespace Galralio.Navigation
         public Task ShowAutotekaWelcomePageAsync(bool isSample = false) =>
             NavigateAsync<AutotekaWelcomePageViewModel, AutotekaWelcomePageNavigationParameter>(
                 new AutotekaWelcomePageNavigationParameter(isSample));
+
+        public Task ShowChecksHistoryPageAsync() => ShowChecksHistoryPageAsync(Array.Empty<ChecksType>());
 
         public Task ShowChecksHistoryPageAsync(params ChecksType[] types) =>
             NavigateAsync<ChecksHistoryPageVm, NavigationParameter<ChecksType[]>>(
@@ -815,12 +817,12 @@ namespace Galralio.Navigation
         public Task ShowCarSelectionChecksPageVmAsync() =>
             Overlay
                 .Show<CarSelectionChecksPageVm>(
-                    OverlayLayer.FullScreen);
+                    OverlayLayer.Global);
 
         public Task ShowAdvertSelectionChecksPageAsync() =>
             Overlay
                 .Show<AdvertSelectionChecksPageVm>(
-                    OverlayLayer.FullScreen);
+                    OverlayLayer.Global);
 
         public Task ShowPersonalInfoPageAsync(MyProfileDto myProfile) =>
             NavigateAsync<PersonalInfoPageViewModel, NavigationParameter<MyProfileDto>>(
@@ -1021,7 +1023,7 @@ namespace Galralio.Navigation
                     "tariffs_1_day_premod_pop_up",
                     24,
                     14,
-                    OverlayLayer.FullScreen);
+                    OverlayLayer.Global);
                 return;
             }
 
@@ -1338,15 +1340,15 @@ namespace Galralio.Navigation
         public async Task ShowPriceBackdropPageAsync(PriceFilterItemViewModel parameter) =>
             await
                 (await Overlay.Show<PriceBackdropPageViewModel, PriceFilterItemViewModel, Unit>(
-                        parameter, OverlayLayer.FullScreen))
+                        parameter, OverlayLayer.Global))
                 .GetResult();
 
         public Task ShowCarStateBackdropPageAsync(CarStateFilterViewModel parameter) =>
-            Overlay.Show<CarStateBackdropPageViewModel, CarStateFilterViewModel>(parameter, OverlayLayer.FullScreen);
+            Overlay.Show<CarStateBackdropPageViewModel, CarStateFilterViewModel>(parameter, OverlayLayer.Global);
 
         public async Task<NavigationResult<bool>> ShowTryAgainPageAsync(string title, string message, string analyticKey) =>
             await (await Overlay.Show<TryAgainPageViewModel, (string, string, string), NavigationResult<bool>>(
-                        (title, message, analyticKey), OverlayLayer.FullScreen))
+                        (title, message, analyticKey), OverlayLayer.Global))
                         .GetResult();
 
         public async Task<bool> ConfirmationOfDeletionAsync(string key, string title) =>
@@ -1365,7 +1367,7 @@ namespace Galralio.Navigation
                 textAlignment: HTextAlignment.Center,
                 titleAnalyticId: null,
                 textAnalyticId: null,
-                overlayLayer: OverlayLayer.FullScreen,
+                overlayLayer: OverlayLayer.Global,
                 popupBackgroundColor: CoreColors.BgControlMasterPrimary,
                 popupTextColor: CoreColors.TextInverse,
                 contentItems: null,
@@ -1390,7 +1392,7 @@ namespace Galralio.Navigation
 
         public async Task<bool> ShowTooltipsAsync(TooltipNavigationParameter parameter) =>
             await (await Overlay.Show<TooltipPageViewModel, TooltipNavigationParameter, bool>(
-                    parameter, OverlayLayer.FullScreen))
+                    parameter, OverlayLayer.Global))
                 .GetResult();
 
         public async Task ShowMyCarsOnboardingPageAsync(bool carAddedAtLeastOnce, bool back = false)
@@ -1424,11 +1426,11 @@ namespace Galralio.Navigation
 
         private void RegisterTabs()
         {
-            RegisterTabViewModel<HomePageViewModel>(TabMenuItemEnum.Home);
-            RegisterTabViewModel<SearchResultPageViewModel>(TabMenuItemEnum.Market);
+            RegisterTabViewModel<HomePageViewModel>(TabMenuItemEnum.Main);
+            RegisterTabViewModel<SearchResultPageViewModel>(TabMenuItemEnum.Search);
             RegisterTabViewModel<ServicesPageVm>(TabMenuItemEnum.Services);
             RegisterTabViewModel<FavoritePageViewModel>(TabMenuItemEnum.Favorite);
-            RegisterTabViewModel<MarketResultPageViewModel>(TabMenuItemEnum.Auctions);
+            RegisterTabViewModel<MarketResultPageViewModel>(TabMenuItemEnum.Market);
         }
 
         private void HandleStoryForUnauthenticatedUser(InAppCommunicationSelectedModel inAppCommunication)

@@ -75,11 +75,11 @@ namespace Galralio.Navigation
             var page = CreatePage(request.ViewModel);
             switch (request.NavigationType)
             {
-                case NavigationType.PushAsRoot:
+                case NavigationType.AsRoot:
                     return PushAsRootAsync(page);
                 case NavigationType.Push:
                     return PushAsync(page);
-                case NavigationType.InsertBefore:
+                case NavigationType.Insert:
                     return InsertPageAsync(page, request.BeforeViewModel!);
             }
             return Task.FromResult(false);
@@ -191,7 +191,7 @@ namespace Galralio.Navigation
             var displayInTabs = false;
             // Default and Tab toasts go into the tab page's popup container only while the tab
             // page is the top page of the main stack; otherwise they use the main container.
-            if (containerType == ToastContainerType.Default || containerType == ToastContainerType.Tab)
+            if (containerType == ToastContainerType.Default || containerType == ToastContainerType.InTab)
             {
                 if (TabbedPage != null && IsTabbedPageAppeared)
                 {
@@ -510,7 +510,7 @@ namespace Galralio.Navigation
             
             // The page is created first and the view model attached afterwards; the page must
             // implement IBasePage or an exception is thrown.
-            page.ViewModel = viewModel;
+            ((ReactiveUI.IViewFor)page).ViewModel = viewModel;
             
             _logger.InformationEx($"{view.GetType()}.ViewModel = viewModel; - Finished");
             return view;
@@ -549,7 +549,7 @@ namespace Galralio.Navigation
 
             IPopupContainer? popupContainer = MainPopupContainer;
             var displayInTabs = false;
-            if (containerType == ToastContainerType.Default || containerType == ToastContainerType.Tab)
+            if (containerType == ToastContainerType.Default || containerType == ToastContainerType.InTab)
             {
                 if (TabbedPage != null && IsTabbedPageAppeared)
                 {

@@ -32,20 +32,20 @@ namespace Galralio.Navigation
             this.keyboardHelper = keyboardHelper;
         }
 
-        public Task<TVm> Show<TVm>(OverlayLayer layer = OverlayLayer.Popup,
+        public Task<TVm> Show<TVm>(OverlayLayer layer = OverlayLayer.Page,
             Func<Task<TVm>>? viewModelFactory = null) where TVm : BaseOverlayVm<Unit, Unit>
         {
             return Show<TVm, Unit, Unit>(Unit.Default, layer, viewModelFactory);
         }
 
-        public Task<TVm> Show<TVm, TParam>(TParam param, OverlayLayer layer = OverlayLayer.Popup,
+        public Task<TVm> Show<TVm, TParam>(TParam param, OverlayLayer layer = OverlayLayer.Page,
             Func<Task<TVm>>? viewModelFactory = null) where TVm : BaseOverlayVm<TParam, Unit>
         {
             return Show<TVm, TParam, Unit>(param, layer, viewModelFactory);
         }
 
         //actual show method
-        public async Task<TVm> Show<TVm, TParam, TResult>(TParam param, OverlayLayer layer = OverlayLayer.Popup,
+        public async Task<TVm> Show<TVm, TParam, TResult>(TParam param, OverlayLayer layer = OverlayLayer.Page,
             Func<Task<TVm>>? viewModelFactory = null)
             where TVm : BaseOverlayVm<TParam, TResult>
         {
@@ -53,19 +53,19 @@ namespace Galralio.Navigation
             // The view model is built after the holder lookup, so a missing top page holder throws
             // before any factory or container call.
             TVm vm = await GetViewModel(viewModelFactory);
-            vm.SetParam(param);
+            vm.UpdateData(param);
             // The holder and any existing overlay found above are only used on the Popup layer;
             // the TabPage and AppPage layers always push a new popup page.
             switch (layer)
             {
-                case OverlayLayer.TabPage:
-                case OverlayLayer.AppPage:
-                    IPopupContainer? popupContainer = layer == OverlayLayer.TabPage
+                case OverlayLayer.TabbedPage:
+                case OverlayLayer.Global:
+                    IPopupContainer? popupContainer = layer == OverlayLayer.TabbedPage
                         ? navigationRouter.TabbedPagePopupContainer
                         : navigationRouter.MainPopupContainer;
                     if (popupContainer == null)
                         throw new ArgumentException($"{nameof(IPopupContainer)} could not be found for {layer} layer");
-                    var popupPage = new OverlayPopupPage(vm);
+                    var popupPage = new OverlayPopupPage();
                     // The new page goes below the first toast in the stack, so toasts stay on top;
                     // with no toast it is pushed onto the top of the stack.
                     PopupPage? firstToast = popupContainer.PopupStack.OfType<DialogPopupPage>()
@@ -76,8 +76,9 @@ namespace Galralio.Navigation
                     else
                         await MainThread.InvokeOnMainThreadAsync(() =>
                             popupContainer.PushPopupPageAsync(popupPage, false));
+                    await AfterCreateViewModelAndShow(vm, popupPage, null);
                     break;
-                case OverlayLayer.Popup:
+                case OverlayLayer.Page:
                     // Reuses the overlay already shown on the top page for this view model type
                     // when there is one, and binds the new view model to it.
                     await AfterCreateViewModelAndShow(vm, holder, overlay);
@@ -97,9 +98,9 @@ namespace Galralio.Navigation
         {
             // The TabPage and AppPage lookups throw when their popup container is missing, so a
             // missing container ends the search even if a later layer holds the overlay.
-            IOverlayHolder? holder = await GetOverlayHolderAsync<TVm>(OverlayLayer.Popup);
-            holder ??= await GetOverlayHolderAsync<TVm>(OverlayLayer.TabPage);
-            holder ??= await GetOverlayHolderAsync<TVm>(OverlayLayer.AppPage);
+            IOverlayHolder? holder = await GetOverlayHolderAsync<TVm>(OverlayLayer.Page);
+            holder ??= await GetOverlayHolderAsync<TVm>(OverlayLayer.TabbedPage);
+            holder ??= await GetOverlayHolderAsync<TVm>(OverlayLayer.Global);
             if (holder == null)
                 throw new ArgumentException($"{nameof(OverlayPresenter)} is null on {nameof(Hide)}");
             await Hide<TVm>(holder);
@@ -172,12 +173,12 @@ namespace Galralio.Navigation
         private async Task<IOverlayHolder?> GetOverlayHolderAsync<TVm>(OverlayLayer layer) where TVm : BaseOverlayVm
         {
             IOverlayHolder? holder = null;
-            if (layer != OverlayLayer.Popup)
+            if (layer != OverlayLayer.Page)
             {
                 IPopupContainer? popupContainer = layer switch
                 {
-                    OverlayLayer.TabPage => navigationRouter.TabbedPagePopupContainer,
-                    OverlayLayer.AppPage => navigationRouter.MainPopupContainer,
+                    OverlayLayer.TabbedPage => navigationRouter.TabbedPagePopupContainer,
+                    OverlayLayer.Global => navigationRouter.MainPopupContainer,
                     _ => null
                 };
                 if (popupContainer == null)
@@ -238,7 +239,7 @@ namespace Galralio.Navigation
         {
             IBaseOverlay<TVm>? overlay = ResolveView(vm);
             if (overlay == null)
-                throw new NullReferenceException($"{nameof(OverlayView)} type not registered for " + typeof(TVm).Name);
+                throw new NullReferenceException($"{nameof(OverlayView<TVm>)} type not registered for " + typeof(TVm).Name);
             return overlay;
         }
 

@@ -12,7 +12,7 @@ public partial class RegistrationIndividualPage : ToolbarContentPage<Registratio
     /// Keyboard stays open across navigation so the phone field, focused on appearing, keeps its
     /// input without the keyboard closing and reopening.
     /// </summary>
-    public RegistrationIndividualPage() : base(needCloseKeyboardOnNavigation: false)
+    public RegistrationIndividualPage() : base(false)
     {
         InitializeComponent();
     }

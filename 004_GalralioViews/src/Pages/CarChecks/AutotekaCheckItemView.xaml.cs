@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.CarChecks
 {
-    [XamlFilePath("Views/Pages/CarChecks/AutotekaCheckItemView.xaml")]
     public partial class AutotekaCheckItemView : Grid
     {
         /// <summary>

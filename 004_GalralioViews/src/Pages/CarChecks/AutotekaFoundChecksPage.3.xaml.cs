@@ -9,7 +9,6 @@ using Galralio.Common.Helpers;
 
 namespace Galralio.Views.Pages.CarChecks
 {
-    [PagePresentation(typeof(AutotekaFoundChecksPageViewModel), new string[] { })]
     public partial class AutotekaFoundChecksPage : ToolbarContentPage<AutotekaFoundChecksPageViewModel>
     {
         // Glyph code point in the icon font applied by IconLabelStyle.

@@ -8,13 +8,11 @@ using Galralio.Core.Common;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Views.Base;
 
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Galralio.Core.ViewModels.Checks.Car;
 
 namespace Galralio.Views.Pages.CarChecks
 {
-    [PagePresentation(typeof(AutotekaFoundChecksPageViewModel))]
     public partial class AutotekaFoundChecksPage
         : ToolbarContentPage<AutotekaFoundChecksPageViewModel>
     {

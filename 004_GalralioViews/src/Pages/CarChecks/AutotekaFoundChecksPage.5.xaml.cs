@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.CarChecks
 {
-    [PagePresentation(typeof(AutotekaFoundChecksPageViewModel))]
     public partial class AutotekaFoundChecksPage: ToolbarContentPage<AutotekaFoundChecksPageViewModel>
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Reactive.Linq;
 using Xamarin.CommunityToolkit.Effects;
 using Galralio.Common.Helpers;
-using Galralio.Core.Constants;
 using Galralio.Core.Enums;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Checks;

@@ -1,7 +1,6 @@
 using System;
 
 using Xamarin.Forms;
-using Galralio.Core.Attributes;
 using Xamarin.Forms.Xaml;
 using Galralio.Core.Extensions;
 using Galralio.Core.ViewModels.Common;

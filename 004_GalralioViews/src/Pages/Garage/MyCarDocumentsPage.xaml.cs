@@ -10,7 +10,7 @@ namespace Galralio.Views.Pages.Garage
         /// <summary>
         /// Busy view is off here, matching UseBusyView="False" in the XAML.
         /// </summary>
-        public MyCarDocumentsPage() : base(useBusyView: false)
+        public MyCarDocumentsPage() : base(false)
         {
             // Builds the XAML tree; bindings resolve against the view model once it is set.
             InitializeComponent();

@@ -1,8 +1,6 @@
 using Galralio.Core.Extensions;
 using Galralio.Core.Navigation.Attributes;
-using Galralio.Core.ViewModels.Common.Enumerations;
 using Galralio.Core.ViewModels.Garage;
-using Galralio.Resources;
 using Galralio.Views.Base;
 using Galralio.Views.Cells.Photos;
 using System.Reactive.Linq;
@@ -12,8 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Garage
 {
-    [PagePresentation(typeof(MyCarEditPageViewModel))]
-    [XamlFilePath("Views/Pages/Garage/MyCarEditPage.xaml")]
     public partial class MyCarEditPage : ToolbarContentPage<MyCarEditPageViewModel>
     {
         /// <summary>

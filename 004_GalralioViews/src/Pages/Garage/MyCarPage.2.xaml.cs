@@ -8,12 +8,6 @@ namespace Galralio.Views.Pages.Garage
 {
     public partial class MyCarPage : TransparentToolbarContentPage<MyCarPageViewModel>
     {
-        /// <summary>
-        /// Bindable so the page can toggle help highlights; false by default, and each change calls
-        /// UpdateCurrentHighlight to refresh the highlight.
-        /// </summary>
-        public static readonly BindableProperty ShowTooltipsProperty
-            = BindableObjectExtensions.Create<bool, MyCarPage>(nameof(ShowTooltips), c => c.UpdateCurrentHighlight, false, BindingMode.OneWay);
 
         /// <summary>
         /// Scrolls to center the mark-as-sold button, animated over 250 in ScrollToAsync's length

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using Galralio.Core.Common.Utils;
-using Galralio.Core.Garage;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Auction;
 using Galralio.Core.ViewModels.Common;
@@ -18,7 +17,6 @@ namespace Galralio.Views.Pages.Garage
     /// <summary>
     /// Карточка автомобиля.
     /// </summary>
-    [PagePresentation(typeof(MyCarPageViewModel), pagePath: "garage-car")]
     public partial class MyCarPage : TransparentToolbarContentPage<MyCarPageViewModel>
     {
         /// <summary>

@@ -10,7 +10,6 @@ using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.Garage
 {
-    [PagePresentation(typeof(MyCarPageViewModel), "garage-car")]
     public partial class MyCarPage : TransparentToolbarContentPage<MyCarPageViewModel>
     {
         private static Binding CategorySelectCommandBinding() =>

@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Garage
 {
-    [PagePresentation(typeof(MyCarPageViewModel), "garage-car")]
     public partial class MyCarPage : TransparentToolbarContentPage<MyCarPageViewModel>
     {
         /// <summary>

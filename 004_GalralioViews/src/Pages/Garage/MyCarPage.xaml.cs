@@ -3,16 +3,13 @@ using System.Linq;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
-using Galralio.Common.Converters;
 using Galralio.Common.Helpers;
 using Galralio.Core;
 using Galralio.Core.Extensions;
-using Galralio.Core.Models.Common;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Garage;
 using Galralio.Views.Base;
 using ReactiveUI;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Math = System.Math;
@@ -43,7 +40,7 @@ namespace Galralio.Views.Pages.Garage
         public MyCarPage()
         {
             InitializeComponent(); 
-            SetBinding(ShowTooltipsProperty, "ShowTooltips");
+            this.SetBinding(ShowTooltipsProperty, "ShowTooltips");
 
             PurchaseEntry.Focused += FocusChanged;
             SaleEntry.Focused += FocusChanged;

@@ -8,13 +8,14 @@ using Xamarin.Forms.Xaml;
 using Galralio.Views.Base;
 using Galralio.Core.ViewModels.Garage;
 using Galralio.Core.ViewModels.Garage.Items;
-using IClickstream = Dorvira.Clickstream.Core.IClickstream;
 
 namespace Galralio.Views.Pages.Garage
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyCarsAnalyticsPage : ToolbarContentPage<MyCarsAnalyticsPageViewModel>
     {
+        private MyCarsAnalyticsPageViewModel? _viewModel;
+
         public MyCarsAnalyticsPage()
             : base(false)
         {

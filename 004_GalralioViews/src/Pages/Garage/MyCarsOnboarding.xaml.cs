@@ -12,8 +12,9 @@ namespace Galralio.Views.Pages.Garage
 	{
 		MyCarsOnboardingViewModel _viewModel;
 		
-		public MyCarsOnboarding() : base(addBottomSafeArea: false)
+		public MyCarsOnboarding() : base(false)
 		{
+			AddBottomSafeArea = false;
 			InitializeComponent();
 		}
 

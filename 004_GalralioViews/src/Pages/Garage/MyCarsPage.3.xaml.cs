@@ -6,16 +6,8 @@ using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.Garage
 {
-	[PagePresentation(typeof(MyCarsPageViewModel), new[] { "garage" })]
 	public partial class MyCarsPage : ToolbarContentPage<MyCarsPageViewModel>
 	{
-		// The page's BindingContext comes from the base constructor; the string bindings below
-		// resolve against whatever context is set, and a wrong path fails silently rather than at
-		// compile time.
-		public MyCarsPage(MyCarsPageViewModel viewModel) : base(viewModel)
-		{
-			InitializeComponent();
-		}
 
 		private View CreateAnalyticsSection()
 		{

@@ -99,7 +99,7 @@ namespace Galralio.Views.Pages.Home
             storiesLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Stories", BindingMode.OneWay));
             storiesLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
             storiesLayout.SetValue(StackLayout.SpacingProperty, 2d);
-            BindableLayout.SetItemTemplate(storiesLayout, new DataTemplate(CreateStoryItemView));
+            BindableLayout.SetItemTemplate(storiesLayout, new DataTemplate(LoadStoryItemTemplate));
 
             var storiesScrollView = new ScrollView
             {
@@ -238,7 +238,7 @@ namespace Galralio.Views.Pages.Home
             widgetsLayout.SetValue(StackLayout.SpacingProperty, 8d);
             widgetsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Widgets", BindingMode.OneWay));
             widgetsLayout.SetValue(StackLayout.OrientationProperty, StackOrientation.Horizontal);
-            BindableLayout.SetItemTemplate(widgetsLayout, new DataTemplate(CreateWidgetItemView));
+            BindableLayout.SetItemTemplate(widgetsLayout, CreateWidgetItemTemplate());
 
             var widgetsScrollView = new ScrollView
             {

@@ -10,8 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Home
 {
-  [XamlCompilation(XamlCompilationOptions.Compile)]
-  [PagePresentation(typeof (HomePageViewModel))]
   public partial class HomePage : ToolbarContentPage<HomePageViewModel>
   {
     private object LoadStoryItemTemplate()

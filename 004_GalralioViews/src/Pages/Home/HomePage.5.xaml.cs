@@ -7,15 +7,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Galralio.Core.Navigation.Attributes;
 using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Extensions;
 using CommunityToolkit.Mvvm.Input;
-using Galralio.Core.Models.RestResponses.Listings;
 using Galralio.Core.Common;
 
 namespace Galralio.Views.Pages.Home;
 
-[PagePresentation(typeof(HomePageViewModel))]
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class HomePage : ToolbarContentPage<HomePageViewModel>
 {
     private DataTemplate CreateWidgetItemTemplate() => new DataTemplate(() =>

@@ -4,7 +4,6 @@ using Base;
 using Core.Common.RxHelpers;
 using Core.ViewModels.Base;
 using Core.ViewModels.Market;
-using static Common.Helpers.DisplayHelper;
 
 public partial class MarketResultPage
 {

@@ -1,5 +1,5 @@
 using Galralio.Core.Navigation.Attributes;
-using Galralio.Core.ViewModels.Market;
+using Galralio.Core.ViewModels.Search.Items;
 using Galralio.Views.Base.Overlay;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

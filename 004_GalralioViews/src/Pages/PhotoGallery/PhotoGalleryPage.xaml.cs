@@ -5,7 +5,6 @@ using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.Services.Platform;
 using Galralio.Core.ViewModels.PopupsViewModel;
 using Galralio.Core.Views.Base;
-using Galralio.Core.Views.Base.Overlay;
 using Galralio.Views.Base.Overlay;
 using Xamarin.Forms.Xaml;
 
@@ -37,12 +36,12 @@ namespace Galralio.Views.Pages.PhotoGallery
             switch (newState)
             {
                 case OverlayState.Showing: 
-                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.DarkContent);
+                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.Dark);
 
                     break;
                 
                 case OverlayState.Hiding:
-                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.LightContent);
+                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.Light);
 
                     break;
             }

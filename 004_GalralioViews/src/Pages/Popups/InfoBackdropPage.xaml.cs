@@ -1,7 +1,6 @@
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto.Auction;
 using Galralio.Core.Navigation.Attributes;
-using Galralio.Core.Navigation.Services;
 using Galralio.Core.ViewModels.Popups;
 using Galralio.Views.Base.Overlay;
 using Galralio.Views.Converters;

@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.PostponedPublication
 {
-    public class AdvertCarDetailsPage : Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
+    public partial class AdvertCarDetailsPage : Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
         private DataTemplate CreateTagTemplate()
         {
@@ -34,14 +34,5 @@ namespace Galralio.Views.Pages.PostponedPublication
             });
         }
 
-        private object FindResource(string key)
-        {
-            // Lookup checks only this page's own resources, then falls back to the application
-            // dictionary; merged or parent-element dictionaries are skipped. A key missing from
-            // both makes the indexer throw KeyNotFoundException.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
-        }
     }
 }

@@ -6,10 +6,6 @@ namespace Galralio.Views.Pages.PostponedPublication
 {
     public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
-        public AdvertCarDetailsPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// True when the view's bottom edge lies in (start, end]: exclusive start, inclusive end,

@@ -7,12 +7,6 @@ namespace Galralio.Views.Pages.PostponedPublication
 {
     public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
-        public AdvertCarDetailsPage()
-        {
-            // Loads the XAML, whose compiled bindings are typed against
-            // AdvertCarDetailsPageViewModel.
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Pairs a page element with a display name through BaseDto.
@@ -23,6 +17,8 @@ namespace Galralio.Views.Pages.PostponedPublication
                 : base(id, name)
             {
             }
+
+            public bool IsViewed { get; set; }
         }
     }
 }

@@ -1,4 +1,3 @@
-using Galralio.Core.Helpers;
 
 using Galralio.Views.Base;
 using Xamarin.Forms;
@@ -12,14 +11,8 @@ using Galralio.Views.Controls;
 
 namespace Galralio.Views.Pages.PostponedPublication
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/Pages/PostponedPublication/AdvertCarDetailsPage.xaml")]
     public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
-        public AdvertCarDetailsPage() : base(new AdvertCarDetailsPageViewModel())
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the row template for a caption and value pair. Each call returns a new

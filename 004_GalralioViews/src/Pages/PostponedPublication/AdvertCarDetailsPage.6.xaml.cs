@@ -4,12 +4,11 @@ using Galralio.Views.Controls;
 using ReactiveUI;
 using NativeMedia;
 using Syncfusion.SfCalendar.XForms;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.PostponedPublication
 {
-    public class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
+    public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
         /// <summary>
         /// Builds one list row in code: a lock icon or a dot in column 0, then a title and a value,

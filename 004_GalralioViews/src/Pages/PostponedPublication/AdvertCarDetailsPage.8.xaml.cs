@@ -6,8 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.PostponedPublication {
-    [XamlFilePath("Views/Pages/PostponedPublication/AdvertCarDetailsPage.xaml")]
-    public class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel> {
+    public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel> {
         private View CreateTitleVisibleValueItemView() {
             var grid = new LightGrid();
             grid.ColumnDefinitions = new ColumnDefinitionCollection {

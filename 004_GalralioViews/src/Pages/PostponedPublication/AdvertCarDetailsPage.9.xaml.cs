@@ -9,7 +9,7 @@ using static Xamarin.CommunityToolkit.Markup.GridRowsColumns;
 
 namespace Galralio.Views.Pages.PostponedPublication;
 
-public class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
+public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
 {
     private sealed class PriceHistoryItemTemplate
     {

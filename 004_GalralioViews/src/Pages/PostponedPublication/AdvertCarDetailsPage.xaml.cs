@@ -14,6 +14,11 @@ namespace Galralio.Views.Pages.PostponedPublication
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdvertCarDetailsPage : TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
+        private readonly double D;
+        private double _bottomButtonY;
+        private ViewBlock[] _blocks;
+        private int _advertId;
+
         public AdvertCarDetailsPage()
         {
             // D is the scroll distance over which the toolbar fades in fully. For example, with a

@@ -11,7 +11,6 @@ using Galralio.ViewModels.Base;
 using Galralio.Views.Base;
 using Splat;
 using Syncfusion.XForms.Picker;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,15 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Purchase {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PurchaseWithDiscountsBasePage : ToolbarContentPage<IPurchaseWithDiscountsBasePageVM> {
-        public PurchaseWithDiscountsBasePage() {
-            this.InitializeComponent();
-
-            // Registered after InitializeComponent so it overwrites any same-keyed entry from
-            // XAML; anything resolving it with StaticResource during XAML load would not see it.
-            Resources["AttentionPayTemplate"] = CreateAttentionPayTemplate();
-        }
 
         private static DataTemplate CreateAttentionPayTemplate() {
             return new DataTemplate(

@@ -9,38 +9,14 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Purchase
 {
-    [XamlFilePath("Views/Pages/Purchase/PurchaseWithDiscountsBasePage.xaml")]
     public partial class PurchaseWithDiscountsBasePage : ToolbarContentPage<IPurchaseWithDiscountsBasePageVM>
     {
         private bool _isAllowJump;
 
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private ToolbarContentPage<IPurchaseWithDiscountsBasePageVM> ParentPage;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private RowDefinition KeyboardCompensationRow;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private ScrollView ScrollView;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private Controls.LightGrid MainContentGrid;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private HEntryField CardField;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private HEntryField YearField;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private HEntryField CvvField;
-
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        private Label SaveSecurityLabel;
-
         public PurchaseWithDiscountsBasePage() : base(false)
         {
             InitializeComponent();
+            Resources["AttentionPayTemplate"] = CreateAttentionPayTemplate();
             YearField.PropertyChanged += YearFieldOnSizeChanged;
             ScrollView.RowSpan(3);
             _isAllowJump = true;

@@ -12,7 +12,7 @@ public partial class RechargeBalancePage
     /// Base page is told it runs outside the designer; the view model type comes from the XAML type
     /// argument.
     /// </summary>
-    public RechargeBalancePage() : base(isDesignTime: false)
+    public RechargeBalancePage() : base(false)
     {
         // Must run first so the XAML bindings to MyBalance exist before the page is shown.
         InitializeComponent();

@@ -7,7 +7,6 @@ using System.Reactive.Linq;
 using ReactiveUI.XamForms;
 using ReactiveUI;
 using System.Text.Json;
-using Galralio.Models;
 using System.Reactive.Subjects;
 
 namespace Galralio.Views.Pages.Purchase
@@ -19,8 +18,9 @@ namespace Galralio.Views.Pages.Purchase
 		/// The bottom safe area is turned off so the web view extends to the screen's bottom edge.
 		/// </summary>
 		public ThreeDSecurePage()
-            : base(addBottomSafeArea:false)
+            : base(false)
 		{
+			AddBottomSafeArea = false;
 			InitializeComponent();
 		}
 	}

@@ -18,7 +18,7 @@ namespace Galralio.Views.Pages.Purchase
         /// OneTime binding means the parameters are read once when the view is bound; later changes
         /// on the view model do not reach an already loaded page.
         /// </summary>
-        public static readonly BindableProperty ParameterProperty = BindableObjectExtensions.Create<ThreeDSecureNavParam, ThreeDSecureWebView>(nameof(Parameter), mode: BindingMode.OneTime);
-    	public static readonly BindableProperty Finish3DSecureCommandProperty = BindableObjectExtensions.Create<ICommand, ThreeDSecureWebView>(nameof(Finish3DSecureCommand), mode: BindingMode.OneTime);
+        public static readonly BindableProperty ParameterProperty = BindableObjectExtensions.Create<ThreeDSecureNavParam, ThreeDSecureWebView>(nameof(Parameter), defaultBindingMode: BindingMode.OneTime);
+    	public static readonly BindableProperty Finish3DSecureCommandProperty = BindableObjectExtensions.Create<ICommand, ThreeDSecureWebView>(nameof(Finish3DSecureCommand), defaultBindingMode: BindingMode.OneTime);
 	}
 }

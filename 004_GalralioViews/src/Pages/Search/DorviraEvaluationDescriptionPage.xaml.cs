@@ -7,6 +7,8 @@ namespace Galralio.Views.Pages.Search
 {
     public partial class DorviraEvaluationDescriptionPage : ToolbarContentPage<DorviraEvaluationDescriptionPageViewModel>
     {
+        public DorviraEvaluationDescriptionPage() => InitializeComponent();
+
         /// <summary>
         /// Expression-bodied property: every read builds a new DataTemplate, and each template
         /// creates a fresh grid per item, so no view is shared between rows.

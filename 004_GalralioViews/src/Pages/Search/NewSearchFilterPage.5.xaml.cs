@@ -3,7 +3,6 @@ using Galralio.Core.ViewModels.Search.Filter;
 using Galralio.Views.Base;
 using ReactiveUI;
 using ReactiveUI.XamForms;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

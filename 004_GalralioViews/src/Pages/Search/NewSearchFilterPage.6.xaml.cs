@@ -9,7 +9,6 @@ namespace Galralio.Views.Pages.Search
     using Xamarin.Forms.Xaml;
 
     [PagePresentation(typeof(NewSearchFilterPageViewModel))]
-    [XamlFilePath("Views/Pages/Search/Filter/NewSearchFilterPage.xaml")]
     public partial class NewSearchFilterPage : ToolbarContentPage<NewSearchFilterPageViewModel>
     {
     }

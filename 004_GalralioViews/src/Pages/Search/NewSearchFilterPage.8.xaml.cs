@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace Galralio.Views.Pages.Search
 {
     [PagePresentation(typeof(NewSearchFilterPageViewModel))]
-    [XamlFilePath("Views/Pages/Search/Filter/NewSearchFilterPage.xaml")]
     public partial class NewSearchFilterPage
     {
         /// <summary>

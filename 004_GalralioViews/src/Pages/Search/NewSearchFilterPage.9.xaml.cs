@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
-    [XamlFilePath("Views/Pages/Search/Filter/NewSearchFilterPage.xaml")]
     [PagePresentation(typeof(NewSearchFilterPageViewModel))]
     public partial class NewSearchFilterPage : ToolbarContentPage<NewSearchFilterPageViewModel>
     {

@@ -32,7 +32,7 @@ namespace Galralio.Views.Pages.Search
         {
             InitializeComponent();
             // Ties ShowTooltips to the view model property of the same name.
-            SetBinding(ShowTooltipsProperty, nameof(ShowTooltips));
+            this.SetBinding(ShowTooltipsProperty, nameof(ShowTooltips));
         }
 
         public bool ShowTooltips

@@ -10,7 +10,7 @@ public partial class SearchHiddenPage
     ///     Ctor
     /// </summary>
     public SearchHiddenPage()
-        : base(applyUnsafeArea: false)
+        : base(false)
     {
         // Builds the toolbar and adverts list declared in the XAML, whose bindings expect
         // SearchHiddenPageViewModel.

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
-    [XamlFilePath("Views/Pages/Search/SearchResultPage.xaml")]
     public partial class SearchResultPage : Base.ToolbarContentPage<SearchResultPageViewModel>
     {
         public SearchResultPage() : base(false)

@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
-    [PagePresentation(typeof(SelectBrandPageViewModel))]
     public partial class SelectBrandPage : ToolbarContentPage<SelectBrandPageViewModel>
     {
         /// <summary>

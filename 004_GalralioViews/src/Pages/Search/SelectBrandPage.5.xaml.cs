@@ -9,11 +9,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search;
 
-[PagePresentation(typeof(SelectBrandPageViewModel))]
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SelectBrandPage : ToolbarContentPage<SelectBrandPageViewModel>
 {
-    public SelectBrandPage() => InitializeComponent();
 
     /// <summary>
     /// Page resources win over application resources; a key missing from both makes the application

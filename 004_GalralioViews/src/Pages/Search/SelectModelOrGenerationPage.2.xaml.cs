@@ -1,5 +1,4 @@
 using System.Reactive.Disposables;
-using Galralio.Core.Common.Constants;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Search;
 using Galralio.Core.ViewModels.Search.Filter;
@@ -9,21 +8,15 @@ using Galralio.Views.Controls;
 using Galralio.Views.Controls.UiKit.Buttons;
 using Galralio.Views.Controls.UiKit.Buttons.Base;
 using Galralio.Views.Toolbar;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
-    [PagePresentation(typeof(SelectModelOrGenerationPageViewModel))]
 	public partial class SelectModelOrGenerationPage : ToolbarContentPage<SelectModelOrGenerationPageViewModel>
     {
 		private Entry SearchEntry;
 
-		public SelectModelOrGenerationPage ()
-		{
-			InitializeComponent ();
-        }
 
 		/// <summary>
 		/// Throws if the key is missing from application resources or holds another type.
@@ -140,7 +133,7 @@ namespace Galralio.Views.Pages.Search
 				VerticalOptions = LayoutOptions.Center
 			};
 			recommendationsFlex.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Recommendations", BindingMode.OneWay));
-			BindableLayout.SetItemTemplate(recommendationsFlex, new DataTemplate(LoadRecommendationTemplate));
+			BindableLayout.SetItemTemplate(recommendationsFlex, new DataTemplate(new ds().LoadDataTemplate));
 			recommendationsLayout.Children.Add(recommendationsFlex);
 			mainGrid.Children.Add(recommendationsLayout);
 
@@ -148,7 +141,7 @@ namespace Galralio.Views.Pages.Search
 			Grid.SetRow(itemsView, 1);
 			itemsView.SetBinding(ItemsView.ItemsSourceProperty, new Binding("Items"));
 			AutomationProperties.SetName(itemsView, "modelOrGenerationCollection");
-			itemsView.ItemTemplate = new DataTemplate(LoadModelItemTemplate);
+			itemsView.ItemTemplate = new DataTemplate(new ModelItemTemplate().LoadDataTemplate);
 			mainGrid.Children.Add(itemsView);
 
 			var applyPanel = CreateButtonsGrid(16, GridLength.Star, 9, GridLength.Star, 16);

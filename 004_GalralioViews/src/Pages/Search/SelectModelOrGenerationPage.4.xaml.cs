@@ -29,6 +29,13 @@ namespace Galralio.Views.Pages.Search
                 return default(System.ValueTuple<ReactiveCommand<Unit, ISelectableItemVm>, bool>);
             }
 
+            /// <summary>
+            /// Getter for the chip's one-time text binding: the item's display name, or nothing
+            /// for a null item.
+            /// </summary>
+            private static (string DisplayName, bool IsSet) eek(SelectableItemVm item) =>
+                item != null ? (item.DisplayName, true) : default;
+
             internal object LoadDataTemplate()
             {
                 Frame frame = new Frame();
@@ -93,14 +100,11 @@ namespace Galralio.Views.Pages.Search
 
             private object FindStaticResource(string key, params object[] elements)
             {
-                // Search order is the listed elements first, then parentValues, then application
-                // resources; the first match wins.
-                foreach (object element in elements.Concat(parentValues))
+                // Search order is the listed elements first, then application resources; the
+                // first match wins.
+                foreach (object element in elements)
                 {
-                    // IsResourcesCreated is checked before Resources so the lookup does not create
-                    // an empty dictionary on each element it passes.
-                    if (element is IResourcesProvider provider && provider.IsResourcesCreated
-                        && provider.Resources.TryGetValue(key, out object value))
+                    if (element is VisualElement visual && visual.Resources.TryGetValue(key, out object value))
                     {
                         return value;
                     }

@@ -8,7 +8,6 @@ using Galralio.Views.Controls;
 
 namespace Galralio.Views.Pages.Search
 {
-    [PagePresentation(typeof(SelectModelOrGenerationPageViewModel))]
     public partial class SelectModelOrGenerationPage : ToolbarContentPage<SelectModelOrGenerationPageViewModel>
     {
         /// <summary>

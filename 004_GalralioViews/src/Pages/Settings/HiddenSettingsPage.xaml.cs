@@ -15,7 +15,7 @@ namespace Galralio.Views.Pages.Settings
         /// its own ScrollView.
         /// </summary>
         public HiddenSettingsPage()
-            : base(enableScrollView: false)
+            : base(false)
         {
             // Loads the compiled XAML, which binds to the view model named in PagePresentation.
             InitializeComponent();

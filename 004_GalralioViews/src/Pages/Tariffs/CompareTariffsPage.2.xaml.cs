@@ -7,20 +7,8 @@ using Galralio.Views.Base;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [PagePresentation(typeof(CompareTariffsPageViewModel))]
     public partial class CompareTariffsPage : ToolbarContentPage<CompareTariffsPageViewModel>
     {
-        /// <summary>
-        /// Builds the whole layout in code; the compiled bindings are string paths, so renaming a
-        /// view-model property breaks them silently at run time rather than at build.
-        /// </summary>
-        public CompareTariffsPage()
-        {
-            InitializeComponent();
-            // Must run after InitializeComponent, because assigning Content here replaces whatever
-            // the XAML set.
-            BindProperties();
-        }
 
         private void BindProperties()
         {

@@ -7,8 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [PagePresentation(typeof(CompareTariffsPageViewModel))]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CompareTariffsPage : ToolbarContentPage<CompareTariffsPageViewModel>
     {
         /// <summary>

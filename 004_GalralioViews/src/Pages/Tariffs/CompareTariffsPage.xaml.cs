@@ -13,7 +13,7 @@ public partial class CompareTariffsPage : ToolbarContentPage<CompareTariffsPageV
     /// </summary>
     public CompareTariffsPage() : base(false)
     {
-        // Loads the XAML layout for the comparison screen.
-        InitializeComponent();
+        // The comparison screen has no XAML; its layout is built in code.
+        BindProperties();
     }
 }

@@ -2,7 +2,7 @@ using Xamarin.Forms;
 using Galralio.Core.ViewModels.Tariffs;
 
 namespace Galralio.Views.Pages.Tariffs {
-	public class CurrentTariffPage : Galralio.Views.Base.ToolbarContentPage<CurrentTariffPageViewModel> {
+	public partial class CurrentTariffPage : Galralio.Views.Base.ToolbarContentPage<CurrentTariffPageViewModel> {
 
 		/// <summary>Row showing a single tariff feature with a success tick in front of it.</summary>
 		public static DataTemplate TariffFeatureTemplate { get; } = new DataTemplate(LoadDataTemplate);

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    public class CurrentTariffPage : ToolbarContentPage<CurrentTariffPageViewModel>
+    public partial class CurrentTariffPage : ToolbarContentPage<CurrentTariffPageViewModel>
     {
         internal DataTemplate CreateFeatureItemTemplate()
         {

@@ -7,7 +7,7 @@ using Xamarin.Forms;
 
 namespace Galralio.Views.Pages.Tariffs;
 
-public class CurrentTariffPage : ToolbarContentPage<CurrentTariffPageViewModel>
+public partial class CurrentTariffPage : ToolbarContentPage<CurrentTariffPageViewModel>
 {
     /// <summary>
     /// Each read builds a new template, so bind this once rather than reading it repeatedly.

@@ -8,7 +8,7 @@ namespace Galralio.Views.Pages.Tariffs
         /// <summary>
         /// Passes uiSettingsEnabled false so the shared toolbar base omits its UI settings option.
         /// </summary>
-        public CurrentTariffPage() : base(uiSettingsEnabled: false)
+        public CurrentTariffPage() : base(false)
         {
             // Loads the markup layout; named elements stay null until this runs.
             InitializeComponent();

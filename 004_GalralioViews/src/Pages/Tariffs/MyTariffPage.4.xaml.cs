@@ -9,7 +9,7 @@ namespace Galralio.Views.Pages.Tariffs
     /// Page for the user's current plan; it supplies the row template used to list each plan
     /// feature.
     /// </summary>
-    public class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
+    public partial class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
     {
         /// <summary>
         /// Each item is itself the feature text, bound once through ".", so later changes to an

@@ -6,7 +6,7 @@ using static Xamarin.CommunityToolkit.Markup.GridRowsColumns;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-	public class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
+	public partial class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
 	{
 		private object LoadDataTemplate()
 		{

@@ -1,5 +1,4 @@
 using System;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Galralio.Common.Helpers;
@@ -8,9 +7,10 @@ using Galralio.Views.Base;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-	[XamlFilePath("Views/Pages/Tariffs/MyTariffPage.xaml")]
 	public partial class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
 	{
+		private readonly double _defaultHeight;
+
 		public MyTariffPage()
 		{
 			// Fade distance is 950 minus the tab bar and top safe-area heights.

@@ -12,14 +12,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [PagePresentation(typeof(NewTariffsPageViewModel))]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NewTariffsPage : ToolbarContentPage<NewTariffsPageViewModel>
     {
-        public NewTariffsPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Unchecked cast: the resource must already be of type T.
@@ -224,7 +218,7 @@ namespace Galralio.Views.Pages.Tariffs
             Grid.SetRow(itemsLayout, 2);
             Grid.SetColumn(itemsLayout, 1);
             itemsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Items"));
-            BindableLayout.SetItemTemplate(itemsLayout, new DataTemplate(CreateGroupItemView));
+            BindableLayout.SetItemTemplate(itemsLayout, CreateGroupItemTemplate());
             contentGrid.Children.Add(itemsLayout);
 
             var buttonsLayout = new StackLayout

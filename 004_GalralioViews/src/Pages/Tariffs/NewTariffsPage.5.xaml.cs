@@ -1,5 +1,4 @@
 using Dorvira.Clickstream;
-using Dorvira.Clickstream.Enums;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Galralio.Core.Extensions;
@@ -13,8 +12,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [PagePresentation(typeof(NewTariffsPageViewModel))]
-    [XamlFilePath("Views/Pages/Tariffs/NewTariffsPage.xaml")]
     public partial class NewTariffsPage : ToolbarContentPage<NewTariffsPageViewModel>
     {
         #region BindObjectProperty

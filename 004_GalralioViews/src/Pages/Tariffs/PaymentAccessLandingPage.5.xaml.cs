@@ -9,13 +9,10 @@ using ReactiveUI;
 
 namespace Galralio.Views.Pages.Tariffs;
 
-[PagePresentation(typeof(PaymentAccessLandingPageViewModel))]
 public partial class PaymentAccessLandingPage : TransparentToolbarContentPage<PaymentAccessLandingPageViewModel>
 {
-    public PaymentAccessLandingPage()
+    private void SelectSingleTariffGroupWhenActivated()
     {
-        InitializeComponent();
-
         this.WhenActivated(disposables =>
         {
             // Selects a group only while exactly one is offered, re-checked on every Count change;

@@ -19,6 +19,8 @@ namespace Galralio.Views.Pages.Tariffs
         public PaymentAccessLandingPage()
         {
             InitializeComponent();
+            Page.SetBinding(TitleProperty, nameof(PaymentAccessLandingPageViewModel.Title));
+            SelectSingleTariffGroupWhenActivated();
 
             Button.IsVisible = false;
             // Moves the button 300 units down, out of view, before the first scroll; scrolling

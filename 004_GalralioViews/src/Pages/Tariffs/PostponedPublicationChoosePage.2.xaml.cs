@@ -5,7 +5,6 @@ using Galralio.Core.Tracking;
 using Galralio.Core.ViewModels.Tariffs;
 using Galralio.Views.Base;
 using Her.Controls;
-using Her.Controls.Switch;
 using Splat;
 using Xamarin.Forms;
 

@@ -12,8 +12,6 @@ using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
-[PagePresentation(typeof(PostponedPublicationChoosePageViewModel))]
 public partial class PostponedPublicationChoosePage : ToolbarContentPage<PostponedPublicationChoosePageViewModel>
 {
     /// <summary>

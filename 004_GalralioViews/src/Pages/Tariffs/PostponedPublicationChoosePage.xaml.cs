@@ -6,6 +6,7 @@ using System;
 using System.Reactive.Linq;
 using Xamarin.Forms;
 using Galralio.Views.Base;
+using Her.Controls;
 
 namespace Galralio.Views.Pages.Tariffs
 {
@@ -24,6 +25,7 @@ namespace Galralio.Views.Pages.Tariffs
             // Subscribing on every appearance pairs with the disposal on disappearing, so a hidden
             // page does not react to setting changes.
             SubscribeOnVmProperties();
+            this.SetStatusBar(Page.GetBackgroundColor());
             base.OnAppearing();
         }
 

@@ -11,7 +11,6 @@ using Galralio.Effects;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [XamlCompilation(XamlCompilationOptions.Compile), PagePresentation(typeof(PostponedPublicationPageViewModel))]
     public partial class PostponedPublicationPage : TransparentToolbarContentPage<PostponedPublicationPageViewModel>
     {
         /// <summary>

@@ -15,7 +15,6 @@ using TextAlignmentConverter = Galralio.Views.Converters.TextAlignmentConverter;
 
 namespace Galralio.Views.Pages.Tariffs
 {
-    [PagePresentation(typeof(ReturnCallBackdropPageViewModel))]
     public partial class ReturnCallBackdropPage : OverlayView<ReturnCallBackdropPageViewModel>
     {
         /// <summary>
@@ -25,10 +24,6 @@ namespace Galralio.Views.Pages.Tariffs
         private HTextButton PrimaryButton;
         private HTextButton SecondaryButton;
 
-        public ReturnCallBackdropPage()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the sheet in code; page resources must be added before any GetResource call reads
@@ -127,7 +122,7 @@ namespace Galralio.Views.Pages.Tariffs
             phoneField.SetValue(HFieldBase.ReturnTypeProperty, ReturnType.Next);
             phoneField.SetValue(HEntryField.TextContentTypeProperty, HTextContentType.TelephoneNumber);
             phoneField.SetValue(HEntryField.TrailingProperty, HEntryFieldTrailingOptions.CheckmarkIfValid);
-            phoneField.SetValue(HEntryField.KeyboardProperty, HKeyboardType.Telephone);
+            phoneField.SetValue(HEntryField.KeyboardProperty, HKeyboardType.Phone);
             phoneField.SetValue(HEntryField.FormatterProperty, new PhoneTextFormatter());
             content.Children.Add(phoneField);
 

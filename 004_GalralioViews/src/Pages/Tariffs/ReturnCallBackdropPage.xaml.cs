@@ -1,4 +1,3 @@
-using Galralio.Core.Models.Tariffs;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Tariffs;
 using Galralio.Views.Base.Overlay;

@@ -8,7 +8,7 @@ namespace Galralio.Views.Pages.UiKit
     [PagePresentation(typeof(TestLottiePageViewModel))]
     public partial class TestLottiePage : ToolbarContentPage<TestLottiePageViewModel>
     {
-        public TestLottiePage() : base(shouldSendLeftNavigationBarElementsToToolbar: false)
+        public TestLottiePage() : base(false)
         {
             InitializeComponent();
         }

@@ -10,7 +10,6 @@ namespace Galralio.Views.Pages.UiKit
 {
     /// <inheritdoc />
     [PagePresentation(typeof(UiKitButtonsViewModel))]
-    [XamlFilePath("Views/Pages/UiKit/UiKitButtonsPage.xaml")]
     public partial class UiKitButtonsPage : ToolbarContentPage<UiKitButtonsViewModel>
     {
         /// <inheritdoc />

@@ -7,7 +7,6 @@ using Galralio.Views.Controls.ToggleControl;
 using Galralio.Views.Toolbar;
 using ReactiveUI.XamForms;
 using System.Reactive.Linq;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace Galralio.Views.Pages.UiKit;
 

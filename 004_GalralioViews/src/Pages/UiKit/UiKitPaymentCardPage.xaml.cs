@@ -1,4 +1,3 @@
-using Galralio.Core.Base;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.UiKit;
 using Galralio.Views.Base;

@@ -11,7 +11,7 @@ using Xamarin.Forms.Xaml;
 public partial class UiKitUpSaleViewPage : ToolbarContentPage<UiKitUpSaleViewModel> 
 {
     // Safe-area insets are not applied, so content may extend under system bars.
-    public UiKitUpSaleViewPage() : base(useSafeArea: false)
+    public UiKitUpSaleViewPage() : base(false)
     {
         // Loads the compiled XAML that binds the three buttons to view model commands.
         InitializeComponent();

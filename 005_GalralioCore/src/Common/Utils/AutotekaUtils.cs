@@ -133,7 +133,7 @@ namespace Galralio.Core.Common.Utils
         /// <summary>
         /// The locked icon is drawn larger (20) than every other status (12).
         /// </summary>
-        public static double GetCheckStatusColorPrecheckImageSize(AutotekaCheckStatus status)
+        public static double GetCheckStatusColorPrecheckImageSize(this AutotekaCheckStatus status)
         {
             return status switch
             {
@@ -165,7 +165,7 @@ namespace Galralio.Core.Common.Utils
         /// <summary>
         /// Null means no tint is applied, for Locked and for unmapped statuses.
         /// </summary>
-        public static Color? GetCheckStatusColor(AutotekaCheckStatus status)
+        public static Color? GetCheckStatusColor(this AutotekaCheckStatus status)
         {
             return status switch
             {
@@ -184,7 +184,7 @@ namespace Galralio.Core.Common.Utils
         /// Only Info gets its own border colour. Every other status reuses its fill colour,
         /// including null.
         /// </summary>
-        public static Color? GetCheckStatusBorderColor(AutotekaCheckStatus status)
+        public static Color? GetCheckStatusBorderColor(this AutotekaCheckStatus status)
         {
             return status switch
             {

@@ -9,5 +9,9 @@ namespace Galralio.Core.ViewModels.Common
     public interface IWebViewPageVm : IBasePageViewModel
     {
         WebViewTargetUrlAction[] TargetUrlActions { get; }
+
+        string Url { get; }
+
+        bool IsRelative { get; }
     }
 }

@@ -17,6 +17,9 @@ namespace Galralio.Core.ViewModels.Purchase
     /// </summary>
     public interface IPurchaseWithDiscountsBasePageVM : IPurchaseBasePageVM
     {
+        string CardText { get; }
+
+        bool IsNewCard { get; }
     }
 
     /// <summary>

@@ -55,6 +55,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         BuyCommand = this.CreateCommandFromTask(BuyTariffAsync);
         LearnMoreCommand = this.CreateCommandFromTask(LearnMoreAsync);
         OpenCommand = this.CreateCommandFromTask<NewTariffsGroupItemViewModel>(OpenTariffGroup);
+        TariffContainerVm = new TariffContainerVm(Items);
 
         // Non-breaking spaces keep short words on the same line as the words after them when the
         // text wraps.
@@ -114,6 +115,8 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
     public string ButtonText { get; private set; }
 
     public ReactiveUI.ReactiveCommand<NewTariffsGroupItemViewModel, System.Reactive.Unit> OpenCommand { get; set; }
+
+    public TariffContainerVm TariffContainerVm { get; }
 
     public IEnumerable<PaymentAccessFeaturesModel> PaymentAccessFeatures { get; }
 

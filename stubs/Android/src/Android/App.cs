@@ -190,6 +190,19 @@ namespace Android.App
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
+	public sealed partial class ApplicationAttribute : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed partial class ActivityAttribute : Attribute
+	{
+		public bool MainLauncher { get; set; }
+		public Content.PM.LaunchMode LaunchMode { get; set; }
+		public Content.PM.ConfigChanges ConfigurationChanges { get; set; }
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
 	public sealed partial class ServiceAttribute : Attribute
 	{
 		public bool Exported { get; set; }

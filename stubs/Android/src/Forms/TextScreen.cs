@@ -160,8 +160,12 @@ namespace Xamarin.Forms.Platform.Android
 			NavigationPage navigation when navigation.CurrentPage != null => ShownPage(navigation.CurrentPage),
 			MultiPage<Page> multi when multi.CurrentPage != null => ShownPage(multi.CurrentPage),
 			FlyoutPage flyout => ShownPage(flyout.IsPresented ? flyout.Flyout : flyout.Detail),
+			not null when Hosted(page) is { } hosted => ShownPage(hosted),
 			_ => page,
 		};
+
+		/// <summary>The page that a container page (one that is none of the stock kinds) shows among its children.</summary>
+		static Page Hosted(Page page) => ((IElementController)page).LogicalChildren.OfType<Page>().FirstOrDefault();
 
 		void Collect()
 		{
@@ -191,9 +195,8 @@ namespace Xamarin.Forms.Platform.Android
 			}
 			var top = activity.TopPage;
 			Tabs(top);
-			var page = ShownPage(top);
-			if (page != null)
-				Walk(page);
+			if (top != null)
+				Walk(top);
 		}
 
 		string promptText = "";
@@ -210,6 +213,9 @@ namespace Xamarin.Forms.Platform.Android
 						Add($"tab {child.Title}", child, () => multi.CurrentPage = child);
 				Tabs(multi.CurrentPage);
 				break;
+			case Page other when Hosted(other) is { } hosted:
+				Tabs(hosted);
+				break;
 			}
 		}
 
@@ -224,6 +230,17 @@ namespace Xamarin.Forms.Platform.Android
 			if (element is VisualElement visual && !visual.IsVisible)
 				return;
 			switch (element) {
+			case NavigationPage navigation:
+				if (navigation.CurrentPage != null)
+					Walk(navigation.CurrentPage);
+				return;
+			case MultiPage<Page> multi:
+				if (multi.CurrentPage != null)
+					Walk(multi.CurrentPage);
+				return;
+			case FlyoutPage flyout:
+				Walk(flyout.IsPresented ? flyout.Flyout : flyout.Detail);
+				return;
 			case Label label:
 				Add(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text, label);
 				return;

@@ -20,7 +20,7 @@ namespace Galralio.Views.Controls.UiKit.Buttons
         /// <summary>
         /// Lets XAML give Icon as a plain string, converted to an ImageSource.
         /// </summary>
-        [TypeConverter(typeof(ImageSourceConverter))]
+        [Xamarin.Forms.TypeConverter(typeof(ImageSourceConverter))]
         public ImageSource Icon
         {
             get => (ImageSource)GetValue(IconProperty);

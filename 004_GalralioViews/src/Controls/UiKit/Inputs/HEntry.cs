@@ -112,14 +112,14 @@ namespace Galralio.Views.Controls.UiKit.Inputs {
       nameof( KeyboardCapitalization ),
       typeof( HKeyboardCapitalizationType ),
       typeof( HEntry ),
-      HKeyboardCapitalizationType.None
+      HKeyboardCapitalizationType.Default
     );
 
     public static readonly BindableProperty KeyboardSpellcheckProperty = BindableProperty.Create(
       nameof( KeyboardSpellcheck ),
       typeof( HKeyboardSpellcheckType ),
       typeof( HEntry ),
-      HKeyboardSpellcheckType.None
+      HKeyboardSpellcheckType.Default
     );
 
     /// <summary>
@@ -130,7 +130,7 @@ namespace Galralio.Views.Controls.UiKit.Inputs {
       nameof( KeyboardSuggestion ),
       typeof( HKeyboardSuggestionType ),
       typeof( HEntry ),
-      HKeyboardSuggestionType.None
+      HKeyboardSuggestionType.Default
     );
 
     public static readonly BindableProperty IsPasswordProperty = BindableProperty.Create(

@@ -13,7 +13,7 @@ namespace Galralio.Extensions.Forms
         /// The handler getter is called on every change with the owning object, so a parent can
         /// return its own instance method.
         /// </summary>
-        public static BindableProperty Create<TProperty, TParent>(string propertyName, Func<TParent, BindablePropertyChangedHandler<TProperty>> onPropertyChangedHandlerGetter = null, TProperty defaultValue = default, BindingMode defaultBindingMode = BindingMode.OneWay)
+        public static BindableProperty Create<TProperty, TParent>(string propertyName, Func<TParent, BindablePropertyChangedHandler<TProperty>> propertyChanged = null, TProperty defaultValue = default, BindingMode defaultBindingMode = BindingMode.OneWay)
             where TParent : BindableObject
         => BindableProperty.Create(
             propertyName,
@@ -21,13 +21,13 @@ namespace Galralio.Extensions.Forms
             typeof(TParent),
             defaultValue,
             defaultBindingMode,
-            propertyChanged: onPropertyChangedHandlerGetter is not null
+            propertyChanged: propertyChanged is not null
                 ? (bindableObject, oldValue, newValue) =>
                 {
                     // Values are cast directly, so a value of another type bound to this property
                     // throws here.
                     TParent parent = (TParent) bindableObject;
-                    var handler = onPropertyChangedHandlerGetter?.Invoke(parent);
+                    var handler = propertyChanged?.Invoke(parent);
                     var oldValueTyped = (TProperty) oldValue;
                     var newValueTyped = (TProperty) newValue;
                     handler?.Invoke(oldValueTyped, newValueTyped);
@@ -38,7 +38,7 @@ namespace Galralio.Extensions.Forms
         /// <summary>
         /// Unlike Create, the handler here receives the parent along with the old and new values.
         /// </summary>
-        public static BindableProperty CreateAttached<TProperty, TParent>(string propertyName, BindablePropertyChangedHandler<TProperty, TParent> onPropertyChangedHandlerGetter = null, TProperty defaultValue = default, BindingMode defaultBindingMode = BindingMode.OneWay)
+        public static BindableProperty CreateAttached<TProperty, TParent>(string propertyName, BindablePropertyChangedHandler<TProperty, TParent> propertyChanged = null, TProperty defaultValue = default, BindingMode defaultBindingMode = BindingMode.OneWay)
             where TParent : BindableObject
         => BindableProperty.CreateAttached(
             propertyName,
@@ -46,13 +46,13 @@ namespace Galralio.Extensions.Forms
             typeof(TParent),
             defaultValue,
             defaultBindingMode,
-            propertyChanged: onPropertyChangedHandlerGetter is not null
+            propertyChanged: propertyChanged is not null
                 ? (bindableObject, oldValue, newValue) =>
                 {
                     TParent parent = (TParent) bindableObject;
                     var oldValueTyped = (TProperty) oldValue;
                     var newValueTyped = (TProperty) newValue;
-                    onPropertyChangedHandlerGetter?.Invoke(parent, oldValueTyped, newValueTyped);
+                    propertyChanged?.Invoke(parent, oldValueTyped, newValueTyped);
                 }
                 : null
         );

@@ -18,11 +18,9 @@ namespace Galralio.Extensions.Forms
         /// Unknown app values fall back to iOS.
         /// </summary>
         public static Xamarin.Essentials.DevicePlatform Map(this HDevicePlatform val) =>
-            val switch
-            {
-                HDevicePlatform.Android => Xamarin.Essentials.DevicePlatform.Android,
-                _ => Xamarin.Essentials.DevicePlatform.iOS
-            };
+            val.Equals(HDevicePlatform.Android)
+                ? Xamarin.Essentials.DevicePlatform.Android
+                : Xamarin.Essentials.DevicePlatform.iOS;
 
         
         /// <summary>

@@ -21,7 +21,7 @@ using Galralio.Core.Common;
 
 namespace Galralio.Services.Dialogs
 {
-    public class DialogsService
+    public class DialogsService : Galralio.Core.Services.Dialogs.IDialogsService
     {
         /// <summary>
         /// Both dependencies are resolved from the container on first use rather than when the
@@ -234,7 +234,7 @@ namespace Galralio.Services.Dialogs
             HTextAlignment titleAlignment = HTextAlignment.Center,
             string titleColor = null,
             string messageColor = null,
-            OverlayLayer layer = OverlayLayer.Default,
+            OverlayLayer layer = OverlayLayer.Page,
             Color? primaryButtonColor = default,
             Color? primaryTextButtonColor = default,
             PopupContentDto[] popupContents = null,
@@ -283,7 +283,7 @@ namespace Galralio.Services.Dialogs
 
         private async Task PreventToastAppearingAboveTabBarWhenWasInvokedFromNonTabPage(ToastContainerType containerType)
         {
-            if (containerType == ToastContainerType.Page || containerType == ToastContainerType.Default)
+            if (containerType == ToastContainerType.Global || containerType == ToastContainerType.Default)
             {
                 // Polls at most 10 times with a 100 ms pause, so the toast waits about 1 s at most
                 // for the tab page before it shows anyway. Only Page and Default containers wait;
@@ -321,8 +321,8 @@ namespace Galralio.Services.Dialogs
                     primaryAction: primaryAction,
                     imageHeight: -1,
                     cancelAction: null,
-                    textAlignment: HTextAlignment.Left,
-                    titleAlignment: HTextAlignment.Left,
+                    textAlignment: HTextAlignment.Start,
+                    titleAlignment: HTextAlignment.Start,
                     titleColor: CoreColors.onboardingTextHex,
                     messageColor: CoreColors.onboardingTextHex,
                     primaryButtonColor: CoreColors.BackgroundColor5,

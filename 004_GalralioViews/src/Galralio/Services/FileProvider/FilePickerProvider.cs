@@ -20,6 +20,7 @@ namespace Galralio.Services.FileProvider
     public partial class FilePickerProvider : BaseService, IFilePickerProvider
     {
         private readonly IPermissionsHelper permissionsHelper;
+        private readonly IDialogsService dialogsService;
         private readonly IPlatformFileHelper platformFileHelper;
 
         public FilePickerProvider(IDialogsService dialogsService,
@@ -46,7 +47,7 @@ namespace Galralio.Services.FileProvider
             List<FilePickerType> t = (types == null || types.Length == 0)
                             ? new List<FilePickerType>
                             {
-                                FilePickerType.Photo,
+                                FilePickerType.Image,
                                 FilePickerType.File,
                                 FilePickerType.Camera
                             }
@@ -63,7 +64,7 @@ namespace Galralio.Services.FileProvider
             var list = t.Select(type => new KeyValuePair<string, Func<Task<FilePickerResult[]>>>(type.ToLocalizedString(), GetPickFunc(limit, type))).ToList();
             // Outside Android a photo-only request also offers the file browser, limited to image
             // extensions, because the gallery may not hold every image file the user wants.
-            if (!isAndroid && t.Contains(FilePickerType.Photo) && !t.Contains(FilePickerType.File))
+            if (!isAndroid && t.Contains(FilePickerType.Image) && !t.Contains(FilePickerType.File))
             {
                 list.Add(new KeyValuePair<string, Func<Task<FilePickerResult[]>>>(FilePickerType.File.ToLocalizedString(), () => PickFileAsync(true)));
             }
@@ -84,7 +85,7 @@ namespace Galralio.Services.FileProvider
             Func<Task<FilePickerResult[]>> func;
             switch (type)
             {
-                case FilePickerType.Photo:
+                case FilePickerType.Image:
                     func = () => PickImageAsync(limit);
                     break;
                 case FilePickerType.File:
@@ -142,6 +143,12 @@ namespace Galralio.Services.FileProvider
         }
 
         static readonly string[] supportedFileExtensions = new[] { "doc", "docx", "xls", "xlsx", "pdf", "tiff", "tif" };
+
+        /// <summary>
+        /// File types the picker offers: images only, or images and documents.
+        /// </summary>
+        static IEnumerable<string> GetSupportedFileTypes(bool isOnlyImage) =>
+            isOnlyImage ? supportedImageExtensions : supportedImageExtensions.Concat(supportedFileExtensions);
 
         async Task<FilePickerResult[]> CapturePhotoAsync()
         {

@@ -7,7 +7,6 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Galralio.Common;
-using Galralio.Core.Common.Extensions;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
@@ -30,6 +29,7 @@ namespace Galralio.Services.FileProvider
         private const string DefaultFileId = "files";
 
         private readonly IFileBinaryManager fileManager;
+        private readonly IDialogsService dialogsService;
         private readonly IImageManager imageManager;
 
         private readonly IFilePickerProvider pickerProvider;
@@ -150,7 +150,7 @@ namespace Galralio.Services.FileProvider
         {
             try
             {
-                using var pickerResult = await pickerProvider.PickAsync(new[] { FilePickerType.Gallery, FilePickerType.Camera }).ConfigureAwait(false);
+                using var pickerResult = await pickerProvider.PickAsync(new[] { FilePickerType.Image, FilePickerType.Camera }).ConfigureAwait(false);
                 return await SaveAndUploadPickedImageAsync(galleryId, typeId, pickerResult, ct).ConfigureAwait(false);
             }
             catch (Exception e)
@@ -196,13 +196,13 @@ namespace Galralio.Services.FileProvider
             return (true, uploadedImage);
         }
 
-        public async Task<(bool isSuccess, FilePickerResult[] file)> TryPickImagesAsync(int limit)
+        public async Task<(bool isSuccess, FilePickerResult[] files)> TryPickImagesAsync(int limit)
         {
             bool isSuccess = false;
             var files = Array.Empty<FilePickerResult>();
             try
             {
-                files = await pickerProvider.PickManyAsync(limit, new[] { FilePickerType.Gallery, FilePickerType.Camera }).ConfigureAwait(false);
+                files = await pickerProvider.PickManyAsync(limit, new[] { FilePickerType.Image, FilePickerType.Camera }).ConfigureAwait(false);
                 isSuccess = true;
             }
             catch (Exception e)
@@ -213,7 +213,7 @@ namespace Galralio.Services.FileProvider
             return (isSuccess, files);
         }
 
-        public async Task<(bool isSuccess, ImageItemDto[] image)> TryUploadImagesAsync(FilePickerResult[] filePicker, int limit, int galleryId, int? typeId = null, CancellationToken ct = default)
+        public async Task<(bool isSuccess, ImageItemDto[] files)> TryUploadImagesAsync(FilePickerResult[] filePicker, int limit, int galleryId, int? typeId = null, CancellationToken ct = default)
         {
             bool isSuccess = false;
             var images = Array.Empty<ImageItemDto>();
@@ -245,7 +245,7 @@ namespace Galralio.Services.FileProvider
             return (isSuccess, images);
         }
 
-        public async Task<(bool isSuccess, ImageItemDto[] image)> TryPickAndUploadImagesAsync(int limit, int galleryId, int? typeId = null, CancellationToken ct = default)
+        public async Task<(bool isSuccess, ImageItemDto[] files)> TryPickAndUploadImagesAsync(int limit, int galleryId, int? typeId = null, CancellationToken ct = default)
         {
             bool isSuccess = false;
             var images = Array.Empty<ImageItemDto>();
@@ -253,7 +253,7 @@ namespace Galralio.Services.FileProvider
 
             try
             {
-                var pickedItems = await pickerProvider.PickManyAsync(limit, new[] { FilePickerType.Gallery, FilePickerType.Camera }).ConfigureAwait(false);
+                var pickedItems = await pickerProvider.PickManyAsync(limit, new[] { FilePickerType.Image, FilePickerType.Camera }).ConfigureAwait(false);
                 var amount = Math.Min(pickedItems.Length, limit);
 
                 await Task.WhenAll(Enumerable.Range(0, amount).Select(i => SaveAndUploadOnePickedImageAsync(galleryId, typeId, pickedItems[i], results, ct))).ConfigureAwait(false);

@@ -21,6 +21,8 @@ namespace Galralio.Services.Network
         readonly Lazy<IMobileManager> _mobileManager = new(
             () => BaseCompositionRoot.Container.Resolve<IMobileManager>());
 
+        readonly IDialogsService _dialogsService;
+
         public NetworkService(IDialogsService dialogsService)
         {
             _dialogsService = dialogsService;

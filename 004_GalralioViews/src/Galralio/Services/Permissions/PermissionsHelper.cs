@@ -4,8 +4,6 @@ namespace Galralio.Services.Permissions
 
     using Galralio.Core;
     using Galralio.Core.Common;
-    using Galralio.Core.Common.Constants;
-    using Galralio.Core.Common.Extensions;
     using Galralio.Core.Common.Logger;
     using Galralio.Core.Enums;
     using Galralio.Core.Services;
@@ -58,6 +56,8 @@ namespace Galralio.Services.Permissions
         private readonly IPlatformSystemNavigationService systemNavigationService;
         private readonly INotificationsHelper notificationsHelper;
 
+        private readonly IDialogsService dialogService;
+
         /// <summary>
         /// Конструктор.
         /// </summary>
@@ -67,8 +67,7 @@ namespace Galralio.Services.Permissions
         public PermissionsHelper(IPlatformSystemNavigationService systemNavigationService, IDialogsService dialogService, INotificationsHelper notificationsHelper)
         {
             this.systemNavigationService = systemNavigationService;
-            // dialogService is not declared in this class, so it is expected to come from
-            // BaseService. The same applies to logger.
+            // logger comes from BaseService.
             this.dialogService = dialogService;
             this.notificationsHelper = notificationsHelper;
         }
@@ -181,7 +180,7 @@ namespace Galralio.Services.Permissions
 
                 if (await this.dialogService.ConfirmAsync("Перейдите в настройки, чтобы включить каналы пуш-уведомлений.", "Настройки", "Да", "Отмена"))
                 {
-                    this.systemNavigationService.NavigateToAppSettings(AppSettingsPageType.ChannelGroups);
+                    this.systemNavigationService.NavigateToAppSettings(AppSettingsPageType.NotificationChannels);
                 }
 
                 // Returns false even when the user chooses to open settings, because the channels
@@ -238,7 +237,7 @@ namespace Galralio.Services.Permissions
                 // Push notifications are opened on the notification settings page and every other
                 // permission on the general application settings page. A new permission type that
                 // needs a different page has to be added here.
-                var requestType = typeof(T) == typeof(PushNotificationPermission) ? AppSettingsPageType.NotificationsSettings : AppSettingsPageType.ApplicationSettings;
+                var requestType = typeof(T) == typeof(PushNotificationPermission) ? AppSettingsPageType.Notification : AppSettingsPageType.Default;
 
                 // На iOS в случае если разрешения запрещены запросы нет смысла делать только если
                 // needOpenSettings == true показать popup с предложением открыть настройки.

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
-using Galralio.Core.HDi;
+using Galralio.Core;
 using Galralio.Core.Managers.Mobile;
 using Galralio.Core.Navigation;
 using Galralio.Core.Navigation.Attributes;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Garage.Items
 {
-    [XamlFilePath("Views/Pages/Garage/Items/DocumentItem.xaml")]
     public partial class DocumentItem
     {
         /// <summary>

@@ -20,7 +20,7 @@ namespace Galralio.Views.Pages.Garage.Items
                 return;
 
             // Fade out animation
-            await PerformFadeAnimation(maxOpacity: 0);
+            await PerformFadeAnimation(opacity: 0);
 
             // Load image
             CarImage.Source = new PlaceholderImageSource
@@ -30,7 +30,7 @@ namespace Galralio.Views.Pages.Garage.Items
             };
 
             // Fade in animation
-            await PerformFadeAnimation(maxOpacity: 1);
+            await PerformFadeAnimation(opacity: 1);
         }
     }
 }

@@ -8,14 +8,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Garage.Items
 {
-    [XamlFilePath("Views/Pages/Garage/Items/GarageCarItem.xaml")]
     public partial class GarageCarItem : Grid
     {
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-#pragma warning disable 169, 414, 649
-        private Image CarImage;
-#pragma warning restore 169, 414, 649
-
         public GarageCarItem()
         {
             this.InitializeComponent();

@@ -12,7 +12,7 @@ namespace Galralio.Views.Pages.Garage.MyGoals
         /// Busy view disabled here and again in XAML via UseBusyView; the XAML setter is applied
         /// later, during InitializeComponent.
         /// </summary>
-        public MyGoalCreateStepOnePage() : base(useBusyView: false)
+        public MyGoalCreateStepOnePage() : base(false)
         {
             InitializeComponent();
         }

@@ -41,10 +41,10 @@ namespace Galralio.Views.Pages.Garage.Popups
                 // The popup has a black background, so the status bar is switched while it appears
                 // and set back to White when it disappears.
                 case OverlayState.Appearing:
-                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.Default);
+                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.Auto);
                     break;
                 case OverlayState.Disappearing:
-                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.White);
+                    _platformDisplayHelper.SetStatusBarStyle(StatusBarStyle.Light);
                     break;
             }
         }

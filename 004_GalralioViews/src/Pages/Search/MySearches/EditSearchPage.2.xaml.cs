@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search.MySearches
 {
-	[PagePresentationAttribute(typeof(EditSearchPageViewModel))]
 	public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
 	{
 		private View CreateSearchSettingsContent()

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace Galralio.Views.Pages.Search.MySearches
 {
     [PagePresentation(typeof(EditSearchPageViewModel))]
-    [XamlFilePath("Views/Pages/Search/MySearches/EditSearchPage.xaml")]
     public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
     {
     }

@@ -21,14 +21,8 @@ namespace Galralio.Views.Pages.Search.MySearches
     /// <summary>
     /// Saved search editing screen
     /// </summary>
-    [PagePresentation(typeof(EditSearchPageViewModel))]
-    [XamlFilePath("Views/Pages/Search/MySearches/EditSearchPage.xaml")]
     public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
     {
-        public EditSearchPage()
-        {
-            InitializeComponent();
-        }
 
         private View CreateVehicleFiltersSection()
         {

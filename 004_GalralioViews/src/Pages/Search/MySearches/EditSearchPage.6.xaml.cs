@@ -3,14 +3,11 @@ using Xamarin.Forms.Xaml;
 using Xamarin.CommunityToolkit.Behaviors;
 using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Search.MySearches;
-using Galralio.Utils;
 using Galralio.Views.Base;
 using ReactiveUI.XamForms;
 
 namespace Galralio.Views.Pages.Search.MySearches
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [PagePresentation(typeof(EditSearchPageViewModel))]
     public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
     {
         /// <summary>

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search.MySearches
 {
-    [XamlFilePath("Views/Pages/Search/MySearches/EditSearchPage.xaml")]
     [PagePresentation(typeof(EditSearchPageViewModel))]
     public partial class EditSearchPage : ToolbarContentPage<EditSearchPageViewModel>
     {

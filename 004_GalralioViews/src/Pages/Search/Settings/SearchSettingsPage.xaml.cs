@@ -11,7 +11,7 @@ namespace Galralio.Views.Pages.Search.Settings
         /// Passes withBackButton false so the toolbar page shows no back button on this settings
         /// screen.
         /// </summary>
-        public SearchSettingsPage() : base(withBackButton: false)
+        public SearchSettingsPage() : base(false)
         {
             // Builds the layout from the XAML markup; named elements are unset until this runs.
             InitializeComponent();

@@ -3,11 +3,8 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Reactive.Linq;
 using DynamicData.Binding;
-using Galralio.Core.Common.Converters;
-using Galralio.Core.Common.Platform;
 using Galralio.Core.ViewModels.Common;
 using Galralio.Core.ViewModels.Subscriptions.Items;
-using Galralio.Plugin.Lottie.Forms;
 using Galralio.Views.Controls;
 using Galralio.Views.Controls.ToggleControl;
 using ReactiveUI;
@@ -22,10 +19,6 @@ namespace Galralio.Views.Pages.Subscriptions.Items
     [SuppressMessage("ReSharper", "ReferenceBody")]
     public partial class LandingCardItemView : LightGrid
     {
-        public LandingCardItemView()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// The BorderedToggleControl style must be added to Resources before the reports toggle

@@ -1,4 +1,3 @@
-using Galralio.Extensions.Common;
 using Galralio.Extensions.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -17,19 +16,19 @@ namespace Galralio.Views.Pages.Tariffs.Items
         public static readonly BindableProperty TitleProperty = Create<string, TariffChecksInfoView>(
             nameof(Title),
             view => view.TitlePropertyChanged,
-            propertyChangingHandler: null,
+            defaultValue: null,
             BindingMode.OneTime);
 
         public static readonly BindableProperty BadgeTextProperty = Create<string, TariffChecksInfoView>(
             nameof(BadgeText),
             view => view.BadgeTextPropertyChanged,
-            propertyChangingHandler: null,
+            defaultValue: null,
             BindingMode.OneTime);
         
         public static readonly BindableProperty InfoContentProperty = Create<View, TariffChecksInfoView>(
             nameof(InfoContent),
             view => view.InfoContentPropertyChanged,
-            propertyChangingHandler: null,
+            defaultValue: null,
             BindingMode.OneTime);
 
         public TariffChecksInfoView()

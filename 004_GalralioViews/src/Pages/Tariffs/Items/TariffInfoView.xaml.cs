@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Tariffs.Items
 {
-	[XamlFilePath("Views/Pages/Tariffs/Items/TariffInfoView.xaml")]
 	public partial class TariffInfoView : LightGrid
 	{
 		/// <summary>

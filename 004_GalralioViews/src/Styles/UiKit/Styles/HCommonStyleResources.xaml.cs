@@ -2,7 +2,6 @@ using Galralio.Core.Enums;
 using Galralio.Plugin.PlatformHelper;
 using Galralio.Views.Base;
 using Galralio.Views.Toolbar;
-using Xamarin.CommunityToolkit.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

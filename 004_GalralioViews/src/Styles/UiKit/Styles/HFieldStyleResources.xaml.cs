@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Styles.UiKit.Styles
 {
-	[XamlFilePath("Views/Styles/UiKit/Styles/HFieldStyleResources.xaml")]
 	public partial class HFieldStyleResources : ResourceDictionary
 	{
 		public HFieldStyleResources()

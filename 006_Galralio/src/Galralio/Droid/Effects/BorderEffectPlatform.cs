@@ -11,6 +11,9 @@ using BorderRadius = Galralio.Effects.BorderEffect;
 using GradientDrawable = Android.Graphics.Drawables.GradientDrawable;
 using AElement = Xamarin.Forms.Element;
 
+[assembly: Xamarin.Forms.ResolutionGroupName("Galralio.Effects")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(Galralio.Droid.Effects.BorderEffectPlatform), "BorderEffect")]
+
 namespace Galralio.Droid.Effects;
 
 [Preserve(AllMembers = true)]
@@ -89,15 +92,15 @@ public class BorderEffectPlatform : BasePlatformEffect
         else
         {
             _gradientDrawable = view.AddBorder(
-                topLeft: radius.TopLeft.DpToPx(),
-                topRight: radius.TopRight.DpToPx(),
-                bottomLeft: radius.BottomLeft.DpToPx(),
-                bottomRight: radius.BottomRight.DpToPx(),
-                strokeWidth: BorderRadius.GetBorderWidth(element).DpToPx(),
-                strokeColor: BorderRadius.GetBorderColor(element).ToAndroid(),
+                topLeftRadius: radius.TopLeft.DpToPx(),
+                topRightRadius: radius.TopRight.DpToPx(),
+                bottomLeftRadius: radius.BottomLeft.DpToPx(),
+                bottomRightRadius: radius.BottomRight.DpToPx(),
+                widthBorder: BorderRadius.GetBorderWidth(element).DpToPx(),
+                borderColor: BorderRadius.GetBorderColor(element).ToAndroid(),
                 dashWidth: BorderRadius.GetBorderDashWidth(element).DpToPxF(),
                 dashGap: BorderRadius.GetBorderDashGap(element).DpToPxF(),
-                backgroundContentColor: BorderRadius.GetBackgroundContentColor(element).ToAndroid());
+                backgroundColor: BorderRadius.GetBackgroundContentColor(element).ToAndroid());
         }
     }
 

@@ -8,6 +8,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using TooltipEffect = Galralio.Effects.TooltipEffect;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(Galralio.Droid.Effects.TooltipEffectPlatform), "TooltipEffect")]
+
 namespace Galralio.Droid.Effects;
 
 [global::Android.Runtime.Preserve(AllMembers = true)]

@@ -61,6 +61,8 @@ public static class SystemExtensions
         return dp;
     }
 
+    public static int Min(this int value, int other) => System.Math.Min(value, other);
+
     /// <summary>
     /// false gives Gone, which frees the view's space, or Invisible when invisible is true, which
     /// keeps the space.

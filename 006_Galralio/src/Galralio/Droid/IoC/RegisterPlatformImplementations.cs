@@ -33,6 +33,7 @@ namespace Galralio.Droid.IoC
             container.RegisterLazySingleton<ILantaRoService, LantaRoService>();
             container.RegisterLazySingleton<IAppReviewService, AppReviewService>();
             container.RegisterLazySingleton<INetworkHelper, NetworkHelper>();
+            container.RegisterLazySingleton<IPlatformDateTimeHelper, PlatformDateTimeHelper>();
         }
     }
 }

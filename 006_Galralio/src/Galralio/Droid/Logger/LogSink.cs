@@ -40,7 +40,7 @@ public class LogSink : ILogEventSink
         var maybeTag =
             logEvent.Properties.FirstOrDefault(x => x.Key == "Tag")
                 .Value
-                ?.ToString("l");
+                ?.ToString("l", null);
         var tag = !string.IsNullOrWhiteSpace(maybeTag)
             ? maybeTag
             : $"Common Info:";

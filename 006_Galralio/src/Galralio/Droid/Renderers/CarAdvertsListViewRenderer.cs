@@ -27,6 +27,8 @@ using Galralio.Core.Extensions;
 using Android.OS;
 using System.Reactive;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.CarAdvertsListView), typeof(Galralio.Droid.Renderers.CarAdvertsListViewRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

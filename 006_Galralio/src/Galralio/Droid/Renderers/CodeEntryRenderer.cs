@@ -5,6 +5,8 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.CodeEntry), typeof(Galralio.Droid.Renderers.CodeEntryRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     public class CodeEntryRenderer : EntryRenderer

@@ -1,7 +1,8 @@
 using Android.Content;
 using Galralio.Views.Controls;
 using Xamarin.Forms.Platform.Android;
-using Xamarin.Forms.Platform.Android.FastRenderers;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.CopyableLabel), typeof(Galralio.Droid.Renderers.CopyableLabelRenderer))]
 
 namespace Galralio.Droid.Renderers
 {

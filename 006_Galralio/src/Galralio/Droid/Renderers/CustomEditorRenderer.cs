@@ -3,6 +3,8 @@ using Android.Graphics.Drawables;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.CustomEditor), typeof(Galralio.Droid.Renderers.CustomEditorRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     public class CustomEditorRenderer : EditorRenderer

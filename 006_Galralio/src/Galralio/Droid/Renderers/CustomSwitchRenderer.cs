@@ -36,7 +36,7 @@ namespace Galralio.Droid.Renderers
             switch (e.PropertyName)
             {
                 case nameof(Switch.OnColor):
-                case nameof(Switch.OffColor):
+                case nameof(CustomSwitch.OffColor):
                     UpdateTrackTintColor();
                     break;
 

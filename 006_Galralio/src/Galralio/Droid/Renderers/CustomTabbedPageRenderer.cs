@@ -4,6 +4,8 @@ using Galralio.Views.TabbedPage;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.TabbedPage.CustomTabbedPage), typeof(Galralio.Droid.Renderers.CustomTabbedPageRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

@@ -9,12 +9,15 @@ using Galralio.Core;
 using Galralio.Core.Common.Logger;
 using Galralio.Droid.Extensions;
 using Galralio.Droid.Renderers.Forms;
+using Galralio.Plugin.PlatformHelper;
 using Galralio.Views.Controls;
 using Serilog;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using WebView = Xamarin.Forms.WebView;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.CustomWebView), typeof(Galralio.Droid.Renderers.CustomWebViewRenderer))]
 
 namespace Galralio.Droid.Renderers
 {

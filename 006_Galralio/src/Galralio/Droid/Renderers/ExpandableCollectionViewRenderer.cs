@@ -10,6 +10,8 @@ using Xamarin.Forms.Platform.Android;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.ExpandableCollectionView.ExpandableCollectionView), typeof(Galralio.Droid.Renderers.ExpandableCollectionViewRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

@@ -8,6 +8,8 @@ using Xamarin.Forms.Platform.Android;
 
 #endregion
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.ExtendedCollectionView), typeof(Galralio.Droid.Renderers.ExtendedCollectionViewRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

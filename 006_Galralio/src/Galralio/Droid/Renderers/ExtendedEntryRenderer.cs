@@ -29,6 +29,8 @@ using TextAlignment = Xamarin.Forms.TextAlignment;
 using ViewRenderer = Xamarin.Forms.Platform.Android.AppCompat.ViewRenderer<Galralio.Views.Controls.ExtendedEntry, AndroidX.ConstraintLayout.Widget.ConstraintLayout>;
 using Forms = Xamarin.Forms.Forms;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.ExtendedEntry), typeof(Galralio.Droid.Renderers.ExtendedEntryRenderer))]
+
 namespace Galralio.Droid.Renderers {
 	/// <summary>
 	/// Hosts a ConstraintLayout holding a TextInputLayout, its edit text, a clear button and a

@@ -11,6 +11,8 @@ using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 using Math = System.Math;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.ExtendedScrollView), typeof(Galralio.Droid.Renderers.ExtendedScrollViewRenderer))]
+
 namespace Galralio.Droid.Renderers {
 
 	/// <summary>

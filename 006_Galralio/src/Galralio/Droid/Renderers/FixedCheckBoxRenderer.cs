@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Views;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.CheckBox), typeof(Galralio.Droid.Renderers.FixedCheckBoxRenderer))]
+
 namespace Galralio.Droid.Renderers {
 
 	public class FixedCheckBoxRenderer : CheckBoxRenderer {

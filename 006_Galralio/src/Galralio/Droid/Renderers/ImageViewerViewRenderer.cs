@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Galralio.Droid.Renderers.Forms;
-using Galralio.Droid.Renderers.Transformations;
 using Galralio.Views.Controls;
 using AndroidX.Core.View;
 using Xamarin.Forms.Platform.Android;
@@ -15,6 +14,8 @@ using NativeImageViewerView = Galralio.Droid.Views.Controls.ImageViewer.ImageVie
 using View = Android.Views.View;
 using ViewCompat = AndroidX.Core.View.ViewCompat;
 using ViewGroup = Android.Views.ViewGroup;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.ImageViewerView), typeof(Galralio.Droid.Renderers.ImageViewerViewRenderer))]
 
 namespace Galralio.Droid.Renderers
 {

@@ -14,6 +14,8 @@ using View = Android.Views.View;
 using ViewCompat = AndroidX.Core.View.ViewCompat;
 using ViewGroup = Android.Views.ViewGroup;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.MaskClipOutView), typeof(Galralio.Droid.Renderers.MaskClipOutViewRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

@@ -4,6 +4,8 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.OnlyDigitsEntry), typeof(Galralio.Droid.Renderers.OnlyDigitsEntryRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     public class OnlyDigitsEntryRenderer : PlainEntryRenderer

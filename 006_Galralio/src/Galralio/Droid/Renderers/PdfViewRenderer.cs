@@ -6,6 +6,8 @@ using Xamarin.Forms.Platform.Android;
 using Galralio.Droid.Extensions;
 using Galralio.Views.Controls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.PdfView), typeof(Galralio.Droid.Renderers.PdfViewRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     public class PdfViewRenderer : Xamarin.Forms.Platform.Android.AppCompat.ViewRenderer<PdfView, Android.Views.View>

@@ -16,6 +16,8 @@ using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 using View = Android.Views.View;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.PhoneEntry), typeof(Galralio.Droid.Renderers.PhoneEntryRenderer))]
+
 namespace Galralio.Droid.Renderers
 {
     /// <summary>

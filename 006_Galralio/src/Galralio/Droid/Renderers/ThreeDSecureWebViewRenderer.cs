@@ -7,9 +7,10 @@ using System.ComponentModel;
 using Galralio.Core.Extensions;
 using Galralio.Droid.Extensions;
 using Xamarin.Forms.Platform.Android;
-using ContextExtensions = Galralio.Droid.Extensions.ContextExtensions;
 using Serilog;
 using Galralio.Core.Common.Logger;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Pages.Purchase.ThreeDSecureWebView), typeof(Galralio.Droid.Renderers.ThreeDSecureWebViewRenderer))]
 
 namespace Galralio.Droid.Renderers
 {

@@ -67,7 +67,7 @@ namespace Galralio.Droid.Services
                 var manager = AppUpdateManagerFactory.Create(activity);
 
                 var trashHolder = new GmsTaskListener(
-                    onSucceedInfo: obj =>
+                    onSuccess: obj =>
                     {
                         if (obj is not AppUpdateInfo result)
                         {

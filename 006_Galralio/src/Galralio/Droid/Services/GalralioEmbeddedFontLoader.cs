@@ -11,7 +11,7 @@ namespace Galralio.Droid.Services
         /// Fonts are copied once to the app data folder and reused while the file length matches
         /// the embedded stream.
         /// </summary>
-        public (bool succeeded, string filePath) LoadFont(EmbeddedFont font)
+        public (bool success, string filePath) LoadFont(EmbeddedFont font)
         {
             string cacheDir = FileSystem.AppDataDirectory;
             var path = Path.Combine(cacheDir, font.FontName);

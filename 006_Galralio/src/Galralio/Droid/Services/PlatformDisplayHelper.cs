@@ -40,7 +40,7 @@ namespace Galralio.Droid.Services
         /// The tuple is declared (bottom, top) but returns (top, bottom), so callers reading by
         /// name get the values swapped.
         /// </summary>
-        public (double bottom, double top) GetSafeArea()
+        public (double, double) GetSafeArea()
         {
             double bottom;
             double top;

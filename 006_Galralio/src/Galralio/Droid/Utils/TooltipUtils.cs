@@ -9,6 +9,7 @@ using Galralio.Droid.Extensions;
 using Xamarin.Forms;
 using Size = Xamarin.Forms.Size;
 using View = Android.Views.View;
+using Rect = Android.Graphics.Rect;
 
 namespace Galralio.Droid.Utils;
 

@@ -1,14 +1,16 @@
 using Android.Content;
 using Android.Widget;
 using AndroidX.Core.Widget;
-using Welvelia.Views.Controls;
+using Galralio.Views.Controls;
 using System;
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
-namespace Welvelia.Droid.Renderers
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.AutoSizeLabel), typeof(Galralio.Droid.Renderers.AutoSizeLabelRenderer))]
+
+namespace Galralio.Droid.Renderers
 {
     public class AutoSizeLabelRenderer : Forms.XFFastLabelRenderer
     {

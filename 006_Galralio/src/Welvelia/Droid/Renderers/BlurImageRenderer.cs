@@ -2,16 +2,18 @@ using Android.Content;
 using Android.Graphics.Drawables;
 using Bumptech.Glide.Request.Target;
 using Bumptech.Glide.Request.Transition;
-using Welvelia.Core.Extensions;
-using Welvelia.Droid.Extensions;
-using Welvelia.Droid.Libs.Glidex;
-using Welvelia.Extensions;
+using Galralio.Core.Extensions;
+using Galralio.Droid.Extensions;
+using Galralio.Droid.Libs.Glidex;
+using Galralio.Extensions;
 using JP.Sybedex.Blurry;
 using Java.Lang;
 using Xamarin.Forms.Internals;
 using Object = Java.Lang.Object;
 
-namespace Welvelia.Droid.Renderers;
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.BlurImage), typeof(Galralio.Droid.Renderers.BlurImageRenderer))]
+
+namespace Galralio.Droid.Renderers;
 
 public class BlurImageRenderer : GlideImageRenderer
 {

@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using Android.Content;
 using Bumptech.Glide;
 using Bumptech.Glide.Load.Engine;
-using Welvelia.Core.Extensions;
-using Welvelia.Core.Services.Platform;
-using Welvelia.Droid.Extensions;
+using Galralio.Core.Extensions;
+using Galralio.Core.Services.Platform;
+using Galralio.Droid.Extensions;
 using Android.Runtime;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Preserve(AllMembers = true)]
 public class ImageCache : IPlatformImageCache
@@ -29,7 +29,7 @@ public class ImageCache : IPlatformImageCache
         Uri uri = default;
         foreach (var image in images)
         {
-            if (image.IsUrl(ref uri))
+            if (image.IsUrl(out uri))
             {
                 Glide.With(context)
                     .Load(uri.OriginalString)

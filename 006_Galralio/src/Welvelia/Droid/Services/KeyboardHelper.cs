@@ -1,10 +1,10 @@
 using System;
-using Welvelia.Core.Common.Logger;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Common.Logger;
+using Galralio.Core.Services.Platform;
 using Serilog;
 using Xamarin.Forms.Internals;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Preserve(AllMembers = true)]
 internal sealed class KeyboardHelper : IKeyboardHelper

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using RU.Lantaro.Pub.Sdk;
-using Welvelia.Core.Extensions;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Extensions;
+using Galralio.Core.Services.Platform;
 using Xamarin.Forms.Internals;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Android.Runtime.Preserve(AllMembers = true)]
 public class LantaRoService : ILantaRoService

@@ -12,16 +12,16 @@ using Bumptech.Glide;
 using Bumptech.Glide.Load.Engine;
 using Bumptech.Glide.Request;
 using Bumptech.Glide.Request.Transition;
-using Welvelia.Core.Common;
-using Welvelia.Core.Common.Helpers;
-using Welvelia.Core.Common.Logger;
-using Welvelia.Core.Extensions;
-using Welvelia.Core.Models;
-using Welvelia.Droid.Libs.Glidex;
+using Galralio.Core.Common;
+using Galralio.Core.Common.Helpers;
+using Galralio.Core.Common.Logger;
+using Galralio.Core.Extensions;
+using Galralio.Core.Models;
+using Galralio.Droid.Libs.Glidex;
 using Firebase.Messaging;
 using Serilog;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Service(Exported = true)]
 [IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
@@ -192,7 +192,7 @@ public class MessagingService : FirebaseMessagingService
                 )
                 .Into(
                     new GlideCustomTarget(
-                        onResourceReady: (drawable, _) =>
+                        resourceReady: (drawable, _) =>
                         {
                             if (drawable is BitmapDrawable {Bitmap: { } bm} && !bm.IsRecycled)
                             {
@@ -207,7 +207,7 @@ public class MessagingService : FirebaseMessagingService
                             
                             Notify(context, notificationBuilder, pushId);
                         },
-                        onLoadFailed: _ =>
+                        loadFailed: _ =>
                         {
                             Serilog.Log.Logger.Error($"loading push image failed!");
                             Notify(context, notificationBuilder, pushId);

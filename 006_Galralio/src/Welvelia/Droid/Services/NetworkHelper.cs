@@ -1,7 +1,7 @@
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Services.Platform;
 using Xamarin.Essentials;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 public class NetworkHelper : INetworkHelper
 {

@@ -1,15 +1,15 @@
 using System;
 using System.Linq;
 using Android.OS;
-using Welvelia.Core.Common.Logger;
-using Welvelia.Core.Extensions;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Common.Logger;
+using Galralio.Core.Extensions;
+using Galralio.Core.Services.Platform;
 using Firebase;
 using Serilog;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Android.Runtime.Preserve(AllMembers = true)]
 public class NotificationsHelper : INotificationsHelper
@@ -50,7 +50,7 @@ public class NotificationsHelper : INotificationsHelper
         try
         {
             // Badge errors are logged and swallowed, because badge support varies by launcher.
-            Plugin.Badge.Badge.Current.SetBadge(badgeNumber);
+            global::Plugin.Badge.Badge.Current.SetBadge(badgeNumber);
         }
         catch (Exception e)
         {

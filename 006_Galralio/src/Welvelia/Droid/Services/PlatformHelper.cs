@@ -3,17 +3,18 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Welvelia.Core.Common.Logger;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Common.Logger;
+using Galralio.Core.Services.Platform;
 using Google.Ads.Identifier;
 using Google.Android.Material.Tabs;
 using Serilog;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using static Android.Provider.Settings;
-using Resource = Welvelia.Droid.Resource;
+using Resource = Galralio.Droid.Resource;
+using Application = Android.App.Application;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Android.Runtime.Preserve(AllMembers = true)]
 public class PlatformHelper : IPlatformHelper

@@ -1,11 +1,11 @@
 using System;
-using Welvelia.Core.Common.Logger;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Common.Logger;
+using Galralio.Core.Services.Platform;
 using Serilog;
 using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 
 public class SecureStorageService : ISecureStorageService

@@ -3,27 +3,27 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Android.OS;
-using Welvelia.Core.Enums;
-using Welvelia.Core.Services.Platform;
+using Galralio.Core.Enums;
+using Galralio.Core.Services.Platform;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 
-namespace Welvelia.Droid.Services;
+namespace Galralio.Droid.Services;
 
 [Android.Runtime.Preserve(AllMembers = true)]
 public class SystemNavigationService : IPlatformSystemNavigationService
 {
-    public void NavigateToAppSettings(AppSettingsPageType page = AppSettingsPageType.Settings)
+    public void NavigateToAppSettings(AppSettingsPageType page = AppSettingsPageType.Default)
     {
-        // Per-app notification settings exist from API 26. RemindNotification also opens the
+        // Per-app notification settings exist from API 26. NotificationChannels also opens the
         // default channel. Every other case falls back to the app details page.
         if ((int)Build.VERSION.SdkInt >= 26)
         {
-            if (page == AppSettingsPageType.AllowNotification || page == AppSettingsPageType.RemindNotification)
+            if (page == AppSettingsPageType.Notification || page == AppSettingsPageType.NotificationChannels)
             {
                 var intent = new Intent("android.settings.APP_NOTIFICATION_SETTINGS");
                 intent = intent.PutExtra("android.provider.extra.APP_PACKAGE", Android.App.Application.Context.PackageName);
-                if (page == AppSettingsPageType.RemindNotification)
+                if (page == AppSettingsPageType.NotificationChannels)
                 {
                     intent = intent.PutExtra("android.provider.extra.CHANNEL_ID", "default_notification_channel");
                 }

@@ -7,7 +7,6 @@ using Galralio.Core.Extensions;
 using Galralio.Exceptions.UiKit.Buttons;
 using ReactiveUI;
 using Xamarin.CommunityToolkit.Effects;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -12,18 +12,18 @@ public static class HKeyboardExtension
     /// <returns>The corresponding Android input types.</returns>
     public static InputTypes ToInputType(this HKeyboard keyboard)
     {
-        // Number and Numeric both map to signed numbers. Any unlisted keyboard falls back to plain
-        // text.
+        // IntegerNumeric and AsciiCapableNumeric both map to signed numbers. Any unlisted keyboard
+        // falls back to plain text.
         var type = keyboard.Keyboard switch
         {
-            HKeyboardType.Number => InputTypes.ClassNumber | InputTypes.NumberFlagSigned,
-            HKeyboardType.Decimal => InputTypes.ClassNumber | InputTypes.NumberFlagDecimal,
-            HKeyboardType.Visible => InputTypes.ClassText | InputTypes.TextVariationVisiblePassword,
-            HKeyboardType.Email => InputTypes.ClassText | InputTypes.TextVariationEmailAddress,
+            HKeyboardType.IntegerNumeric => InputTypes.ClassNumber | InputTypes.NumberFlagSigned,
+            HKeyboardType.DecimalNumeric => InputTypes.ClassNumber | InputTypes.NumberFlagDecimal,
+            HKeyboardType.ASCIICapable or HKeyboardType.AsciiCapable => InputTypes.ClassText | InputTypes.TextVariationVisiblePassword,
+            HKeyboardType.EmailAddress => InputTypes.ClassText | InputTypes.TextVariationEmailAddress,
             HKeyboardType.Url => InputTypes.ClassText | InputTypes.TextVariationUri,
-            HKeyboardType.Telephone => InputTypes.ClassPhone,
-            HKeyboardType.Numeric => InputTypes.ClassNumber | InputTypes.NumberFlagSigned,
-            HKeyboardType.Chat => InputTypes.ClassText | InputTypes.TextVariationWebEditText,
+            HKeyboardType.Phone => InputTypes.ClassPhone,
+            HKeyboardType.AsciiCapableNumeric => InputTypes.ClassNumber | InputTypes.NumberFlagSigned,
+            HKeyboardType.Twitter => InputTypes.ClassText | InputTypes.TextVariationWebEditText,
             HKeyboardType.DateTime => InputTypes.ClassDatetime,
             HKeyboardType.Date => InputTypes.ClassDatetime | InputTypes.DatetimeVariationDate,
             HKeyboardType.Time => InputTypes.ClassDatetime | InputTypes.DatetimeVariationTime,
@@ -32,15 +32,15 @@ public static class HKeyboardExtension
         // Capitalization is compared against a single value, so at most one of these three flags
         // is true.
         var capitalizeSentences =
-            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.Sentences;
+            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.Sentence;
         var capitalizeWords =
-            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.Words;
+            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.Word;
         var capitalizeAllCharacters =
-            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.AllCharacters;
-        // Spell check and suggestions count as enabled unless they are explicitly False, so any
+            keyboard.KeyboardCapitalization == HKeyboardCapitalizationType.Character;
+        // Spell check and suggestions count as enabled unless they are explicitly Disabled, so any
         // other value turns them on.
-        var spellCheckEnabled = keyboard.KeyboardSpellcheck != HKeyboardSpellcheckType.False;
-        var suggestionsEnabled = keyboard.KeyboardSuggestion != HKeyboardSuggestionType.False;
+        var spellCheckEnabled = keyboard.KeyboardSpellcheck != HKeyboardSpellcheckType.Disabled;
+        var suggestionsEnabled = keyboard.KeyboardSuggestion != HKeyboardSuggestionType.Disabled;
 
         // The eight checks below cover every combination of sentence capitalization, spell check
         // and suggestions, and exactly one applies. Suggestions on gives AutoCorrect. Spell check

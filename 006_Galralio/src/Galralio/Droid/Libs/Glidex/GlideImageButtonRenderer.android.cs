@@ -1,6 +1,8 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ImageButton), typeof(Galralio.Droid.Libs.Glidex.GlideImageButtonRenderer))]
+
 namespace Galralio.Droid.Libs.Glidex;
 
 /// <inheritdoc />

@@ -1,6 +1,8 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android.FastRenderers;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Image), typeof(Galralio.Droid.Libs.Glidex.GlideImageRenderer))]
+
 namespace Galralio.Droid.Libs.Glidex;
 
 /// <inheritdoc />

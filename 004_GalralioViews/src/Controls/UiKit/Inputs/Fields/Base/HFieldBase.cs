@@ -4,9 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Galralio.Core.Common.Inputs.Base;
 using Galralio.Core.Common.Inputs.Validators.Base;
-using Galralio.Core.Common.Presentation;
 using Galralio.Views.Controls.UiKit.Containers.Base;
-using Galralio.Views.Controls.UiKit.Inputs.Entries;
 using Xamarin.Forms;
 
 namespace Galralio.Views.Controls.UiKit.Inputs.Fields.Base
@@ -472,7 +470,7 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields.Base
 
             // Properties that still hold their default values raise no change notifications, so
             // these calls copy the initial values into the frame and labels explicitly.
-            SetInternalContent(stackLayout);
+            SetInternalContent(this, stackLayout);
             UpdateFieldContainer(_container);
             UpdateBorderColor(_container);
             UpdateErrorLabel(_errorLabel);

@@ -5,11 +5,12 @@ using Android.Content;
 using Galralio.Core.Common.Inputs.Keyboard;
 using Galralio.Core.Extensions;
 using Galralio.Droid.Views.Controls.HEntry;
-using Galralio.Resources;
 using Galralio.Views.Controls.UiKit.Inputs;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using AView = Android.Views.View;
+
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.UiKit.Inputs.HEntry), typeof(Galralio.Droid.Renderers.UIKit.Inputs.HEntryRenderer))]
 
 namespace Galralio.Droid.Renderers.UIKit.Inputs
 {

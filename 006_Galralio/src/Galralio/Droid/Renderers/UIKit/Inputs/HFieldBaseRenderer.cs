@@ -5,6 +5,8 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Galralio.Views.Controls.UiKit.Inputs.Fields.Base.HFieldBase), typeof(Galralio.Droid.Renderers.UIKit.Inputs.HFieldBaseRenderer))]
+
 namespace Galralio.Droid.Renderers.UIKit.Inputs
 {
     public class HFieldBaseRenderer : ViewRenderer

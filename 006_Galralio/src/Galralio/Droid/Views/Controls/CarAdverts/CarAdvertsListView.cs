@@ -26,6 +26,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using static Galralio.Core.Common.CoreColors;
 using View = Android.Views.View;
+using Rect = Android.Graphics.Rect;
 
 namespace Galralio.Droid.Views.Controls.CarAdverts
 {
@@ -278,8 +279,8 @@ namespace Galralio.Droid.Views.Controls.CarAdverts
 			var pool = _recyclerView.GetRecycledViewPool();
 			// Header and banner views are never kept in the recycle pool, so each one gets a fresh
 			// holder.
-			pool.SetMaxRecycledViews((int)CarAdvertItemType.Header, 0);
-			pool.SetMaxRecycledViews((int)CarAdvertItemType.Banner, 0);
+			pool.SetMaxRecycledViews((int)CarAdvertsListViewAdapter.ViewType.Header, 0);
+			pool.SetMaxRecycledViews((int)CarAdvertsListViewAdapter.ViewType.BannerItem, 0);
 
 			_layoutManager = new CarAdvertsLayoutManager(Context);
 			_recyclerView.SetLayoutManager(_layoutManager);
@@ -424,7 +425,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts
 				var itemsSourceCount = (_adapter.ItemsSource as ICollection)?.Count ?? int.MinValue;
 				var adapterItemCount = _adapter.ItemCount;
 				
-				LoggerExtensions.Error(_logger, ex, "SaveScrollPosition");
+				Galralio.Core.Common.Logger.LoggerExtensions.Error(_logger, ex, "SaveScrollPosition");
 				
 				_logger.Error("SaveScrollPosition exception data:\n\r" +
 				              "_adapter.ItemsSource: {ItemsSourceType}\n\r" +

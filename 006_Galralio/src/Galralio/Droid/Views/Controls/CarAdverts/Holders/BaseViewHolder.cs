@@ -17,7 +17,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
         public BaseViewHolder(AView view)
             : base(view)
         {
-            _logger = LoggerExtensions.Logger(this);
+            _logger = Galralio.Core.Common.Logger.LoggerExtensions.Logger(this);
         }
 
         /// <summary>

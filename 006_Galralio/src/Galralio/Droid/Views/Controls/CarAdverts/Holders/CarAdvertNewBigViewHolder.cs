@@ -16,7 +16,6 @@ using Galralio.Core.Common;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.ViewModels.Search.Items;
-using Galralio.Droid.Constants;
 using Galralio.Droid.Extensions;
 using Galralio.Droid.Listeners;
 using Galralio.Droid.Utils;
@@ -205,7 +204,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
             // With no contact type the button's text and colors are left as they are.
             if (viewModel.ContactType != AdvertContactTypes.None)
             {
-                var isCall = viewModel.ContactType == AdvertContactTypes.Call;
+                var isCall = viewModel.ContactType == AdvertContactTypes.Phone;
 
                 if (ActionButton is Button actionButton)
                 {

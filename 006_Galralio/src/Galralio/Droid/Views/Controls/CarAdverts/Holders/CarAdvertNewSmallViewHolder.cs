@@ -220,11 +220,11 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
                 PriceDiffImageView.Visibility = ViewStates.Gone;
             }
 
-            // When the contact type is NotSelected the icon is left as it was. The base class
+            // When the contact type is None the icon is left as it was. The base class
             // hides the button in that case and in the blocked case.
-            if (ssrvm.ContactType != AdvertContactTypes.NotSelected)
+            if (ssrvm.ContactType != AdvertContactTypes.None)
             {
-                var isCallType = ssrvm.ContactType == AdvertContactTypes.Call;
+                var isCallType = ssrvm.ContactType == AdvertContactTypes.Phone;
                 var resource = isCallType ? Resource.Drawable.ic_phone : Resource.Drawable.ic_chat_plus;
                 var buttonColor = ColorStateList.ValueOf((isCallType ? CoreColors.BgControlSuccess : CoreColors.BgControlAccentPrimary)
                     .ToPlatform());
@@ -276,8 +276,8 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
                 var favoriteDrawableId = Item.FavoriteType switch
                 {
-                    FavoriteType.WithNote => Resource.Drawable.ic_favorite_note,
-                    FavoriteType.Added => Resource.Drawable.ic_favorite_added,
+                    FavoriteType.Comment => Resource.Drawable.ic_favorite_note,
+                    FavoriteType.Regular => Resource.Drawable.ic_favorite_added,
                     _ => -1,
                 };
 

@@ -73,7 +73,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
             BeforePublishingTextView.Visibility = timeService.CheckTimeIsOverOnServer(ssrvm.DelayUntil).ToViewStates();
             // Hidden when no contact type is chosen or when the listing is blocked.
-            ActionButton.Visibility = (ssrvm.ContactType != AdvertContactTypes.NotSelected && !ssrvm.IsBlocked).ToViewStates();
+            ActionButton.Visibility = (ssrvm.ContactType != AdvertContactTypes.None && !ssrvm.IsBlocked).ToViewStates();
         }
 
         public override void UpdateView()
@@ -97,7 +97,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
             // Setting Checked raises FavoritesChecked. That handler compares against the item and
             // does nothing while the two agree.
-            FavoritesButton.Checked = advert.FavoriteType != FavoriteType.NoFavorite;
+            FavoritesButton.Checked = advert.FavoriteType != FavoriteType.None;
 
             if (advert.AutotekaColorState is { } autotekaColorState)
             {
@@ -106,19 +106,19 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
                 switch (autotekaColorState)
                 {
-                    case AutotekaCheckStatus.Danger:
+                    case AutotekaCheckStatus.Red:
                         autotekaTint = ColorStateList.ValueOf(CoreColors.TextDanger.ToPlatform());
                         autotekaResource = Resource.Drawable.ic_autoteka;
                         break;
-                    case AutotekaCheckStatus.Warning:
+                    case AutotekaCheckStatus.Orange:
                         autotekaTint = ColorStateList.ValueOf(CoreColors.TextWarning.ToPlatform());
                         autotekaResource = Resource.Drawable.ic_autoteka;
                         break;
-                    case AutotekaCheckStatus.NotFound:
+                    case AutotekaCheckStatus.Grey:
                         autotekaTint = ColorStateList.ValueOf(CoreColors.TextDisabled.ToPlatform());
                         autotekaResource = Resource.Drawable.ic_autoteka;
                         break;
-                    case AutotekaCheckStatus.Safe:
+                    case AutotekaCheckStatus.Green:
                         autotekaTint = ColorStateList.ValueOf(CoreColors.TextSuccess.ToPlatform());
                         autotekaResource = Resource.Drawable.ic_autoteka;
                         break;
@@ -170,10 +170,10 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
             switch (item.ContactType)
             {
-                case AdvertContactTypes.Call:
+                case AdvertContactTypes.Phone:
                     ActionButton.ContentDescription = "btnCall";
                     break;
-                case AdvertContactTypes.MessageEnabled:
+                case AdvertContactTypes.DorviraChat:
                     ActionButton.ContentDescription = "btnChat";
                     break;
             }
@@ -230,7 +230,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
 
             // Only a real mismatch starts the toggle. A change made by binding, which matches the
             // item, does nothing.
-            var oldValue = Item.FavoriteType != FavoriteType.NoFavorite;
+            var oldValue = Item.FavoriteType != FavoriteType.None;
             var newValue = ev.IsChecked;
 
             if (oldValue != newValue)
@@ -248,7 +248,7 @@ namespace Galralio.Droid.Views.Controls.CarAdverts.Holders
         /// Null and empty parts are skipped, so no separator is left over. All empty parts give an
         /// empty string.
         /// </summary>
-        protected static string JoinInfo(string separator, IEnumerable<string> value)
+        protected static string JoinInfo(string separator, params string[] value)
         {
             return string.Join(separator, value.Where(s => !string.IsNullOrEmpty(s)));
         }

@@ -1,0 +1,24 @@
+using System;
+using System.Globalization;
+using Xamarin.Forms;
+
+namespace Galralio.Views.Converters
+{
+#pragma warning disable 618
+    /// <summary>
+    /// True for a string with at least one character.
+    /// </summary>
+    public class IsNotNullOrEmptyStringConverter : IValueConverter
+#pragma warning restore 618
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return !string.IsNullOrEmpty(value?.ToString());
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Galralio.Core.ViewModels.Base;
+
+namespace Galralio.Core.ViewModels.Org.Appointment
+{
+    /// <summary>
+    /// View model of the appointment services screen for an organisation; its page binds nothing beyond the base page.
+    /// </summary>
+    public class AppointmentServicesPageViewModel : BasePageViewModel
+    {
+    }
+}
