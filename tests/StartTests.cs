@@ -1,4 +1,3 @@
-#if GALRALIO_DROID
 using System.Diagnostics;
 using Android.App;
 using Galralio.Droid;
@@ -7,16 +6,21 @@ using Xunit;
 
 namespace Galralio.Tests
 {
+    [Collection("App")]
     public class StartTests
     {
+        private readonly AppFixture _app;
+
+        public StartTests(AppFixture app)
+        {
+            _app = app;
+        }
+
         [Fact]
         public void AppStartedFromMainActivityWithoutServerShowsNoInternetPage()
         {
-            // Nothing listens at this address, so the app's network check fails.
-            Xamarin.Essentials.Preferences.Set("BaseHost", "http://127.0.0.1:9/");
-
-            var activity = ActivityThread.Launch<MainApplication, MainActivity>();
-            var screen = new TextScreen(activity, TextWriter.Null);
+            // Nothing listens at BaseHost, so the app's network check fails.
+            var screen = new TextScreen(_app.Activity, TextWriter.Null);
 
             var shown = screen.Render();
             var clock = Stopwatch.StartNew();
@@ -30,4 +34,3 @@ namespace Galralio.Tests
         }
     }
 }
-#endif

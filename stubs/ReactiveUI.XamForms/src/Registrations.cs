@@ -1,5 +1,7 @@
-// Stand-in for ReactiveUI.XamForms.Registrations: registers the Xamarin.Forms activation fetcher
-// and main-thread scheduler with ReactiveUI as soon as this assembly is loaded.
+// Stand-in for ReactiveUI.XamForms' registrations: registers the Xamarin.Forms activation fetcher
+// and main-thread scheduler with ReactiveUI as soon as this assembly is loaded. The class is not
+// named "Registrations": ReactiveUI 20 looks that name up in this assembly and casts it to an
+// interface of its own that only its friend assemblies may implement.
 using System.Runtime.CompilerServices;
 using ReactiveUI;
 using Splat;
@@ -7,7 +9,7 @@ using Xamarin.Forms;
 
 namespace ReactiveUI.XamForms
 {
-    public static class Registrations
+    public static class XamFormsRegistrations
     {
 #pragma warning disable CA2255 // the registration must run before the first page is made
         [ModuleInitializer]

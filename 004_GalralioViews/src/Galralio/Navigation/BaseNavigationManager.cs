@@ -229,8 +229,8 @@ namespace Galralio.Navigation
                 image?.TitleColor,
                 image?.DescriptionColor,
                 user == null ? OverlayLayer.Global : OverlayLayer.Page,
-                ScreenColor: null,
-                PopupColor: null,
+                primaryButtonColor: null,
+                primaryTextButtonColor: null,
                 image?.ContentItems);
         }
 
@@ -373,9 +373,9 @@ namespace Galralio.Navigation
                         "Не получилось отправить отзыв",
                         "Возможно, случился какой-то сбой. Отправьте отзыв еще раз или загляните позже.",
                         "Попробовать еще",
-                        buttonAction: async () => await PrepareForStoreReview(result),
-                        buttonColor: CoreColors.BgControlDefault,
-                        closeAction: async () => ClickstreamProvider.Instance.Send(
+                        primaryAction: async () => await PrepareForStoreReview(result),
+                        primaryButtonColor: CoreColors.BgControlDefault,
+                        cancelAction: async () => ClickstreamProvider.Instance.Send(
                             new LorvitraPopupInfoActionV5(
                                 "close",
                                 result.Rate,
@@ -403,8 +403,8 @@ namespace Galralio.Navigation
                 "Поделитесь мнением с другими",
                 description,
                 buttonText,
-                buttonAction: async () => await StoreReviewAsync(result),
-                closeAction: async () => ClickstreamProvider.Instance.Send(
+                primaryAction: async () => await StoreReviewAsync(result),
+                cancelAction: async () => ClickstreamProvider.Instance.Send(
                     new LorvitraPopupInfoActionV5(
                         "close",
                         result.Rate,
@@ -419,7 +419,7 @@ namespace Galralio.Navigation
                     "app_evaluation_send_store",
                     "Спасибо, что\u00A0поделились",
                     "Так мы будем знать, над чем стоит поработать в первую очередь.",
-                    closeAction: async () => ClickstreamProvider.Instance.Send(
+                    cancelAction: async () => ClickstreamProvider.Instance.Send(
                         new LorvitraPopupInfoActionV5(
                             "close",
                             result.Rate,

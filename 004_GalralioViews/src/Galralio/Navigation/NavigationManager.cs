@@ -312,7 +312,7 @@ namespace Galralio.Navigation
 
             // Only paths that map to a registered view model are accepted. Unknown links return
             // false at once instead of failing later in the background.
-            if (!RegistrationViews.CanGetVmType(uri.GetPaths().path))
+            if (!RegistrationViews.CanGetVmType(uri.GetPaths().Path))
             {
                 return false;
             }
@@ -861,8 +861,7 @@ namespace Galralio.Navigation
                     null,
                     ToastContainerType.Default,
                     true,
-                    isAutomaticCloseAfterTime: true,
-                    titleColor: CoreColors.TextDanger);
+                    withoutClose: true);
                 return;
             }
 
@@ -973,7 +972,7 @@ namespace Galralio.Navigation
             if (asOverlay)
             {
                 var settings = new WebViewBackdropViewModelParameter(
-                    "Mobile/Landing/delayed-feed", closeIcon: true, callbackAction: CallbackAction);
+                    "Mobile/Landing/delayed-feed", isRelativeUrl: true, callbackAction: CallbackAction);
                 return Overlay.Show<WebViewBackdropPageViewModel, WebViewBackdropViewModelParameter>(settings);
             }
             else
@@ -981,7 +980,7 @@ namespace Galralio.Navigation
                 var settings = new WebViewPageViewModelNavigationParameter(
                     "Авито до публикации",
                     "Mobile/Landing/delayed-feed",
-                    isEventOpenPage: true,
+                    isRelativeUrl: true,
                     callbackAction: CallbackAction);
                 return NavigateAsync<WebViewPageVm, WebViewPageViewModelNavigationParameter>(settings);
             }
@@ -1052,9 +1051,9 @@ namespace Galralio.Navigation
                 var parameter = new PostponedPublicationNewPageNavigationParameter(regions)
                 {
                     IsConfigureTariffVisible = true,
-                    IsChooseTariff = forBuying && _settingsService.UserInfo.IsFreeTariff(),
+                    IsChooseTariff = forBuying && _settingsService.UserInfo.IsFreeTariff,
                     TariffId = tariffId,
-                    IsPopupBuyVisible = forBuying || !_settingsService.UserInfo.IsFreeTariff()
+                    IsPopupBuyVisible = forBuying || !_settingsService.UserInfo.IsFreeTariff
                 };
 
                 await ShowPostponedPublicationBackdropPageAsync(parameter);
@@ -1087,7 +1086,7 @@ namespace Galralio.Navigation
             if (asOverlay)
             {
                 var settings = new WebViewBackdropViewModelParameter(
-                    "Mobile/Landing/autoteka", closeIcon: true, callbackAction: CallbackAction);
+                    "Mobile/Landing/autoteka", isRelativeUrl: true, callbackAction: CallbackAction);
                 return Overlay.Show<WebViewBackdropPageViewModel, WebViewBackdropViewModelParameter>(settings);
             }
             else
@@ -1095,7 +1094,7 @@ namespace Galralio.Navigation
                 var settings = new WebViewPageViewModelNavigationParameter(
                     "Автотека",
                     "Mobile/Landing/autoteka",
-                    isEventOpenPage: true,
+                    isRelativeUrl: true,
                     callbackAction: CallbackAction);
                 return NavigateAsync<WebViewPageVm, WebViewPageViewModelNavigationParameter>(settings);
             }
@@ -1119,7 +1118,7 @@ namespace Galralio.Navigation
             if (asOverlay)
             {
                 var packet = new WebViewBackdropViewModelParameter(
-                    pageUrl, closeIcon: true, callbackAction: CallbackAction);
+                    pageUrl, isRelativeUrl: true, callbackAction: CallbackAction);
                 await Overlay.Show<WebViewBackdropPageViewModel, WebViewBackdropViewModelParameter>(packet);
             }
             else
@@ -1127,7 +1126,7 @@ namespace Galralio.Navigation
                 var packet = new WebViewPageViewModelNavigationParameter(
                     "Школа Честных перекупов",
                     pageUrl,
-                    isEventOpenPage: true,
+                    isRelativeUrl: true,
                     callbackAction: CallbackAction);
                 await NavigateAsync<WebViewPageVm, WebViewPageViewModelNavigationParameter>(packet);
             }
@@ -1145,7 +1144,7 @@ namespace Galralio.Navigation
             if (asOverlay)
             {
                 var settings = new WebViewBackdropViewModelParameter(
-                    "Mobile/Landing/autoteka-feed", closeIcon: true, callbackAction: CallbackAction);
+                    "Mobile/Landing/autoteka-feed", isRelativeUrl: true, callbackAction: CallbackAction);
                 return Overlay.Show<WebViewBackdropPageViewModel, WebViewBackdropViewModelParameter>(settings);
             }
             else
@@ -1153,7 +1152,7 @@ namespace Galralio.Navigation
                 var settings = new WebViewPageViewModelNavigationParameter(
                     "Автотека",
                     "Mobile/Landing/autoteka-feed",
-                    isEventOpenPage: true,
+                    isRelativeUrl: true,
                     callbackAction: CallbackAction);
                 return NavigateAsync<WebViewPageVm, WebViewPageViewModelNavigationParameter>(settings);
             }
@@ -1355,29 +1354,24 @@ namespace Galralio.Navigation
             await _dialogsService.NewConfirmAsync(
                 key,
                 title,
-                note: null,
-                confirmActionLabel: "Да",
-                confirmAction: null,
-                closeActionLabel: "Нет",
-                closeAction: null,
+                message: null,
+                primaryText: "Да",
+                primaryAction: null,
+                secondaryText: "Нет",
+                secondaryAction: null,
                 image: null,
-                imageFromVectorHexNumber: -1,
-                tapAction: null,
+                imageHeight: -1,
+                cancelAction: null,
                 titleAlignment: HTextAlignment.Center,
                 textAlignment: HTextAlignment.Center,
-                titleAnalyticId: null,
-                textAnalyticId: null,
-                overlayLayer: OverlayLayer.Global,
-                popupBackgroundColor: CoreColors.BgControlMasterPrimary,
-                popupTextColor: CoreColors.TextInverse,
-                contentItems: null,
-                hasScroll: false,
-                horizontalOffset: 20,
-                verticalOffset: 18,
-                confirmButtonColor: CoreColors.BgControlDefault,
-                closeButtonColor: CoreColors.TextPrimary,
-                titleSize: -1,
-                itemsBackgroundColor: CoreColors.BgBaseSurface);
+                titleColor: null,
+                messageColor: null,
+                layer: OverlayLayer.Global,
+                overlayBackgroundColor: CoreColors.BgControlMasterPrimary,
+                primaryTextButtonColor: CoreColors.TextInverse,
+                popupContents: null,
+                primaryButtonColor: CoreColors.BgControlDefault,
+                secondaryTextButtonColor: CoreColors.TextPrimary);
 
         public Task ShowRecommendationsPageAsync(IEnumerable<CarModelDto> items, bool? useImv)
         {

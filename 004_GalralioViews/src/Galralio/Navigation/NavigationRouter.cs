@@ -568,7 +568,7 @@ namespace Galralio.Navigation
                         }
                         CloseToastAsync(toast);
                     },
-                    backgroundColor, showCloseButton: true);
+                    backgroundColor, isClose: true);
 
                 if (_networkService != null)
                 {

@@ -68,8 +68,8 @@ namespace Galralio.Navigation
                     var popupPage = new OverlayPopupPage();
                     // The new page goes below the first toast in the stack, so toasts stay on top;
                     // with no toast it is pushed onto the top of the stack.
-                    PopupPage? firstToast = popupContainer.PopupStack.OfType<DialogPopupPage>()
-                        .FirstOrDefault(x => x.PopupLevel == PopupLevel.Toast);
+                    PopupPage? firstToast = popupContainer.PopupStack.OfType<Galralio.Views.Toast.ToastPopupPage>()
+                        .FirstOrDefault();
                     if (firstToast != null)
                         await MainThread.InvokeOnMainThreadAsync(() =>
                             popupContainer.InsertPopupPageBeforeAsync(popupPage, firstToast, false));

@@ -18,7 +18,7 @@ namespace Galralio.Views.Pages.Home
         /// Unchecked cast: throws if the key is missing or the resource has another type, so every
         /// key used here must exist in app resources.
         /// </summary>
-        private static T GetResource<T>(string key) => (T)Application.Current.Resources[key];
+        private static T GetResource<T>(string key) => Application.Current.Resources.TryGetValue(key, out var value) ? (T)value : throw new System.Collections.Generic.KeyNotFoundException(key);
 
         /// <summary>
         /// Demo and normal content share one root grid; IsDemo flips between them, with the toolbar

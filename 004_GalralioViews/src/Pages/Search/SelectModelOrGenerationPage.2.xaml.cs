@@ -21,7 +21,7 @@ namespace Galralio.Views.Pages.Search
 		/// <summary>
 		/// Throws if the key is missing from application resources or holds another type.
 		/// </summary>
-		private static T GetResource<T>(string key) => (T)Application.Current.Resources[key];
+		private static T GetResource<T>(string key) => Application.Current.Resources.TryGetValue(key, out var value) ? (T)value : throw new System.Collections.Generic.KeyNotFoundException(key);
 
 		private void InitializeComponent()
 		{

@@ -18,7 +18,7 @@ namespace Galralio.Views.Pages.Tariffs
         /// <summary>
         /// Unchecked cast: the resource must already be of type T.
         /// </summary>
-        private static T FromResources<T>(string key) => (T)Application.Current.Resources[key];
+        private static T FromResources<T>(string key) => Application.Current.Resources.TryGetValue(key, out var value) ? (T)value : throw new System.Collections.Generic.KeyNotFoundException(key);
 
         /// <summary>
         /// Builds the whole layout in code; resource keys must exist in Application resources,

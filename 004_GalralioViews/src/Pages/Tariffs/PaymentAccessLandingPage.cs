@@ -320,5 +320,5 @@ public partial class PaymentAccessLandingPage : TransparentToolbarContentPage<Pa
 	/// and a value of another type fails the cast.
 	/// </summary>
 	private T GetResource<T>(string key) =>
-		Resources.TryGetValue(key, out var value) ? (T)value : (T)Application.Current.Resources[key];
+		Resources.TryGetValue(key, out var value) || Application.Current.Resources.TryGetValue(key, out value) ? (T)value : throw new System.Collections.Generic.KeyNotFoundException(key);
 }

@@ -233,7 +233,7 @@ namespace Galralio.Views.Pages.Tariffs
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return value;
 
-            return Application.Current.Resources[key];
+            return Application.Current.Resources.TryGetValue(key, out value) ? value : throw new System.Collections.Generic.KeyNotFoundException(key);
         }
     }
 }

@@ -265,12 +265,12 @@ namespace Galralio.Services.Dialogs
                     messageColor: messageColor,
                     primaryButtonColor: primaryButtonColor,
                     overlayBackgroundColor: overlayBackgroundColor,
-                    tariffButtonColor: primaryTextButtonColor,
+                    primaryTextButtonColor: primaryTextButtonColor,
                     popupContents: popupContents,
                     isVertical: isVertical,
                     titleSize: titleSize,
-                    message2Size: textSize,
-                    customSecondaryButtonColor: secondaryButtonColor,
+                    textSize: textSize,
+                    secondaryButtonColor: secondaryButtonColor,
                     secondaryTextButtonColor: secondaryTextButtonColor,
                     imageWidth: imageWidth
                 );
@@ -327,9 +327,9 @@ namespace Galralio.Services.Dialogs
                     messageColor: CoreColors.onboardingTextHex,
                     primaryButtonColor: CoreColors.BackgroundColor5,
                     overlayBackgroundColor: CoreColors.BackgroundColor2,
-                    tariffButtonColor: CoreColors.TextColor,
+                    primaryTextButtonColor: CoreColors.TextColor,
                     titleSize: titleSize,
-                    message2Size: textSize,
+                    textSize: textSize,
                     imageWidth: -1
                );
 

@@ -10,6 +10,10 @@ namespace Galralio.Views.Pages.Search.MySearches
         public EditSearchPage() : base(false)
         {
             this.InitializeComponent();
+            // The code-built sections (EditSearchPage.5, .6, .2) go under the filters of the XAML.
+            StackPanel.Children.Add(CreateVehicleFiltersSection());
+            foreach (var view in CreateVehicleFilterViews()) StackPanel.Children.Add(view);
+            StackPanel.Children.Add(CreateSearchSettingsContent());
         }
 
         protected override void SetKeyboardCompensation(double height)

@@ -16,13 +16,14 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields
     }
 
     /// <summary>
-    /// When an HEntry shows its placeholder: only while there is no text (OnlyShow), or only while
-    /// both the text and the remaining-text hint are empty.
+    /// When an HEntry shows its placeholder: only while there is no text (OnlyShow), only while
+    /// both the text and the remaining-text hint are empty, or only while the text is empty.
     /// </summary>
     public enum HEntryPlaceholderBehaviour
     {
         OnlyShow,
-        WhenTextAndRemainingTextEmpty
+        WhenTextAndRemainingTextEmpty,
+        WhenTextEmpty
     }
 
     /// <summary>
@@ -32,7 +33,8 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields
     public enum HEntryFieldRemainingTextColorUsage
     {
         OnlyText,
-        WhenTextIsNotEmpty
+        WhenTextIsNotEmpty,
+        Always
     }
 
     /// <summary>
@@ -44,7 +46,8 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields
         Default,
         Checkmark,
         CheckmarkIfValid,
-        ClearButton
+        ClearButton,
+        Hidden
     }
 
     /// <summary>
