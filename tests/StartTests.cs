@@ -1,7 +1,3 @@
-using System.Diagnostics;
-using Android.App;
-using Galralio.Droid;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 
 namespace Galralio.Tests
@@ -17,20 +13,11 @@ namespace Galralio.Tests
         }
 
         [Fact]
-        public void AppStartedFromMainActivityWithoutServerShowsNoInternetPage()
+        public void AppStartedFromMainActivityShowsWelcomePage()
         {
-            // Nothing listens at BaseHost, so the app's network check fails.
-            var screen = new TextScreen(_app.Activity, TextWriter.Null);
-
-            var shown = screen.Render();
-            var clock = Stopwatch.StartNew();
-            while (!shown.StartsWith("== WithoutInternetPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Thread.Sleep(250);
-                shown = screen.Render();
-            }
-
-            Assert.StartsWith("== WithoutInternetPage", shown);
+            // A fresh install against a reachable backend, nobody signed in: the welcome page.
+            Assert.StartsWith("== WelcomePage", _app.FirstScreen);
+            Assert.Contains("Войти или зарегистрироваться", _app.FirstScreen);
         }
     }
 }

@@ -20,6 +20,8 @@ namespace Galralio.Example
             {
                 // The key the app's SettingsService reads its backend address from.
                 Xamarin.Essentials.Preferences.Set("BaseHost", args[hostIndex + 1]);
+                // And the clickstream's, so that no event leaves this machine.
+                Xamarin.Essentials.Preferences.Set("ClickstreamHost", args[hostIndex + 1]);
             }
 
             var activity = ActivityThread.Launch<MainApplication, MainActivity>();

@@ -510,7 +510,7 @@ namespace Galralio.Navigation
             
             // The page is created first and the view model attached afterwards; the page must
             // implement IBasePage or an exception is thrown.
-            ((ReactiveUI.IViewFor)page).ViewModel = viewModel;
+            page.ViewModel = viewModel;
             
             _logger.InformationEx($"{view.GetType()}.ViewModel = viewModel; - Finished");
             return view;

@@ -1,3 +1,4 @@
+using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Support;
 using Galralio.Views.Base;
 using Xamarin.Forms.Xaml;
@@ -5,6 +6,7 @@ using Xamarin.Forms.Xaml;
 namespace Galralio.Views.Pages.Support;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
+[PagePresentation(typeof(WebViewPageVm))]
 public partial class WebViewPage : ToolbarContentPage<WebViewPageVm>
 {
     public WebViewPage() : base(false)

@@ -233,7 +233,7 @@ namespace Galralio.Core.Managers.HttpClient
             var host = typeHttpClient switch
             {
                 TypeHttpClient.Default => _settingsService.BaseHost,
-                TypeHttpClient.Clickstream => "https://cs.dorvira.ru/",
+                TypeHttpClient.Clickstream => _settingsService.ClickstreamHost,
                 
                 _ => throw new ArgumentOutOfRangeException(nameof(typeHttpClient), typeHttpClient, null)
             };

@@ -58,6 +58,8 @@ namespace Galralio.Core.Services.Settings
 
         string AuctionBaseHost { get; set; }
 
+        string ClickstreamHost { get; set; }
+
         /// <summary>
         /// Build marker for the cached regions; a different build means the cache is stale.
         /// </summary>

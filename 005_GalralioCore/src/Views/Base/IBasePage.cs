@@ -7,7 +7,7 @@ namespace Galralio.Core.Views.Base
     /// </summary>
     public interface IBasePage
     {
-        IBasePageViewModel ViewModel { get; }
+        IBasePageViewModel ViewModel { get; set; }
     }
 
     public interface IBasePage<out TViewModel> : IBasePage where TViewModel : class, IBasePageViewModel

@@ -7,8 +7,10 @@ using Galralio.Core.Common.Logger;
 using Galralio.Core.IoC.Base;
 using Galralio.Droid.Callbacks;
 using Galralio.Droid.IoC;
+using Galralio.Droid.Listeners;
 using Galralio.Droid.Logger;
 using Galralio.Droid.Provider;
+using RU.Lantaro.Pub.Sdk;
 using Serilog;
 using Serilog.Formatting.Display;
 
@@ -16,7 +18,7 @@ namespace Galralio.Droid;
 
 /// <summary>
 /// The process's Application: the shared provider, logging, the platform registrations and Adjust
-/// are set up here, before Android creates any activity.
+/// and the partner SDK are set up here, before Android creates any activity.
 /// </summary>
 [Application]
 public class MainApplication : Application
@@ -43,5 +45,8 @@ public class MainApplication : Application
 
         Adjust.OnCreate(new AdjustConfig(this, "YOUR_ADJUST_APP_TOKEN", AdjustConfig.EnvironmentProduction));
         RegisterActivityLifecycleCallbacks(new AdjustLifecycleCallbacks());
+
+        var lantaRoListener = new LantaRoListener();
+        LantaRo.Instance.Setup(this, "YOUR_LANTARO_APP_ID", null, lantaRoListener, lantaRoListener);
     }
 }

@@ -137,6 +137,8 @@ namespace Android.App
 		public static TActivity Launch<TApplication, TActivity>(Intent intent = null)
 			where TApplication : Application where TActivity : Activity
 		{
+			// Mono on the phone runs BinaryFormatter; .NET turns it off unless the app's runtime allows it.
+			AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
 			TActivity activity = null;
 			Exception error = null;
 			using var done = new System.Threading.ManualResetEventSlim();

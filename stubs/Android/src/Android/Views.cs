@@ -137,20 +137,35 @@ namespace Android.Views
 		public bool Post(Action action) => new Handler(Looper.MainLooper).Post(action);
 		public bool PostDelayed(Action action, long delayMillis) => new Handler(Looper.MainLooper).PostDelayed(action, delayMillis);
 
+		/// <summary>
+		/// A view group that can't take focus itself hands it to its first focusable descendant, as
+		/// Android does unless descendants are blocked.
+		/// </summary>
 		public virtual bool RequestFocus()
 		{
-			if (!Focusable && !FocusableInTouchMode)
-				return false;
-			SetFocused(true);
-			return true;
+			if (Focusable || FocusableInTouchMode) {
+				SetFocused(true);
+				return true;
+			}
+			if (this is ViewGroup group && group.DescendantFocusability != DescendantFocusability.BlockDescendants)
+				for (var i = 0; i < group.ChildCount; i++)
+					if (group.GetChildAt(i).Visibility == ViewStates.Visible && group.GetChildAt(i).RequestFocus())
+						return true;
+			return false;
 		}
 
 		public virtual void ClearFocus() => SetFocused(false);
+
+		/// <summary>The one view of the window that has focus: a view that takes it takes it from that one.</summary>
+		static View focusedView;
 
 		internal void SetFocused(bool focused)
 		{
 			if (IsFocused == focused)
 				return;
+			if (focused && focusedView != null && focusedView != this)
+				focusedView.SetFocused(false);
+			focusedView = focused ? this : focusedView == this ? null : focusedView;
 			IsFocused = focused;
 			OnFocusChanged(focused, 0, null);
 			focusListener?.OnFocusChange(this, focused);
@@ -249,19 +264,22 @@ namespace Android.Views
 		/// <summary>The view with this id; in an inflated layout, made as a <typeparamref name="T"/> when first looked up.</summary>
 		public T FindViewById<T>(int id) where T : View
 		{
-			var found = FindViewById(id);
+			var found = Find(id);
 			if (found == null && InflatedLayout.Within(this) is { } layout)
 				found = layout.Make<T>(id);
 			return (T)found;
 		}
 
-		public virtual View FindViewById(int id)
+		/// <summary>The view with this id; in an inflated layout, made as a plain view when first looked up.</summary>
+		public virtual View FindViewById(int id) => FindViewById<View>(id);
+
+		View Find(int id)
 		{
 			if (Id == id)
 				return this;
 			if (this is ViewGroup group)
 				for (var i = 0; i < group.ChildCount; i++) {
-					var found = group.GetChildAt(i).FindViewById(id);
+					var found = group.GetChildAt(i).Find(id);
 					if (found != null)
 						return found;
 				}

@@ -164,9 +164,9 @@ namespace Xamarin.Forms.Platform.Android
 	public abstract partial class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView>
 		where TView : View where TNativeView : AView
 	{
-		protected ViewRenderer(Context context) : base(context) { AutoPackage = false; }
+		protected ViewRenderer(Context context) : base(context) { }
 		[Obsolete("This constructor is obsolete as of version 2.5. Please use ViewRenderer(Context) instead.")]
-		protected ViewRenderer() : base(Forms.Context) { AutoPackage = false; }
+		protected ViewRenderer() : base(Forms.Context) { }
 		protected ViewRenderer(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		public TNativeView Control { get; private set; }

@@ -2,7 +2,8 @@
 // it prints the page's type, title and the texts on it, numbered; typed lines touch it:
 //   tap <text or number>        tap the element showing that text (button, tap gesture, touch
 //                               effect command, list item, tab, switch) or answer a dialog
-//   type <placeholder or automation id> <text>   type into a field
+//   type <placeholder or automation id> <text>   type into a field (one with neither is known by
+//                               the title shown before it, or its container's automation id)
 //   back                        the back key (cancels an open dialog)
 //   screen                      print the screen again
 using System;
@@ -25,7 +26,9 @@ namespace Xamarin.Forms.Platform.Android
 		readonly TextWriter output;
 		readonly Handler handler = new Handler(Looper.MainLooper);
 		readonly List<Item> items = new List<Item>();
-		object dialog;
+		/// <summary>Open dialogs, the last raised on top; answering one shows the one beneath.</summary>
+		readonly List<object> dialogs = new List<object>();
+		object dialog => dialogs.Count == 0 ? null : dialogs[^1];
 		string shown;
 
 		public TextScreen(FormsAppCompatActivity activity, TextWriter output)
@@ -99,12 +102,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		void Open(object args)
 		{
-			dialog = args;
+			dialogs.Add(args);
 		}
 
 		void Close(Action answer)
 		{
-			dialog = null;
+			dialogs.Remove(dialog);
 			answer();
 		}
 
@@ -251,13 +254,13 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"[image {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}]", imageButton, () => ((IButtonController)imageButton).SendClicked());
 				return;
 			case Entry entry:
-				Add($"field {entry.Placeholder ?? entry.AutomationId}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
-				Add($"field {editor.Placeholder ?? editor.AutomationId}: \"{editor.Text}\"", editor);
+				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);
 				return;
 			case SearchBar search:
-				Add($"field {search.Placeholder ?? search.AutomationId}: \"{search.Text}\"", search);
+				Add($"field {search.Placeholder ?? AutomationId(search)}: \"{search.Text}\"", search);
 				return;
 			case Switch toggle:
 				Add($"switch {(toggle.IsToggled ? "on" : "off")}", toggle, () => toggle.IsToggled = !toggle.IsToggled);
@@ -315,13 +318,40 @@ namespace Xamarin.Forms.Platform.Android
 			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
 				return;
 			if (view is global::Android.Widget.EditText edit)
-				Add($"field {edit.Hint}: \"{edit.Text}\"", owner, null, edit);
+				Add($"field {(string.IsNullOrEmpty(edit.Hint) ? LastText(owner) : edit.Hint)}: \"{edit.Text}\"", owner, null, edit);
 			else if (view is global::Android.Widget.TextView text)
 				Add(text.Text, owner, null, text);
 			if (view is global::Android.Views.ViewGroup group)
 				for (var i = 0; i < group.ChildCount; i++)
 					WalkNative(group.GetChildAt(i), owner);
 		}
+
+		/// <summary>A field with no hint is known by the text shown just before it (its title), else by its own placeholder.</summary>
+		string LastText(Element owner)
+		{
+			var own = items.Count > 0 && items[^1].Element == owner && items[^1].Native != null ? items[^1].Text : "";
+			var before = items.LastOrDefault(i => i.Element != owner || i.Native == null);
+			return before == null || before.Text.StartsWith("field ", StringComparison.Ordinal) || before.Text.StartsWith("[", StringComparison.Ordinal) ? own : before.Text;
+		}
+
+		/// <summary>The automation id of the element or of the nearest container that has one (a field around its entry).</summary>
+		static string AutomationId(Element element)
+		{
+			for (var e = element; e != null && !(e is Page); e = e.Parent)
+				if (!string.IsNullOrEmpty(e.AutomationId))
+					return e.AutomationId;
+			return null;
+		}
+
+		/// <summary>Of fields with the same name, the keyboard types into the one that has focus.</summary>
+		static bool Focused(Item item)
+		{
+			var view = item.Native ?? (item.Element is VisualElement visual ? Platform.GetRenderer(visual)?.View : null);
+			return view != null && HasFocus(view);
+		}
+
+		static bool HasFocus(AView view) => view.IsFocused
+			|| view is global::Android.Views.ViewGroup group && Enumerable.Range(0, group.ChildCount).Any(i => HasFocus(group.GetChildAt(i)));
 
 		Item Find(string what)
 		{
@@ -394,12 +424,17 @@ namespace Xamarin.Forms.Platform.Android
 				promptText = rest;
 				return "";
 			}
-			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.Length)) {
+			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.Length).ThenByDescending(Focused)) {
 				var name = item.Text.Substring(6, item.Text.IndexOf(": \"", StringComparison.Ordinal) - 6);
-				var automation = item.Element?.AutomationId;
+				var automation = AutomationId(item.Element);
 				foreach (var key in new[] { name, automation }.Where(k => !string.IsNullOrEmpty(k)))
 					if (rest.StartsWith(key, StringComparison.OrdinalIgnoreCase) && (rest.Length == key.Length || rest[key.Length] == ' ')) {
 						var text = rest.Substring(key.Length).TrimStart();
+						// The field is touched first, so it has focus while typed into.
+						if (item.Native != null)
+							item.Native.RequestFocus();
+						else
+							(item.Element as VisualElement)?.Focus();
 						switch (item.Element) {
 						case Entry entry when item.Native == null: entry.Text = text; break;
 						case Editor editor when item.Native == null: editor.Text = text; break;

@@ -172,6 +172,15 @@ namespace Galralio.Services.Settings
 		}
 
 		/// <summary>
+		///     Адрес сервера кликстрима
+		/// </summary>
+		public string ClickstreamHost
+		{
+			get => Preferences.Get(nameof(ClickstreamHost), @"https://cs.dorvira.ru/");
+			set => Preferences.Set(nameof(ClickstreamHost), value);
+		}
+
+		/// <summary>
 		///     Признак для валидации build region cache;
 		/// </summary>
 		public string LastBuildWithCacheOfRegions

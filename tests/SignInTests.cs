@@ -1,0 +1,81 @@
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using Galralio.Core.IoC.Base;
+using Galralio.Core.Services.Settings;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+
+namespace Galralio.Tests
+{
+    [Collection("App")]
+    public class SignInTests
+    {
+        private readonly AppFixture _app;
+
+        public SignInTests(AppFixture app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// Sign-in by a code from an SMS, through the app's pages against the backend stand-in: the
+        /// phone typed, a wrong code refused with the app's error, the code the server printed
+        /// signs in and the app holds the user the server knows for that phone.
+        /// </summary>
+        [Fact]
+        public void SignInByCodeFromSmsRefusesWrongCodeThenSignsInWithServersUser()
+        {
+            var screen = new TextScreen(_app.Activity, TextWriter.Null);
+            Until(screen, s => s.StartsWith("== WelcomePage"));
+
+            screen.Execute("tap Войти или зарегистрироваться");
+            Until(screen, s => s.StartsWith("== RegistrationIndividualPage") && s.Contains("field Номер телефона"));
+            Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 111-22-33"));
+            Until(screen, s => s.Contains("field Номер телефона: \"+7 (900) 111-22-33\""));
+            // The typed number is checked with the server (how it signs in) before Continue sends the code.
+            Thread.Sleep(2000);
+            screen.Execute("tap Продолжить");
+            Until(screen, s => s.StartsWith("== CodeVerificationPage"));
+
+            var code = UntilCode();
+            Assert.Equal("", screen.Execute($"type txtVerificationCode {(code == "00000" ? "11111" : "00000")}"));
+            Until(screen, s => s.StartsWith("== CodeVerificationPage") && s.Contains("Неверный код"));
+
+            Assert.Equal("", screen.Execute($"type txtVerificationCode {code}"));
+            var shown = Until(screen, s => !s.StartsWith("== CodeVerificationPage"));
+
+            Assert.DoesNotContain("Неверный код", shown);
+            var settings = BaseCompositionRoot.Container.Resolve<ISettingsService>();
+            Assert.Equal("Мария Смирнова", settings.UserInfo?.Username);
+            Assert.Equal("9001112233", settings.UserInfo?.Phone);
+        }
+
+        private string UntilCode()
+        {
+            var clock = Stopwatch.StartNew();
+            Match match;
+            while (!(match = Regex.Match(_app.ServerOutput, @"\[sms\] \+7 900 111-22-33 \(login\): code (\d+)")).Success
+                   && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Thread.Sleep(250);
+            }
+
+            Assert.True(match.Success, _app.ServerOutput);
+            return match.Groups[1].Value;
+        }
+
+        private static string Until(TextScreen screen, Func<string, bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            var shown = screen.Render();
+            while (!condition(shown) && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Thread.Sleep(250);
+                shown = screen.Render();
+            }
+
+            Assert.True(condition(shown), shown);
+            return shown;
+        }
+    }
+}
