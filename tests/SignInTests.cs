@@ -20,7 +20,8 @@ namespace Galralio.Tests
         /// <summary>
         /// Sign-in by a code from an SMS, through the app's pages against the backend stand-in: the
         /// phone typed, a wrong code refused with the app's error, the code the server printed
-        /// signs in and the app holds the user the server knows for that phone.
+        /// signs in and the app holds the user the server knows for that phone; past the location
+        /// request, every call the main tabs make is served and no error shows.
         /// </summary>
         [Fact]
         public void SignInByCodeFromSmsRefusesWrongCodeThenSignsInWithServersUser()
@@ -48,6 +49,12 @@ namespace Galralio.Tests
             var settings = BaseCompositionRoot.Container.Resolve<ISettingsService>();
             Assert.Equal("Мария Смирнова", settings.UserInfo?.Username);
             Assert.Equal("9001112233", settings.UserInfo?.Phone);
+
+            Until(screen, s => s.StartsWith("== SwitchOnLocation"));
+            screen.Execute("tap Продолжить");
+            // The main tabs open on Search, showing the server's adverts newest first.
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
+            Assert.DoesNotContain("[not served]", _app.ServerOutput);
         }
 
         private string UntilCode()

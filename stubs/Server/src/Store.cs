@@ -133,6 +133,8 @@ namespace Server
             }
         }
 
+        public JsonNode FindRegion(int? id) => Regions.FirstOrDefault(item => (int?)item["id"] == id);
+
         public User GetOrAddUser(string phone)
         {
             var normalized = NormalizePhone(phone);

@@ -1,11 +1,13 @@
 using System.Reactive.Disposables;
 using Galralio.Core.Common;
+using Galralio.Core.Navigation.Attributes;
 using Galralio.Core.ViewModels.Search;
 using Galralio.Plugin.Lottie;
 using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
+    [PagePresentation(typeof(SearchResultPageViewModel))]
     public partial class SearchResultPage : Base.ToolbarContentPage<SearchResultPageViewModel>
     {
         public SearchResultPage() : base(false)

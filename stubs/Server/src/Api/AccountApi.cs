@@ -1,6 +1,6 @@
 // Stand-in for the marketplace backend's /Account controller (the app's IAccountApi): sign-in by
 // code (SMS or call), by outgoing call and by password, registration, new password, the
-// signed-in user's info and updates.
+// signed-in user's info, updates, profile, checks balance and table settings.
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Authentication;
@@ -40,6 +40,9 @@ namespace Server.Api
             g.MapGet("/CheckAuth", CheckAuth);
             g.MapPost("/LogOut", (Delegate)LogOut);
             user.MapGet("/GetUpdates", GetUpdates);
+            user.MapGet("/GetMyProfile", GetMyProfile);
+            user.MapGet("/ChecksInfo", ChecksInfo);
+            user.MapGet("/GetTableUserSettings", GetTableUserSettings);
         }
 
         /// <summary>
@@ -200,6 +203,55 @@ namespace Server.Api
                     stories = Array.Empty<object>(),
                     widgets = Array.Empty<object>()
                 });
+
+        /// <summary>
+        /// The user's profile (the app's MyProfileDto): no tariff, no balance, the region as the
+        /// settlement.
+        /// </summary>
+        private static IResult GetMyProfile(Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var region = store.FindRegion(current.RegionId);
+            return Results.Json(new
+            {
+                id = current.Id,
+                name = current.Name,
+                phone = current.Phone,
+                email = current.Email,
+                rights = Array.Empty<string>(),
+                balance = 0d,
+                settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
+                defferedTariffs = Array.Empty<object>(),
+                autotekaPackages = Array.Empty<object>()
+            });
+        }
+
+        /// <summary>
+        /// The user's checks balance (the app's ChecksBalanceInfoModel): nothing bought, none left.
+        /// </summary>
+        private static IResult ChecksInfo(Store store, HttpContext context) =>
+            store.CurrentUser(context) == null
+                ? Results.Unauthorized()
+                : Results.Json(new
+                {
+                    balance = 0m,
+                    liteChecksCount = 0,
+                    fullChecksCount = 0,
+                    aggregateHistory = Array.Empty<object>()
+                });
+
+        /// <summary>
+        /// The user's table settings (the app's TableUserModel); none were saved, so all unset.
+        /// </summary>
+        private static IResult GetTableUserSettings(Store store, HttpContext context) =>
+            store.CurrentUser(context) == null
+                ? Results.Unauthorized()
+                : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false });
 
         /// <summary>
         /// The user in the shape of the app's UserInfoModel. No tariff until one is paid, and

@@ -1,6 +1,6 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
-// asks at start (constants, flags, push settings, demo access, installation) and the device
-// switches it reports.
+// asks at start (constants, flags, push settings, demo access, installation), the device
+// switches it reports and the user's detected region.
 using System;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -38,6 +38,31 @@ namespace Server.Api
                 Set(store, context, u => u.DeviceLocationEnabled = value));
             user.MapPost("/SendOnboardingAnswers", ([FromBody] JsonArray answers, Store store, HttpContext context) =>
                 Set(store, context, u => u.Onboarded = true));
+            user.MapPost("/DetectLocation", DetectLocation);
+        }
+
+        public class LocationRequest { public string Ip { get; set; } public double? Lat { get; set; } public double? Long { get; set; } public string DeviceTimezone { get; set; } }
+
+        /// <summary>
+        /// The region of the user, as far as the server knows it (the app's LocationResponse); no
+        /// coordinates are looked up here, so a user with no region gets none.
+        /// </summary>
+        private static IResult DetectLocation(LocationRequest body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var region = store.FindRegion(current.RegionId);
+            return Results.Json(new
+            {
+                userId = current.Id,
+                name = (string)region?["name"],
+                ip = body?.Ip ?? context.Connection.RemoteIpAddress?.ToString(),
+                regionId = current.RegionId
+            });
         }
 
         private static IResult Constants(string platform, Store store) => Results.Json(new

@@ -1,0 +1,78 @@
+// Stand-in for the marketplace backend's /Search controller (the app's ISearchApi): the seed
+// adverts a page at a time, in the order and period the request asks, those newer than the ones
+// the app holds, and the user's hidden cars (nothing here hides any yet).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Server.Api
+{
+    public static class SearchApi
+    {
+        // The app's SearchSortType numbers.
+        private const int PriceAsc = 1;
+        private const int PriceDesc = 2;
+        private const int TimeOld = 9;
+
+        public static void Map(IEndpointRouteBuilder app)
+        {
+            var user = app.MapGroup("/Search").RequireAuthorization();
+
+            user.MapGet("/GetCarsV2", GetCars);
+            user.MapGet("/NewCarsV2", (int minId, Store store) => Results.Json(new
+            {
+                advertCars = store.Adverts.Where(item => (int)item["id"] > minId)
+                    .OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"])),
+                autotekaFeedUpdates = Array.Empty<object>()
+            }));
+            user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
+        }
+
+        /// <summary>
+        /// With no sort the newest come first; with no period every advert counts.
+        /// </summary>
+        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store)
+        {
+            var since = PeriodStart(period);
+            IEnumerable<JsonNode> adverts = store.Adverts
+                .Where(item => since == null || DateTimeOffset.Parse((string)item["publishDate"]) >= since);
+            adverts = sort switch
+            {
+                PriceAsc => adverts.OrderBy(item => (int)item["price"]),
+                PriceDesc => adverts.OrderByDescending(item => (int)item["price"]),
+                TimeOld => adverts.OrderBy(item => DateTimeOffset.Parse((string)item["publishDate"])),
+                _ => adverts.OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"]))
+            };
+            var found = adverts.ToList();
+
+            return Results.Json(new
+            {
+                advertCars = found.Skip(skip ?? 0).Take(take),
+                actualCount = found.Count
+            });
+        }
+
+        /// <summary>
+        /// The start of the app's SearchPeriodType (HalfYear, Today, ThreeDays, Week, Month,
+        /// ThreeMonths) counted back from now.
+        /// </summary>
+        private static DateTimeOffset? PeriodStart(int? period)
+        {
+            var now = DateTimeOffset.UtcNow;
+            return period switch
+            {
+                0 => now.AddMonths(-6),
+                1 => now.Date,
+                2 => now.AddDays(-3),
+                3 => now.AddDays(-7),
+                4 => now.AddMonths(-1),
+                5 => now.AddMonths(-3),
+                _ => null
+            };
+        }
+    }
+}
