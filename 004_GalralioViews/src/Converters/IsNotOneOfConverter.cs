@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using Xamarin.Forms;
 
 namespace Galralio.Views.Converters
@@ -14,18 +11,16 @@ namespace Galralio.Views.Converters
     public class IsNotOneOfConverter : IValueConverter
 #pragma warning restore 618
     {
+        private static readonly IsOneOfConverter IsOneOf = new IsOneOfConverter();
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return !Items(parameter).Any(item => Equals(value, item) || (value != null && item != null && value.ToString() == item.ToString()));
+            return !(bool)IsOneOf.Convert(value, targetType, parameter, culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotSupportedException();
         }
-
-        private static IEnumerable<object> Items(object parameter) => parameter is string text
-            ? text.Split(',').Select(item => (object)item.Trim())
-            : (parameter as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
     }
 }
