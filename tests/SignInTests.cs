@@ -21,7 +21,8 @@ namespace Galralio.Tests
         /// Sign-in by a code from an SMS, through the app's pages against the backend stand-in: the
         /// phone typed, a wrong code refused with the app's error, the code the server printed
         /// signs in and the app holds the user the server knows for that phone; past the location
-        /// request, every call the main tabs make is served and no error shows.
+        /// request, the main tabs show the server's adverts, the home tab the user's tariff and the
+        /// profile the user's data; every call they make is served.
         /// </summary>
         [Fact]
         public void SignInByCodeFromSmsRefusesWrongCodeThenSignsInWithServersUser()
@@ -54,6 +55,20 @@ namespace Galralio.Tests
             screen.Execute("tap Продолжить");
             // The main tabs open on Search, showing the server's adverts newest first.
             Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
+            // The home tab shows the user's tariff; the settings open the profile the server holds.
+            screen.Execute("tap Главная");
+            Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("12 объявлений"));
+            screen.Execute("tap btnSettings");
+            Until(screen, s => s.StartsWith("== CommonSettingsPage"));
+            // The page ignores the tap until it has the profile from the server, so it is tapped again.
+            var clock = Stopwatch.StartNew();
+            while (!screen.Render().StartsWith("== PersonalInfoPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                screen.Execute("tap Личные данные");
+                Thread.Sleep(1000);
+            }
+
+            Until(screen, s => s.StartsWith("== PersonalInfoPage") && s.Contains("field Имя: \"Мария Смирнова\"") && s.Contains("field Почта: \"maria@example.com\""));
             Assert.DoesNotContain("[not served]", _app.ServerOutput);
         }
 

@@ -74,6 +74,7 @@ namespace Server
             Dictionaries = seed["dictionaries"].AsArray();
             FavoriteStatuses = seed["favoriteStatuses"].AsArray();
             Adverts = seed["adverts"].AsArray();
+            Tariffs = seed["tariffs"].AsObject();
             foreach (var item in seed["users"].AsArray())
             {
                 _users.Add(new User
@@ -98,6 +99,11 @@ namespace Server
         public JsonArray Dictionaries { get; }
         public JsonArray FavoriteStatuses { get; }
         public JsonArray Adverts { get; }
+        /// <summary>
+        /// The tariff catalog: the free tariff and its description, and the groups of paid tariffs
+        /// (ids as the app's TariffTypeEnum values).
+        /// </summary>
+        public JsonObject Tariffs { get; }
 
         /// <summary>
         /// Keeps the ten digits of a Russian number: "+7 (900) 123-45-67", "79001234567" and

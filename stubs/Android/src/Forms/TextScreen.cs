@@ -1,7 +1,8 @@
 // Stand-in for the phone's screen and touch, as text. Whenever the shown page or dialog changes
 // it prints the page's type, title and the texts on it, numbered; typed lines touch it:
 //   tap <text or number>        tap the element showing that text (button, tap gesture, touch
-//                               effect command, list item, tab, switch) or answer a dialog
+//                               effect command, list item, tab, switch) or answer a dialog; an
+//                               icon with no text is tapped by its (container's) automation id
 //   type <placeholder or automation id> <text>   type into a field (one with neither is known by
 //                               the title shown before it, or its container's automation id)
 //   back                        the back key (cancels an open dialog)
@@ -163,6 +164,7 @@ namespace Xamarin.Forms.Platform.Android
 			NavigationPage navigation when navigation.CurrentPage != null => ShownPage(navigation.CurrentPage),
 			MultiPage<Page> multi when multi.CurrentPage != null => ShownPage(multi.CurrentPage),
 			FlyoutPage flyout => ShownPage(flyout.IsPresented ? flyout.Flyout : flyout.Detail),
+			IPageContainer<Page> container when container.CurrentPage != null => ShownPage(container.CurrentPage),
 			not null when Hosted(page) is { } hosted => ShownPage(hosted),
 			_ => page,
 		};
@@ -216,6 +218,9 @@ namespace Xamarin.Forms.Platform.Android
 						Add($"tab {child.Title}", child, () => multi.CurrentPage = child);
 				Tabs(multi.CurrentPage);
 				break;
+			case IPageContainer<Page> container when container.CurrentPage != null:
+				Tabs(container.CurrentPage);
+				break;
 			case Page other when Hosted(other) is { } hosted:
 				Tabs(hosted);
 				break;
@@ -231,6 +236,9 @@ namespace Xamarin.Forms.Platform.Android
 		void Walk(Element element)
 		{
 			if (element is VisualElement visual && !visual.IsVisible)
+				return;
+			// A page that its container keeps but doesn't show (another tab) is not on the screen.
+			if (element is Page hidden && hidden.Parent is IPageContainer<Page> owner && owner.CurrentPage != null && owner.CurrentPage != hidden)
 				return;
 			switch (element) {
 			case NavigationPage navigation:
@@ -359,7 +367,8 @@ namespace Xamarin.Forms.Platform.Android
 				return items[number - 1];
 			bool Same(Item i) => string.Equals(i.Text.Trim('[', ']'), what, StringComparison.OrdinalIgnoreCase);
 			return items.FirstOrDefault(Same)
-				?? items.FirstOrDefault(i => i.Text.IndexOf(what, StringComparison.OrdinalIgnoreCase) >= 0);
+				?? items.FirstOrDefault(i => i.Text.IndexOf(what, StringComparison.OrdinalIgnoreCase) >= 0)
+				?? items.FirstOrDefault(i => i.Element != null && AutomationId(i.Element) == what);
 		}
 
 		string Tap(string what)

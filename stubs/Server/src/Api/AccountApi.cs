@@ -43,6 +43,7 @@ namespace Server.Api
             user.MapGet("/GetMyProfile", GetMyProfile);
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
+            user.MapGet("/TariffsNew", TariffsNew);
         }
 
         /// <summary>
@@ -254,8 +255,23 @@ namespace Server.Api
                 : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false });
 
         /// <summary>
-        /// The user in the shape of the app's UserInfoModel. No tariff until one is paid, and
-        /// nothing here ever pays.
+        /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog;
+        /// nothing was paid, so no balance and no discount.
+        /// </summary>
+        private static IResult TariffsNew(bool? isUpsale, Store store, HttpContext context) =>
+            store.CurrentUser(context) == null
+                ? Results.Unauthorized()
+                : Results.Json(new
+                {
+                    tariffGroups = store.Tariffs["groups"],
+                    freeTariff = store.Tariffs["free"],
+                    balance = 0,
+                    canApplyDemoPeriod = false
+                });
+
+        /// <summary>
+        /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
+        /// paid, and nothing here ever pays.
         /// </summary>
         public static object UserInfo(User user, Store store) => new
         {
@@ -264,7 +280,7 @@ namespace Server.Api
             phone = user.Phone,
             email = user.Email,
             regionId = user.RegionId,
-            tariffId = user.TariffId,
+            tariffId = user.TariffId ?? 0,
             isFreeTarif = user.TariffId == null,
             balance = 0m,
             dayCount = 0,
