@@ -74,17 +74,8 @@ namespace Android.Runtime
 			return JavaVm.Deref(handle) is IDictionary<K, V> own ? own : new JavaDictionary<K, V>(handle, transfer);
 		}
 
-		public static IntPtr ToLocalJniHandle(IDictionary<K, V> dictionary)
-		{
-			if (dictionary == null)
-				return IntPtr.Zero;
-			if (dictionary is JavaDictionary own)
-				return JavaVm.Ref(own.Map);
-			var map = new Hashtable();
-			foreach (var e in dictionary)
-				map[e.Key] = e.Value;
-			return JavaVm.Ref(map);
-		}
+		public static IntPtr ToLocalJniHandle(IDictionary<K, V> dictionary) =>
+			JavaDictionary.ToLocalJniHandle(dictionary as IDictionary ?? dictionary?.ToDictionary(e => e.Key, e => e.Value));
 
 		public V this[K key] { get => Map.ContainsKey(key) ? (V)Map[key] : throw new KeyNotFoundException(); set => Map[key] = value; }
 		ICollection<K> IDictionary<K, V>.Keys => Map.Keys.Cast<K>().ToList();

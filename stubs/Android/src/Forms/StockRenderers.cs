@@ -54,6 +54,19 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
+	/// <summary>A renderer that is itself the native view and keeps its element in an <see cref="ElementHolder{TElement}"/>: the rest of IVisualElementRenderer, the same for all of them.</summary>
+	interface IElementHolderRenderer<TElement> : IVisualElementRenderer where TElement : VisualElement
+	{
+		ElementHolder<TElement> Holder { get; }
+		VisualElement IVisualElementRenderer.Element => Holder.Element;
+		AView IVisualElementRenderer.View => (AView)this;
+		event EventHandler<VisualElementChangedEventArgs> IVisualElementRenderer.ElementChanged { add => Holder.ElementChanged += value; remove => Holder.ElementChanged -= value; }
+		event EventHandler<PropertyChangedEventArgs> IVisualElementRenderer.ElementPropertyChanged { add => Holder.ElementPropertyChanged += value; remove => Holder.ElementPropertyChanged -= value; }
+		SizeRequest IVisualElementRenderer.GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(View.MeasuredWidth, View.MeasuredHeight));
+		void IVisualElementRenderer.UpdateLayout() { }
+		void IVisualElementRenderer.SetElement(VisualElement element) => Holder.Set(element);
+	}
+
 	public partial class FormsEditText : EditText
 	{
 		public FormsEditText(Context context) : base(context) { }
@@ -65,36 +78,51 @@ namespace Xamarin.Forms.Platform.Android
 		public FormsTextView(Context context) : base(context) { }
 	}
 
-	public abstract partial class EntryRendererBase<TControl> : ViewRenderer<Entry, TControl> where TControl : AView
+	/// <summary>What the entry, editor and picker renderers share: the native control is made for the first element
+	/// and set from the whole element on every element or property change.</summary>
+	public abstract partial class UpdatingViewRenderer<TView, TNativeView> : ViewRenderer<TView, TNativeView>
+		where TView : View where TNativeView : AView
 	{
-		protected EntryRendererBase(Context context) : base(context) { }
-		protected abstract EditText EditText { get; }
+		private protected UpdatingViewRenderer(Context context) : base(context) { }
 
-		protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+		protected override void OnElementChanged(ElementChangedEventArgs<TView> e)
 		{
 			base.OnElementChanged(e);
 			if (e.NewElement == null)
 				return;
 			if (Control == null) {
-				var control = CreateNativeControl();
-				SetNativeControl(control);
-				EditText.TextChanged += (s, a) => {
-					if (Element != null && Element.Text != EditText.Text)
-						((IElementController)Element).SetValueFromRenderer(Entry.TextProperty, EditText.Text);
-				};
-				EditText.EditorAction += (s, a) => ((IEntryController)Element)?.SendCompleted();
+				SetNativeControl(CreateNativeControl());
+				OnNativeControlSet();
 			}
-			UpdateAll();
+			Update();
 		}
 
 		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			base.OnElementPropertyChanged(sender, e);
-			if (EditText != null && Element != null)
-				UpdateAll();
+			if (Control != null && Element != null)
+				Update();
 		}
 
-		void UpdateAll()
+		private protected virtual void OnNativeControlSet() { }
+		private protected abstract void Update();
+	}
+
+	public abstract partial class EntryRendererBase<TControl> : UpdatingViewRenderer<Entry, TControl> where TControl : AView
+	{
+		protected EntryRendererBase(Context context) : base(context) { }
+		protected abstract EditText EditText { get; }
+
+		private protected override void OnNativeControlSet()
+		{
+			EditText.TextChanged += (s, a) => {
+				if (Element != null && Element.Text != EditText.Text)
+					((IElementController)Element).SetValueFromRenderer(Entry.TextProperty, EditText.Text);
+			};
+			EditText.EditorAction += (s, a) => ((IEntryController)Element)?.SendCompleted();
+		}
+
+		private protected override void Update()
 		{
 			if ((EditText.Text ?? "") != (Element.Text ?? ""))
 				EditText.Text = Element.Text ?? "";
@@ -112,35 +140,21 @@ namespace Xamarin.Forms.Platform.Android
 		protected override EditText EditText => Control;
 	}
 
-	public partial class EditorRenderer : ViewRenderer<Editor, FormsEditText>
+	public partial class EditorRenderer : UpdatingViewRenderer<Editor, FormsEditText>
 	{
 		public EditorRenderer(Context context) : base(context) { }
 		protected override FormsEditText CreateNativeControl() => new FormsEditText(Context);
 		protected EditText EditText => Control;
 
-		protected override void OnElementChanged(ElementChangedEventArgs<Editor> e)
+		private protected override void OnNativeControlSet()
 		{
-			base.OnElementChanged(e);
-			if (e.NewElement == null)
-				return;
-			if (Control == null) {
-				SetNativeControl(CreateNativeControl());
-				Control.TextChanged += (s, a) => {
-					if (Element != null && Element.Text != Control.Text)
-						((IElementController)Element).SetValueFromRenderer(Editor.TextProperty, Control.Text);
-				};
-			}
-			Update();
+			Control.TextChanged += (s, a) => {
+				if (Element != null && Element.Text != Control.Text)
+					((IElementController)Element).SetValueFromRenderer(Editor.TextProperty, Control.Text);
+			};
 		}
 
-		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
-		{
-			base.OnElementPropertyChanged(sender, e);
-			if (Control != null && Element != null)
-				Update();
-		}
-
-		void Update()
+		private protected override void Update()
 		{
 			if ((Control.Text ?? "") != (Element.Text ?? ""))
 				Control.Text = Element.Text ?? "";
@@ -171,29 +185,12 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	public partial class PickerRenderer : ViewRenderer<Picker, EditText>
+	public partial class PickerRenderer : UpdatingViewRenderer<Picker, EditText>
 	{
 		public PickerRenderer(Context context) : base(context) { }
 		protected override EditText CreateNativeControl() => new FormsEditText(Context);
 
-		protected override void OnElementChanged(ElementChangedEventArgs<Picker> e)
-		{
-			base.OnElementChanged(e);
-			if (e.NewElement == null)
-				return;
-			if (Control == null)
-				SetNativeControl(CreateNativeControl());
-			Update();
-		}
-
-		protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
-		{
-			base.OnElementPropertyChanged(sender, e);
-			if (Control != null && Element != null)
-				Update();
-		}
-
-		void Update()
+		private protected override void Update()
 		{
 			Control.Hint = Element.Title;
 			var index = Element.SelectedIndex;
@@ -201,7 +198,7 @@ namespace Xamarin.Forms.Platform.Android
 		}
 	}
 
-	public partial class CheckBoxRendererBase : AppCompatCheckBoxBase, IVisualElementRenderer
+	public partial class CheckBoxRendererBase : AppCompatCheckBoxBase, IElementHolderRenderer<CheckBox>
 	{
 		public CheckBoxRendererBase(Context context) : base(context)
 		{
@@ -216,14 +213,8 @@ namespace Xamarin.Forms.Platform.Android
 		}
 
 		readonly ElementHolder<CheckBox> holder;
+		ElementHolder<CheckBox> IElementHolderRenderer<CheckBox>.Holder => holder;
 		public CheckBox Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 
 		void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
@@ -256,7 +247,7 @@ namespace Xamarin.Forms.Platform.Android
 		Task<Bitmap> LoadImageAsync(ImageSource imagesource, Context context, CancellationToken cancelationToken = default);
 	}
 
-	public partial class ImageButtonRenderer : AndroidX.AppCompat.Widget.AppCompatImageButton, IVisualElementRenderer
+	public partial class ImageButtonRenderer : AndroidX.AppCompat.Widget.AppCompatImageButton, IElementHolderRenderer<ImageButton>
 	{
 		public ImageButtonRenderer(Context context) : base(context)
 		{
@@ -265,14 +256,8 @@ namespace Xamarin.Forms.Platform.Android
 		}
 
 		readonly ElementHolder<ImageButton> holder;
+		ElementHolder<ImageButton> IElementHolderRenderer<ImageButton>.Holder => holder;
 		public ImageButton Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 	}
 
 	public partial class WebViewRenderer : ViewRenderer<WebView, AWebView>
@@ -354,7 +339,7 @@ namespace Xamarin.Forms.Platform.Android
 		public virtual void DoUpdateVisitedHistory(AWebView view, string url, bool isReload) { }
 	}
 
-	public partial class ScrollViewRenderer : AndroidX.Core.Widget.NestedScrollView, IVisualElementRenderer
+	public partial class ScrollViewRenderer : AndroidX.Core.Widget.NestedScrollView, IElementHolderRenderer<VisualElement>
 	{
 		VisualElementPackager packager;
 
@@ -368,14 +353,8 @@ namespace Xamarin.Forms.Platform.Android
 		}
 
 		readonly ElementHolder<VisualElement> holder;
+		ElementHolder<VisualElement> IElementHolderRenderer<VisualElement>.Holder => holder;
 		public VisualElement Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 
 		protected virtual void OnElementChanged(VisualElementChangedEventArgs e) { }
 	}
@@ -385,7 +364,7 @@ namespace Xamarin.Forms.Platform.Android
 		public CollectionViewRenderer(Context context) : base(context) { }
 	}
 
-	public abstract partial class ItemsViewRenderer : AndroidX.RecyclerView.Widget.RecyclerView, IVisualElementRenderer
+	public abstract partial class ItemsViewRenderer : AndroidX.RecyclerView.Widget.RecyclerView, IElementHolderRenderer<ItemsView>
 	{
 		ItemViews itemViews;
 
@@ -402,14 +381,8 @@ namespace Xamarin.Forms.Platform.Android
 		public System.Collections.Generic.IReadOnlyList<View> ItemViews => itemViews?.Views ?? (System.Collections.Generic.IReadOnlyList<View>)Array.Empty<View>();
 
 		readonly ElementHolder<ItemsView> holder;
+		ElementHolder<ItemsView> IElementHolderRenderer<ItemsView>.Holder => holder;
 		public ItemsView Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<ItemsView> elementChangedEvent) { }
 		protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs changedProperty) { }
@@ -470,7 +443,7 @@ namespace Xamarin.Forms.Platform.Android
 
 namespace Xamarin.Forms.Platform.Android.FastRenderers
 {
-	public partial class ImageRenderer : AndroidX.AppCompat.Widget.AppCompatImageView, IVisualElementRenderer
+	public partial class ImageRenderer : AndroidX.AppCompat.Widget.AppCompatImageView, IElementHolderRenderer<Image>
 	{
 		public ImageRenderer(Context context) : base(context)
 		{
@@ -478,14 +451,8 @@ namespace Xamarin.Forms.Platform.Android.FastRenderers
 		}
 
 		readonly ElementHolder<Image> holder;
+		ElementHolder<Image> IElementHolderRenderer<Image>.Holder => holder;
 		public Image Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 
 		protected virtual void OnElementChanged(ElementChangedEventArgs<Image> e) { }
 		protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e) { }
@@ -503,7 +470,7 @@ namespace Xamarin.Forms.Platform.Android.FastRenderers
 		public void Dispose() { }
 	}
 
-	public partial class LabelRenderer : FormsTextView, IVisualElementRenderer
+	public partial class LabelRenderer : FormsTextView, IElementHolderRenderer<Label>
 	{
 		public LabelRenderer(Context context) : base(context)
 		{
@@ -518,14 +485,8 @@ namespace Xamarin.Forms.Platform.Android.FastRenderers
 		}
 
 		readonly ElementHolder<Label> holder;
+		ElementHolder<Label> IElementHolderRenderer<Label>.Holder => holder;
 		public Label Element => holder.Element;
-		VisualElement IVisualElementRenderer.Element => holder.Element;
-		public AView View => this;
-		public event EventHandler<VisualElementChangedEventArgs> ElementChanged { add => holder.ElementChanged += value; remove => holder.ElementChanged -= value; }
-		public event EventHandler<PropertyChangedEventArgs> ElementPropertyChanged { add => holder.ElementPropertyChanged += value; remove => holder.ElementPropertyChanged -= value; }
-		public SizeRequest GetDesiredSize(int widthConstraint, int heightConstraint) => new SizeRequest(new Size(MeasuredWidth, MeasuredHeight));
-		public void UpdateLayout() { }
-		public void SetElement(VisualElement element) => holder.Set(element);
 
 		void UpdateText()
 		{

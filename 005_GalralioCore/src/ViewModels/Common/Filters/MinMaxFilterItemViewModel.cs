@@ -150,7 +150,7 @@ public class MinMaxFilterItemViewModel : BaseFilterItemViewModel
     public async void SetValues(
         object minValue,
         object maxValue,
-        bool needToNotify = true,
+        bool needToNotify = false,
         bool needValidate = false)
     {
         try
@@ -331,7 +331,7 @@ public class MinMaxFilterItemViewModel<TData> : MinMaxFilterItemViewModel
     public new void SetValues(
         TData minValue,
         TData maxValue,
-        bool needToNotify = true,
+        bool needToNotify = false,
         bool needValidate = false)
     {
         base.SetValues(minValue, maxValue, needToNotify, needValidate);
