@@ -28,6 +28,11 @@ namespace Server
         /// "register" or "login": how the user last signed in, as the app's flags tell it.
         /// </summary>
         public string LastAction { get; set; }
+        /// <summary>
+        /// The filters the user saved (the app's FilterModelDto as posted); the one marked isCurrent
+        /// is the search the app shows.
+        /// </summary>
+        public List<JsonObject> Filters { get; } = new List<JsonObject>();
     }
 
     /// <summary>
@@ -266,6 +271,37 @@ namespace Server
                 var checks = _calls.Values.Where(c => c.Phone == normalized).ToList();
                 checks.ForEach(c => c.Called = true);
                 return checks.Count > 0;
+            }
+        }
+
+        /// <summary>
+        /// Keeps a filter the user saved: a new current filter replaces the earlier current one and
+        /// takes the user's id (as the current filter the user had before); another new filter gets
+        /// the next id among the user's filters; a filter with an id replaces the one it names.
+        /// </summary>
+        public void SaveFilter(User user, JsonObject filter)
+        {
+            lock (_gate)
+            {
+                var isCurrent = (bool?)filter["isCurrent"] ?? false;
+                var id = (int?)filter["id"] ?? 0;
+                if (id == 0)
+                {
+                    id = isCurrent ? user.Id : user.Filters.Select(f => (int)f["id"]).Append(user.Id).Max() + 1;
+                }
+
+                filter["id"] = id;
+                filter["userId"] = user.Id;
+                user.Filters.RemoveAll(f => (int)f["id"] == id || (isCurrent && ((bool?)f["isCurrent"] ?? false)));
+                user.Filters.Add(filter);
+            }
+        }
+
+        public JsonObject[] FiltersOf(User user)
+        {
+            lock (_gate)
+            {
+                return user.Filters.ToArray();
             }
         }
 

@@ -688,7 +688,7 @@ namespace Galralio.Core.ViewModels.Welcome
 
                 ModelsAndGenerations.UpdateSelectedItemsFromFilterDictionary(
                     _filterModel.ModelId.VerifyToArray(),
-                    _filterModel.GenerationIds.VerifyToArray());
+                    _filterModel.GenerationIds.VerifyToArray(), false);
             }
             finally
             {

@@ -1,6 +1,7 @@
 // Stand-in for the marketplace backend's /Filter controller (the app's IFilterApi): the user's
-// filters. Every user has a current filter (the search the app shows), empty until the user sets
-// it; nothing here saves other filters yet. A filter's details count the seed adverts it matches.
+// filters. Every user has a current filter (the search the app shows), empty until the user saves
+// one (POST /Search/SaveFilter); the other filters the user saved come with it. A filter's details
+// count the seed adverts it matches.
 using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -56,7 +57,13 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            return Results.Json(new[]
+            var saved = store.FiltersOf(current);
+            if (saved.Any(filter => (bool?)filter["isCurrent"] ?? false))
+            {
+                return Results.Json(saved);
+            }
+
+            return Results.Json(new object[]
             {
                 new
                 {
@@ -67,7 +74,7 @@ namespace Server.Api
                     isEnabled = true,
                     isBrandsExclude = false
                 }
-            });
+            }.Concat(saved));
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the marketplace backend's /Search controller (the app's ISearchApi): the seed
 // adverts a page at a time, in the order and period the request asks, those newer than the ones
-// the app holds, and the user's hidden cars (nothing here hides any yet).
+// the app holds, the user's hidden cars (nothing here hides any yet), and the filters the user saves.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +30,27 @@ namespace Server.Api
                 autotekaFeedUpdates = Array.Empty<object>()
             }));
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
+            user.MapPost("/SaveFilter", SaveFilter);
+        }
+
+        /// <summary>
+        /// Keeps the filter (the app's FilterModelDto) and answers its name and how many seed adverts
+        /// it matches (the app's FilterCommonInfoModel).
+        /// </summary>
+        private static IResult SaveFilter(JsonObject filter, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            store.SaveFilter(current, filter);
+            return Replies.Ok(new
+            {
+                filterName = (string)filter["filterName"],
+                actualCount = store.Adverts.Count(item => FilterApi.Matches(filter, item))
+            });
         }
 
         /// <summary>
