@@ -7,6 +7,7 @@ using Galralio.Views.Base;
 
 namespace Galralio.Views.Pages.Garage
 {
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(MyCarsAnalyticsPageViewModel))]
     public partial class MyCarsAnalyticsPage : ToolbarContentPage<MyCarsAnalyticsPageViewModel>
     {
         #region ContentView

@@ -7,6 +7,7 @@ using System;
 namespace Galralio.Views.Pages.Popups {
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(MessageButtonBackdropPageViewModel))]
     public partial class MessageButtonBackdropPage : OverlayView<MessageButtonBackdropPageViewModel> {
 
         public MessageButtonBackdropPage() {

@@ -6,6 +6,7 @@ using Galralio.Views.Base.Overlay;
 namespace Galralio.Views.Pages.Popups
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(TitleMessageTwoButtonsBackdropPageViewModel))]
     public partial class TitleMessageTwoButtonsBackdropPage : OverlayView<TitleMessageTwoButtonsBackdropPageViewModel>
     {
         public TitleMessageTwoButtonsBackdropPage()

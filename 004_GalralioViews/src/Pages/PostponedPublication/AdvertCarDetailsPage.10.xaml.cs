@@ -11,6 +11,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.PostponedPublication
 {
+	[Galralio.Core.Navigation.Attributes.PagePresentation(typeof(AdvertCarDetailsPageViewModel))]
 	public partial class AdvertCarDetailsPage : Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
 	{
 		/// <summary>

@@ -3,6 +3,7 @@ using Galralio.Views.Base;
 
 namespace Galralio.Views.Pages.Support
 {
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(UserAgreementPageVm))]
     public partial class UserAgreementPage : ToolbarContentPage<UserAgreementPageVm>
     {
         /// <summary>

@@ -2,6 +2,7 @@ using Xamarin.Forms;
 using Galralio.Core.ViewModels.Tariffs;
 
 namespace Galralio.Views.Pages.Tariffs {
+	[Galralio.Core.Navigation.Attributes.PagePresentation(typeof(CurrentTariffPageViewModel))]
 	public partial class CurrentTariffPage : Galralio.Views.Base.ToolbarContentPage<CurrentTariffPageViewModel> {
 
 		/// <summary>Row showing a single tariff feature with a success tick in front of it.</summary>

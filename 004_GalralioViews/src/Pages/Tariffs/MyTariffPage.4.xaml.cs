@@ -9,6 +9,7 @@ namespace Galralio.Views.Pages.Tariffs
     /// Page for the user's current plan; it supplies the row template used to list each plan
     /// feature.
     /// </summary>
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(MyTariffViewModel))]
     public partial class MyTariffPage : TransparentToolbarContentPage<MyTariffViewModel>
     {
         /// <summary>

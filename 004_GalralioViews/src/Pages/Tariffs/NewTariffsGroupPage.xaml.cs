@@ -3,6 +3,7 @@ using Galralio.Views.Base;
 
 namespace Galralio.Views.Pages.Tariffs
 {
+    [Galralio.Core.Navigation.Attributes.PagePresentation(typeof(NewTariffsGroupPageViewModel))]
     public partial class NewTariffsGroupPage : TransparentToolbarContentPage<NewTariffsGroupPageViewModel>
     {
         /// <summary>
