@@ -55,6 +55,10 @@ namespace Galralio.Tests
             screen.Execute("tap Продолжить");
             // The main tabs open on Search, showing the server's adverts newest first.
             Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
+            // A free tariff's user is offered the paid tariffs in the app's own popup; back closes it.
+            Until(screen, s => s.Contains("Воспользуйтесь преимуществами платного тарифа"));
+            screen.Execute("back");
+            Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
             // The home tab shows the user's tariff; the settings open the profile the server holds.
             screen.Execute("tap Главная");
             Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("12 объявлений"));

@@ -7,8 +7,9 @@ namespace Galralio.Views.Base.Overlay
     /// </summary>
     public static class OverlayEx
     {
-        /// <summary>The overlay is on screen: coming in, shown, or resting anchored or expanded.</summary>
-        public static bool IsShown(OverlayState state) => state is OverlayState.Appearing or OverlayState.Showing or OverlayState.Shown
+        /// <summary>The overlay is on screen: sliding in, shown, or resting anchored or expanded. An overlay
+        /// that is only appearing (added, not yet shown) is not, so showing it starts its animation.</summary>
+        public static bool IsShown(OverlayState state) => state is OverlayState.Showing or OverlayState.Shown
             or OverlayState.Anchored or OverlayState.Expanded or OverlayState.Opened;
     }
 }
