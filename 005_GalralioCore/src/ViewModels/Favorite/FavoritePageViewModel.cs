@@ -132,6 +132,7 @@ namespace Galralio.Core.ViewModels.Favorite
                 LoadItems,
                 null,
                 IsFirstAppearingObservable,
+                clickstreamVisibleItemType: "favorites",
                 banners: Banners)
                 .DisposeWith(CommandDisposables);
 

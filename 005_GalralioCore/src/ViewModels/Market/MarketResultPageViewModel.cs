@@ -211,7 +211,7 @@ namespace Galralio.Core.ViewModels.Market
 
         private void SetItems()
         {
-            CarAdverts = new CarAdvertsViewModel(PageSize ,LoadItems, isFirstAppearingObservable: IsFirstAppearingObservable, banners: Banners).DisposeWith(CommandDisposables);
+            CarAdverts = new CarAdvertsViewModel(PageSize ,LoadItems, isFirstAppearingObservable: IsFirstAppearingObservable, clickstreamVisibleItemType: "market", banners: Banners).DisposeWith(CommandDisposables);
         }
 
         private async Task SetPreviewVisible(bool isRequestNotAvailable = false)

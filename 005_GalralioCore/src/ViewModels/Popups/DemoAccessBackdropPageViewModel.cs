@@ -36,7 +36,7 @@ namespace Galralio.Core.ViewModels.Popups
             OpenPrivacyPolicyCommand = this.CreateCommandFromTask(OpenPrivacyPolicyAsync);
             
             // Debounce is turned off for the chat command, unlike the other commands here.
-            ShowChatCommand = this.CreateCommandFromTask(ShowChatAsync);
+            ShowChatCommand = this.CreateCommandFromTask(ShowChatAsync, debounceMs: 0);
         }
 
 

@@ -110,9 +110,9 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageCallV2(
                 (long?)_car.Id,
                 fromPage: _fromPage,
-                type: _pageForAnalytics,
+                pagetype: _pageForAnalytics,
                 premoderation: _car.IsDelayed,
-                pagetype: type?.ToString()));
+                type: type?.ToString()));
 
         }
 
@@ -141,9 +141,9 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageOpenV3(
                 (long?)_car.Id,
                 fromPage: fromPageAnalyticsValue,
-                type: _pageForAnalytics,
+                pagetype: _pageForAnalytics,
                 premoderation: _car.IsDelayed,
-                pagetype: openTypeAnalyticsValue));
+                type: openTypeAnalyticsValue));
 
             if (openInApp)
             {

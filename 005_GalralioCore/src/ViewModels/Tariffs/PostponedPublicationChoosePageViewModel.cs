@@ -208,7 +208,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             IsFavoritesVisible = Region.Value == null;
             var activeFilteredRegions = Region.SelectedRegions?.Select(item => item.Id).VerifyToArray();
             var prePublish =
-                await _servicesManager.GetPrePublishListAsync();
+                await _servicesManager.GetPrePublishListAsync(id: activeFilteredRegions);
             _dorviraPrePublish = prePublish;
             // Picks the first offer whose duration is TwoWeeks or Months and whose first region id
             // is the all-country marker. The same filter is run again below for the price, so the

@@ -43,19 +43,19 @@ namespace Galralio.Core.ViewModels.PostponedPublication.Items
             Regions = items.VerifyToArray();
         }
 
-        public void SetSelectedItems(IEnumerable<RegionItem> selectedRegions, bool needNotifyChanged = false, int? selectedRadiusId = null)
+        public void SetSelectedItems(IEnumerable<RegionItem> regionItems, bool triggerActions = false, int? selectedRadiusId = null)
         {
             Radius = selectedRadiusId is 0 or null
                 ? null
                 : _radiusItems.FirstOrDefault(item => item.Id == selectedRadiusId);
 
-            var selectedIds = selectedRegions?.Select(a => a.DorviraId).VerifyToArray() ?? Array.Empty<int>();
+            var selectedIds = regionItems?.Select(a => a.DorviraId).VerifyToArray() ?? Array.Empty<int>();
             SelectedRegions = Regions.Where(a => selectedIds.Contains(a.DorviraId)).ToArray();
             Value = SelectedRegions.Length > 0
                 ? SelectedRegions.Select(item => item.Name).Aggregate((a, b) => a + " · " + b)
                 : null;
 
-            if (needNotifyChanged)
+            if (triggerActions)
                 NotifySomethingChanged();
         }
     }

@@ -280,8 +280,8 @@ namespace Galralio.Core.ViewModels.Search.Filter
 			var canSaveLikeNewSearch = filterModel.IsCurrent || IsCreationMode;
 			var navigationParameter = new EditSearchNameNavigationParameter(
 				data: canSaveLikeNewSearch ? generatedName : filterModel.FilterName,
-				canSaveLikeNewSearch: canSaveLikeNewSearch,
-				firstSearchName: generatedName
+				canSaveLikeNewSearch: !canSaveLikeNewSearch,
+				generatedSearchName: generatedName
 			);
 
 			var editSearchNameResult = await (await NavigationManager.Overlay

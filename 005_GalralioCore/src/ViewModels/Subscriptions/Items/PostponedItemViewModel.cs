@@ -545,8 +545,8 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
             var response = await NavigationManager.NavigateAsync<PostponedRegionPageViewModel, SelectRegionPageViewModelNavigationParameter, SelectRegionPageViewModelNavigationResult>(
                                new SelectRegionPageViewModelNavigationParameter(Region.SelectedRegions.VerifyToIdsArray(),
                                                                                 radius: Region.Radius?.Id,
-                                                                                excludedRegions: Region.ExcludedRegions
-                                                                                ));
+                                                                                excludedRegions: Region.ExcludedRegions,
+                                                                                postponedDuration: _dorviraPrePublishItem?.DurationValue));
             if (response != null)
             {
                 Region.CommonErrorMessage = string.Empty;

@@ -171,8 +171,8 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
             // Passing triggerActions lets the region item's change handlers run for the new
             // selection.
             Region?.SetSelectedItems(
-                   selectedRegions: navigationResult.SelectedRegions.VerifyToArray(),
-                   needNotifyChanged: true);
+                   regionItems: navigationResult.SelectedRegions.VerifyToArray(),
+                   triggerActions: true);
 
         }
         #endregion
