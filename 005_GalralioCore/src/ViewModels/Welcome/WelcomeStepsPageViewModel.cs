@@ -513,7 +513,7 @@ namespace Galralio.Core.ViewModels.Welcome
                     // brand change, then opens model selection. It returns true only when the
                     // model selection changed and is non-empty.
                     var taskCompletionsSource = new TaskCompletionSource<bool>();
-                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray());
+                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true);
 
                     var tempSelectedModels = ModelsAndGenerations.SelectedModels;
                     var previousModels = ModelsAndGenerations.Models;
@@ -586,7 +586,7 @@ namespace Galralio.Core.ViewModels.Welcome
                 return;
 
             ModelsAndGenerations.UpdateSelectedItemsFromFilterDictionary(result.SelectedModels.VerifyToIdsArray(),
-                result.SelectedGenerations.VerifyToIdsArray());
+                result.SelectedGenerations.VerifyToIdsArray(), false);
         }
 
         private void OnFilterChanged(BaseViewModel baseViewModel)

@@ -100,7 +100,7 @@ public class RegionFilterItemViewModel : BaseFilterItemViewModel, IFilterViewMod
         IEnumerable<RegionItem> selectedRegions,
         IEnumerable<CityItem> selectedCities,
         int? selectedRadiusId,
-        bool needNotifyChanged = true
+        bool needNotifyChanged = false
     )
     {
         // A radius id of 0 or null means no radius. An id that is not among the radius items also
