@@ -22,10 +22,11 @@ namespace Galralio.Tests
         /// phone typed, a wrong code refused with the app's error, the code the server printed
         /// signs in and the app holds the user the server knows for that phone; past the location
         /// request, the main tabs show the server's adverts, the home tab the user's tariff and the
-        /// profile the user's data; every call they make is served.
+        /// profile the user's data; signing out returns to the welcome page, and sign-in by
+        /// password refuses a wrong one and signs in with the right one; every call is served.
         /// </summary>
         [Fact]
-        public void SignInByCodeFromSmsRefusesWrongCodeThenSignsInWithServersUser()
+        public void SignInByCodeAndByPasswordRefuseWrongSecretsAndSignOutReturnsToWelcome()
         {
             var screen = new TextScreen(_app.Activity, TextWriter.Null);
             Until(screen, s => s.StartsWith("== WelcomePage"));
@@ -73,6 +74,37 @@ namespace Galralio.Tests
             }
 
             Until(screen, s => s.StartsWith("== PersonalInfoPage") && s.Contains("field Имя: \"Мария Смирнова\"") && s.Contains("field Почта: \"maria@example.com\""));
+
+            // Signing out, after the app's own confirmation, returns to the welcome page.
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== CommonSettingsPage"));
+            screen.Execute("tap Выйти");
+            Until(screen, s => s.Contains("Вы уверены, что хотите выйти?"));
+            screen.Execute("tap Да");
+            Until(screen, s => s.StartsWith("== WelcomePage"));
+
+            // Sign-in by password: a wrong one is refused with the server's message, the right one
+            // signs in as the server's user of that phone.
+            screen.Execute("tap Войти или зарегистрироваться");
+            Until(screen, s => s.StartsWith("== RegistrationIndividualPage"));
+            screen.Execute("tap Вход по паролю");
+            Until(screen, s => s.StartsWith("== AuthorizationIndividualByPasswordPage") && s.Contains("field Пароль"));
+            Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 000-00-01"));
+            Assert.Equal("", screen.Execute("type Пароль wrong123"));
+            screen.Execute("tap Продолжить");
+            Until(screen, s => s.StartsWith("== Alert") && s.Contains("Неверный телефон или пароль"));
+            screen.Execute("tap Ок");
+            Assert.Equal("", screen.Execute("type Пароль demo2024"));
+            // A tap soon after the last one is dropped by the command's debounce, so it is tapped again.
+            clock.Restart();
+            while (screen.Render().StartsWith("== AuthorizationIndividualByPasswordPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                screen.Execute("tap Продолжить");
+                Thread.Sleep(1000);
+            }
+
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
+            Assert.Equal("Иван Петров", settings.UserInfo?.Username);
             Assert.DoesNotContain("[not served]", _app.ServerOutput);
         }
 
