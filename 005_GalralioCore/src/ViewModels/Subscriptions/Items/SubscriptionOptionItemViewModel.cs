@@ -194,9 +194,11 @@ public class SubscriptionOptionItemViewModel : BaseItemViewModel<SubscriptionOpt
         if (Model?.TariffOptionType == TariffOptionTypeEnum.DorviraPrePublish)
         {
             ClickstreamProvider.Instance.Send(new LorvitraTariffsAdditionalInfoV1("tariff_page", "delay_onboarding"));
-            // Closing this info page turns the option on, which runs the toggle handling again.
+            // Going on to the pre-publication settings from this info page turns the option on,
+            // which runs the toggle handling again.
             return NavigationManager.ShowAboutPrePublishPageAsync(
-                tariffId: Model.Id);
+                tariffId: Model.Id,
+                openPrePublish: () => { IsToggled = true; });
         }
 
         if (Model?.TariffOptionType == TariffOptionTypeEnum.AutotekaPackages)
