@@ -65,44 +65,27 @@ namespace Galralio.Tests
             Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("12 объявлений"));
             screen.Execute("tap btnSettings");
             Until(screen, s => s.StartsWith("== CommonSettingsPage"));
-            // The page ignores the tap until it has the profile from the server, so it is tapped again.
-            var clock = Stopwatch.StartNew();
-            while (!screen.Render().StartsWith("== PersonalInfoPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                screen.Execute("tap Личные данные");
-                Thread.Sleep(1000);
-            }
-
+            // The page ignores the tap until it has the profile from the server.
+            TapUntil(screen, "Личные данные", s => s.StartsWith("== PersonalInfoPage"));
             Until(screen, s => s.StartsWith("== PersonalInfoPage") && s.Contains("field Имя: \"Мария Смирнова\"") && s.Contains("field Почта: \"maria@example.com\""));
 
             // Signing out, after the app's own confirmation, returns to the welcome page.
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== CommonSettingsPage"));
-            screen.Execute("tap Выйти");
-            Until(screen, s => s.Contains("Вы уверены, что хотите выйти?"));
-            screen.Execute("tap Да");
-            Until(screen, s => s.StartsWith("== WelcomePage"));
+            TapUntil(screen, "Выйти", s => s.Contains("Вы уверены, что хотите выйти?"));
+            TapUntil(screen, "Да", s => s.StartsWith("== WelcomePage"));
 
             // Sign-in by password: a wrong one is refused with the server's message, the right one
             // signs in as the server's user of that phone.
-            screen.Execute("tap Войти или зарегистрироваться");
-            Until(screen, s => s.StartsWith("== RegistrationIndividualPage"));
-            screen.Execute("tap Вход по паролю");
-            Until(screen, s => s.StartsWith("== AuthorizationIndividualByPasswordPage") && s.Contains("field Пароль"));
+            TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
+            TapUntil(screen, "Вход по паролю", s => s.StartsWith("== AuthorizationIndividualByPasswordPage") && s.Contains("field Пароль"));
             Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 000-00-01"));
             Assert.Equal("", screen.Execute("type Пароль wrong123"));
             screen.Execute("tap Продолжить");
             Until(screen, s => s.StartsWith("== Alert") && s.Contains("Неверный телефон или пароль"));
             screen.Execute("tap Ок");
             Assert.Equal("", screen.Execute("type Пароль demo2024"));
-            // A tap soon after the last one is dropped by the command's debounce, so it is tapped again.
-            clock.Restart();
-            while (screen.Render().StartsWith("== AuthorizationIndividualByPasswordPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                screen.Execute("tap Продолжить");
-                Thread.Sleep(1000);
-            }
-
+            TapUntil(screen, "Продолжить", s => !s.StartsWith("== AuthorizationIndividualByPasswordPage"));
             Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
             Assert.Equal("Иван Петров", settings.UserInfo?.Username);
             Assert.DoesNotContain("[not served]", _app.ServerOutput);
@@ -120,6 +103,22 @@ namespace Galralio.Tests
 
             Assert.True(match.Success, _app.ServerOutput);
             return match.Groups[1].Value;
+        }
+
+        /// <summary>
+        /// Taps again until the screen shows what the tap leads to: a page that isn't ready yet, or
+        /// a command's debounce right after the last tap, lets a tap do nothing.
+        /// </summary>
+        private static void TapUntil(TextScreen screen, string what, Func<string, bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition(screen.Render()) && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                screen.Execute("tap " + what);
+                Thread.Sleep(1000);
+            }
+
+            Until(screen, condition);
         }
 
         private static string Until(TextScreen screen, Func<string, bool> condition)
