@@ -77,15 +77,18 @@ namespace Galralio.Tests
 
             // Sign-in by password: a wrong one is refused with the server's message, the right one
             // signs in as the server's user of that phone.
+            // The page comes with the last number; the one typed over it is checked with the server,
+            // which tells that this user signs in by password.
             TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
-            TapUntil(screen, "Вход по паролю", s => s.StartsWith("== AuthorizationIndividualByPasswordPage") && s.Contains("field Пароль"));
             Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 000-00-01"));
+            Thread.Sleep(2000);
+            TapUntil(screen, "Продолжить", s => s.StartsWith("== AuthorizationIndividualPage") && s.Contains("field Пароль"));
             Assert.Equal("", screen.Execute("type Пароль wrong123"));
             screen.Execute("tap Продолжить");
             Until(screen, s => s.StartsWith("== Alert") && s.Contains("Неверный телефон или пароль"));
             screen.Execute("tap Ок");
             Assert.Equal("", screen.Execute("type Пароль demo2024"));
-            TapUntil(screen, "Продолжить", s => !s.StartsWith("== AuthorizationIndividualByPasswordPage"));
+            TapUntil(screen, "Продолжить", s => !s.StartsWith("== AuthorizationIndividualPage"));
             Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
             Assert.Equal("Иван Петров", settings.UserInfo?.Username);
             Assert.DoesNotContain("[not served]", _app.ServerOutput);

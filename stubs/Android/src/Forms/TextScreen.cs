@@ -444,13 +444,16 @@ namespace Xamarin.Forms.Platform.Android
 							item.Native.RequestFocus();
 						else
 							(item.Element as VisualElement)?.Focus();
+						// What the field held is erased first, as a user deletes it before typing.
 						switch (item.Element) {
-						case Entry entry when item.Native == null: entry.Text = text; break;
-						case Editor editor when item.Native == null: editor.Text = text; break;
-						case SearchBar search when item.Native == null: search.Text = text; break;
+						case Entry entry when item.Native == null: entry.Text = ""; entry.Text = text; break;
+						case Editor editor when item.Native == null: editor.Text = ""; editor.Text = text; break;
+						case SearchBar search when item.Native == null: search.Text = ""; search.Text = text; break;
 						default:
-							if (item.Native is global::Android.Widget.EditText edit)
+							if (item.Native is global::Android.Widget.EditText edit) {
+								edit.Text = "";
 								edit.Text = text;
+							}
 							break;
 						}
 						return "";
