@@ -3,8 +3,9 @@
 //   tap <text or number>        tap the element showing that text (button, tap gesture, touch
 //                               effect command, list item, tab, switch) or answer a dialog; an
 //                               icon with no text is tapped by its (container's) automation id
-//   type <placeholder or automation id> <text>   type into a field (one with neither is known by
-//                               the title shown before it, or its container's automation id)
+//   type <placeholder or automation id> <text>   type into a field, erasing what it held (one with
+//                               neither is known by the title shown before it, or its container's
+//                               automation id)
 //   back                        the back key (cancels an open dialog)
 //   screen                      print the screen again
 using System;
