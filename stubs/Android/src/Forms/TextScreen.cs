@@ -162,9 +162,8 @@ namespace Xamarin.Forms.Platform.Android
 
 		static Page ShownPage(Page page) => page switch
 		{
-			NavigationPage navigation when navigation.CurrentPage != null => ShownPage(navigation.CurrentPage),
-			MultiPage<Page> multi when multi.CurrentPage != null => ShownPage(multi.CurrentPage),
 			FlyoutPage flyout => ShownPage(flyout.IsPresented ? flyout.Flyout : flyout.Detail),
+			// Navigation and tabbed pages, and the app's own containers, show their current page.
 			IPageContainer<Page> container when container.CurrentPage != null => ShownPage(container.CurrentPage),
 			not null when Hosted(page) is { } hosted => ShownPage(hosted),
 			_ => page,
@@ -210,9 +209,6 @@ namespace Xamarin.Forms.Platform.Android
 		void Tabs(Page page)
 		{
 			switch (page) {
-			case NavigationPage navigation:
-				Tabs(navigation.CurrentPage);
-				break;
 			case MultiPage<Page> multi:
 				foreach (var child in multi.Children)
 					if (child != multi.CurrentPage)
@@ -447,9 +443,7 @@ namespace Xamarin.Forms.Platform.Android
 							(item.Element as VisualElement)?.Focus();
 						// What the field held is erased first, as a user deletes it before typing.
 						switch (item.Element) {
-						case Entry entry when item.Native == null: entry.Text = ""; entry.Text = text; break;
-						case Editor editor when item.Native == null: editor.Text = ""; editor.Text = text; break;
-						case SearchBar search when item.Native == null: search.Text = ""; search.Text = text; break;
+						case InputView input when item.Native == null: input.Text = ""; input.Text = text; break;
 						default:
 							if (item.Native is global::Android.Widget.EditText edit) {
 								edit.Text = "";
