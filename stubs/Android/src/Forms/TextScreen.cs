@@ -250,7 +250,7 @@ namespace Xamarin.Forms.Platform.Android
 				Walk(flyout.IsPresented ? flyout.Flyout : flyout.Detail);
 				return;
 			case Label label:
-				Add(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text, label);
+				Add(label.FormattedText?.ToString() ?? label.Text, label);
 				return;
 			case Button button:
 				Add($"[{button.Text}]", button, () => ((IButtonController)button).SendClicked());
@@ -292,12 +292,16 @@ namespace Xamarin.Forms.Platform.Android
 
 			var renderer = element is VisualElement v ? Platform.GetRenderer(v) : null;
 			if (element is ItemsView itemsView && renderer is ItemsViewRenderer itemsRenderer) {
-				var source = itemsView.ItemsSource?.Cast<object>().ToList();
+				// Only a list whose items can be selected needs its source, looked up per item view.
+				var selectable = itemsView as SelectableItemsView;
+				var source = selectable != null && selectable.SelectionMode != SelectionMode.None
+					? itemsView.ItemsSource?.Cast<object>().ToHashSet()
+					: null;
 				foreach (var view in itemsRenderer.ItemViews) {
 					var before = items.Count;
 					Walk(view);
 					var item = view.BindingContext;
-					if (itemsView is SelectableItemsView selectable && selectable.SelectionMode != SelectionMode.None && source != null && source.Contains(item))
+					if (source != null && source.Contains(item))
 						for (var k = before; k < items.Count; k++)
 							if (items[k].Tap == null)
 								items[k].Tap = () => {
