@@ -1,6 +1,4 @@
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using Android.App;
 using Galralio.Droid;
 using Microsoft.AspNetCore.Builder;
@@ -28,7 +26,8 @@ namespace Galralio.Tests
         public AppFixture()
         {
             _serverConsole = TextWriter.Synchronized(_serverOutput);
-            _server = global::Server.ServerApp.Build(new[] { "--port", FreePort().ToString(), "--test" }, _serverConsole);
+            _server = global::Server.ServerApp.Build(new[] { "--port", "0", "--test" }, _serverConsole);
+            // Port 0: the server binds a free loopback port and reports it in its addresses.
             _server.StartAsync().GetAwaiter().GetResult();
             var host = _server.Urls.First() + "/";
 
@@ -62,18 +61,24 @@ namespace Galralio.Tests
             }
         }
 
+        /// <summary>Waits until the screen shows what the condition asks, and returns it.</summary>
+        public static string Until(TextScreen screen, Func<string, bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            var shown = screen.Render();
+            while (!condition(shown) && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                Thread.Sleep(250);
+                shown = screen.Render();
+            }
+
+            Assert.True(condition(shown), shown);
+            return shown;
+        }
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 

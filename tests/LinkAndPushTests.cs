@@ -31,17 +31,9 @@ namespace Galralio.Tests
             ActivityThread.DeliverIntent(_app.Activity,
                 new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://dorvira-auction")));
 
-            var shown = screen.Render();
-            var clock = Stopwatch.StartNew();
-            while (!shown.StartsWith("== WebViewPage") && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Thread.Sleep(100);
-                shown = screen.Render();
-            }
-
             try
             {
-                Assert.StartsWith("== WebViewPage", shown);
+                AppFixture.Until(screen, s => s.StartsWith("== WebViewPage"));
             }
             finally
             {

@@ -4,6 +4,7 @@ using Galralio.Core.IoC.Base;
 using Galralio.Core.Services.Settings;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using static Galralio.Tests.AppFixture;
 
 namespace Galralio.Tests
 {
@@ -122,20 +123,6 @@ namespace Galralio.Tests
             }
 
             Until(screen, condition);
-        }
-
-        private static string Until(TextScreen screen, Func<string, bool> condition)
-        {
-            var clock = Stopwatch.StartNew();
-            var shown = screen.Render();
-            while (!condition(shown) && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                Thread.Sleep(250);
-                shown = screen.Render();
-            }
-
-            Assert.True(condition(shown), shown);
-            return shown;
         }
     }
 }

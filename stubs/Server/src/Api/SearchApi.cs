@@ -26,7 +26,7 @@ namespace Server.Api
             user.MapGet("/NewCarsV2", (int minId, Store store) => Results.Json(new
             {
                 advertCars = store.Adverts.Where(item => (int)item["id"] > minId)
-                    .OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"])),
+                    .OrderByDescending(item => Published(item)),
                 autotekaFeedUpdates = Array.Empty<object>()
             }));
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
@@ -53,6 +53,8 @@ namespace Server.Api
             });
         }
 
+        private static DateTimeOffset Published(JsonNode advert) => DateTimeOffset.Parse((string)advert["publishDate"]);
+
         /// <summary>
         /// With no sort the newest come first; with no period every advert counts.
         /// </summary>
@@ -60,13 +62,13 @@ namespace Server.Api
         {
             var since = PeriodStart(period);
             IEnumerable<JsonNode> adverts = store.Adverts
-                .Where(item => since == null || DateTimeOffset.Parse((string)item["publishDate"]) >= since);
+                .Where(item => since == null || Published(item) >= since);
             adverts = sort switch
             {
                 PriceAsc => adverts.OrderBy(item => (int)item["price"]),
                 PriceDesc => adverts.OrderByDescending(item => (int)item["price"]),
-                TimeOld => adverts.OrderBy(item => DateTimeOffset.Parse((string)item["publishDate"])),
-                _ => adverts.OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"]))
+                TimeOld => adverts.OrderBy(item => Published(item)),
+                _ => adverts.OrderByDescending(item => Published(item))
             };
             var found = adverts.ToList();
 
