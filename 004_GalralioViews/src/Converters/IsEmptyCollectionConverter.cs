@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Globalization;
-using System.Linq;
 using Xamarin.Forms;
 
 namespace Galralio.Views.Converters
@@ -13,9 +11,11 @@ namespace Galralio.Views.Converters
     public class IsEmptyCollectionConverter : IValueConverter
 #pragma warning restore 618
     {
+        private static readonly IsNotEmptyCollectionConverter IsNotEmpty = new IsNotEmptyCollectionConverter();
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return !(value is IEnumerable enumerable && enumerable.Cast<object>().Any());
+            return !(bool)IsNotEmpty.Convert(value, targetType, parameter, culture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Galralio.Views.Converter;
 using Xamarin.Forms;
 
 namespace Galralio.Views.Converters
@@ -14,9 +15,11 @@ namespace Galralio.Views.Converters
     public class IsOneOfConverter : IValueConverter
 #pragma warning restore 618
     {
+        private static readonly IsEqualsConverter IsEqual = new IsEqualsConverter();
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return Items(parameter).Any(item => Equals(value, item) || (value != null && item != null && value.ToString() == item.ToString()));
+            return Items(parameter).Any(item => (bool)IsEqual.Convert(value, targetType, item, culture));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -30,14 +30,18 @@ public class IconTintColorEffect : RoutingEffect
     {
         if (bindable is not VisualElement visualElement) return;
 
-        var toRemove = visualElement.Effects.OfType<IconTintColorEffect>().ToArray();
+        // One effect while a tint is set: a tint animated frame by frame only changes the property,
+        // which the effect reads, rather than replacing the effect each frame.
+        var effect = visualElement.Effects.OfType<IconTintColorEffect>().FirstOrDefault();
 
-        foreach (var effect in toRemove)
+        if ((Color)newValue == Color.Default)
         {
-            visualElement.Effects.Remove(effect);
+            if (effect != null)
+            {
+                visualElement.Effects.Remove(effect);
+            }
         }
-
-        if ((Color)newValue != Color.Default)
+        else if (effect == null)
         {
             visualElement.Effects.Add(new IconTintColorEffect());
         }

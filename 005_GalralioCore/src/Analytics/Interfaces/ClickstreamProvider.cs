@@ -126,7 +126,8 @@ namespace Galralio.Core.Analytics.Interfaces
                 while (_pending.TryDequeue(out var item))
                     cache.Add(item);
 
-                while (cache.GetClickstreamEventsCount() > 0)
+                // An empty batch ends the loop, so the cache isn't counted before each one.
+                while (true)
                 {
                     var batch = cache.GetOldestClickstreamEvents(BatchSize).ToArray();
                     if (batch.Length == 0 || !await manager.SendAsync(batch))

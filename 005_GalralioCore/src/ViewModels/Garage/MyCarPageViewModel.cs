@@ -767,10 +767,6 @@ namespace Galralio.Core.ViewModels.Garage
         }
 
         /// <summary>
-        /// The photos model gets the reload, loaded-check and change-check callbacks, so edits it
-        /// makes refresh this page and the save button.
-        /// </summary>
-        /// <summary>
         /// Loads the car again and fills the page from it (title, purchase, sale, expenses,
         /// categories, photos and Autoteka block), then takes a new baseline for the save button.
         /// </summary>
@@ -802,6 +798,10 @@ namespace Galralio.Core.ViewModels.Garage
             CheckIsChangedInternal();
         }
 
+        /// <summary>
+        /// The photos model gets the reload, loaded-check and change-check callbacks, so edits it
+        /// makes refresh this page and the save button.
+        /// </summary>
         private void CreateCarPhotosParameters() =>
             CarPhotosParameters = new CarPhotosParametersViewModel(
                 _fileProvider,

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reactive.Disposables;
 using Galralio.Core.Common;
 using Galralio.Core.Enums;
 using Galralio.Core.ViewModels.Common;
@@ -15,7 +16,7 @@ namespace Galralio.Core.ViewModels.Market.Items
             Id = item?.Id;
             Description = item?.Description;
             UpdateColors();
-            HProvider.Shared?.RequestedThemeObservable?.Subscribe(ThemeChanged);
+            HProvider.Shared?.RequestedThemeObservable?.Subscribe(ThemeChanged).DisposeWith(SubscriptionDisposables);
         }
 
         public string Id { get; }
