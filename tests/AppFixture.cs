@@ -76,6 +76,97 @@ namespace Galralio.Tests
             return shown;
         }
 
+        /// <summary>
+        /// Taps again until the screen shows what the tap leads to: a page that isn't ready yet, or
+        /// a command's debounce right after the last tap, lets a tap do nothing.
+        /// </summary>
+        public static void TapUntil(TextScreen screen, string what, Func<string, bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition(screen.Render()) && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                screen.Execute("tap " + what);
+                Thread.Sleep(1000);
+            }
+
+            Until(screen, condition);
+        }
+
+        /// <summary>The main tabs are on the screen: their bar's five titles are shown.</summary>
+        public static bool OnMainTabs(string shown) =>
+            new[] { "Главная", "Поиск", "Сервисы", "Избранное", "Рынок" }.All(tab => shown.Contains(tab));
+
+        /// <summary>
+        /// Signs out through the app's settings and confirmation whoever the last test left on the
+        /// main tabs, and returns the screen on the welcome page.
+        /// </summary>
+        public TextScreen SignOut()
+        {
+            var screen = new TextScreen(Activity, TextWriter.Null);
+            var shown = Until(screen, s => s.StartsWith("== WelcomePage") || OnMainTabs(s));
+            if (!shown.StartsWith("== WelcomePage"))
+            {
+                if (!shown.StartsWith("== HomePage"))
+                {
+                    TapUntil(screen, "Главная", s => s.StartsWith("== HomePage"));
+                }
+
+                TapUntil(screen, "btnSettings", s => s.StartsWith("== CommonSettingsPage"));
+                TapUntil(screen, "Выйти", s => s.Contains("Вы уверены, что хотите выйти?"));
+                TapUntil(screen, "Да", s => s.StartsWith("== WelcomePage"));
+            }
+
+            return screen;
+        }
+
+        /// <summary>
+        /// Signs in by password through the app's pages as a seed user of the test's own (after
+        /// SignOut), and returns the screen on the Search tab with the app's paid-tariff offer closed.
+        /// </summary>
+        public TextScreen SignIn(string phone, string password)
+        {
+            var screen = SignOut();
+            TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
+            Assert.Equal("", screen.Execute("type Номер телефона " + phone));
+            // The typed number is checked with the server (how it signs in) before Continue.
+            Thread.Sleep(2000);
+            TapUntil(screen, "Продолжить", s => s.StartsWith("== AuthorizationIndividualPage") && s.Contains("field Пароль"));
+            Assert.Equal("", screen.Execute("type Пароль " + password));
+            TapUntil(screen, "Продолжить", s => !s.StartsWith("== AuthorizationIndividualPage"));
+            PassLocationRequest(screen);
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("объявлен"));
+            ClosePaidTariffOffer(screen);
+            return screen;
+        }
+
+        /// <summary>The location request (the first sign-in of an app start) goes on to the main tabs.</summary>
+        public static void PassLocationRequest(TextScreen screen)
+        {
+            if (Until(screen, s => s.StartsWith("== SwitchOnLocation") || s.StartsWith("== SearchResultPage")).StartsWith("== SwitchOnLocation"))
+            {
+                screen.Execute("tap Продолжить");
+            }
+        }
+
+        /// <summary>
+        /// A free tariff's user is offered the paid tariffs in the app's own popup (once an app
+        /// start); back closes it.
+        /// </summary>
+        public static void ClosePaidTariffOffer(TextScreen screen)
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed < TimeSpan.FromSeconds(3) && !screen.Render().Contains("Воспользуйтесь преимуществами платного тарифа"))
+            {
+                Thread.Sleep(250);
+            }
+
+            if (screen.Render().Contains("Воспользуйтесь преимуществами платного тарифа"))
+            {
+                screen.Execute("back");
+                Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
+            }
+        }
+
         public void Dispose()
         {
             _server.StopAsync().GetAwaiter().GetResult();

@@ -29,8 +29,7 @@ namespace Galralio.Tests
         [Fact]
         public void SignInByCodeAndByPasswordRefuseWrongSecretsAndSignOutReturnsToWelcome()
         {
-            var screen = new TextScreen(_app.Activity, TextWriter.Null);
-            Until(screen, s => s.StartsWith("== WelcomePage"));
+            var screen = _app.SignOut();
 
             screen.Execute("tap Войти или зарегистрироваться");
             Until(screen, s => s.StartsWith("== RegistrationIndividualPage") && s.Contains("field Номер телефона"));
@@ -53,14 +52,10 @@ namespace Galralio.Tests
             Assert.Equal("Мария Смирнова", settings.UserInfo?.Username);
             Assert.Equal("9001112233", settings.UserInfo?.Phone);
 
-            Until(screen, s => s.StartsWith("== SwitchOnLocation"));
-            screen.Execute("tap Продолжить");
+            PassLocationRequest(screen);
             // The main tabs open on Search, showing the server's adverts newest first.
             Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
-            // A free tariff's user is offered the paid tariffs in the app's own popup; back closes it.
-            Until(screen, s => s.Contains("Воспользуйтесь преимуществами платного тарифа"));
-            screen.Execute("back");
-            Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
+            ClosePaidTariffOffer(screen);
             // The home tab shows the user's tariff; the settings open the profile the server holds.
             screen.Execute("tap Главная");
             Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("12 объявлений"));
@@ -107,22 +102,6 @@ namespace Galralio.Tests
 
             Assert.True(match.Success, _app.ServerOutput);
             return match.Groups[1].Value;
-        }
-
-        /// <summary>
-        /// Taps again until the screen shows what the tap leads to: a page that isn't ready yet, or
-        /// a command's debounce right after the last tap, lets a tap do nothing.
-        /// </summary>
-        private static void TapUntil(TextScreen screen, string what, Func<string, bool> condition)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!condition(screen.Render()) && clock.Elapsed < TimeSpan.FromSeconds(30))
-            {
-                screen.Execute("tap " + what);
-                Thread.Sleep(1000);
-            }
-
-            Until(screen, condition);
         }
     }
 }

@@ -11,7 +11,7 @@ using Microsoft.AspNetCore.Http;
 
 namespace Server
 {
-    public class User
+    public partial class User
     {
         public int Id { get; set; }
         public string Phone { get; set; }
@@ -58,7 +58,7 @@ namespace Server
         public bool Called { get; set; }
     }
 
-    public class Store
+    public partial class Store
     {
         private readonly object _gate = new object();
         private readonly Random _random = new Random();
