@@ -90,7 +90,8 @@ namespace Server
                     Name = (string)item["name"],
                     Email = (string)item["email"],
                     RegionId = (int?)item["regionId"],
-                    Onboarded = (bool?)item["onboarded"] ?? false
+                    Onboarded = (bool?)item["onboarded"] ?? false,
+                    Seed = item.AsObject()
                 });
             }
         }

@@ -44,6 +44,8 @@ namespace Server.Api
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
+            user.MapGet("/GetSupportChatState", GetSupportChatState);
+            user.MapGet("/ResetSupportChatState", ResetSupportChatState);
         }
 
         /// <summary>
@@ -270,6 +272,30 @@ namespace Server.Api
                 });
 
         /// <summary>
+        /// The support chat's state (the app's SupportChatInfoModel): the messages the user has not
+        /// read yet.
+        /// </summary>
+        private static IResult GetSupportChatState(Store store, HttpContext context) =>
+            store.CurrentUser(context) is { } current
+                ? Results.Json(new { unreadMessage = current.SupportUnread })
+                : Results.Unauthorized();
+
+        /// <summary>
+        /// The user opens the chat: its messages count as read.
+        /// </summary>
+        private static IResult ResetSupportChatState(Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            current.SupportUnread = 0;
+            return Replies.Ok();
+        }
+
+        /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
         /// paid, and nothing here ever pays.
         /// </summary>
@@ -298,10 +324,30 @@ namespace Server.Api
             paidTariffBrandsCount = 0,
             freeTariffBrandsCount = 1,
             isForeignIp = false,
-            isGarageEnabled = true,
+            isGarageEnabled = (bool?)user.Seed?["isGarageEnabled"] ?? true,
+            enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
+            showCredit = (bool?)user.Seed?["showCredit"] ?? false,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
+    }
+}
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>The user's item in seed.json, for the flags the app reads from the user's info.</summary>
+        public System.Text.Json.Nodes.JsonObject Seed { get; set; }
+
+        private int? _supportUnread;
+
+        /// <summary>Support chat messages the user has not read (the seed's supportUnread at first).</summary>
+        public int SupportUnread
+        {
+            get => _supportUnread ??= (int?)Seed?["supportUnread"] ?? 0;
+            set => _supportUnread = value;
+        }
     }
 }
