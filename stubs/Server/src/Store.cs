@@ -93,6 +93,8 @@ namespace Server
                     Onboarded = (bool?)item["onboarded"] ?? false
                 });
             }
+
+            LoadHome(seed);
         }
 
         public TextWriter Console { get; }

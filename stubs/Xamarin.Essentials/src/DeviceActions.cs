@@ -3,6 +3,7 @@
 // sheet, motor or GPS, so each action is told on standard output and the clipboard keeps its
 // text in memory.
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
@@ -137,6 +138,8 @@ namespace Xamarin.Essentials
 {
     // Stand-in for Xamarin.Essentials.Launcher: this machine has no other apps to hand an address
     // to, so opening is told on standard output; any well-formed absolute address can be opened.
+    // An address of the app's own scheme (one that an activity's intent filter names) comes back
+    // to the app as an app link, as the phone hands it to that activity.
     public static class Launcher
     {
         public static Task<bool> CanOpenAsync(string uri) => CanOpenAsync(new System.Uri(uri));
@@ -148,8 +151,21 @@ namespace Xamarin.Essentials
         public static Task OpenAsync(System.Uri uri)
         {
             System.Console.WriteLine($"[launch] {uri}");
+            if (IsOwnScheme(uri.Scheme))
+            {
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(() => Xamarin.Forms.Application.Current?.SendOnAppLinkRequestReceived(uri));
+            }
+
             return Task.CompletedTask;
         }
+
+        static bool IsOwnScheme(string scheme) => System.AppDomain.CurrentDomain.GetAssemblies()
+            .Where(assembly => !assembly.IsDynamic && assembly.GetReferencedAssemblies().Any(name => name.Name == "Mono.Android"))
+            .SelectMany(assembly => assembly.GetTypes())
+            .SelectMany(type => type.GetCustomAttributesData())
+            .Where(attribute => attribute.AttributeType.Name == "IntentFilterAttribute")
+            .SelectMany(attribute => attribute.NamedArguments)
+            .Any(argument => argument.MemberName == "DataScheme" && scheme.Equals(argument.TypedValue.Value as string, StringComparison.OrdinalIgnoreCase));
 
         public static async Task<bool> TryOpenAsync(string uri)
         {

@@ -258,6 +258,9 @@ namespace Xamarin.Forms.Platform.Android
 			case ImageButton imageButton:
 				Add($"[image {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}]", imageButton, () => ((IButtonController)imageButton).SendClicked());
 				return;
+			case Image image when Icon(image) is { } icon:
+				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
+				return;
 			case Entry entry:
 				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
@@ -341,6 +344,20 @@ namespace Xamarin.Forms.Platform.Android
 			var own = items.Count > 0 && items[^1].Element == owner && items[^1].Native != null ? items[^1].Text : "";
 			var before = items.LastOrDefault(i => i.Element != owner || i.Native == null);
 			return before == null || before.Text.StartsWith("field ", StringComparison.Ordinal) || before.Text.StartsWith("[", StringComparison.Ordinal) ? own : before.Text;
+		}
+
+		/// <summary>
+		/// The automation id of an image that is touched on its own: it, or the container that holds
+		/// it, has that id and a touch command, and the container shows no text of its own.
+		/// </summary>
+		static string Icon(Image image)
+		{
+			var holder = string.IsNullOrEmpty(image.AutomationId) ? image.Parent as View : image;
+			if (holder == null || string.IsNullOrEmpty(holder.AutomationId) || (holder as Layout<View>)?.Children.Any(c => c is Label) == true)
+				return null;
+			return holder.Effects.Any(e => e.GetType().GetField("CommandProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is BindableProperty command && holder.GetValue(command) is ICommand)
+				? holder.AutomationId
+				: null;
 		}
 
 		/// <summary>The automation id of the element or of the nearest container that has one (a field around its entry).</summary>

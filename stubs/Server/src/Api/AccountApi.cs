@@ -2,7 +2,9 @@
 // code (SMS or call), by outgoing call and by password, registration, new password, the
 // signed-in user's info, updates, profile, checks balance and table settings.
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Builder;
@@ -191,6 +193,10 @@ namespace Server.Api
             return Replies.Ok();
         }
 
+        /// <summary>
+        /// What the app polls for (the app's UpdateModelResponse): the unread notices' count, the
+        /// stories and the user's widgets.
+        /// </summary>
         private static IResult GetUpdates(Store store, HttpContext context) =>
             store.CurrentUser(context) == null
                 ? Results.Unauthorized()
@@ -199,15 +205,15 @@ namespace Server.Api
                     notAuth = false,
                     shopChanged = false,
                     versionChanged = false,
-                    notificationsCount = 0,
+                    notificationsCount = store.UnreadCount(store.CurrentUser(context)),
                     notifications = Array.Empty<object>(),
-                    stories = Array.Empty<object>(),
-                    widgets = Array.Empty<object>()
+                    stories = store.Stories,
+                    widgets = store.WidgetsOf(store.CurrentUser(context))
                 });
 
         /// <summary>
-        /// The user's profile (the app's MyProfileDto): no tariff, no balance, the region as the
-        /// settlement.
+        /// The user's profile (the app's MyProfileDto): the paid tariff with its end, no balance, the
+        /// region as the settlement.
         /// </summary>
         private static IResult GetMyProfile(Store store, HttpContext context)
         {
@@ -227,6 +233,7 @@ namespace Server.Api
                 rights = Array.Empty<string>(),
                 balance = 0d,
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
+                userTarif = current.TariffId == null ? null : new { id = current.TariffId, endDate = current.TariffEnd(store), tarifName = store.TariffName(current.TariffId) },
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
             });
@@ -283,13 +290,13 @@ namespace Server.Api
             tariffId = user.TariffId ?? 0,
             isFreeTarif = user.TariffId == null,
             balance = 0m,
-            dayCount = 0,
+            dayCount = user.TariffEnd(store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTime.Now).TotalDays)) : 0,
             checkCount = 0,
             checkCountFull = 0,
             isAdmin = false,
             isSuperAdmin = false,
             rights = Array.Empty<string>(),
-            features = Array.Empty<string>(),
+            features = user.Features,
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,
             minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],
@@ -297,11 +304,84 @@ namespace Server.Api
             maxFilterCount = 10,
             paidTariffBrandsCount = 0,
             freeTariffBrandsCount = 1,
-            isForeignIp = false,
+            isForeignIp = user.ForeignIp,
             isGarageEnabled = true,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
+    }
+}
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>
+        /// The feature toggles the seed turns on for the user (e.g. "recommender_ab").
+        /// </summary>
+        public string[] Features { get; set; } = Array.Empty<string>();
+
+        /// <summary>
+        /// Whether the server sees the user come from abroad (the app's foreign-IP label).
+        /// </summary>
+        public bool ForeignIp { get; set; }
+
+        /// <summary>
+        /// When the tariff was paid (set with the tariff); its end is the tariff's days after.
+        /// </summary>
+        public DateTime? PaidAt { get; set; }
+
+        /// <summary>
+        /// The widgets the home tab shows the user (the app's WidgetModel), from the seed's widgets.
+        /// </summary>
+        public List<JsonObject> Widgets { get; } = new List<JsonObject>();
+
+        public DateTime? TariffEnd(Store store) =>
+            TariffId is { } id && PaidAt is { } paid ? paid.AddDays((int?)store.FindTariff(id)?["tariffDurationDays"] ?? 0) : null;
+    }
+
+    public partial class Store
+    {
+        /// <summary>
+        /// The stories (the app's InAppCommunicationModel) every user is shown.
+        /// </summary>
+        public JsonArray Stories { get; private set; }
+
+        /// <summary>
+        /// The seed's parts for the home tab: the users' flags, widgets, notices and promo codes,
+        /// and the stories.
+        /// </summary>
+        private void LoadHome(JsonObject seed)
+        {
+            foreach (var item in seed["users"].AsArray())
+            {
+                var user = _users.First(u => u.Id == (int)item["id"]);
+                user.Features = item["features"]?.AsArray().Select(f => (string)f).ToArray() ?? user.Features;
+                user.ForeignIp = (bool?)item["foreignIp"] ?? false;
+                user.Widgets.AddRange(seed["widgets"].AsArray().Select(w => w.DeepClone().AsObject()));
+            }
+
+            Stories = seed["stories"].AsArray();
+            LoadNotices(seed);
+            LoadPromoCodes(seed);
+        }
+
+        public JsonObject[] WidgetsOf(User user)
+        {
+            lock (_gate)
+            {
+                return user.Widgets.ToArray();
+            }
+        }
+
+        public JsonNode FindTariff(int? id) =>
+            Tariffs["groups"].AsArray().SelectMany(group => group["tariffs"].AsArray()).FirstOrDefault(t => (int)t["id"] == id);
+
+        /// <summary>
+        /// The name of the tariff's group ("Про"), as the app names a paid tariff.
+        /// </summary>
+        public string TariffName(int? id) =>
+            (string)Tariffs["groups"].AsArray().FirstOrDefault(group => group["tariffs"].AsArray().Any(t => (int)t["id"] == id))?["name"];
     }
 }

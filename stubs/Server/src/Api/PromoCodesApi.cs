@@ -1,8 +1,36 @@
 // Stand-in for the marketplace backend's /Promocodes controller (the app's IPromoCodesApi): the
-// filter restrictions of the user's active promo code; nothing here gives promo codes, so none.
+// user's promo codes (those the seed gives to the user), finding a typed code among the seed's
+// codes, and the filter restrictions of the user's active promo code (none is ever active here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
+
+namespace Server
+{
+    public partial class Store
+    {
+        /// <summary>
+        /// The promo codes the server knows (the app's PromoCodeModel, with the ids of the users it
+        /// was given to in userIds).
+        /// </summary>
+        public JsonArray PromoCodes { get; private set; }
+
+        private void LoadPromoCodes(JsonObject seed) => PromoCodes = seed["promoCodes"].AsArray();
+
+        public IEnumerable<JsonNode> PromoCodesOf(User user) =>
+            PromoCodes.Where(code => code["userIds"].AsArray().Any(id => (int)id == user.Id));
+
+        /// <summary>
+        /// The known code typed, in any letter case and around spaces, or null.
+        /// </summary>
+        public JsonNode FindPromoCode(string code) =>
+            PromoCodes.FirstOrDefault(item => string.Equals((string)item["code"], code?.Trim(), StringComparison.OrdinalIgnoreCase));
+    }
+}
 
 namespace Server.Api
 {
@@ -13,6 +41,10 @@ namespace Server.Api
             var user = app.MapGroup("/Promocodes").RequireAuthorization();
 
             user.MapPost("/GetActivePromocodeFilter", () => Results.Json<object>(null));
+            user.MapPost("/Get", (JsonObject body, Store store, HttpContext context) =>
+                store.CurrentUser(context) is { } current ? Results.Json(store.PromoCodesOf(current)) : Results.Unauthorized());
+            user.MapPost("/Find", (string promocode, JsonObject body, Store store) =>
+                store.FindPromoCode(promocode) is { } found ? Results.Json(found) : Replies.Refused("Промокод не найден"));
         }
     }
 }

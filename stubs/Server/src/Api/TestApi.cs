@@ -1,5 +1,6 @@
 // Stand-in for what only a test may do on the marketplace backend (mapped only when the server is
 // started with --test): pay for a user's tariff, and make the call an outgoing-call check waits for.
+using System;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
@@ -21,6 +22,7 @@ namespace Server.Api
                 }
 
                 user.TariffId = tariffId;
+                user.PaidAt = DateTime.Now;
                 return Results.Ok();
             });
             g.MapPost("/call", (string phone, Store store) =>
