@@ -94,6 +94,8 @@ namespace Server
                     Seed = item.AsObject()
                 });
             }
+
+            LoadHome(seed);
         }
 
         public TextWriter Console { get; }
