@@ -326,7 +326,10 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
 				return;
-			if (view is global::Android.Widget.EditText edit)
+			// A check box that the app names (a heart on a list card) is shown and tapped by that name.
+			if (view is global::Android.Widget.CompoundButton check && !string.IsNullOrEmpty(check.ContentDescription))
+				Add($"check {check.ContentDescription} {(check.Checked ? "on" : "off")}", owner, null, check);
+			else if (view is global::Android.Widget.EditText edit)
 				Add($"field {(string.IsNullOrEmpty(edit.Hint) ? LastText(owner) : edit.Hint)}: \"{edit.Text}\"", owner, null, edit);
 			else if (view is global::Android.Widget.TextView text)
 				Add(text.Text, owner, null, text);
