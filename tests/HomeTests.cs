@@ -20,10 +20,10 @@ namespace Galralio.Tests
 
         /// <summary>
         /// The home tab of a free user shows the tariff, the server's stories, recommendations and
-        /// widgets; the bell opens the channels with the 2 unread notices, opening one channel marks
+        /// widgets (one opens the contract sample page it links to); the bell opens the channels with the 2 unread notices, opening one channel marks
         /// its notice read on the server and 1 is left; a promo code the server doesn't know is
         /// refused with its message, a known one is found; a paid user's home tab shows the paid
-        /// tariff with its end; every call is served.
+        /// tariff with its end and the foreign-IP label the server sets; every call is served.
         /// </summary>
         [Fact]
         public void HomeTabShowsServersTariffWidgetsNoticesAndPromoCodes()
@@ -37,6 +37,10 @@ namespace Galralio.Tests
                                && s.Contains("Рекомендации для вас") && s.Contains("Volkswagen Tiguan")
                                && s.Contains("[image widgetItem https://app.example/widgets/contract.png]")
                                && s.Contains("[image widgetItem https://app.example/widgets/tariffs.png]"));
+            // A widget opens what it names: this one the app's own contract sample page.
+            TapUntil(screen, "contract.png", s => s.StartsWith("== ContractSamplePage"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== HomePage"));
             Assert.Equal(2, _app.Store.UnreadCount(user));
             Assert.True(BaseCompositionRoot.Container.Resolve<NotificationViewModel>().HasUnreadMessages);
 
@@ -70,7 +74,7 @@ namespace Galralio.Tests
 
             screen = _app.SignIn("9000000015", "demo2024");
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage"));
-            Until(screen, s => s.Contains("Тариф Про") && s.Contains(string.Format(new CultureInfo("ru-RU"), "до {0:d MMMM yyyy}", DateTime.Now.AddDays(30))) && !s.Contains("Тариф Бесплатный"));
+            Until(screen, s => s.Contains("Тариф Про") && s.Contains("VPN") && s.Contains(string.Format(new CultureInfo("ru-RU"), "до {0:d MMMM yyyy}", DateTime.Now.AddDays(30))) && !s.Contains("Тариф Бесплатный"));
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
 
