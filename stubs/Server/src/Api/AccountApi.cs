@@ -233,7 +233,7 @@ namespace Server.Api
                 rights = Array.Empty<string>(),
                 balance = 0d,
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
-                userTarif = current.TariffId == null ? null : new { id = current.TariffId, endDate = current.TariffEnd(store), tarifName = store.TariffName(current.TariffId) },
+                userTarif = current.TariffId == null ? null : new { id = current.TariffId, endDate = TariffEnd(current, store), tarifName = (string)TariffGroup(store, current.TariffId)?["name"] },
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
             });
@@ -277,6 +277,18 @@ namespace Server.Api
                 });
 
         /// <summary>
+        /// The catalog's group of the tariff (its name is how the app names a paid tariff).
+        /// </summary>
+        private static JsonNode TariffGroup(Store store, int? id) =>
+            store.Tariffs["groups"].AsArray().FirstOrDefault(group => group["tariffs"].AsArray().Any(t => (int)t["id"] == id));
+
+        /// <summary>
+        /// The paid tariff's end: its days after it was paid.
+        /// </summary>
+        private static DateTime? TariffEnd(User user, Store store) =>
+            user.PaidAt?.AddDays((int?)TariffGroup(store, user.TariffId)?["tariffs"].AsArray().First(t => (int)t["id"] == user.TariffId)["tariffDurationDays"] ?? 0);
+
+        /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
         /// paid, and nothing here ever pays.
         /// </summary>
@@ -290,7 +302,7 @@ namespace Server.Api
             tariffId = user.TariffId ?? 0,
             isFreeTarif = user.TariffId == null,
             balance = 0m,
-            dayCount = user.TariffEnd(store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTime.Now).TotalDays)) : 0,
+            dayCount = TariffEnd(user, store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTime.Now).TotalDays)) : 0,
             checkCount = 0,
             checkCountFull = 0,
             isAdmin = false,
@@ -336,9 +348,6 @@ namespace Server
         /// The widgets the home tab shows the user (the app's WidgetModel), from the seed's widgets.
         /// </summary>
         public List<JsonObject> Widgets { get; } = new List<JsonObject>();
-
-        public DateTime? TariffEnd(Store store) =>
-            TariffId is { } id && PaidAt is { } paid ? paid.AddDays((int?)store.FindTariff(id)?["tariffDurationDays"] ?? 0) : null;
     }
 
     public partial class Store
@@ -374,14 +383,5 @@ namespace Server
                 return user.Widgets.ToArray();
             }
         }
-
-        public JsonNode FindTariff(int? id) =>
-            Tariffs["groups"].AsArray().SelectMany(group => group["tariffs"].AsArray()).FirstOrDefault(t => (int)t["id"] == id);
-
-        /// <summary>
-        /// The name of the tariff's group ("Про"), as the app names a paid tariff.
-        /// </summary>
-        public string TariffName(int? id) =>
-            (string)Tariffs["groups"].AsArray().FirstOrDefault(group => group["tariffs"].AsArray().Any(t => (int)t["id"] == id))?["name"];
     }
 }
