@@ -2,6 +2,7 @@ using System.Diagnostics;
 using Android.App;
 using Galralio.Droid;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -34,6 +35,7 @@ namespace Galralio.Tests
             Xamarin.Essentials.Preferences.Clear();
             Xamarin.Essentials.Preferences.Set("BaseHost", host);
             Xamarin.Essentials.Preferences.Set("ClickstreamHost", host);
+            Xamarin.Essentials.Preferences.Set("AuctionBaseHost", host + "services/auction");
             Activity = ActivityThread.Launch<MainApplication, MainActivity>();
 
             // Until the start has shown its first page.
@@ -48,6 +50,9 @@ namespace Galralio.Tests
 
             FirstScreen = shown;
         }
+
+        /// <summary>What the backend stand-in holds.</summary>
+        public global::Server.Store Store => _server.Services.GetRequiredService<global::Server.Store>();
 
         /// <summary>What the backend stand-in printed so far (sign-in codes among it).</summary>
         public string ServerOutput

@@ -22,6 +22,8 @@ namespace Galralio.Example
                 Xamarin.Essentials.Preferences.Set("BaseHost", args[hostIndex + 1]);
                 // And the clickstream's, so that no event leaves this machine.
                 Xamarin.Essentials.Preferences.Set("ClickstreamHost", args[hostIndex + 1]);
+                // And the auction's web page, which the backend stand-in serves too.
+                Xamarin.Essentials.Preferences.Set("AuctionBaseHost", args[hostIndex + 1] + "services/auction");
             }
 
             var activity = ActivityThread.Launch<MainApplication, MainActivity>();

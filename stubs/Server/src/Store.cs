@@ -80,6 +80,7 @@ namespace Server
             FavoriteStatuses = seed["favoriteStatuses"].AsArray();
             Adverts = seed["adverts"].AsArray();
             Tariffs = seed["tariffs"].AsObject();
+            Seed = seed;
             foreach (var item in seed["users"].AsArray())
             {
                 _users.Add(new User

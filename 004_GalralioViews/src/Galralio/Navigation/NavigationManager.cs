@@ -283,7 +283,7 @@ namespace Galralio.Navigation
 
             // The web view is not awaited, so a true result means the page was requested, not that
             // it opened.
-            ShowWebViewsAsync("Авито Аукцион", link);
+            ShowWebViewsAsync("Авито Аукцион", link, isRelativeUrl: false);
 
             return true;
         }
@@ -865,7 +865,7 @@ namespace Galralio.Navigation
                 return;
             }
 
-            await ShowWebViewsAsync("Авито Аукцион", SettingsService.AuctionBaseHost);
+            await ShowWebViewsAsync("Авито Аукцион", SettingsService.AuctionBaseHost, isRelativeUrl: false);
         }
 
         public Task<NavigationResult<INamedObject[]>> ShowSelectItemPageAsync(

@@ -1,5 +1,6 @@
 // Stand-in for Android.Webkit of Mono.Android: a web view without an engine. A load is reported
-// to its client (page started, page finished) on the main loop; script is not run.
+// to its client (page started, page finished) on the main loop; script is not run. A page served
+// on this machine (the backend stand-in's) is read for its text; other hosts are not reached.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -22,6 +23,8 @@ namespace Android.Webkit
 
 		public WebSettings Settings { get; } = new WebSettings();
 		public string Url { get; private set; }
+		/// <summary>The text of the shown page, once read (tags taken out, a line each).</summary>
+		public string Text { get; private set; }
 		public string OriginalUrl => history.Count > 0 ? history[0] : null;
 		public IReadOnlyDictionary<string, Java.Lang.Object> JavascriptInterfaces => javascriptInterfaces;
 		public WebChromeClient WebChromeClient { get; private set; }
@@ -69,10 +72,29 @@ namespace Android.Webkit
 				if (client.ShouldOverrideUrlLoading(this, new WebResourceRequest(url)))
 					return;
 				Url = url;
+				Text = null;
 				history.Add(url);
 				client.OnPageStarted(this, url, null);
+				Read(url);
 				client.OnPageFinished(this, url);
 			});
+		}
+
+		static readonly System.Net.Http.HttpClient http = new System.Net.Http.HttpClient();
+
+		async void Read(string url)
+		{
+			if (!System.Uri.TryCreate(url, UriKind.Absolute, out var uri) || !uri.IsLoopback || !uri.Scheme.StartsWith("http", StringComparison.Ordinal))
+				return;
+			try {
+				var html = await http.GetStringAsync(uri);
+				var text = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(html, "<[^>]+>", "\n"));
+				Post(() => {
+					if (Url == url)
+						Text = text;
+				});
+			} catch (System.Net.Http.HttpRequestException) {
+			}
 		}
 	}
 

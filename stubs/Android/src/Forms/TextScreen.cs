@@ -7,6 +7,8 @@
 //                               neither is known by the title shown before it, or its container's
 //                               automation id)
 //   back                        the back key (cancels an open dialog)
+//   js <object>.<method>(<text>) the shown web page's script calls into the app (an object the app
+//                               gave the page, e.g. js BridgeJs.invokeAction('{"type":"Close"}'))
 //   screen                      print the screen again
 using System;
 using System.Collections.Generic;
@@ -131,8 +133,10 @@ namespace Xamarin.Forms.Platform.Android
 			case "screen":
 				shown = Describe();
 				return shown;
+			case "js":
+				return Script(rest);
 			default:
-				return "say: tap <text>, type <field> <text>, back, screen";
+				return "say: tap <text>, type <field> <text>, back, js <object>.<method>(<text>), screen";
 			}
 		}
 
@@ -326,6 +330,11 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
 				return;
+			if (view is global::Android.Webkit.WebView web) {
+				Add($"web {web.Url}", owner, null, web);
+				foreach (var line in (web.Text ?? "").Split('\n'))
+					Add(line, owner, null, web);
+			}
 			if (view is global::Android.Widget.EditText edit)
 				Add($"field {(string.IsNullOrEmpty(edit.Hint) ? LastText(owner) : edit.Hint)}: \"{edit.Text}\"", owner, null, edit);
 			else if (view is global::Android.Widget.TextView text)
@@ -425,6 +434,24 @@ namespace Xamarin.Forms.Platform.Android
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);
+		}
+
+		/// <summary>Calls, as the shown page's script would, a method of an object the app gave the page.</summary>
+		string Script(string call)
+		{
+			Collect();
+			var web = items.Select(i => i.Native).OfType<global::Android.Webkit.WebView>().LastOrDefault();
+			var parts = System.Text.RegularExpressions.Regex.Match(call, @"^(?:window\.)?(\w+)\.(\w+)\((.*)\);?$");
+			var target = parts.Success && web != null && web.JavascriptInterfaces.TryGetValue(parts.Groups[1].Value, out var found) ? found : null;
+			var method = target?.GetType().GetMethods().FirstOrDefault(m => m.GetCustomAttribute<global::Android.Webkit.JavascriptInterfaceAttribute>() != null
+				&& string.Equals(m.Name, parts.Groups[2].Value, StringComparison.OrdinalIgnoreCase));
+			if (method == null)
+				return $"the shown page has no \"{call}\" to call";
+			var text = parts.Groups[3].Value.Trim();
+			if (text.Length >= 2 && (text[0] == '\'' || text[0] == '"') && text[^1] == text[0])
+				text = text.Substring(1, text.Length - 2);
+			method.Invoke(target, new object[] { text });
+			return "";
 		}
 
 		string Type(string rest)

@@ -21,15 +21,24 @@ namespace RLottie.Android
 			Height = height;
 		}
 
-		/// <summary>Reads the animation from an embedded resource of the given assembly.</summary>
+		/// <summary>
+		/// Reads the animation from an embedded resource of the given assembly, or of the one named
+		/// after it ("resource;assembly"); a resource the assembly lacks (the app's loading
+		/// animations did not come with its code) gives an empty animation.
+		/// </summary>
 		public RLottieDrawable(string resourceName, Assembly assembly, int width, int height)
 		{
+			var named = resourceName?.Split(';');
+			if (assembly == null && named?.Length == 2) {
+				assembly = Assembly.Load(named[1]);
+				resourceName = named[0];
+			}
 			if (assembly == null)
 				throw new ArgumentNullException(nameof(assembly));
-			var fullName = assembly.GetManifestResourceNames().FirstOrDefault(n => n == resourceName || n.EndsWith("." + resourceName, StringComparison.Ordinal))
-				?? throw new FileNotFoundException("Lottie resource not found", resourceName);
-			using (var reader = new StreamReader(assembly.GetManifestResourceStream(fullName)))
-				Json = reader.ReadToEnd();
+			var fullName = assembly.GetManifestResourceNames().FirstOrDefault(n => n == resourceName || n.EndsWith("." + resourceName, StringComparison.Ordinal));
+			if (fullName != null)
+				using (var reader = new StreamReader(assembly.GetManifestResourceStream(fullName)))
+					Json = reader.ReadToEnd();
 			Name = resourceName;
 			Width = width;
 			Height = height;

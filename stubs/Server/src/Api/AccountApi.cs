@@ -194,7 +194,7 @@ namespace Server.Api
         }
 
         private static IResult GetUpdates(Store store, HttpContext context) =>
-            store.CurrentUser(context) == null
+            store.CurrentUser(context) is not { } current
                 ? Results.Unauthorized()
                 : Results.Json(new
                 {
@@ -203,7 +203,7 @@ namespace Server.Api
                     versionChanged = false,
                     notificationsCount = 0,
                     notifications = Array.Empty<object>(),
-                    stories = Array.Empty<object>(),
+                    stories = StoryApi.InAppCommunicationsOf(current, store),
                     widgets = Array.Empty<object>()
                 });
 
