@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
@@ -19,11 +20,13 @@ namespace Galralio.Tests
         /// <summary>
         /// The Services tab through the app against the backend stand-in: a user with neither the
         /// Autoteka nor the garage flag gets the tiles without the car check and my cars, one with
-        /// both gets them in the order the app builds; its in-app communication pops up once and is
-        /// marked viewed; the school's landing sends the application from its page's script, and the
+        /// both gets them in the order the app builds; its in-app communication pops up once, is
+        /// marked viewed and its button opens the special programs (with credits for this user) and
+        /// one program's page; the school's landing sends the application from its page's script, and the
         /// next opening asks the landing with disableRequest=true; the auction's page lists the
-        /// server's packages; the chat opens and its unread count is reset; the special programs
-        /// (their app link) list what the user's data allows and open two programs' pages.
+        /// server's packages; the chat opens and its unread count is reset; the special programs'
+        /// app link opens the list again, for another program's page, and for the user without the
+        /// credit flag the list has no credits.
         /// </summary>
         [Fact]
         public void ServicesTabShowsTilesByFlagsAndOpensSchoolAuctionChatAndSpecialPrograms()
@@ -34,20 +37,22 @@ namespace Galralio.Tests
             var shown = screen.Render();
             Assert.DoesNotContain("Проверка автомобиля", shown);
             Assert.DoesNotContain("Мои авто", shown);
-            Assert.DoesNotContain("Авито Аукцион в сервисах", shown);
+            Assert.DoesNotContain("Спецпрограммы для ваших клиентов", shown);
             OpenSpecialPrograms(screen);
-            Assert.DoesNotContain("Кредиты", screen.Render());
+            Assert.False(Shows(screen.Render(), "Кредиты"));
             screen.Execute("back");
 
             screen = _app.SignIn("9000000012", "demo2024");
             var user = _app.Store.FindUser("9000000012");
             TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage") && s.Contains("Школа Честных перекупов"));
-            shown = Until(screen, s => s.Contains("Авито Аукцион в сервисах"));
+            shown = Until(screen, s => s.Contains("Спецпрограммы для ваших клиентов"));
             var tiles = new[] { "Проверка автомобиля от Автотеки", "Мои авто: учет сделок", "Авито Аукцион", "База объявлений", "Тарифы", "Автокредит вашему клиенту", "Школа Честных перекупов" };
             Assert.Equal(tiles.OrderBy(shown.IndexOf), tiles);
             Until(screen, _ => _app.Store.StoryMarksOf(user).ContainsKey((501, "viewed")));
-            screen.Execute("tap Понятно");
-            Until(screen, s => !s.Contains("Авито Аукцион в сервисах"));
+            // Its button opens the special programs' list, which lists credits for this user.
+            TapUntil(screen, "Подробнее", s => Shows(s, "Кредиты") && Shows(s, "Продленные гарантии"));
+            TapUntil(screen, "Продленные гарантии", s => s.StartsWith("== WebViewPage") && s.Contains("Гарантия на двигатель"));
+            screen.Execute("back");
 
             TapUntil(screen, "Школа Честных перекупов", s => s.Contains("disableRequest=false") && s.Contains("Оставить заявку"));
             Assert.Equal("", screen.Execute("js BridgeJs.invokeAction('{\"type\":\"SendRequest\"}')"));
@@ -65,10 +70,6 @@ namespace Galralio.Tests
             screen.Execute("back");
 
             OpenSpecialPrograms(screen);
-            Assert.Contains("Кредиты", screen.Render());
-            TapUntil(screen, "Продленные гарантии", s => s.StartsWith("== WebViewPage") && s.Contains("Гарантия на двигатель"));
-            screen.Execute("back");
-            OpenSpecialPrograms(screen);
             TapUntil(screen, "Карты помощи на дорогах", s => s.StartsWith("== WebViewPage") && s.Contains("Эвакуатор"));
             screen.Execute("back");
 
@@ -76,7 +77,7 @@ namespace Galralio.Tests
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage"));
             TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage"));
             Thread.Sleep(1000);
-            Assert.DoesNotContain("Авито Аукцион в сервисах", screen.Render());
+            Assert.DoesNotContain("Спецпрограммы для ваших клиентов", screen.Render());
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
         }
 
@@ -85,7 +86,10 @@ namespace Galralio.Tests
         {
             Until(screen, s => s.StartsWith("== ServicesPage"));
             ActivityThread.DeliverIntent(_app.Activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://special-programs")));
-            Until(screen, s => s.Contains("Продленные гарантии") && s.Contains("Карты помощи на дорогах"));
+            Until(screen, s => Shows(s, "Продленные гарантии") && Shows(s, "Карты помощи на дорогах"));
         }
+
+        /// <summary>The screen shows the text as an item of its own.</summary>
+        private static bool Shows(string shown, string text) => Regex.IsMatch(shown, $@"^\s+\d+ {text}$", RegexOptions.Multiline);
     }
 }
