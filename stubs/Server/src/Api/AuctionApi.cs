@@ -2,8 +2,6 @@
 // packages from the seed, and the auction's web page (the app's AuctionBaseHost) listing them.
 using System;
 using System.Linq;
-using System.Net;
-using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
