@@ -200,17 +200,17 @@ namespace Server.Api
         /// stories and the user's widgets.
         /// </summary>
         private static IResult GetUpdates(Store store, HttpContext context) =>
-            store.CurrentUser(context) == null
+            store.CurrentUser(context) is not { } current
                 ? Results.Unauthorized()
                 : Results.Json(new
                 {
                     notAuth = false,
                     shopChanged = false,
                     versionChanged = false,
-                    notificationsCount = store.UnreadCount(store.CurrentUser(context)),
+                    notificationsCount = store.UnreadCount(current),
                     notifications = Array.Empty<object>(),
-                    stories = store.Stories,
-                    widgets = store.WidgetsOf(store.CurrentUser(context))
+                    stories = StoryApi.InAppCommunicationsOf(current, store),
+                    widgets = store.WidgetsOf(current)
                 });
 
         /// <summary>
