@@ -4,7 +4,10 @@ using Base;
 using Core.Common.RxHelpers;
 using Core.ViewModels.Base;
 using Core.ViewModels.Market;
+using Core.Common;
+using Core.Navigation.Attributes;
 
+[PagePresentation(typeof(MarketResultPageViewModel), Constants.DeepLinks.MarketResult)]
 public partial class MarketResultPage
 {
 	/// <summary>

@@ -67,6 +67,32 @@ namespace Galralio.Core.ViewModels.Market
 
         private string _regionId;
 
+        public MarketResultPageViewModel(
+            IMarketManager marketManager,
+            IAuthorizationService authorizationService,
+            IDialogsService dialogsService,
+            IRightsService rightsService,
+            ISettingsService settingsService)
+        {
+            _marketManager = marketManager;
+            _authorizationService = authorizationService;
+            _dialogsService = dialogsService;
+            _rightsService = rightsService;
+            _settingsService = settingsService;
+
+            ItemsToggleControlViewModel = new ToggleControlConstantModelViewModel(null, null,
+                ConstantsDictionaries.MarketTypeDictionary, ConstantsDictionaries.MarketTypeDictionary[0], item => item.Name);
+            _showActionsCommand = this.CreateCommandFromTask<SearchResultItemViewModel, SearchResultCarActionsPageNavigationResult>(ShowActionsAsync, notifyIsBusyChanged: false);
+            InitializeDataCommand = this.CreateCommandFromTask<bool>(InitializeDataAsync, notifyIsBusyChanged: false);
+            ShareMarketEvaluationCommand = this.CreateCommandFromTask(ShareMarketEvaluationAsync);
+            GoToFilterCommand = this.CreateCommandFromTask(ShowFilterAsync);
+            ShowHistoryCommand = this.CreateCommandFromTask(ShowHistoryAsync);
+            RefreshCommand = this.CreateCommandFromTask(RefreshAsync);
+            EvaluateCommand = this.CreateCommandFromTask(EvaluateAsync);
+            ShowRegionMarketCommand = this.CreateCommandFromTask<MarketStatisticItemViewModel>(ShowRegionMarketAsync);
+            UpdateHeaderColors();
+        }
+
         public ToggleControlConstantModelViewModel ItemsToggleControlViewModel { get; }
 
         [Reactive]

@@ -1,7 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android's VisualElementPackager and the items adapter:
 // a renderer holds the renderers of its element's children. A page container shows only its
 // current page (navigation top, selected tab, flyout detail); an items view makes one templated
-// view per item of its source.
+// view per item of its source (of each group in turn, when grouped).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -133,6 +133,9 @@ namespace Xamarin.Forms.Platform.Android
 			}
 			views.Clear();
 			var items = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+			// A grouped list shows its groups' items one after another.
+			if (itemsView is GroupableItemsView { IsGrouped: true })
+				items = items.SelectMany(group => ((IEnumerable)group).Cast<object>()).ToList();
 			if (items.Count == 0) {
 				var empty = itemsView.EmptyView as View ?? (itemsView.EmptyView is string text ? new Label { Text = text } : null)
 					?? itemsView.EmptyViewTemplate?.CreateContent() as View;

@@ -326,6 +326,12 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
 				return;
+			// A Forms view that the app turned into a native one (a native list's row) shows and
+			// touches as the Forms view it is.
+			if (view is IVisualElementRenderer forms && forms.Element != owner && forms.Element != null) {
+				Walk(forms.Element);
+				return;
+			}
 			if (view is global::Android.Widget.EditText edit)
 				Add($"field {(string.IsNullOrEmpty(edit.Hint) ? LastText(owner) : edit.Hint)}: \"{edit.Text}\"", owner, null, edit);
 			else if (view is global::Android.Widget.TextView text)

@@ -271,7 +271,8 @@ namespace Server.Api
 
         /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
-        /// paid, and nothing here ever pays.
+        /// paid, and nothing here ever pays. Every user may open the market; the tariff decides
+        /// what it shows.
         /// </summary>
         public static object UserInfo(User user, Store store) => new
         {
@@ -288,7 +289,7 @@ namespace Server.Api
             checkCountFull = 0,
             isAdmin = false,
             isSuperAdmin = false,
-            rights = Array.Empty<string>(),
+            rights = new[] { "market" },
             features = Array.Empty<string>(),
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,

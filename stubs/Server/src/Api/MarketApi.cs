@@ -1,0 +1,250 @@
+// Stand-in for the marketplace backend's /Market controller (the app's IMarketApi): the market of a
+// car, computed from the seed adverts that match the filter sent (count, average, lowest and
+// highest price and mileage, and the same by region), a share link to it, and each user's market
+// history, whose last filter is the user's current one. A tariff without the market (the free one)
+// gets the demo market, the market of the car the seed's settings name (demoMarket).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>The user's market requests, newest first.</summary>
+        public List<Api.MarketApi.Search> MarketHistory { get; } = new List<Api.MarketApi.Search>();
+    }
+
+    public partial class Store
+    {
+        private int _lastMarketSearchId;
+
+        /// <summary>
+        /// Keeps a market request as the user's newest; one that repeats the newest (the app asks
+        /// again as its list refreshes) takes that one's place.
+        /// </summary>
+        public void AddMarketSearch(User user, Api.MarketApi.Search search)
+        {
+            lock (_gate)
+            {
+                if (user.MarketHistory.Count > 0 && user.MarketHistory[0].Link == search.Link)
+                {
+                    user.MarketHistory.RemoveAt(0);
+                }
+
+                search.MarketSearchId = ++_lastMarketSearchId;
+                user.MarketHistory.Insert(0, search);
+            }
+        }
+
+        public Api.MarketApi.Search[] MarketHistoryOf(User user)
+        {
+            lock (_gate)
+            {
+                return user?.MarketHistory.ToArray() ?? Array.Empty<Api.MarketApi.Search>();
+            }
+        }
+    }
+}
+
+namespace Server.Api
+{
+    public static class MarketApi
+    {
+        // The app's ErrorTypes.MarketTestRequestsEnded.
+        private const int MarketTestRequestsEnded = 2000;
+
+        /// <summary>The market filter as the app's GetMarketRequestParameters sends it in the query.</summary>
+        public class Filter
+        {
+            public int? MarkId { get; set; }
+            public int? ModelId { get; set; }
+            public int[] GenerationIds { get; set; }
+            public int[] Years { get; set; }
+            public int[] BodyTypes { get; set; }
+            public int[] TransmissionIds { get; set; }
+            public int[] Engines { get; set; }
+            public int[] DriveIds { get; set; }
+            public int[] DorviraRegionIds { get; set; }
+            public int[] ExcludeAdvertIds { get; set; }
+            public int? MinPrice { get; set; }
+            public int? MaxPrice { get; set; }
+            public int? MinMileage { get; set; }
+            public int? MaxMileage { get; set; }
+            public string AdvertType { get; set; }
+            public string CarState { get; set; }
+        }
+
+        /// <summary>A market request the user made (the app's MarketHistoryModel) and its filter.</summary>
+        public class Search
+        {
+            public int MarketSearchId { get; set; }
+            public DateTime CreateDate { get; set; }
+            public string Title { get; set; }
+            public int TotalCars { get; set; }
+            public int? AvgPrice { get; set; }
+            public int? AvgMileage { get; set; }
+            public string Link { get; set; }
+            public string Deeplink { get; set; }
+            [System.Text.Json.Serialization.JsonIgnore]
+            public Filter Filter { get; set; }
+        }
+
+        public static void Map(IEndpointRouteBuilder app)
+        {
+            var user = app.MapGroup("/Market").RequireAuthorization();
+
+            user.MapGet("/GetMarket", GetMarket);
+            user.MapGet("/DemoMarket", (Store store, HttpContext context) => Replies.Ok(DemoMarket(store, context.Request)));
+            user.MapGet("/ShareMarket", (HttpContext context) => Results.Json(Links(context.Request.QueryString.Value, context.Request).link));
+            user.MapGet("/GetCurrentFilter", GetCurrentFilter);
+            user.MapGet("/MarketHistory", (int take, int skip, Store store, HttpContext context) =>
+                Replies.Ok(store.MarketHistoryOf(store.CurrentUser(context)).Skip(skip).Take(take)));
+            user.MapGet("/GetStatisticsByRegions", ([AsParameters] Filter filter, Store store) => Results.Json(Statistics(store, filter)));
+            user.MapGet("/GetAdvertStatisticsByRegions", (int advertId, Store store) =>
+            {
+                var advert = store.Adverts.FirstOrDefault(item => (int)item["id"] == advertId);
+                return advert == null
+                    ? Replies.Refused("Объявление не найдено")
+                    : Results.Json(Statistics(store, new Filter { MarkId = (int)advert["markId"], ModelId = (int)advert["modelId"] }));
+            });
+        }
+
+        /// <summary>
+        /// The market of the filter for a tariff with the market, kept in the user's history; the
+        /// demo market for a tariff without it.
+        /// </summary>
+        private static IResult GetMarket([AsParameters] Filter filter, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (!HasMarket(store, current))
+            {
+                return Replies.Ok(DemoMarket(store, context.Request));
+            }
+
+            var found = store.Adverts.Where(item => Matches(filter, item)).ToList();
+            var (link, deeplink) = Links(context.Request.QueryString.Value, context.Request);
+            var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == filter.MarkId);
+            var model = store.Models.FirstOrDefault(item => (int)item["id"] == filter.ModelId);
+            store.AddMarketSearch(current, new Search
+            {
+                CreateDate = DateTime.Now,
+                Title = $"{(string)mark?["name"]} {(string)model?["name"]}".Trim(),
+                TotalCars = found.Count,
+                AvgPrice = Average(found, "price"),
+                AvgMileage = Average(found, "mileage"),
+                Link = link,
+                Deeplink = deeplink,
+                Filter = filter
+            });
+            return Replies.Ok(Figures(found, link, deeplink, false));
+        }
+
+        /// <summary>
+        /// The filter of the user's last market request (nothing before the first); a tariff without
+        /// the market is told its test requests are over.
+        /// </summary>
+        private static IResult GetCurrentFilter(Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (!HasMarket(store, current))
+            {
+                return Results.Json(new { success = false, message = "Тестовые запросы закончились", errorType = MarketTestRequestsEnded },
+                    statusCode: StatusCodes.Status400BadRequest);
+            }
+
+            return Results.Json(store.MarketHistoryOf(current).FirstOrDefault()?.Filter ?? new Filter());
+        }
+
+        private static bool HasMarket(Store store, User user) =>
+            store.Tariffs["groups"].AsArray().SelectMany(group => group["tariffs"].AsArray())
+                .Any(tariff => (int)tariff["id"] == user?.TariffId && ((bool?)tariff["marketAccess"] ?? false));
+
+        private static object DemoMarket(Store store, HttpRequest request)
+        {
+            var demo = store.Settings["demoMarket"];
+            var filter = new Filter { MarkId = (int?)demo?["markId"], ModelId = (int?)demo?["modelId"] };
+            var (link, deeplink) = Links($"?MarkId={filter.MarkId}&ModelId={filter.ModelId}", request);
+            return Figures(store.Adverts.Where(item => Matches(filter, item)).ToList(), link, deeplink, true);
+        }
+
+        /// <summary>The app's MarketCommonModel for the adverts found; nothing here knows of sales.</summary>
+        private static object Figures(List<JsonNode> found, string link, string deeplink, bool onlyDemo) => new
+        {
+            totalCars = found.Count,
+            adverts = found,
+            minPrice = found.Select(item => (int)item["price"]).DefaultIfEmpty().Min(),
+            maxPrice = found.Select(item => (int)item["price"]).DefaultIfEmpty().Max(),
+            minMileage = found.Select(item => (int)item["mileage"]).DefaultIfEmpty().Min(),
+            maxMileage = found.Select(item => (int)item["mileage"]).DefaultIfEmpty().Max(),
+            avgPrice = Average(found, "price"),
+            avgMileage = Average(found, "mileage"),
+            publishedCount = found.Count,
+            link,
+            deeplink,
+            noMarket = found.Count == 0,
+            onlyDemoMarket = onlyDemo
+        };
+
+        private static int? Average(List<JsonNode> found, string field) =>
+            found.Count == 0 ? null : (int)Math.Round(found.Average(item => (int)item[field]));
+
+        /// <summary>
+        /// The regions' figures (the app's AdvertStatisticItem) for the filter in every region: all
+        /// regions together (id -1), each region with adverts, and the cheapest and dearest regions.
+        /// </summary>
+        private static object Statistics(Store store, Filter filter)
+        {
+            var selected = filter.DorviraRegionIds ?? Array.Empty<int>();
+            filter.DorviraRegionIds = null;
+            var found = store.Adverts.Where(item => Matches(filter, item)).ToList();
+            var regions = found.GroupBy(item => (int)item["regionId"])
+                .Select(group => Region(group.Key, (string)store.FindRegion(group.Key)?["name"], group.ToList(), selected))
+                .OrderBy(region => region.AvgPrice).ToList();
+            return new
+            {
+                items = regions.Prepend(Region(-1, "Все регионы", found, selected)),
+                minPricesItems = regions.Take(3),
+                maxPricesItems = regions.AsEnumerable().Reverse().Take(3)
+            };
+        }
+
+        private record RegionFigures(int Id, int DorviraRegionId, string Name, int? AvgPrice, int ActualCarsCount, bool IsSelected, bool NoMarket);
+
+        private static RegionFigures Region(int id, string name, List<JsonNode> found, int[] selected) =>
+            new RegionFigures(id, id, name, Average(found, "price"), found.Count, selected.Contains(id), found.Count == 0);
+
+        /// <summary>The web link and the app's deep link to the market of a filter's query.</summary>
+        private static (string link, string deeplink) Links(string query, HttpRequest request) =>
+            ($"{request.Scheme}://{request.Host}/evaluate/market{query}", $"galralio://evaluate/market{query}");
+
+        /// <summary>
+        /// True when the advert has the filter's brand, model, generations, years, bodies,
+        /// transmissions, engines, drives and regions (an empty list allows all), its price and
+        /// mileage lie within the bounds, it isn't excluded, and the filter counts current adverts
+        /// (all seed adverts are on sale).
+        /// </summary>
+        private static bool Matches(Filter filter, JsonNode advert) =>
+            (filter.MarkId == null || filter.MarkId == (int)advert["markId"])
+            && (filter.ModelId == null || filter.ModelId == (int)advert["modelId"])
+            && In(filter.GenerationIds, advert["generationId"])
+            && In(filter.Years, advert["year"])
+            && In(filter.BodyTypes, advert["bodyType"])
+            && In(filter.TransmissionIds, advert["transmission"])
+            && In(filter.Engines, advert["engine"])
+            && In(filter.DriveIds, advert["drive"])
+            && In(filter.DorviraRegionIds, advert["regionId"])
+            && !(filter.ExcludeAdvertIds ?? Array.Empty<int>()).Contains((int)advert["id"])
+            && (filter.MinPrice == null || (int)advert["price"] >= filter.MinPrice)
+            && (filter.MaxPrice == null || (int)advert["price"] <= filter.MaxPrice)
+            && (filter.MinMileage == null || (int)advert["mileage"] >= filter.MinMileage)
+            && (filter.MaxMileage == null || (int)advert["mileage"] <= filter.MaxMileage)
+            && (filter.AdvertType == null || filter.AdvertType.StartsWith("actual"));
+
+        private static bool In(int[] ids, JsonNode value) => ids == null || ids.Length == 0 || ids.Contains((int)value);
+    }
+}
