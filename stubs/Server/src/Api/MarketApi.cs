@@ -1,8 +1,9 @@
 // Stand-in for the marketplace backend's /Market controller (the app's IMarketApi): the market of a
 // car, computed from the seed adverts that match the filter sent (count, average, lowest and
 // highest price and mileage, and the same by region), a share link to it, and each user's market
-// history, whose last filter is the user's current one. A tariff without the market (the free one)
-// gets the demo market, the market of the car the seed's settings name (demoMarket).
+// history, whose last filter is the user's current one (an empty one before the first request). A
+// tariff without the market (the free one) gets the demo market, the market of the car the seed's
+// settings name (demoMarket), and keeps no history.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,9 +56,6 @@ namespace Server.Api
 {
     public static class MarketApi
     {
-        // The app's ErrorTypes.MarketTestRequestsEnded.
-        private const int MarketTestRequestsEnded = 2000;
-
         /// <summary>The market filter as the app's GetMarketRequestParameters sends it in the query.</summary>
         public class Filter
         {
@@ -101,7 +99,8 @@ namespace Server.Api
             user.MapGet("/GetMarket", GetMarket);
             user.MapGet("/DemoMarket", (Store store, HttpContext context) => Replies.Ok(DemoMarket(store, context.Request)));
             user.MapGet("/ShareMarket", (HttpContext context) => Results.Json(Links(context.Request.QueryString.Value, context.Request).link));
-            user.MapGet("/GetCurrentFilter", GetCurrentFilter);
+            user.MapGet("/GetCurrentFilter", (Store store, HttpContext context) =>
+                Results.Json(store.MarketHistoryOf(store.CurrentUser(context)).FirstOrDefault()?.Filter ?? new Filter()));
             user.MapGet("/MarketHistory", (int take, int skip, Store store, HttpContext context) =>
                 Replies.Ok(store.MarketHistoryOf(store.CurrentUser(context)).Skip(skip).Take(take)));
             user.MapGet("/GetStatisticsByRegions", ([AsParameters] Filter filter, Store store) => Results.Json(Statistics(store, filter)));
@@ -142,22 +141,6 @@ namespace Server.Api
                 Filter = filter
             });
             return Replies.Ok(Figures(found, link, deeplink, false));
-        }
-
-        /// <summary>
-        /// The filter of the user's last market request (nothing before the first); a tariff without
-        /// the market is told its test requests are over.
-        /// </summary>
-        private static IResult GetCurrentFilter(Store store, HttpContext context)
-        {
-            var current = store.CurrentUser(context);
-            if (!HasMarket(store, current))
-            {
-                return Results.Json(new { success = false, message = "Тестовые запросы закончились", errorType = MarketTestRequestsEnded },
-                    statusCode: StatusCodes.Status400BadRequest);
-            }
-
-            return Results.Json(store.MarketHistoryOf(current).FirstOrDefault()?.Filter ?? new Filter());
         }
 
         private static bool HasMarket(Store store, User user) =>
