@@ -333,6 +333,12 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (view == null || view.Visibility != global::Android.Views.ViewStates.Visible)
 				return;
+			// A Forms view that the app turned into a native one (a native list's row) shows and
+			// touches as the Forms view it is.
+			if (view is IVisualElementRenderer forms && forms.Element != owner && forms.Element != null) {
+				Walk(forms.Element);
+				return;
+			}
 			if (view is global::Android.Webkit.WebView web) {
 				Add($"web {web.Url}", owner, null, web);
 				foreach (var line in (web.Text ?? "").Split('\n'))
