@@ -45,15 +45,14 @@ public class FavoriteFilterViewModel : BaseViewModel
 		// A null selection is stored as null, not as an empty array.
 		var selectedIdsArray = selectedIds?.ToArray();
 
-		// NeedUpdate fires before Statuses is assigned, so a synchronous subscriber still sees the
-		// previous selection in GetModel.
-		if (!selectedIdsArray.Compare(GetModel.Statuses))
+		var previousIds = GetModel.Statuses;
+		GetModel.Statuses = selectedIdsArray;
+		HasSelectedStatuses = hasSelectedStatuses;
+
+		if (!selectedIdsArray.Compare(previousIds))
 		{
 			_needUpdateSubject.OnNext(Unit.Default);
 		}
-
-		GetModel.Statuses = selectedIdsArray;
-		HasSelectedStatuses = hasSelectedStatuses;
 	}
 
 	public ConstantModelDto[] GetFavoriteItems()

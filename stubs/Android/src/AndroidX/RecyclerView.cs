@@ -23,6 +23,7 @@ namespace AndroidX.RecyclerView.Widget
 		readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
 		readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
 		Adapter adapter;
+		Adapter boundBy;
 
 		public RecyclerView(Context context) : base(context) { }
 		public RecyclerView(Context context, IAttributeSet attrs) : base(context) { }
@@ -115,13 +116,19 @@ namespace AndroidX.RecyclerView.Widget
 		public ViewHolder GetChildViewHolder(View child) => FindContainingViewHolder(child);
 		public int GetChildAdapterPosition(View child) => FindContainingViewHolder(child)?.AdapterPosition ?? NoPosition;
 
-		/// <summary>Binds a holder for every item of the adapter, as if all were on screen.</summary>
+		/// <summary>
+		/// Binds a holder for every item of the adapter, as if all were on screen; the holders bound
+		/// before leave the list recycled by the adapter that bound them, as a real list recycles them.
+		/// </summary>
 		internal void Rebind()
 		{
-			foreach (var h in holders)
+			foreach (var h in holders) {
 				if (h.ItemView.Parent == this)
 					RemoveView(h.ItemView);
+				boundBy?.OnViewRecycled(h);
+			}
 			holders.Clear();
+			boundBy = adapter;
 			if (adapter == null)
 				return;
 			for (var position = 0; position < adapter.ItemCount; position++) {

@@ -68,12 +68,12 @@ namespace Server
             }
         }
 
-        /// <summary>Removes the user's favourites that the records' or adverts' ids name; how many went.</summary>
-        public int RemoveFavorites(User user, Func<FavoriteAdvert, bool> which)
+        /// <summary>Removes the user's favourites that the condition picks.</summary>
+        public void RemoveFavorites(User user, Func<FavoriteAdvert, bool> which)
         {
             lock (_gate)
             {
-                return user.Favorites.RemoveAll(f => which(f));
+                user.Favorites.RemoveAll(f => which(f));
             }
         }
 
@@ -143,6 +143,13 @@ namespace Server.Api
             return copy;
         }
 
+        /// <summary>The advert as a list shows it to the user: with the favourite record when it is one.</summary>
+        public static JsonNode Marked(JsonNode advert, User user, Store store)
+        {
+            var favorite = user == null ? null : store.FindFavorite(user, (int)advert["id"]);
+            return favorite == null ? advert : WithFavorite(advert, favorite, user, store);
+        }
+
         private static IResult AddFavorite(JsonObject body, Store store, HttpContext context)
         {
             var current = store.CurrentUser(context);
@@ -165,8 +172,8 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            var removed = store.RemoveFavorites(current, Named(body));
-            return removed == 0 ? Replies.Refused("Объявления нет в избранном") : Replies.Ok();
+            store.RemoveFavorites(current, Named(body));
+            return Replies.Ok();
         }
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace Server.Api
         /// <summary>
         /// With no sort the newest come first; with no period every advert counts.
         /// </summary>
-        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store)
+        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store, HttpContext context)
         {
             var since = PeriodStart(period);
             IEnumerable<JsonNode> adverts = store.Adverts
@@ -74,7 +74,7 @@ namespace Server.Api
 
             return Results.Json(new
             {
-                advertCars = found.Skip(skip ?? 0).Take(take),
+                advertCars = found.Skip(skip ?? 0).Take(take).Select(item => FavoriteApi.Marked(item, store.CurrentUser(context), store)),
                 actualCount = found.Count
             });
         }
