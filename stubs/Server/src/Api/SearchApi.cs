@@ -23,10 +23,11 @@ namespace Server.Api
             var user = app.MapGroup("/Search").RequireAuthorization();
 
             user.MapGet("/GetCarsV2", GetCars);
-            user.MapGet("/NewCarsV2", (int minId, Store store) => Results.Json(new
+            user.MapGet("/NewCarsV2", (int minId, Store store, HttpContext context) => Results.Json(new
             {
                 advertCars = store.Adverts.Where(item => (int)item["id"] > minId)
-                    .OrderByDescending(item => Published(item)),
+                    .OrderByDescending(item => Published(item))
+                    .Select(item => FavoriteApi.Marked(item, store.CurrentUser(context), store)),
                 autotekaFeedUpdates = Array.Empty<object>()
             }));
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
