@@ -23,10 +23,11 @@ namespace Server.Api
             var user = app.MapGroup("/Search").RequireAuthorization();
 
             user.MapGet("/GetCarsV2", GetCars);
-            user.MapGet("/NewCarsV2", (int minId, Store store) => Results.Json(new
+            user.MapGet("/NewCarsV2", (int minId, Store store, HttpContext context) => Results.Json(new
             {
                 advertCars = store.Adverts.Where(item => (int)item["id"] > minId)
-                    .OrderByDescending(item => Published(item)),
+                    .OrderByDescending(item => Published(item))
+                    .Select(item => FavoriteApi.Marked(item, store.CurrentUser(context), store)),
                 autotekaFeedUpdates = Array.Empty<object>()
             }));
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
@@ -58,7 +59,7 @@ namespace Server.Api
         /// <summary>
         /// With no sort the newest come first; with no period every advert counts.
         /// </summary>
-        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store)
+        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store, HttpContext context)
         {
             var since = PeriodStart(period);
             IEnumerable<JsonNode> adverts = store.Adverts
@@ -74,7 +75,7 @@ namespace Server.Api
 
             return Results.Json(new
             {
-                advertCars = found.Skip(skip ?? 0).Take(take),
+                advertCars = found.Skip(skip ?? 0).Take(take).Select(item => FavoriteApi.Marked(item, store.CurrentUser(context), store)),
                 actualCount = found.Count
             });
         }
