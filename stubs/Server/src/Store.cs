@@ -90,7 +90,9 @@ namespace Server
                     Name = (string)item["name"],
                     Email = (string)item["email"],
                     RegionId = (int?)item["regionId"],
-                    Onboarded = (bool?)item["onboarded"] ?? false
+                    Onboarded = (bool?)item["onboarded"] ?? false,
+                    Rights = item["rights"]?.AsArray().Select(right => (string)right).ToArray() ?? Array.Empty<string>(),
+                    FilterEntryPointTest = (bool?)item["filterEntryPointTest"] ?? false
                 });
             }
         }

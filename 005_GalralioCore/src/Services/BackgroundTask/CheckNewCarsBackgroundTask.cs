@@ -45,12 +45,12 @@ namespace Galralio.Core.Services.BackgroundTask
             var lastCarId = LastCarIdAction?.Invoke();
             var requestId = Guid.NewGuid();
             logger.InformationEx($"getting new cars start: {requestId}, lastCarId {lastCarId}");
+            // Polling needs a known last car id; with none or 0 (the list not loaded yet), it skips
+            // this tick.
+            if (!lastCarId.HasValue || lastCarId == 0)
+                return;
             if (_settingsService.IsDemoAccess)
             {
-                // In demo mode, polling needs a known last car id; with none or 0, it skips this
-                // tick.
-                if (!lastCarId.HasValue || lastCarId == 0)
-                    return;
                 var demoCars = await _searchManager.GetDemoCarsAsync(lastCarId);
                 if(demoCars == null)
                     return;
@@ -59,7 +59,6 @@ namespace Galralio.Core.Services.BackgroundTask
                 return;
             }
 
-            // With no id provider, 0 is sent as the last car id.
             var newCars = await _searchManager.GetNewCarsAsync(lastCarId ?? 0);
             logger.InformationEx($"getting new cars {requestId} count: {newCars?.AdvertCars?.Length}; autoteka count: {newCars?.AutotekaFeedUpdates?.Length}");
             // Callbacks fire only for a non-null, non-empty result.

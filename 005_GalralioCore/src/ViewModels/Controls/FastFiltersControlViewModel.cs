@@ -388,11 +388,11 @@ namespace Galralio.Core.ViewModels.Controls
         private static string GetPriceShortString(int? price)
         {
             if (price is < 1000)
-                return price.Value.ToPrice() ?? string.Empty;
+                return price.Value.ToPrice(addCurrencySymbol: false) ?? string.Empty;
             if (price is >= 1000 and < 1000000)
-                return ((int)(Math.Round((double)price.Value) / 1000.0)).ToPrice() + " тыс.";
+                return ((int)(Math.Round((double)price.Value) / 1000.0)).ToPrice(addCurrencySymbol: false) + " тыс.";
             if (price >= 1000000)
-                return ((int)(Math.Round((double)price.Value) / 1000000.0)).ToPrice() + " млн";
+                return ((int)(Math.Round((double)price.Value) / 1000000.0)).ToPrice(addCurrencySymbol: false) + " млн";
             return string.Empty;
         }
 

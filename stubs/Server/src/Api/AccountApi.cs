@@ -3,6 +3,7 @@
 // signed-in user's info, updates, profile, checks balance and table settings.
 using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Builder;
@@ -43,6 +44,7 @@ namespace Server.Api
             user.MapGet("/GetMyProfile", GetMyProfile);
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
+            user.MapPost("/SaveTableUserSettings", SaveTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
         }
 
@@ -247,12 +249,30 @@ namespace Server.Api
                 });
 
         /// <summary>
-        /// The user's table settings (the app's TableUserModel); none were saved, so all unset.
+        /// The user's table settings (the app's TableUserModel) as last saved; before that the
+        /// search covers half a year (the app's SearchPeriodType.HalfYear) and the rest is unset.
         /// </summary>
         private static IResult GetTableUserSettings(Store store, HttpContext context) =>
-            store.CurrentUser(context) == null
+            store.CurrentUser(context) is not { } current
                 ? Results.Unauthorized()
-                : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false });
+                : current.TableSettings != null
+                    ? Results.Json(current.TableSettings)
+                    : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false, searchPeriod = 0 });
+
+        /// <summary>
+        /// Keeps the user's table settings (sort, period, feed view, ...).
+        /// </summary>
+        private static IResult SaveTableUserSettings(JsonObject settings, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            current.TableSettings = settings;
+            return Replies.Ok();
+        }
 
         /// <summary>
         /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog;
@@ -288,7 +308,7 @@ namespace Server.Api
             checkCountFull = 0,
             isAdmin = false,
             isSuperAdmin = false,
-            rights = Array.Empty<string>(),
+            rights = user.Rights,
             features = Array.Empty<string>(),
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,
@@ -299,6 +319,7 @@ namespace Server.Api
             freeTariffBrandsCount = 1,
             isForeignIp = false,
             isGarageEnabled = true,
+            filterEntryPointTest = user.FilterEntryPointTest,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow

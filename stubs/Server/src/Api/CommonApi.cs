@@ -1,7 +1,6 @@
 // Stand-in for the marketplace backend's /Common controller (the app's ICommonApi): regions, the
 // region catalog, a brand's models and what a filter can choose, from seed.json.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Security.Cryptography;
@@ -27,27 +26,35 @@ namespace Server.Api
 
         /// <summary>
         /// What the filter can still choose among the seed adverts (the app's FilterDictionaryModel):
-        /// the brands that have adverts, the models of the brands asked for with their generations,
-        /// and the years, bodies, engines, transmissions and volumes of the adverts of those brands
-        /// and models.
+        /// the brands that have adverts (of the countries of make asked for), the models of the
+        /// brands asked for (intValue: the brand) with their generations, the generations of the
+        /// models asked for, and the years, bodies, engines, transmissions and volumes of the
+        /// adverts that the brands, models and generations asked for (or, with isBrandsExclude,
+        /// not asked for) match.
         /// </summary>
         private static IResult GetFilterDictionary(JsonObject body, Store store)
         {
-            var marks = Ids(body["markIdList"]).Concat(Ids(body["markId"])).ToList();
-            var models = Ids(body["modelIdList"]).Concat(Ids(body["modelId"])).ToList();
-            var adverts = store.Adverts
-                .Where(item => marks.Count == 0 || marks.Contains((int)item["markId"]))
-                .Where(item => models.Count == 0 || models.Contains((int)item["modelId"]))
-                .ToList();
+            var marks = FilterApi.Ids(body["markIdList"]).Concat(FilterApi.Ids(body["markId"])).ToList();
+            var models = FilterApi.Ids(body["modelIdList"]).Concat(FilterApi.Ids(body["modelId"])).ToList();
+            var adverts = FilterApi.Find(new JsonObject
+            {
+                ["markIdList"] = new JsonArray(marks.Select(id => (JsonNode)id).ToArray()),
+                ["modelIdList"] = new JsonArray(models.Select(id => (JsonNode)id).ToArray()),
+                ["generationIdList"] = body["generationIdList"]?.DeepClone(),
+                ["markTypeList"] = body["markTypeList"]?.DeepClone(),
+                ["isBrandsExclude"] = body["isBrandsExclude"]?.DeepClone()
+            }, store);
 
             return Results.Json(new
             {
-                marks = store.Adverts.Select(item => (int)item["markId"]).Distinct().OrderBy(id => id),
-                markTypes = Array.Empty<int>(),
+                marks = FilterApi.Find(new JsonObject { ["markTypeList"] = body["markTypeList"]?.DeepClone() }, store)
+                    .Select(item => (int)item["markId"]).Distinct().OrderBy(id => id),
+                markTypes = store.Marks.Select(item => (int?)item["markType"]).Where(id => id != null).Distinct().OrderBy(id => id),
                 models = store.Models.Where(item => marks.Contains((int)item["markId"])).Select(item => new
                 {
                     id = (int)item["id"],
                     name = (string)item["name"],
+                    intValue = (int)item["markId"],
                     data = new { generations = store.Generations.Where(gen => (int)gen["modelId"] == (int)item["id"]) }
                 }),
                 modifications = Array.Empty<object>(),
@@ -61,11 +68,6 @@ namespace Server.Api
                 powers = Array.Empty<int>()
             });
         }
-
-        private static IEnumerable<int> Ids(JsonNode node) =>
-            node == null ? Enumerable.Empty<int>()
-            : node is JsonArray list ? list.Select(id => (int)id)
-            : new[] { (int)node };
 
         /// <summary>
         /// The regions (the app's RegionCatalog) with a hash of their contents; the seed holds no

@@ -1,7 +1,9 @@
 // Stand-in for the marketplace backend's /Filter controller (the app's IFilterApi): the user's
 // filters. Every user has a current filter (the search the app shows), empty until the user saves
 // one (POST /Search/SaveFilter); the other filters the user saved come with it. A filter's details
-// count the seed adverts it matches.
+// count the seed adverts it matches; the enabled filters are the ones the search shows.
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -18,36 +20,96 @@ namespace Server.Api
 
             user.MapGet("/GetMyFilters", GetMyFilters);
             user.MapPost("/GetFilterDetails", (JsonObject filter, Store store) =>
-                Results.Json(new { actualCount = store.Adverts.Count(item => Matches(filter, item)) }));
+                Results.Json(new { actualCount = Find(filter, store).Length }));
+            user.MapPost("/SetEnabledFilters", SetEnabledFilters);
         }
 
         /// <summary>
-        /// True when the advert has the brand, model, generation, region and body the filter lists
-        /// (an empty list allows all) and its price, year and mileage lie within the filter's bounds.
+        /// The seed adverts that the filter (the app's FilterModelDto as posted) matches, in seed
+        /// order: see Matches.
         /// </summary>
-        public static bool Matches(JsonObject filter, JsonNode advert) =>
-            In(filter["markIdList"], advert["markId"], (bool?)filter["isBrandsExclude"] ?? false)
-            && In(filter["modelIdList"], advert["modelId"], (bool?)filter["isBrandsExclude"] ?? false)
-            && In(filter["generationIdList"], advert["generationId"], (bool?)filter["isBrandsExclude"] ?? false)
-            && In(filter["dorviraRegionIdList"], advert["regionId"], false)
-            && In(filter["bodyTypeList"], advert["bodyType"], false)
-            && Within((int?)advert["price"], (int?)filter["priceMin"], (int?)filter["priceMax"])
-            && Within((int?)advert["year"], (int?)filter["yearMin"], (int?)filter["yearMax"])
-            && Within((int?)advert["mileage"], (int?)filter["mileageMin"], (int?)filter["mileageMax"]);
+        public static JsonNode[] Find(JsonObject filter, Store store) =>
+            store.Adverts.Where(item => Matches(filter, item, store)).ToArray();
 
-        private static bool In(JsonNode list, JsonNode value, bool exclude)
+        /// <summary>
+        /// True when the advert has a brand the filter picks (or, with isBrandsExclude, one it
+        /// doesn't), where a picked brand's listed models and a picked model's listed generations
+        /// narrow it further; when its region, body, colour, engine, transmission, drive, seller
+        /// type, source and country of make are among the filter's (an empty list allows all); and
+        /// when its price, year, mileage, volume and owners lie within the filter's bounds.
+        /// </summary>
+        public static bool Matches(JsonObject filter, JsonNode advert, Store store)
         {
-            var ids = list?.AsArray().Select(id => (int)id).ToList();
-            if (ids == null || ids.Count == 0)
+            var marks = Ids(filter["markIdList"]);
+            if (marks.Count > 0 && Picked(filter, advert, marks, store) == ((bool?)filter["isBrandsExclude"] ?? false))
             {
-                return true;
+                return false;
             }
 
-            return ids.Contains((int)value) != exclude;
+            var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == (int)advert["markId"]);
+            return In(filter["dorviraRegionIdList"], advert["regionId"])
+                && In(filter["bodyTypeList"], advert["bodyType"])
+                && In(filter["colorList"], advert["color"])
+                && In(filter["engineList"], advert["engine"])
+                && In(filter["transmissionList"], advert["transmission"])
+                && In(filter["driveList"], advert["drive"])
+                && In(filter["sellerTypeList"], advert["sellerType"])
+                && In(filter["sourceIdList"], advert["externSource"])
+                && In(filter["markTypeList"], mark?["markType"])
+                && Within((double?)advert["price"], (double?)filter["priceMin"], (double?)filter["priceMax"])
+                && Within((double?)advert["year"], (double?)filter["yearMin"], (double?)filter["yearMax"])
+                && Within((double?)advert["mileage"], (double?)filter["mileageMin"], (double?)filter["mileageMax"])
+                && Within((double?)advert["volume"], (double?)filter["volumeMin"], (double?)filter["volumeMax"])
+                && Within((double?)advert["ownersCount"], (double?)filter["ownersCountMin"], (double?)filter["ownersCountMax"]);
         }
 
-        private static bool Within(int? value, int? min, int? max) =>
+        /// <summary>
+        /// The advert's brand is listed, and so is its model if the list names any model of that
+        /// brand, and its generation if the list names any generation of that model.
+        /// </summary>
+        private static bool Picked(JsonObject filter, JsonNode advert, List<int> marks, Store store)
+        {
+            var models = Ids(filter["modelIdList"]);
+            var generations = Ids(filter["generationIdList"]);
+            var markModels = store.Models.Where(item => (int)item["markId"] == (int)advert["markId"]).Select(item => (int)item["id"]);
+            var modelGenerations = store.Generations.Where(item => (int)item["modelId"] == (int)advert["modelId"]).Select(item => (int)item["id"]);
+            return marks.Contains((int)advert["markId"])
+                && (!markModels.Intersect(models).Any() || models.Contains((int)advert["modelId"]))
+                && (!modelGenerations.Intersect(generations).Any() || generations.Contains((int)advert["generationId"]));
+        }
+
+        public static List<int> Ids(JsonNode node) =>
+            node == null ? new List<int>()
+            : node is JsonArray list ? list.Select(id => (int)id).ToList()
+            : new List<int> { (int)node };
+
+        private static bool In(JsonNode list, JsonNode value)
+        {
+            var ids = Ids(list);
+            return ids.Count == 0 || (value != null && ids.Contains((int)value));
+        }
+
+        private static bool Within(double? value, double? min, double? max) =>
             (min == null || value >= min) && (max == null || value <= max);
+
+        /// <summary>
+        /// Only the named filters of the user are enabled afterwards.
+        /// </summary>
+        private static IResult SetEnabledFilters(int[] ids, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            foreach (var filter in store.FiltersOf(current))
+            {
+                filter["isEnabled"] = ids.Contains((int)filter["id"]);
+            }
+
+            return Replies.Ok();
+        }
 
         private static IResult GetMyFilters(Store store, HttpContext context)
         {

@@ -1,6 +1,8 @@
 // Stand-in for the marketplace backend's /Search controller (the app's ISearchApi): the seed
-// adverts a page at a time, in the order and period the request asks, those newer than the ones
-// the app holds, the user's hidden cars (nothing here hides any yet), and the filters the user saves.
+// adverts that the user's search matches (its enabled saved filters, else its current filter;
+// FilterApi.Find), a page at a time in the order and period the request asks, those newer than the
+// newest the app holds, the adverts the user hid (kept until the user shows them again), and the
+// filters the user saves.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +11,24 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
 
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>The user's rights (the app lets only a user with "search" open the filter).</summary>
+        public string[] Rights { get; set; } = Array.Empty<string>();
+
+        /// <summary>The app's quick-filter flow (its chips apply the filter) is on for the user.</summary>
+        public bool FilterEntryPointTest { get; set; }
+
+        /// <summary>The user's table settings (the app's TableUserModel: the search's sort, period, ...).</summary>
+        public JsonObject TableSettings { get; set; }
+
+        /// <summary>The ids of the adverts the user hid from the search.</summary>
+        public List<int> HiddenAdverts { get; } = new List<int>();
+    }
+}
+
 namespace Server.Api
 {
     public static class SearchApi
@@ -16,26 +36,28 @@ namespace Server.Api
         // The app's SearchSortType numbers.
         private const int PriceAsc = 1;
         private const int PriceDesc = 2;
+        private const int YearNewer = 3;
+        private const int YearOlder = 4;
+        private const int MileageMin = 5;
         private const int TimeOld = 9;
+        private const int MileageMax = 10;
 
         public static void Map(IEndpointRouteBuilder app)
         {
             var user = app.MapGroup("/Search").RequireAuthorization();
 
             user.MapGet("/GetCarsV2", GetCars);
-            user.MapGet("/NewCarsV2", (int minId, Store store) => Results.Json(new
-            {
-                advertCars = store.Adverts.Where(item => (int)item["id"] > minId)
-                    .OrderByDescending(item => Published(item)),
-                autotekaFeedUpdates = Array.Empty<object>()
-            }));
+            user.MapGet("/NewCarsV2", NewCars);
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
             user.MapPost("/SaveFilter", SaveFilter);
+            user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
+            user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
+            user.MapPost("/GetHiddenAdverts", GetHiddenAdverts);
         }
 
         /// <summary>
-        /// Keeps the filter (the app's FilterModelDto) and answers its name and how many seed adverts
-        /// it matches (the app's FilterCommonInfoModel).
+        /// Keeps the filter (the app's FilterModelDto) and answers its id, name and how many seed
+        /// adverts it matches (the app's FilterCommonInfoModel).
         /// </summary>
         private static IResult SaveFilter(JsonObject filter, Store store, HttpContext context)
         {
@@ -46,27 +68,54 @@ namespace Server.Api
             }
 
             store.SaveFilter(current, filter);
-            return Replies.Ok(new
+            return Results.Json(new
             {
-                filterName = (string)filter["filterName"],
-                actualCount = store.Adverts.Count(item => FilterApi.Matches(filter, item))
+                success = true,
+                id = (int)filter["id"],
+                data = new { filterName = (string)filter["filterName"], actualCount = FilterApi.Find(filter, store).Length }
             });
         }
 
         private static DateTimeOffset Published(JsonNode advert) => DateTimeOffset.Parse((string)advert["publishDate"]);
 
         /// <summary>
-        /// With no sort the newest come first; with no period every advert counts.
+        /// What the user's search shows: the adverts its enabled saved filters match, or with none
+        /// enabled those its current filter matches (all before it saved one), less the hidden ones.
         /// </summary>
-        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store)
+        private static List<JsonNode> Searched(User user, Store store)
         {
+            var filters = store.FiltersOf(user);
+            var enabled = filters.Where(f => !((bool?)f["isCurrent"] ?? false) && ((bool?)f["isEnabled"] ?? false)).ToList();
+            var shown = enabled.Count > 0 ? enabled : filters.Where(f => (bool?)f["isCurrent"] ?? false).ToList();
+            return store.Adverts
+                .Where(item => shown.Count == 0 || shown.Any(f => FilterApi.Matches(f, item, store)))
+                .Where(item => !user.HiddenAdverts.Contains((int)item["id"]))
+                .ToList();
+        }
+
+        /// <summary>
+        /// With no sort the newest come first; with no period every advert counts. Skip is the id of
+        /// the last advert the app holds (the next page starts after it).
+        /// </summary>
+        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
             var since = PeriodStart(period);
-            IEnumerable<JsonNode> adverts = store.Adverts
+            IEnumerable<JsonNode> adverts = Searched(current, store)
                 .Where(item => since == null || Published(item) >= since);
             adverts = sort switch
             {
                 PriceAsc => adverts.OrderBy(item => (int)item["price"]),
                 PriceDesc => adverts.OrderByDescending(item => (int)item["price"]),
+                YearNewer => adverts.OrderByDescending(item => (int)item["year"]),
+                YearOlder => adverts.OrderBy(item => (int)item["year"]),
+                MileageMin => adverts.OrderBy(item => (int)item["mileage"]),
+                MileageMax => adverts.OrderByDescending(item => (int)item["mileage"]),
                 TimeOld => adverts.OrderBy(item => Published(item)),
                 _ => adverts.OrderByDescending(item => Published(item))
             };
@@ -74,8 +123,78 @@ namespace Server.Api
 
             return Results.Json(new
             {
-                advertCars = found.Skip(skip ?? 0).Take(take),
+                advertCars = found.SkipWhile(item => skip != null && (int)item["id"] != skip).Skip(skip == null ? 0 : 1).Take(take),
                 actualCount = found.Count
+            });
+        }
+
+        /// <summary>
+        /// The adverts of the user's search published after the one the app holds as its newest
+        /// (minId), oldest first; none when the app names no advert it holds.
+        /// </summary>
+        private static IResult NewCars(int minId, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var newest = store.Adverts.FirstOrDefault(item => (int)item["id"] == minId);
+            return Results.Json(new
+            {
+                advertCars = newest == null
+                    ? new List<JsonNode>()
+                    : Searched(current, store).Where(item => Published(item) > Published(newest)).OrderBy(item => Published(item)).ToList(),
+                autotekaFeedUpdates = Array.Empty<object>()
+            });
+        }
+
+        /// <summary>
+        /// Hides the advert (the app's AddCarIgnoreRequest) from the user's search, or shows it again.
+        /// </summary>
+        private static IResult Hide(JsonObject body, bool hide, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            var id = (int?)body["id"];
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            if (store.Adverts.All(item => (int)item["id"] != id))
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            current.HiddenAdverts.Remove(id.Value);
+            if (hide)
+            {
+                current.HiddenAdverts.Add(id.Value);
+            }
+
+            return Replies.Ok();
+        }
+
+        /// <summary>
+        /// The adverts the user hid, last hidden first, a page at a time (the app's
+        /// GetHiddenAdvertsRequest: skip and take).
+        /// </summary>
+        private static IResult GetHiddenAdverts(JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var hidden = Enumerable.Reverse(current.HiddenAdverts)
+                .Select(id => store.Adverts.First(item => (int)item["id"] == id))
+                .ToList();
+            return Results.Json(new
+            {
+                totalCount = hidden.Count,
+                items = hidden.Skip((int?)body["skip"] ?? 0).Take((int?)body["take"] ?? hidden.Count)
             });
         }
 

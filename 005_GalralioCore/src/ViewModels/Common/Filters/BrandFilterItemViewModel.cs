@@ -77,9 +77,9 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
 			IsBrandsExclude = result.IsBrandsExclude;
 
-			// The non-short-circuit | evaluates both sides; when SelectedItems is null the left
-			// side is null and the whole condition is false, so the else branch runs.
-			if ((!SelectedItems?.ToArray().Compare(result.SelectedMarks) | isBrandsExcludeSame) == true)
+			// The non-short-circuit | evaluates both sides; when SelectedItems is null (nothing
+			// chosen yet) the left side is null and counts as a change.
+			if ((!SelectedItems?.ToArray().Compare(result.SelectedMarks) | isBrandsExcludeSame) != false)
 			{
 				var markIds = result.SelectedMarks.VerifyToIdsArray();
 

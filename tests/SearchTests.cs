@@ -1,0 +1,63 @@
+using System.Text.Json.Nodes;
+using Xunit;
+using static Galralio.Tests.AppFixture;
+
+namespace Galralio.Tests
+{
+    [Collection("App")]
+    public class SearchTests
+    {
+        private readonly AppFixture _app;
+
+        public SearchTests(AppFixture app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// The search's quick filters through the app's pages against the backend stand-in: brand
+        /// Kia, then model Rio, leave the seed's Kia Rio adverts and the count says so; a price from
+        /// 1 500 000 narrows it to one, the price chip reads as the app's summary promises, and the
+        /// server holds the filter as the app saved it; clearing the price and choosing all brands
+        /// shows every advert again; every call is served.
+        /// </summary>
+        [Fact]
+        public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
+        {
+            var screen = _app.SignIn("+7 (900) 000-00-11", "demo2024");
+            var served = _app.ServerOutput.Length;
+            Until(screen, s => s.Contains("12 объявлений"));
+
+            TapUntil(screen, "Марка", s => s.StartsWith("== SelectBrandPage"));
+            TapUntil(screen, "Kia", s => s.Contains("Kia\n  13 check on") || s.Contains("Kia\r\n  13 check on"));
+            TapUntil(screen, "Показать", s => s.StartsWith("== SearchResultPage") && s.Contains("3 объявления"));
+
+            TapUntil(screen, "Модель", s => s.StartsWith("== SelectModelOrGenerationPage") && s.Contains("Rio"));
+            TapUntil(screen, "Rio", s => s.Contains("2 объявления"));
+            TapUntil(screen, "Показать", s => s.StartsWith("== SearchResultPage") && s.Contains("2 объявления"));
+            var shown = Until(screen, s => s.Contains("Kia Rio, 2022") && s.Contains("Kia Rio, 2019"));
+            Assert.DoesNotContain("Kia Sportage", shown);
+            Assert.DoesNotContain("Toyota", shown);
+
+            TapUntil(screen, "Цена", s => s.Contains("field txtFromEntry"));
+            Assert.Equal("", screen.Execute("type txtFromEntry 1500000"));
+            TapUntil(screen, "Показать", s => s.Contains("1 объявление") && s.Contains("от 1 млн ₽"));
+            shown = Until(screen, s => s.Contains("Kia Rio, 2022") && !s.Contains("Kia Rio, 2019"));
+            Assert.DoesNotContain("₽ млн", shown);
+            var current = _app.Store.FindUser("9000000011").Filters.Single(f => (bool?)f["isCurrent"] == true);
+            Assert.Equal(new[] { 3 }, current["markIdList"]!.AsArray().Select(id => (int)id!));
+            Assert.Equal(new[] { 31 }, current["modelIdList"]!.AsArray().Select(id => (int)id!));
+            Assert.Equal(1500000, (int?)current["priceMin"]);
+
+            // Reset: the price cleared and all brands chosen show every advert again.
+            TapUntil(screen, "от 1 млн ₽", s => s.Contains("field txtFromEntry"));
+            TapUntil(screen, "Очистить", s => s.Contains("field txtFromEntry: \"\""));
+            TapUntil(screen, "Показать", s => s.Contains("2 объявления") && !s.Contains("field txtFromEntry"));
+            TapUntil(screen, "Kia", s => s.StartsWith("== SelectBrandPage"));
+            TapUntil(screen, "Все марки", s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
+            Until(screen, s => s.Contains("Toyota Camry, 2018") && s.Contains("Kia Sportage, 2022"));
+
+            Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
+        }
+    }
+}
