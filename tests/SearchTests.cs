@@ -19,18 +19,18 @@ namespace Galralio.Tests
         /// Kia, then model Rio, leave the seed's Kia Rio adverts and the count says so; a price from
         /// 1 500 000 narrows it to one, the price chip reads as the app's summary promises, and the
         /// server holds the filter as the app saved it; clearing the price and choosing all brands
-        /// shows every advert again; every call is served.
+        /// shows every advert again, and sorting by price orders them; every call is served.
         /// </summary>
         [Fact]
         public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
         {
             var screen = _app.SignIn("+7 (900) 000-00-11", "demo2024");
             var served = _app.ServerOutput.Length;
-            Until(screen, s => s.Contains("12 объявлений"));
+            Until(screen, s => s.Contains("15 объявлений"));
 
             TapUntil(screen, "Марка", s => s.StartsWith("== SelectBrandPage"));
             TapUntil(screen, "Kia", s => s.Contains("Kia\n  13 check on") || s.Contains("Kia\r\n  13 check on"));
-            TapUntil(screen, "Показать", s => s.StartsWith("== SearchResultPage") && s.Contains("3 объявления"));
+            TapUntil(screen, "Показать", s => s.StartsWith("== SearchResultPage") && s.Contains("4 объявления"));
 
             TapUntil(screen, "Модель", s => s.StartsWith("== SelectModelOrGenerationPage") && s.Contains("Rio"));
             TapUntil(screen, "Rio", s => s.Contains("2 объявления"));
@@ -54,8 +54,22 @@ namespace Galralio.Tests
             TapUntil(screen, "Очистить", s => s.Contains("field txtFromEntry: \"\""));
             TapUntil(screen, "Показать", s => s.Contains("2 объявления") && !s.Contains("field txtFromEntry"));
             TapUntil(screen, "Kia", s => s.StartsWith("== SelectBrandPage"));
-            TapUntil(screen, "Все марки", s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
+            TapUntil(screen, "Все марки", s => s.StartsWith("== SearchResultPage") && s.Contains("15 объявлений"));
             Until(screen, s => s.Contains("Toyota Camry, 2018") && s.Contains("Kia Sportage, 2022"));
+
+            // Sorting by price (over the half year the user's settings start with) orders the list.
+            TapUntil(screen, "15 объявлений", s => s.Contains("Возрастанию цены"));
+            screen.Execute("tap Возрастанию цены");
+            TapUntil(screen, "Применить", s => !s.Contains("Сортировать по"));
+            // Prices are shown with no-break spaces.
+            static int At(string shown, string price) => shown.IndexOf(price.Replace(' ', '\u00A0'));
+            shown = Until(screen, s => At(s, "720 000 ₽") > 0 && At(s, "720 000 ₽") < At(s, "980 000 ₽"));
+            Assert.True(At(shown, "980 000 ₽") < At(shown, "1 050 000 ₽") && At(shown, "1 050 000 ₽") < At(shown, "1 190 000 ₽"), shown);
+            Assert.Equal(1, (int?)_app.Store.FindUser("9000000011").TableSettings["searchSort"]);
+            TapUntil(screen, "15 объявлений", s => s.Contains("Возрастанию цены"));
+            screen.Execute("tap Времени: новее");
+            TapUntil(screen, "Применить", s => !s.Contains("Сортировать по"));
+            Until(screen, s => s.IndexOf("Volkswagen Tiguan, 2020") > 0 && s.IndexOf("Volkswagen Tiguan, 2020") < s.IndexOf("LADA (ВАЗ) Granta, 2021"));
 
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }

@@ -54,11 +54,11 @@ namespace Galralio.Tests
 
             PassLocationRequest(screen);
             // The main tabs open on Search, showing the server's adverts newest first.
-            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("15 объявлений") && s.Contains("Volkswagen Tiguan, 2020"));
             ClosePaidTariffOffer(screen);
             // The home tab shows the user's tariff; the settings open the profile the server holds.
             screen.Execute("tap Главная");
-            Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("12 объявлений"));
+            Until(screen, s => s.StartsWith("== HomePage") && s.Contains("Тариф Бесплатный") && !s.Contains("15 объявлений"));
             screen.Execute("tap btnSettings");
             Until(screen, s => s.StartsWith("== CommonSettingsPage"));
             // The page ignores the tap until it has the profile from the server.
@@ -85,7 +85,7 @@ namespace Galralio.Tests
             screen.Execute("tap Ок");
             Assert.Equal("", screen.Execute("type Пароль demo2024"));
             TapUntil(screen, "Продолжить", s => !s.StartsWith("== AuthorizationIndividualPage"));
-            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("12 объявлений"));
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("15 объявлений"));
             Assert.Equal("Иван Петров", settings.UserInfo?.Username);
             Assert.DoesNotContain("[not served]", _app.ServerOutput);
         }

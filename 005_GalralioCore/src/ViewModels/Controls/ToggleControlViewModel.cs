@@ -213,7 +213,7 @@ namespace Galralio.Core.ViewModels.Controls
 			// The initial selection is not reported as a user change.
 			isInternalSetSelectedItem = true;
 			// Uses Equals, so value-equal items match; no match falls back to the first item.
-			SelectedItem = Items.FirstOrDefault(item => item.Equals(defaultItem));
+			SelectedItem = Items.FirstOrDefault(item => Equals(item.Item, defaultItem));
 			return this;
 		}
 
@@ -223,7 +223,7 @@ namespace Galralio.Core.ViewModels.Controls
 		public void SetSelectedItem(TItem selectedItem)
 		{
 			isInternalSetSelectedItem = true;
-			SelectedItem = Items.FirstOrDefault(item => item.Equals(selectedItem));
+			SelectedItem = Items.FirstOrDefault(item => Equals(item.Item, selectedItem));
 		}
 	}
 }

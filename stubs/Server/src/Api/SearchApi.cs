@@ -53,6 +53,11 @@ namespace Server.Api
             user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
             user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
             user.MapPost("/GetHiddenAdverts", GetHiddenAdverts);
+            user.MapGet("/GetCarDetail", GetCarDetail);
+            user.MapGet("/GetAdvertImages", (long id, Store store) =>
+                Results.Json(store.Adverts.FirstOrDefault(item => (int)item["id"] == id)?["images"] ?? new JsonArray()));
+            // The seed holds no adverts of one car listed twice.
+            user.MapGet("/GetDoubles", (long id) => Results.Json(Array.Empty<object>()));
         }
 
         /// <summary>
@@ -195,6 +200,46 @@ namespace Server.Api
             {
                 totalCount = hidden.Count,
                 items = hidden.Skip((int?)body["skip"] ?? 0).Take((int?)body["take"] ?? hidden.Count)
+            });
+        }
+
+        /// <summary>
+        /// The advert's details (the app's CarDetailResponse): its brand, model and generation by
+        /// name, and its body, engine, drive, transmission and colour by the seed dictionaries' names.
+        /// </summary>
+        private static IResult GetCarDetail(int id, Store store)
+        {
+            var advert = store.Adverts.FirstOrDefault(item => (int)item["id"] == id);
+            if (advert == null)
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            string Named(JsonArray list, JsonNode value) =>
+                (string)list.FirstOrDefault(item => (int)item["id"] == (int?)value)?["name"];
+            string Dictionary(string key, string field) =>
+                Named(store.Dictionaries.First(item => (string)item["key"] == key)["data"].AsArray(), advert[field]);
+            return Results.Json(new
+            {
+                name = (string)advert["name"],
+                mark = Named(store.Marks, advert["markId"]),
+                model = Named(store.Models, advert["modelId"]),
+                generation = Named(store.Generations, advert["generationId"]),
+                year = (int)advert["year"],
+                mileage = (int)advert["mileage"],
+                price = (int)advert["price"],
+                ownersCount = advert["ownersCount"]?.ToString(),
+                bodyTypeName = Dictionary("BodyTypes", "bodyType"),
+                engineName = Dictionary("Engines", "engine"),
+                driveName = Dictionary("Drives", "drive"),
+                transmission = (int)advert["transmission"],
+                transmissionName = Dictionary("Transmissions", "transmission"),
+                color = Dictionary("BodyColors", "color"),
+                volume = (double)advert["volume"],
+                settlement = (string)advert["settlement"],
+                sellerType = (int)advert["sellerType"],
+                externSource = (int)advert["externSource"],
+                contactTypes = advert["contactTypes"]
             });
         }
 
