@@ -92,7 +92,9 @@ namespace Server
                     Email = (string)item["email"],
                     RegionId = (int?)item["regionId"],
                     Onboarded = (bool?)item["onboarded"] ?? false,
-                    Seed = item.AsObject()
+                    Seed = item.AsObject(),
+                    Rights = item["rights"]?.AsArray().Select(right => (string)right).ToArray() ?? Array.Empty<string>(),
+                    FilterEntryPointTest = (bool?)item["filterEntryPointTest"] ?? false
                 });
             }
 

@@ -45,6 +45,7 @@ namespace Server.Api
             user.MapGet("/GetMyProfile", GetMyProfile);
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
+            user.MapPost("/SaveTableUserSettings", SaveTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
             user.MapGet("/GetSupportChatState", GetSupportChatState);
             user.MapGet("/ResetSupportChatState", ResetSupportChatState);
@@ -256,12 +257,30 @@ namespace Server.Api
                 });
 
         /// <summary>
-        /// The user's table settings (the app's TableUserModel); none were saved, so all unset.
+        /// The user's table settings (the app's TableUserModel) as last saved; before that the
+        /// search covers half a year (the app's SearchPeriodType.HalfYear) and the rest is unset.
         /// </summary>
         private static IResult GetTableUserSettings(Store store, HttpContext context) =>
-            store.CurrentUser(context) == null
+            store.CurrentUser(context) is not { } current
                 ? Results.Unauthorized()
-                : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false });
+                : current.TableSettings != null
+                    ? Results.Json(current.TableSettings)
+                    : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false, searchPeriod = 0 });
+
+        /// <summary>
+        /// Keeps the user's table settings (sort, period, feed view, ...).
+        /// </summary>
+        private static IResult SaveTableUserSettings(JsonObject settings, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            current.TableSettings = settings;
+            return Replies.Ok();
+        }
 
         /// <summary>
         /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog;
@@ -334,7 +353,7 @@ namespace Server.Api
             checkCountFull = 0,
             isAdmin = false,
             isSuperAdmin = false,
-            rights = new[] { "market" },
+            rights = user.Rights.Append("market").Distinct().ToArray(),
             features = user.Features,
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,
@@ -347,6 +366,7 @@ namespace Server.Api
             isGarageEnabled = (bool?)user.Seed?["isGarageEnabled"] ?? true,
             enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
+            filterEntryPointTest = user.FilterEntryPointTest,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow
