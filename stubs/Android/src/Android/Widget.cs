@@ -227,7 +227,8 @@ namespace Android.Widget
 	{
 		bool isChecked;
 
-		protected CompoundButton(Context context) : base(context) { }
+		// Clickable from the start, as Android's check boxes and switches are: a tap toggles it, not its row.
+		protected CompoundButton(Context context) : base(context) { Clickable = true; }
 		protected CompoundButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
