@@ -49,6 +49,11 @@ namespace Galralio.Tests
             FirstScreen = shown;
         }
 
+        /// <summary>The backend stand-in's data, and its address for a test's own calls.</summary>
+        public global::Server.Store Store => (global::Server.Store)_server.Services.GetService(typeof(global::Server.Store));
+
+        public string ServerHost => _server.Urls.First() + "/";
+
         /// <summary>What the backend stand-in printed so far (sign-in codes among it).</summary>
         public string ServerOutput
         {

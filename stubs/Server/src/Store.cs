@@ -93,6 +93,8 @@ namespace Server
                     Onboarded = (bool?)item["onboarded"] ?? false
                 });
             }
+
+            LoadPurchases(seed);
         }
 
         public TextWriter Console { get; }

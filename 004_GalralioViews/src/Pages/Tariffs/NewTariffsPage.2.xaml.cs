@@ -218,7 +218,7 @@ namespace Galralio.Views.Pages.Tariffs
             Grid.SetRow(itemsLayout, 2);
             Grid.SetColumn(itemsLayout, 1);
             itemsLayout.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("Items"));
-            BindableLayout.SetItemTemplate(itemsLayout, CreateGroupItemTemplate());
+            BindableLayout.SetItemTemplate(itemsLayout, new DataTemplate(LoadDataTemplate));
             contentGrid.Children.Add(itemsLayout);
 
             var buttonsLayout = new StackLayout

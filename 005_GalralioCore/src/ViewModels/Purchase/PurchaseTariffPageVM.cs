@@ -49,6 +49,18 @@ namespace Galralio.Core.ViewModels.Purchase
 
         public override string Title => PageTitle;
 
+        public override void Prepare(PurchaseTariffNavigationParameter param)
+        {
+            (_tariffId, _regionsIds, _selectedRegionId, _duration, _isUpsale, _checksCount) =
+                (param.TariffId, param.RegionsIds, param.SelectedRegionId, param.Duration, param.IsUpsale, param.ChecksCount);
+            (IsPrePublish, IsAutoteka, AutotekaId, IsChangingRegions, IsAuction, HasTariff) =
+                (param.RegionsIds != null, param.AutotekaId != null, param.AutotekaId, param.IsChangingRegions, param.IsAuction, param.TariffId != null);
+            PageTitle = param.Title ?? param.Name;
+            SelectedPromoCode = param.PromoCode;
+            UpdatePromoCodeDescription();
+            base.Prepare(param);
+        }
+
         /// <summary>
         /// Builds one item per selected product; an auction also forces UseBalance off, and because
         /// this writes the property, the change stays on the page after the request is built.

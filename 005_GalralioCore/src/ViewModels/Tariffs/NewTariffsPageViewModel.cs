@@ -56,7 +56,7 @@ public class NewTariffsPageViewModel : BaseRefreshItemsPageVm<NewTariffsGroupIte
         ITariffsManager tariffsManager,
         IMobileManager mobileManager,
         IAuctionManager auctionManager)
-        : base(3)
+        : base(3, needInvokeGetData: true)
     {
         _accountManager = accountManager;
         _settingsService = settingsService;

@@ -44,6 +44,8 @@ namespace Server.Api
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
+            user.MapGet("/TariffNew", TariffNew);
+            user.MapPost("/ActivateTrialTariff", () => Replies.Refused("Пробный период уже использован"));
         }
 
         /// <summary>
@@ -206,8 +208,8 @@ namespace Server.Api
                 });
 
         /// <summary>
-        /// The user's profile (the app's MyProfileDto): no tariff, no balance, the region as the
-        /// settlement.
+        /// The user's profile (the app's MyProfileDto): the paid tariff if any, the balance, the
+        /// region as the settlement.
         /// </summary>
         private static IResult GetMyProfile(Store store, HttpContext context)
         {
@@ -225,7 +227,8 @@ namespace Server.Api
                 phone = current.Phone,
                 email = current.Email,
                 rights = Array.Empty<string>(),
-                balance = 0d,
+                balance = (double)current.Balance,
+                userTarif = UserTariff(current, store),
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
@@ -255,8 +258,33 @@ namespace Server.Api
                 : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false });
 
         /// <summary>
-        /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog;
-        /// nothing was paid, so no balance and no discount.
+        /// The user's paid tariff (the app's UserTariffDto): from when the test's call paid it, for
+        /// the tariff's days; none on the free tariff.
+        /// </summary>
+        private static object UserTariff(User user, Store store) =>
+            store.FindTariff(user.TariffId) is { } tariff
+                ? new
+                {
+                    id = (int)tariff["id"],
+                    tarifName = Store.TariffName(tariff),
+                    endDate = user.TariffEndDate(store),
+                    tariffDurationDays = (int?)tariff["tariffDurationDays"],
+                    liteChecksCount = (int?)tariff["liteChecksCount"] ?? 0,
+                    fullChecksCount = (int?)tariff["fullChecksCount"] ?? 0
+                }
+                : null;
+
+        /// <summary>
+        /// One tariff of the catalog (the app's NewTariffModel), the free one for id 0.
+        /// </summary>
+        private static IResult TariffNew(int? id, Store store) =>
+            id == 0 ? Results.Json(store.Tariffs["free"])
+            : store.FindTariff(id) is { } tariff ? Results.Json(tariff)
+            : Replies.Refused("Тариф не найден");
+
+        /// <summary>
+        /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog,
+        /// with the user's balance; no discount.
         /// </summary>
         private static IResult TariffsNew(bool? isUpsale, Store store, HttpContext context) =>
             store.CurrentUser(context) == null
@@ -265,7 +293,7 @@ namespace Server.Api
                 {
                     tariffGroups = store.Tariffs["groups"],
                     freeTariff = store.Tariffs["free"],
-                    balance = 0,
+                    balance = (int)store.CurrentUser(context).Balance,
                     canApplyDemoPeriod = false
                 });
 
@@ -282,8 +310,8 @@ namespace Server.Api
             regionId = user.RegionId,
             tariffId = user.TariffId ?? 0,
             isFreeTarif = user.TariffId == null,
-            balance = 0m,
-            dayCount = 0,
+            balance = user.Balance,
+            dayCount = user.TariffEndDate(store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTimeOffset.UtcNow).TotalDays)) : 0,
             checkCount = 0,
             checkCountFull = 0,
             isAdmin = false,

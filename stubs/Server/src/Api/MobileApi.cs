@@ -1,6 +1,7 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
 // asks at start (constants, flags, push settings, demo access, installation), the device
-// switches it reports and the user's detected region.
+// switches it reports and the user's detected region; the analytics events it also sends here are
+// taken and not kept.
 using System;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -39,6 +40,7 @@ namespace Server.Api
             user.MapPost("/SendOnboardingAnswers", ([FromBody] JsonArray answers, Store store, HttpContext context) =>
                 Set(store, context, u => u.Onboarded = true));
             user.MapPost("/DetectLocation", DetectLocation);
+            user.MapPost("/Event", (JsonObject data) => Results.Ok());
         }
 
         public class LocationRequest { public string Ip { get; set; } public double? Lat { get; set; } public double? Long { get; set; } public string DeviceTimezone { get; set; } }

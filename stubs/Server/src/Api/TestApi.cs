@@ -21,6 +21,7 @@ namespace Server.Api
                 }
 
                 user.TariffId = tariffId;
+                user.TariffPaidAt = System.DateTimeOffset.UtcNow;
                 return Results.Ok();
             });
             g.MapPost("/call", (string phone, Store store) =>
