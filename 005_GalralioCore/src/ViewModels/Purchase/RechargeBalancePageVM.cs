@@ -83,10 +83,11 @@ namespace Galralio.Core.ViewModels.Purchase
             base.ViewDisappearing();
         }
 
-        protected override Task<bool> BuyAsync()
+        protected override async Task<bool> BuyAsync()
         {
             ClickstreamProvider.Instance.Send(new LorvitraBalanceFulfillV0());
-            return base.BuyAsync();
+            await GetPaymentInfoAsync();
+            return await base.BuyAsync();
         }
 
         private void UpdateBalance(decimal? balance)

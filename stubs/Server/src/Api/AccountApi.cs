@@ -328,6 +328,7 @@ namespace Server.Api
             isForeignIp = false,
             isGarageEnabled = true,
             paymentsDisabled = false,
+            canUseBankCardPayment = user.CanUseBankCardPayment,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow
         };

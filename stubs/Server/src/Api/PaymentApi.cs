@@ -17,6 +17,9 @@ namespace Server
         /// <summary>The user's saved bank cards (the app's SavedPaymentCardData).</summary>
         public List<JsonObject> BankCards { get; } = new List<JsonObject>();
 
+        /// <summary>The user may pay by bank card and keep cards (the seed user's flag).</summary>
+        public bool CanUseBankCardPayment { get; set; }
+
         /// <summary>Money on the user's account; only a paid top-up would add to it.</summary>
         public decimal Balance { get; set; }
 
@@ -44,6 +47,11 @@ namespace Server
         private void LoadPurchases(JsonObject seed)
         {
             Purchases = seed["purchases"]?.AsObject() ?? new JsonObject();
+            foreach (var item in seed["users"].AsArray())
+            {
+                _users.First(u => u.Id == (int)item["id"]).CanUseBankCardPayment = (bool?)item["canUseBankCardPayment"] ?? false;
+            }
+
             foreach (var card in Purchases["bankCards"]?.AsArray() ?? new JsonArray())
             {
                 _users.FirstOrDefault(u => u.Id == (int)card["userId"])?.BankCards.Add(card.DeepClone().AsObject());
@@ -182,8 +190,9 @@ namespace Server.Api
 {
     public static class PaymentApi
     {
-        // The app's PaymentMethodEnum: the card form in the app (no web page is served here).
-        private const int MethodBankCard = 1;
+        // The app's PaymentMethodEnum: a payment page for a top-up (its page has no card form),
+        // the card form in the app for the rest.
+        private const int MethodWebView = 0, MethodBankCard = 1;
 
         public static void Map(IEndpointRouteBuilder app)
         {
@@ -219,7 +228,7 @@ namespace Server.Api
                 ? Replies.Refused(refusal)
                 : Results.Json(new
                 {
-                    method = MethodBankCard,
+                    method = body["type"]?.GetValue<int>() == 0 ? MethodWebView : MethodBankCard,
                     amount = (decimal)calculation["price"],
                     bankCards = current.BankCards,
                     rulesUrl = (string)store.Settings["termsOfUse"],
