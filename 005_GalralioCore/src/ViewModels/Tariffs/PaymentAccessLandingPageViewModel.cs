@@ -44,7 +44,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         IDialogsService dialogsService,
         IMobileManager mobileManager,
         BuyTariffsActions buyTariffsActions) : base(
-    pageSize: 3)
+    pageSize: 3, needInvokeGetData: true)
     {
         _settingsService = settingsService;
         _accountManager = accountManager;
