@@ -51,8 +51,10 @@ namespace Galralio.Tests
             FirstScreen = shown;
         }
 
-        /// <summary>What the backend stand-in holds.</summary>
+        /// <summary>What the backend stand-in holds, and its address for a test's own calls.</summary>
         public global::Server.Store Store => _server.Services.GetRequiredService<global::Server.Store>();
+
+        public string ServerHost => _server.Urls.First() + "/";
 
         /// <summary>What the backend stand-in printed so far (sign-in codes among it).</summary>
         public string ServerOutput

@@ -54,7 +54,7 @@ namespace Galralio.Tests
             screen.Execute("back");
 
             // Promo codes: the user's own listed, an unknown one refused, a known one found.
-            TapUntil(screen, "промокоды", s => s.StartsWith("== PromoCodesPage") && s.Contains("Скидка 20% на Про"));
+            TapUntil(screen, "промокоды", s => s.StartsWith("== PromoCodesPage") && s.Contains("Скидка 20% на Бизнес"));
             Assert.Equal("", screen.Execute("type Ввести промокод NOPE1"));
             TapUntil(screen, "Найти", s => s.StartsWith("== Alert") && s.Contains("Промокод не найден"));
             screen.Execute("tap Ок");
@@ -69,12 +69,12 @@ namespace Galralio.Tests
             using (var http = new HttpClient())
             {
                 var host = Xamarin.Essentials.Preferences.Get("BaseHost", null);
-                http.PostAsync(host + "test/paid?phone=9000000015&tariffId=41", null).Result.EnsureSuccessStatusCode();
+                http.PostAsync(host + "test/paid?phone=9000000015&tariffId=24", null).Result.EnsureSuccessStatusCode();
             }
 
             screen = _app.SignIn("9000000015", "demo2024");
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage"));
-            Until(screen, s => s.Contains("Тариф Про") && s.Contains("VPN") && s.Contains(string.Format(new CultureInfo("ru-RU"), "до {0:d MMMM yyyy}", DateTime.Now.AddDays(30))) && !s.Contains("Тариф Бесплатный"));
+            Until(screen, s => s.Contains("Тариф Бизнес") && s.Contains("VPN") && s.Contains(string.Format(new CultureInfo("ru-RU"), "до {0:d MMMM yyyy}", DateTime.Now.AddDays(30))) && !s.Contains("Тариф Бесплатный"));
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
 

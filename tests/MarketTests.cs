@@ -47,7 +47,7 @@ namespace Galralio.Tests
             using (var client = new HttpClient())
             {
                 var host = Xamarin.Essentials.Preferences.Get("BaseHost", null);
-                client.PostAsync(host + "test/paid?phone=9000000021&tariffId=41", null).Result.EnsureSuccessStatusCode();
+                client.PostAsync(host + "test/paid?phone=9000000021&tariffId=24", null).Result.EnsureSuccessStatusCode();
             }
 
             screen = _app.SignIn("9000000021", "demo2024");

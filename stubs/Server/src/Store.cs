@@ -99,6 +99,7 @@ namespace Server
             }
 
             LoadHome(seed);
+            LoadPurchases(seed);
         }
 
         public TextWriter Console { get; }

@@ -49,6 +49,8 @@ namespace Server.Api
             user.MapGet("/TariffsNew", TariffsNew);
             user.MapGet("/GetSupportChatState", GetSupportChatState);
             user.MapGet("/ResetSupportChatState", ResetSupportChatState);
+            user.MapGet("/TariffNew", TariffNew);
+            user.MapPost("/ActivateTrialTariff", () => Replies.Refused("Пробный период уже использован"));
         }
 
         /// <summary>
@@ -215,7 +217,7 @@ namespace Server.Api
                 });
 
         /// <summary>
-        /// The user's profile (the app's MyProfileDto): the paid tariff with its end, no balance, the
+        /// The user's profile (the app's MyProfileDto): the paid tariff if any, the balance, the
         /// region as the settlement.
         /// </summary>
         private static IResult GetMyProfile(Store store, HttpContext context)
@@ -234,9 +236,9 @@ namespace Server.Api
                 phone = current.Phone,
                 email = current.Email,
                 rights = Array.Empty<string>(),
-                balance = 0d,
+                balance = (double)current.Balance,
+                userTarif = UserTariff(current, store),
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
-                userTarif = current.TariffId == null ? null : new { id = current.TariffId, endDate = TariffEnd(current, store), tarifName = (string)TariffGroup(store, current.TariffId)?["name"] },
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
             });
@@ -283,8 +285,33 @@ namespace Server.Api
         }
 
         /// <summary>
-        /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog;
-        /// nothing was paid, so no balance and no discount.
+        /// The user's paid tariff (the app's UserTariffDto): from when the test's call paid it, for
+        /// the tariff's days; none on the free tariff.
+        /// </summary>
+        private static object UserTariff(User user, Store store) =>
+            store.FindTariff(user.TariffId) is { } tariff
+                ? new
+                {
+                    id = (int)tariff["id"],
+                    tarifName = Store.TariffName(tariff),
+                    endDate = user.TariffEndDate(store),
+                    tariffDurationDays = (int?)tariff["tariffDurationDays"],
+                    liteChecksCount = (int?)tariff["liteChecksCount"] ?? 0,
+                    fullChecksCount = (int?)tariff["fullChecksCount"] ?? 0
+                }
+                : null;
+
+        /// <summary>
+        /// One tariff of the catalog (the app's NewTariffModel), the free one for id 0.
+        /// </summary>
+        private static IResult TariffNew(int? id, Store store) =>
+            id == 0 ? Results.Json(store.Tariffs["free"])
+            : store.FindTariff(id) is { } tariff ? Results.Json(tariff)
+            : Replies.Refused("Тариф не найден");
+
+        /// <summary>
+        /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog,
+        /// with the user's balance; no discount.
         /// </summary>
         private static IResult TariffsNew(bool? isUpsale, Store store, HttpContext context) =>
             store.CurrentUser(context) == null
@@ -293,7 +320,7 @@ namespace Server.Api
                 {
                     tariffGroups = store.Tariffs["groups"],
                     freeTariff = store.Tariffs["free"],
-                    balance = 0,
+                    balance = (int)store.CurrentUser(context).Balance,
                     canApplyDemoPeriod = false
                 });
 
@@ -322,18 +349,6 @@ namespace Server.Api
         }
 
         /// <summary>
-        /// The catalog's group of the tariff (its name is how the app names a paid tariff).
-        /// </summary>
-        private static JsonNode TariffGroup(Store store, int? id) =>
-            store.Tariffs["groups"].AsArray().FirstOrDefault(group => group["tariffs"].AsArray().Any(t => (int)t["id"] == id));
-
-        /// <summary>
-        /// The paid tariff's end: its days after it was paid.
-        /// </summary>
-        private static DateTime? TariffEnd(User user, Store store) =>
-            user.PaidAt?.AddDays((int?)TariffGroup(store, user.TariffId)?["tariffs"].AsArray().First(t => (int)t["id"] == user.TariffId)["tariffDurationDays"] ?? 0);
-
-        /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
         /// paid, and nothing here ever pays. Every user may open the market; the tariff decides
         /// what it shows.
@@ -347,8 +362,8 @@ namespace Server.Api
             regionId = user.RegionId,
             tariffId = user.TariffId ?? 0,
             isFreeTarif = user.TariffId == null,
-            balance = 0m,
-            dayCount = TariffEnd(user, store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTime.Now).TotalDays)) : 0,
+            balance = user.Balance,
+            dayCount = user.TariffEndDate(store) is { } end ? Math.Max(0, (int)Math.Ceiling((end - DateTimeOffset.UtcNow).TotalDays)) : 0,
             checkCount = 0,
             checkCountFull = 0,
             isAdmin = false,
@@ -368,6 +383,7 @@ namespace Server.Api
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
             filterEntryPointTest = user.FilterEntryPointTest,
             paymentsDisabled = false,
+            canUseBankCardPayment = user.CanUseBankCardPayment,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
@@ -399,11 +415,6 @@ namespace Server
         /// Whether the server sees the user come from abroad (the app's foreign-IP label).
         /// </summary>
         public bool ForeignIp { get; set; }
-
-        /// <summary>
-        /// When the tariff was paid (set with the tariff); its end is the tariff's days after.
-        /// </summary>
-        public DateTime? PaidAt { get; set; }
 
         /// <summary>
         /// The widgets the home tab shows the user (the app's WidgetModel), from the seed's widgets.

@@ -1,8 +1,8 @@
 // Stand-in for the marketplace backend's /Promocodes controller (the app's IPromoCodesApi): the
-// user's promo codes (those the seed gives to the user), finding a typed code among the seed's
-// codes, and the filter restrictions of the user's active promo code (none is ever active here).
+// user's promo codes (those the seed gives to the user; on a purchase page those that apply to what
+// it buys), finding a typed code among the seed's codes, and the filter restrictions of the user's
+// active promo code (none is ever active here).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -21,9 +21,6 @@ namespace Server
 
         private void LoadPromoCodes(JsonObject seed) => PromoCodes = seed["promoCodes"].AsArray();
 
-        public IEnumerable<JsonNode> PromoCodesOf(User user) =>
-            PromoCodes.Where(code => code["userIds"].AsArray().Any(id => (int)id == user.Id));
-
         /// <summary>
         /// The known code typed, in any letter case and around spaces, or null.
         /// </summary>
@@ -41,10 +38,27 @@ namespace Server.Api
             var user = app.MapGroup("/Promocodes").RequireAuthorization();
 
             user.MapPost("/GetActivePromocodeFilter", () => Results.Json<object>(null));
+            // The user's promo codes (on a purchase page those that apply to what the
+            // GetPaymentInfoRequest body buys; all of them for an empty one) and a typed code, found
+            // among the seed's codes; on a purchase page it must be the user's and apply to it.
             user.MapPost("/Get", (JsonObject body, Store store, HttpContext context) =>
-                store.CurrentUser(context) is { } current ? Results.Json(store.PromoCodesOf(current)) : Results.Unauthorized());
-            user.MapPost("/Find", (string promocode, JsonObject body, Store store) =>
-                store.FindPromoCode(promocode) is { } found ? Results.Json(found) : Replies.Refused("Промокод не найден"));
+                store.CurrentUser(context) is { } current
+                    ? Results.Json(store.PromoCodesOf(current, body["type"] == null && body["items"] == null ? null : body))
+                    : Results.Unauthorized());
+            user.MapPost("/Find", (string promocode, JsonObject body, Store store, HttpContext context) =>
+            {
+                var current = store.CurrentUser(context);
+                if (current == null)
+                {
+                    return Results.Unauthorized();
+                }
+
+                var code = store.FindPromoCode(promocode);
+                var purchase = body["type"] == null && body["items"] == null ? null : body;
+                return code == null ? Replies.Refused("Промокод не найден")
+                    : purchase != null && !store.PromoCodesOf(current, purchase).Contains(code) ? Replies.Refused("Промокод не подходит к этой покупке")
+                    : Results.Json(code);
+            });
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Server.Api
                 }
 
                 user.TariffId = tariffId;
-                user.PaidAt = DateTime.Now;
+                user.TariffPaidAt = System.DateTimeOffset.UtcNow;
                 return Results.Ok();
             });
             g.MapPost("/call", (string phone, Store store) =>
