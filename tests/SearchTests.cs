@@ -19,7 +19,8 @@ namespace Galralio.Tests
         /// Kia, then model Rio, leave the seed's Kia Rio adverts and the count says so; a price from
         /// 1 500 000 narrows it to one, the price chip reads as the app's summary promises, and the
         /// server holds the filter as the app saved it; clearing the price and choosing all brands
-        /// shows every advert again, and sorting by price orders them; every call is served.
+        /// shows every advert again, and sorting by price orders them; a hidden advert leaves the
+        /// list, shows on the hidden adverts' page and comes back; every call is served.
         /// </summary>
         [Fact]
         public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
@@ -70,6 +71,26 @@ namespace Galralio.Tests
             screen.Execute("tap Времени: новее");
             TapUntil(screen, "Применить", s => !s.Contains("Сортировать по"));
             Until(screen, s => s.IndexOf("Volkswagen Tiguan, 2020") > 0 && s.IndexOf("Volkswagen Tiguan, 2020") < s.IndexOf("LADA (ВАЗ) Granta, 2021"));
+
+            // Hiding an advert (its page's actions, the app's confirmation) removes it from the
+            // list; the hidden adverts' page shows it, and it can be shown in the search again.
+            TapUntil(screen, "LADA (ВАЗ) Granta, 2021", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("btnMoreCarActions"));
+            TapUntil(screen, "btnMoreCarActions", s => s.Contains("Скрыть объявление"));
+            TapUntil(screen, "Скрыть объявление", s => s.Contains("Вы действительно хотите скрыть данное объявление?"));
+            TapUntil(screen, "Да", s => s.StartsWith("== SearchResultPage"));
+            Until(screen, s => s.Contains("Hyundai Solaris, 2018") && !s.Contains("LADA (ВАЗ) Granta, 2021"));
+            var user = _app.Store.FindUser("9000000011");
+            Assert.Equal(new[] { 1003 }, user.HiddenAdverts);
+            TapUntil(screen, "settings", s => s.StartsWith("== SearchSettingsPage"));
+            TapUntil(screen, "Скрытые объявления", s => s.StartsWith("== SearchHiddenPage") && s.Contains("LADA (ВАЗ) Granta, 2021"));
+            TapUntil(screen, "LADA (ВАЗ) Granta, 2021", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("btnMoreCarActions"));
+            TapUntil(screen, "btnMoreCarActions", s => s.Contains("Восстановить из скрытых"));
+            TapUntil(screen, "Восстановить из скрытых", s => s.StartsWith("== SearchHiddenPage") && !s.Contains("LADA (ВАЗ) Granta, 2021"));
+            Assert.Empty(user.HiddenAdverts);
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchSettingsPage"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchResultPage"));
 
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }

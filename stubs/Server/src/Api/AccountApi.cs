@@ -45,6 +45,8 @@ namespace Server.Api
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapPost("/SaveTableUserSettings", SaveTableUserSettings);
+            user.MapPost("/SetIgnoreDublicates", (JsonObject body, Store store, HttpContext context) => SetTableSetting("ignoreDublicates", body, store, context));
+            user.MapPost("/SetOnlyActual", (JsonObject body, Store store, HttpContext context) => SetTableSetting("onlyActual", body, store, context));
             user.MapGet("/TariffsNew", TariffsNew);
         }
 
@@ -271,6 +273,22 @@ namespace Server.Api
             }
 
             current.TableSettings = settings;
+            return Replies.Ok();
+        }
+
+        /// <summary>
+        /// Sets one switch of the user's table settings (the app's BooleanRequest).
+        /// </summary>
+        private static IResult SetTableSetting(string name, JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            current.TableSettings ??= new JsonObject { ["searchPeriod"] = 0 };
+            current.TableSettings[name] = (bool?)body["boolValue"] ?? false;
             return Replies.Ok();
         }
 
