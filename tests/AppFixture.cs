@@ -49,6 +49,9 @@ namespace Galralio.Tests
             FirstScreen = shown;
         }
 
+        /// <summary>The backend stand-in's data, for what a test checks the server holds.</summary>
+        public global::Server.Store Store => _server.Services.GetService(typeof(global::Server.Store)) as global::Server.Store;
+
         /// <summary>What the backend stand-in printed so far (sign-in codes among it).</summary>
         public string ServerOutput
         {

@@ -93,6 +93,8 @@ namespace Server
                     Onboarded = (bool?)item["onboarded"] ?? false
                 });
             }
+
+            LoadSettingsSeed(seed);
         }
 
         public TextWriter Console { get; }

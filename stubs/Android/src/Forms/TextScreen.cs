@@ -2,7 +2,8 @@
 // it prints the page's type, title and the texts on it, numbered; typed lines touch it:
 //   tap <text or number>        tap the element showing that text (button, tap gesture, touch
 //                               effect command, list item, tab, switch) or answer a dialog; an
-//                               icon with no text is tapped by its (container's) automation id
+//                               icon with no text is tapped by its (container's) automation id,
+//                               an empty area that takes taps by "BoxView"
 //   type <placeholder or automation id> <text>   type into a field, erasing what it held (one with
 //                               neither is known by the title shown before it, or its container's
 //                               automation id)
@@ -267,6 +268,10 @@ namespace Xamarin.Forms.Platform.Android
 			case SearchBar search:
 				Add($"field {search.Placeholder ?? AutomationId(search)}: \"{search.Text}\"", search);
 				return;
+			case BoxView area when area.GestureRecognizers.Count > 0:
+				// An empty area that takes taps is known by its type.
+				Add("[BoxView]", area);
+				return;
 			case Switch toggle:
 				Add($"switch {(toggle.IsToggled ? "on" : "off")}", toggle, () => toggle.IsToggled = !toggle.IsToggled);
 				return;
@@ -385,7 +390,8 @@ namespace Xamarin.Forms.Platform.Android
 			if (item.Native != null && TapNative(item.Native))
 				return "";
 			for (var e = item.Element; e != null; e = e.Parent) {
-				if (e is View view) {
+				// A disabled view takes no touch; its enabled container does.
+				if (e is View view && view.IsEnabled) {
 					var gesture = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
 					if (gesture != null) {
 						gesture.SendTapped(view);
@@ -434,7 +440,7 @@ namespace Xamarin.Forms.Platform.Android
 				promptText = rest;
 				return "";
 			}
-			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.Length).ThenByDescending(Focused)) {
+			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.IndexOf(": \"", StringComparison.Ordinal)).ThenByDescending(Focused)) {
 				var name = item.Text.Substring(6, item.Text.IndexOf(": \"", StringComparison.Ordinal) - 6);
 				var automation = AutomationId(item.Element);
 				foreach (var key in new[] { name, automation }.Where(k => !string.IsNullOrEmpty(k)))

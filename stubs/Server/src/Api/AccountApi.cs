@@ -206,8 +206,8 @@ namespace Server.Api
                 });
 
         /// <summary>
-        /// The user's profile (the app's MyProfileDto): no tariff, no balance, the region as the
-        /// settlement.
+        /// The user's profile (the app's MyProfileDto): no tariff, no balance, the city (else the
+        /// region) as the settlement, the time zone as hours from Moscow's.
         /// </summary>
         private static IResult GetMyProfile(Store store, HttpContext context)
         {
@@ -217,7 +217,7 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            var region = store.FindRegion(current.RegionId);
+            var region = store.FindCity(current.CityId) ?? store.FindRegion(current.RegionId);
             return Results.Json(new
             {
                 id = current.Id,
@@ -227,6 +227,8 @@ namespace Server.Api
                 rights = Array.Empty<string>(),
                 balance = 0d,
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
+                timeZoneDiff = current.TimeZoneDiff,
+                baseTimeZone = 3,
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
             });
@@ -289,7 +291,7 @@ namespace Server.Api
             isAdmin = false,
             isSuperAdmin = false,
             rights = Array.Empty<string>(),
-            features = Array.Empty<string>(),
+            features = user.Features ?? Array.Empty<string>(),
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,
             minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],

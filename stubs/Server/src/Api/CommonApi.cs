@@ -68,8 +68,8 @@ namespace Server.Api
             : new[] { (int)node };
 
         /// <summary>
-        /// The regions (the app's RegionCatalog) with a hash of their contents; the seed holds no
-        /// cities. The app sends the hash it holds; the catalog comes back whole either way.
+        /// The regions and their cities (the app's RegionCatalog) with a hash of their contents. The
+        /// app sends the hash it holds; the catalog comes back whole either way.
         /// </summary>
         private static IResult GetRegionCatalog(string hash, Store store)
         {
@@ -78,14 +78,14 @@ namespace Server.Api
                 id = (int)item["id"],
                 name = (string)item["name"],
                 sortIndex = index,
-                citiesCount = 0
+                citiesCount = store.Cities.Count(city => (int)city["regionId"] == (int)item["id"])
             }).ToList();
-            var text = System.Text.Json.JsonSerializer.Serialize(regions);
+            var text = System.Text.Json.JsonSerializer.Serialize(regions) + store.Cities.ToJsonString();
             return Results.Json(new
             {
                 hash = Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(text))),
                 regions,
-                cities = Array.Empty<object>()
+                cities = store.Cities
             });
         }
     }

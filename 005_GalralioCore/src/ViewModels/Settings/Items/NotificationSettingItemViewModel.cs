@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Threading.Tasks;
 using Dorvira.Clickstream;
 using Dorvira.Clickstream.Generated.Events;
@@ -12,6 +14,7 @@ using Galralio.Core.Models.Dto.Notifications;
 using Galralio.Core.Services.Permissions;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Base.Items;
+using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Galralio.Core.ViewModels.Settings.Items;
@@ -32,6 +35,14 @@ public class NotificationSettingItemViewModel : BaseNotificationSetting
         Switcher = setting.Switcher == true;
         IsInnerSettings = setting.InnerSettings?.Length > 0;
         Initialize(setting.InnerSettings);
+
+        // As the auction switches: a change of the switch (not its first value) is saved.
+        this.WhenAnyValue(vm => vm.Switcher)
+            .Skip(1)
+            .ThrottleMs(50)
+            .ToSignal()
+            .InvokeCommand(ChangeSwitcherCommand)
+            .DisposeWith(SubscriptionDisposables);
     }
 
     [Reactive] public string Name { get; set; }

@@ -1,0 +1,96 @@
+// Stand-in for the marketplace backend's /Settings controller (the app's ISettingsApi): the user's
+// profile as the personal info page saves it (name, e-mail, city and time zone), checked as the
+// backend checks it; also the seed's cities and the users' feature toggles.
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Server
+{
+    public partial class User
+    {
+        public int? CityId { get; set; }
+        public int TimeZoneDiff { get; set; }
+        public string[] Features { get; set; }
+    }
+
+    public partial class Store
+    {
+        /// <summary>The cities of the regions (the app's CityItem), for the region catalog.</summary>
+        public JsonArray Cities { get; private set; }
+
+        public JsonNode FindCity(int? id) => Cities.FirstOrDefault(item => (int?)item["id"] == id);
+
+        /// <summary>The seed's cities and notification settings, and its users' feature toggles and cities.</summary>
+        private void LoadSettingsSeed(JsonObject seed)
+        {
+            Cities = seed["cities"]?.AsArray() ?? new JsonArray();
+            HubSettings = seed["notificationSettings"]?.AsArray() ?? new JsonArray();
+            foreach (var item in seed["users"].AsArray())
+            {
+                var user = FindUser((string)item["phone"]);
+                user.Features = item["features"]?.AsArray().Select(f => (string)f).ToArray();
+                user.CityId = (int?)item["cityId"];
+            }
+        }
+    }
+}
+
+namespace Server.Api
+{
+    public static class SettingsApi
+    {
+        public class Settlement { public int? Id { get; set; } public string Name { get; set; } }
+        public class ProfileRequest { public string Name { get; set; } public string Email { get; set; } public int TimeZoneDiff { get; set; } public Settlement Settlement { get; set; } }
+
+        private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]{2,}$");
+
+        public static void Map(IEndpointRouteBuilder app)
+        {
+            var user = app.MapGroup("/Settings").RequireAuthorization();
+
+            user.MapPost("/SaveMyProfile", SaveMyProfile);
+        }
+
+        /// <summary>
+        /// Keeps the profile the app sends: a name is required and an e-mail (when given) must have
+        /// a name, an @ and a domain; a settlement that is a known city becomes the user's city, and
+        /// its region the user's region.
+        /// </summary>
+        private static IResult SaveMyProfile(ProfileRequest body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            if (string.IsNullOrWhiteSpace(body.Name))
+            {
+                return Replies.Refused("Укажите имя");
+            }
+
+            if (!string.IsNullOrEmpty(body.Email) && !EmailPattern.IsMatch(body.Email))
+            {
+                return Replies.Refused("Неверный формат почты");
+            }
+
+            var city = store.FindCity(body.Settlement?.Id);
+            current.Name = body.Name.Trim();
+            current.Email = body.Email;
+            current.TimeZoneDiff = body.TimeZoneDiff;
+            if (city != null)
+            {
+                current.CityId = (int)city["id"];
+                current.RegionId = (int)city["regionId"];
+            }
+
+            store.Console.WriteLine($"[user] {current.Phone} saved the profile: {current.Name}, {current.Email}, {(string)city?["name"] ?? "same city"}");
+            return Replies.Ok();
+        }
+    }
+}
