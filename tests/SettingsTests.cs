@@ -25,7 +25,8 @@ namespace Galralio.Tests
         /// the city page), which the reopened page and the server hold; the theme switches the app's
         /// resources; a notification switch turned off stays off on the server and on reopening;
         /// the hidden settings (five taps on the empty area) switch the backend host, and the next
-        /// page the app opens goes there; app info opens the user agreement; every call is served.
+        /// page the app opens goes there; app info opens the user agreement; the UI kit's fields
+        /// refuse a malformed e-mail and name; every call is served.
         /// </summary>
         [Fact]
         public void ProfileThemeNotificationsHostAndAppInfoWorkOnTheServersData()
@@ -100,6 +101,17 @@ namespace Galralio.Tests
                 Console.SetOut(console);
             }
 
+            screen.Execute("back");
+
+            // The UI kit's fields refuse a malformed e-mail and a name in latin letters by the
+            // app's validators.
+            TapUntil(screen, "UI Kit", s => s.StartsWith("== UiKitMainPage"));
+            TapUntil(screen, "Entries", s => s.StartsWith("== UIKitEntriesPage"));
+            screen.Execute("type Email oleg.example.com");
+            screen.Execute("type ФИО Oleg Smirnov");
+            TapUntil(screen, "Validate", s => s.Contains("Почта должна содержать домен") && s.Contains("Используйте только русские буквы и дефис"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== UiKitMainPage"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== CommonSettingsPage"));
             screen.Execute("back");
