@@ -26,7 +26,8 @@ namespace Galralio.Tests
         /// resources; a notification switch turned off stays off on the server and on reopening;
         /// the hidden settings (five taps on the empty area) switch the backend host, and the next
         /// page the app opens goes there; app info opens the user agreement; the UI kit's fields
-        /// refuse a malformed e-mail and name; every call is served.
+        /// refuse a malformed e-mail and name; a user agreement the server asks for is shown and
+        /// accepted; every call is served.
         /// </summary>
         [Fact]
         public void ProfileThemeNotificationsHostAndAppInfoWorkOnTheServersData()
@@ -83,7 +84,7 @@ namespace Galralio.Tests
             var host = settings.BaseHost;
             SetHost(screen, host.Replace("127.0.0.1", "localhost"));
             TapUntil(screen, "Чат поддержки", s => s.StartsWith("== SupportPage"));
-            Until(screen, _ => WebViewUrl()?.StartsWith(host.Replace("127.0.0.1", "localhost") + "Mobile/SupportChat") == true);
+            Until(screen, _ => WebView()?.Control?.Url?.StartsWith(host.Replace("127.0.0.1", "localhost") + "Mobile/SupportChat") == true);
             screen.Execute("back");
             SetHost(screen, host);
 
@@ -116,6 +117,17 @@ namespace Galralio.Tests
             Until(screen, s => s.StartsWith("== CommonSettingsPage"));
             screen.Execute("back");
             Until(screen, OnMainTabs);
+
+            // The server asks for the changed user agreement: the app, back from the background,
+            // shows it, and agreeing (once the page's script told it was read) is kept.
+            _app.Store.Command("agreement " + Phone);
+            Android.App.ActivityThread.Background(_app.Activity);
+            Thread.Sleep(500);
+            Android.App.ActivityThread.Foreground(_app.Activity);
+            Until(screen, s => s.StartsWith("== UserAgreementPage") && WebView()?.Control?.Url == (string)_app.Store.Settings["termsOfUse"]);
+            Assert.Equal("", screen.Execute("script BridgeJs.invokeAction {\"type\":\"Confidential\",\"value\":\"read\"}"));
+            TapUntil(screen, "Согласиться", OnMainTabs);
+            Assert.False(user.AgreementPending);
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
 
@@ -142,12 +154,12 @@ namespace Galralio.Tests
         private static object PageColour() =>
             Application.Current.Resources.TryGetValue("BgBasePage", out var colour) ? colour : null;
 
-        /// <summary>The address the phone's web view on the shown page was given.</summary>
-        private string WebViewUrl()
+        /// <summary>The phone's web view on the shown page.</summary>
+        private WebViewRenderer WebView()
         {
             static IEnumerable<Element> All(Element e) => ((IElementController)e).LogicalChildren.SelectMany(All).Prepend(e);
             var view = All(_app.Activity.TopPage).OfType<WebView>().LastOrDefault();
-            return view == null ? null : (Platform.GetRenderer(view) as WebViewRenderer)?.Control?.Url;
+            return view == null ? null : Platform.GetRenderer(view) as WebViewRenderer;
         }
     }
 }

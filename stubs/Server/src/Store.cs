@@ -330,9 +330,15 @@ namespace Server
                 return;
             }
 
+            if (parts.Length == 2 && parts[0] == "agreement")
+            {
+                Console.WriteLine(AskAgreement(parts[1]) ? $"[user] {parts[1]} is asked to accept the user agreement" : $"[user] no user {parts[1]}");
+                return;
+            }
+
             if (parts.Length > 0)
             {
-                Console.WriteLine("commands: call <phone>");
+                Console.WriteLine("commands: call <phone>, agreement <phone>");
             }
         }
 

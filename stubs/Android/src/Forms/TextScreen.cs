@@ -7,6 +7,8 @@
 //   type <placeholder or automation id> <text>   type into a field, erasing what it held (one with
 //                               neither is known by the title shown before it, or its container's
 //                               automation id)
+//   script <interface>.<method> <text>   the shown web page's script calls the app's JavaScript
+//                               interface (e.g. script BridgeJs.invokeAction {"type":"x"})
 //   back                        the back key (cancels an open dialog)
 //   screen                      print the screen again
 using System;
@@ -124,6 +126,8 @@ namespace Xamarin.Forms.Platform.Android
 				return Tap(rest);
 			case "type":
 				return Type(rest);
+			case "script":
+				return Script(rest);
 			case "back":
 				if (dialog != null)
 					return Tap(dialog switch { AlertArguments a => a.Cancel ?? a.Accept, ActionSheetArguments s => s.Cancel ?? "", PromptArguments p => p.Cancel, _ => "" });
@@ -431,6 +435,23 @@ namespace Xamarin.Forms.Platform.Android
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);
+		}
+
+		/// <summary>Calls a method of a JavaScript interface of the shown page's web view, as its script does.</summary>
+		string Script(string rest)
+		{
+			var space = rest.IndexOf(' ');
+			var call = (space < 0 ? rest : rest.Substring(0, space)).Split('.');
+			static IEnumerable<Element> All(Element e) => Enumerable.Prepend(((IElementController)e).LogicalChildren.SelectMany(All), e);
+			var web = All(ShownPage(activity.TopPage) ?? activity.TopPage).OfType<WebView>()
+				.Select(view => (Platform.GetRenderer(view) as WebViewRenderer)?.Control).LastOrDefault(control => control != null);
+			if (call.Length != 2 || web == null || !web.JavascriptInterfaces.TryGetValue(call[0], out var target))
+				return $"no web page here has \"{call[0]}\"";
+			var method = target.GetType().GetMethods().FirstOrDefault(m => m.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name == call[1]);
+			if (method == null)
+				return $"\"{call[0]}\" has no \"{call[1]}\"";
+			method.Invoke(target, new object[] { space < 0 ? null : rest.Substring(space + 1) });
+			return "";
 		}
 
 		string Type(string rest)

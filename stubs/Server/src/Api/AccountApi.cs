@@ -44,6 +44,7 @@ namespace Server.Api
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
+            user.MapPost("/SetAgreement", SetAgreement);
         }
 
         /// <summary>
@@ -272,6 +273,22 @@ namespace Server.Api
                 });
 
         /// <summary>
+        /// The user accepts the user agreement (closeAgreement) the server asked for; it is not
+        /// asked again.
+        /// </summary>
+        private static IResult SetAgreement(bool? closeAgreement, bool? closeConfidential, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (closeAgreement == true && current != null)
+            {
+                current.AgreementPending = false;
+                store.Console.WriteLine($"[user] {current.Phone} accepted the user agreement");
+            }
+
+            return Replies.Ok();
+        }
+
+        /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
         /// paid, and nothing here ever pays.
         /// </summary>
@@ -303,6 +320,7 @@ namespace Server.Api
             isGarageEnabled = true,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
+            agreementInfo = user.AgreementPending ? new { showUserAgreement = true, userAgreementUrl = (string)store.Settings["termsOfUse"] } : null,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }

@@ -1,6 +1,7 @@
 // Stand-in for the marketplace backend's /Settings controller (the app's ISettingsApi): the user's
 // profile as the personal info page saves it (name, e-mail, city and time zone), checked as the
-// backend checks it; also the seed's cities and the users' feature toggles.
+// backend checks it; also the seed's cities, the users' feature toggles and the user agreement
+// they are asked to accept (typed `agreement <phone>` on the server's console).
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -16,12 +17,21 @@ namespace Server
         public int? CityId { get; set; }
         public int TimeZoneDiff { get; set; }
         public string[] Features { get; set; }
+        /// <summary>The user agreement changed and the user has yet to accept it.</summary>
+        public bool AgreementPending { get; set; }
     }
 
     public partial class Store
     {
         /// <summary>The cities of the regions (the app's CityItem), for the region catalog.</summary>
         public JsonArray Cities { get; private set; }
+
+        /// <summary>Asks the user to accept the (changed) user agreement, as the app learns with the user's info.</summary>
+        public bool AskAgreement(string phone)
+        {
+            var user = FindUser(phone);
+            return user != null && (user.AgreementPending = true);
+        }
 
         public JsonNode FindCity(int? id) => Cities.FirstOrDefault(item => (int?)item["id"] == id);
 
