@@ -30,7 +30,7 @@ namespace Galralio.Tests
         /// accepted; every call is served.
         /// </summary>
         [Fact]
-        public void ProfileThemeNotificationsHostAndAppInfoWorkOnTheServersData()
+        public void ProfileThemeNotificationsHostInfoAndAgreementWorkOnTheServersData()
         {
             var screen = _app.SignIn(Phone, "demo2024");
             var served = _app.ServerOutput.Length;

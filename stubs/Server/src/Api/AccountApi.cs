@@ -1,6 +1,7 @@
 // Stand-in for the marketplace backend's /Account controller (the app's IAccountApi): sign-in by
 // code (SMS or call), by outgoing call and by password, registration, new password, the
-// signed-in user's info, updates, profile, checks balance and table settings.
+// signed-in user's info, updates, profile, checks balance and table settings, the user agreement's
+// acceptance and the Telegram bot's page.
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Authentication;
@@ -45,6 +46,8 @@ namespace Server.Api
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapGet("/TariffsNew", TariffsNew);
             user.MapPost("/SetAgreement", SetAgreement);
+            // The Telegram bot's linking page (the app's web view opens it under its host), plain.
+            user.MapGet("/OpenTelegram", () => Results.Content("<html><body><h1>Телеграм-бот</h1><p><a href=\"https://t.me/app_example_bot\">Открыть бота</a></p></body></html>", "text/html; charset=utf-8"));
         }
 
         /// <summary>
