@@ -1,6 +1,7 @@
 // Stand-in for the marketplace backend's /Account controller (the app's IAccountApi): sign-in by
 // code (SMS or call), by outgoing call and by password, registration, new password, the
-// signed-in user's info, updates, profile, checks balance and table settings.
+// signed-in user's info, updates, profile, checks balance and table settings, the user agreement's
+// acceptance and the Telegram bot's page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +54,9 @@ namespace Server.Api
             user.MapGet("/ResetSupportChatState", ResetSupportChatState);
             user.MapGet("/TariffNew", TariffNew);
             user.MapPost("/ActivateTrialTariff", () => Replies.Refused("Пробный период уже использован"));
+            user.MapPost("/SetAgreement", SetAgreement);
+            // The Telegram bot's linking page (the app's web view opens it under its host), plain.
+            user.MapGet("/OpenTelegram", () => Results.Content("<html><body><h1>Телеграм-бот</h1><p><a href=\"https://t.me/app_example_bot\">Открыть бота</a></p></body></html>", "text/html; charset=utf-8"));
         }
 
         /// <summary>
@@ -220,7 +224,7 @@ namespace Server.Api
 
         /// <summary>
         /// The user's profile (the app's MyProfileDto): the paid tariff if any, the balance, the
-        /// region as the settlement.
+        /// city (else the region) as the settlement, the time zone as hours from Moscow's.
         /// </summary>
         private static IResult GetMyProfile(Store store, HttpContext context)
         {
@@ -230,7 +234,7 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            var region = store.FindRegion(current.RegionId);
+            var region = store.FindCity(current.CityId) ?? store.FindRegion(current.RegionId);
             return Results.Json(new
             {
                 id = current.Id,
@@ -241,6 +245,8 @@ namespace Server.Api
                 balance = (double)current.Balance,
                 userTarif = UserTariff(current, store),
                 settlement = region == null ? null : new { id = (int)region["id"], name = (string)region["name"] },
+                timeZoneDiff = current.TimeZoneDiff,
+                baseTimeZone = 3,
                 defferedTariffs = Array.Empty<object>(),
                 autotekaPackages = Array.Empty<object>()
             });
@@ -367,6 +373,22 @@ namespace Server.Api
         }
 
         /// <summary>
+        /// The user accepts the user agreement (closeAgreement) the server asked for; it is not
+        /// asked again.
+        /// </summary>
+        private static IResult SetAgreement(bool? closeAgreement, bool? closeConfidential, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (closeAgreement == true && current != null)
+            {
+                current.AgreementPending = false;
+                store.Console.WriteLine($"[user] {current.Phone} accepted the user agreement");
+            }
+
+            return Replies.Ok();
+        }
+
+        /// <summary>
         /// The user in the shape of the app's UserInfoModel. The free tariff (id 0) until one is
         /// paid, and nothing here ever pays. Every user may open the market; the tariff decides
         /// what it shows.
@@ -403,6 +425,7 @@ namespace Server.Api
             paymentsDisabled = false,
             canUseBankCardPayment = user.CanUseBankCardPayment,
             canSpinWheelOfFortune = false,
+            agreementInfo = user.AgreementPending ? new { showUserAgreement = true, userAgreementUrl = (string)store.Settings["termsOfUse"] } : null,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }
