@@ -110,6 +110,13 @@ namespace Galralio.Tests
         public TextScreen SignOut()
         {
             var screen = new TextScreen(Activity, TextWriter.Null);
+            // A page or popup that a failed test left open is closed as a user closes it.
+            for (var i = 0; i < 8 && !(screen.Render() is var open && (open.StartsWith("== WelcomePage") || OnMainTabs(open))); i++)
+            {
+                screen.Execute("back");
+                Thread.Sleep(1000);
+            }
+
             var shown = Until(screen, s => s.StartsWith("== WelcomePage") || OnMainTabs(s));
             if (!shown.StartsWith("== WelcomePage"))
             {

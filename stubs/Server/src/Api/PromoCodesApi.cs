@@ -22,10 +22,12 @@ namespace Server
         private void LoadPromoCodes(JsonObject seed) => PromoCodes = seed["promoCodes"].AsArray();
 
         /// <summary>
-        /// The known code typed, in any letter case and around spaces, or null.
+        /// The known code typed, in any letter case and around spaces (the user's own first, where
+        /// the same code was given to several users), or null.
         /// </summary>
-        public JsonNode FindPromoCode(string code) =>
-            PromoCodes.FirstOrDefault(item => string.Equals((string)item["code"], code?.Trim(), StringComparison.OrdinalIgnoreCase));
+        public JsonNode FindPromoCode(string code, User user) =>
+            PromoCodes.Where(item => string.Equals((string)item["code"], code?.Trim(), StringComparison.OrdinalIgnoreCase))
+                .OrderByDescending(item => item["userIds"].AsArray().Any(id => (int)id == user.Id)).FirstOrDefault();
     }
 }
 
@@ -53,7 +55,7 @@ namespace Server.Api
                     return Results.Unauthorized();
                 }
 
-                var code = store.FindPromoCode(promocode);
+                var code = store.FindPromoCode(promocode, current);
                 var purchase = body["type"] == null && body["items"] == null ? null : body;
                 return code == null ? Replies.Refused("Промокод не найден")
                     : purchase != null && !store.PromoCodesOf(current, purchase).Contains(code) ? Replies.Refused("Промокод не подходит к этой покупке")
