@@ -266,7 +266,7 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
 			case Entry entry:
-				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
 				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);
@@ -370,6 +370,15 @@ namespace Xamarin.Forms.Platform.Android
 			return holder.Effects.Any(e => e.GetType().GetField("CommandProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is BindableProperty command && holder.GetValue(command) is ICommand)
 				? holder.AutomationId
 				: null;
+		}
+
+		/// <summary>The placeholder of the nearest container that shows one for the entry it holds (an entry control).</summary>
+		static string OuterPlaceholder(Element element)
+		{
+			for (var e = element.Parent; e != null && !(e is Page); e = e.Parent)
+				if (e.GetType().GetProperty("Placeholder")?.GetValue(e) is string { Length: > 0 } placeholder)
+					return placeholder;
+			return "";
 		}
 
 		/// <summary>The automation id of the element or of the nearest container that has one (a field around its entry).</summary>

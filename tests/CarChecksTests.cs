@@ -1,0 +1,89 @@
+using System.Diagnostics;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using static Galralio.Tests.AppFixture;
+
+namespace Galralio.Tests
+{
+    [Collection("App")]
+    public class CarChecksTests
+    {
+        private const string Field = "Введите VIN, госномер, номер кузова";
+
+        private readonly AppFixture _app;
+
+        public CarChecksTests(AppFixture app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// Car checks through the app against the backend stand-in: from the Services tab's car check
+        /// tile a user with Autoteka on finds a malformed VIN refused by the page, checks one seed car
+        /// by number (its ready report opens on the server's page) and another by VIN (its report is
+        /// still being made and turns ready on the server), finds both in the history, and the
+        /// history's filter leaves out the Lite one.
+        /// </summary>
+        [Fact]
+        public void ChecksByNumberAndVinOpenReportsAndFilterTheHistory()
+        {
+            var from = _app.ServerOutput.Length;
+            var screen = _app.SignIn("9000000024", "demo2024");
+            TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage") && s.Contains("Проверка автомобиля"));
+            TapUntil(screen, "Проверка автомобиля", s => s.Contains("Мои отчёты"));
+            TapUntil(screen, "Автотека", s => s.StartsWith("== AutotekaWelcomePage") && s.Contains("A123BC77"));
+            TapUntil(screen, "Получите отчет", s => s.StartsWith("== AutotekaRequestHistoryPage"));
+
+            Check(screen, "XTAGFL110KY12345I", s => s.Contains("VIN – 17 символов"));
+            Check(screen, "A123BC77", s => s.StartsWith("== AutotekaFoundChecksPage") && s.Contains("Вы уже проверяли авто"));
+            TapUntil(screen, "LADA (ВАЗ), 2019", s => s.StartsWith("== AutotekaCheckReadyPage") && s.Contains("Full report 1"));
+            BackUntil(screen, s => s.StartsWith("== AutotekaRequestHistoryPage"));
+
+            Check(screen, "Z94CB41AAGR654321", s => s.StartsWith("== AutotekaFoundChecksPage") && s.Contains("Hyundai, 2016"));
+            TapUntil(screen, "Hyundai, 2016", s => s.StartsWith("== AutotekaCheckNotReadyPage") && s.Contains("Отчет формируется"));
+            Until(screen, s => s.StartsWith("== AutotekaCheckReadyPage") && s.Contains("Lite report 2"));
+            var checks = _app.Store.ChecksOf(_app.Store.FindUser("9000000024"));
+            Assert.All(checks, check => Assert.Equal("Success", check.State(DateTime.Now)));
+            BackUntil(screen, s => s.StartsWith("== AutotekaRequestHistoryPage"));
+            BackUntil(screen, s => s.StartsWith("== AutotekaWelcomePage"));
+
+            TapUntil(screen, "Все отчеты", s => s.StartsWith("== ChecksHistoryPage") && s.Contains("Hyundai Solaris, 2016") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
+            // The filter's icon, next to the back arrow.
+            TapUntil(screen, "2", s => s.Contains("Показывать отчеты"));
+            screen.Execute("tap Автотеки Lite");
+            screen.Execute("tap Применить");
+            Until(screen, s => !s.Contains("Показывать отчеты") && !s.Contains("Hyundai Solaris, 2016") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
+            Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
+
+            BackUntil(screen, OnMainTabs);
+        }
+
+        /// <summary>
+        /// Types the number into the request page's field (again while the page, just shown, still
+        /// sets its own value) and looks it up.
+        /// </summary>
+        private static void Check(TextScreen screen, string number, Func<string, bool> found)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!screen.Render().Contains($"{Field}: \"{number}\"") && clock.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                screen.Execute($"type {Field} {number}");
+                Thread.Sleep(1000);
+            }
+
+            TapUntil(screen, "Найти отчет", found);
+        }
+
+        private static void BackUntil(TextScreen screen, Func<string, bool> condition)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition(screen.Render()) && clock.Elapsed < TimeSpan.FromSeconds(30))
+            {
+                screen.Execute("back");
+                Thread.Sleep(1000);
+            }
+
+            Until(screen, condition);
+        }
+    }
+}
