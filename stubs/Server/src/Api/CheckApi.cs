@@ -2,7 +2,8 @@
 // (carChecks.cars) found by state number or VIN, the users' reports on them (carChecks.reports:
 // Lite or Full, ready, or being made and ready a while after the user first asks about it), the
 // preview of what a check would find, the report's result, web page and PDF, its shared link, the
-// history of checks filtered by type, and the advert checks (by link or phone) kept for the user.
+// history of checks filtered by type, the advert checks (by link or phone) kept for the user, and
+// the short info of the report on a seed car that an advert sells.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -112,6 +113,9 @@ namespace Server.Api
         private const int Full = 7;
         private const int Lite = 8;
 
+        /// <summary>The checks of a car (not of an advert by its link or phone): the whole history of car checks.</summary>
+        private static readonly int[] CarCheckTypes = { 2, 3, 5, Full, Lite };
+
         public static void Map(IEndpointRouteBuilder app)
         {
             var user = app.MapGroup("/Check").RequireAuthorization();
@@ -120,10 +124,23 @@ namespace Server.Api
             user.MapPost("/AutotekaPreview", AutotekaPreview);
             user.MapPost("/AutotekaFeedPreview", AutotekaPreview);
             user.MapPost("/AutotekaReport", AutotekaReport);
+            user.MapGet("/GetAutotekaFeedShortInfo", (int advertCarId, Store store) =>
+                store.CheckedCars.FirstOrDefault(car => (int?)car["advertId"] == advertCarId) is { } car
+                    ? Results.Json(new
+                    {
+                        id = advertCarId,
+                        isLocked = false,
+                        createDate = DateTime.Today,
+                        updateDate = DateTime.Today,
+                        items = new[] { $"Владельцев: {(int?)car["owners"]}", $"ДТП: {(int?)car["accidents"]}", $"Пробег: {(int?)car["mileage"]} км" }.Select(text => new { text }),
+                        minutesToLoadReport = 1,
+                        minutesToLoadReportText = "1 минута"
+                    })
+                    : Replies.Refused("Отчет по объявлению не найден"));
             user.MapGet("/AutotekaReportResult/{id:int}", (int id, Store store, HttpContext context) => ReportResult(id, null, store, context));
             user.MapGet("/AutotekaReportResult/{id:int}/{share}", (int id, string share, Store store, HttpContext context) => ReportResult(id, share, store, context));
             user.MapGet("/GetAllHistory", (int[] checkTypes, Store store, HttpContext context) =>
-                Results.Json(History(checkTypes, store, context).Select(check => HistoryItem(check, store, context))));
+                Results.Json(History(checkTypes.Length == 0 ? CarCheckTypes : checkTypes, store, context).Select(check => HistoryItem(check, store, context))));
             user.MapGet("/GetHistoryChecks", (int[] checkTypes, Store store, HttpContext context) =>
                 Results.Json(History(checkTypes, store, context).Select(check => new
                 {

@@ -65,7 +65,7 @@ public class ChecksHistoryPageVm<T> : BasePageViewModel<T>, IAutotekaBalanceInfo
         // Rebuilt whenever ChecksTypes changes, so the pipeline below refilters the cached items
         // without refetching.
         var filter = this.WhenAnyValue(vm => vm.ChecksTypes)
-            .Select(t => (Func<CheckCommonDto, bool>)(d => t.Contains(d.Type)));
+            .Select(t => (Func<CheckCommonDto, bool>)(d => t.Length == 0 || t.Contains(d.Type)));
         ((IAutotekaBalanceInfo)this).SubscribeChecksInfo(checksInfoService, SetFilterChecksType);
         // Reload and filter stay disabled until some types are set and while a report is being
         // opened.
