@@ -49,6 +49,9 @@ namespace Galralio.Tests
             FirstScreen = shown;
         }
 
+        /// <summary>What the backend stand-in holds.</summary>
+        public global::Server.Store Store => (global::Server.Store)_server.Services.GetService(typeof(global::Server.Store));
+
         /// <summary>What the backend stand-in printed so far (sign-in codes among it).</summary>
         public string ServerOutput
         {

@@ -2,17 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Dorvira.Clickstream.Generated.Events;
 using Galralio.Core.Analytics.Interfaces;
 using Galralio.Core.Common;
 using Galralio.Core.Common.Inputs;
+using Galralio.Core.Common.Inputs.Validators;
 using Galralio.Core.Common.Inputs.Validators.Base;
 using Galralio.Core.Common.Utils;
 using Galralio.Core.Enums;
 using Galralio.Core.Extensions;
 using Galralio.Core.IoC.Base;
+using Galralio.Core.Managers.Check;
 using Galralio.Core.Managers.FileBinary;
 using Galralio.Core.Managers.Garage;
 using Galralio.Core.Managers.Image;
@@ -29,12 +33,14 @@ using Galralio.Core.Services.Dialogs;
 using Galralio.Core.Services.FileProvider;
 using Galralio.Core.Services.Network;
 using Galralio.Core.Services.Platform;
+using Galralio.Core.Services.Settings;
 using Galralio.Core.ViewModels.Auction.Items;
 using Galralio.Core.ViewModels.Base;
 using Galralio.Core.ViewModels.Common;
 using Galralio.Core.ViewModels.Controls;
 using Galralio.Core.ViewModels.Garage.Items;
 using Galralio.Core.ViewModels.Search.Items;
+using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
 
 namespace Galralio.Core.ViewModels.Garage
@@ -147,6 +153,57 @@ namespace Galralio.Core.ViewModels.Garage
         public ICommand AddGoalCommand { get; }
 
         public AutotekaFeedControlViewModel Autoteka { get; }
+
+        public MyCarPageViewModel(IGarageManager garageManager, ITimeService timeService, ISearchManager searchManager,
+            IFileProvider fileProvider, IFileBinaryManager fileBinaryManager, IImageManager imageManager,
+            IDialogsService dialogsService, INetworkService networkService, IPlatformDateTimeHelper dateTimeHelper,
+            ISettingsService settingsService, ICheckManager checkManager)
+        {
+            (_garageManager, _timeService, _searchManager, _fileProvider, _fileBinaryManager, _imageManager) =
+                (garageManager, timeService, searchManager, fileProvider, fileBinaryManager, imageManager);
+            (_dialogsService, _networkService, _dateTimeHelper) = (dialogsService, networkService, dateTimeHelper);
+            Autoteka = new AutotekaFeedControlViewModel(settingsService, checkManager);
+            _isMyAutoGoalsAB = SettingsService.UserInfo.FeatureToggle("my_auto_goals");
+            IsShowEdit = true;
+            PurchasePriceEntity = new TextInputEntity(new IntValidator());
+            EstimatedSalePriceEntity = new TextInputEntity(new IntValidator());
+            SellPriceEntity = new TextInputEntity(new IntValidator());
+            SpendPriceEntity = new TextInputEntity(new IntValidator());
+            SellerPhoneEntity = new TextInputEntity();
+            BuyerPhoneEntity = new TextInputEntity();
+            SpendReasonEntity = new TextInputEntity();
+
+            ShowPhotoGalleryCommand = this.CreateCommandFromTask(() => ShowPhotoGalleryAsync(0));
+            AddMainPhotoCommand = this.CreateCommandFromTask(AddMainPhotoAsync);
+            CarSoldCommand = this.CreateCommandFromTask(CarSoldAsync);
+            ClearPurchaseDateCommand = this.CreateCommandFromAction(ClearPurchaseDate);
+            SelectPurchaseDateCommand = this.CreateCommandFromTask(SelectPurchaseDateAsync);
+            SelectSellDateCommand = this.CreateCommandFromTask(SelectSellDateAsync);
+            RemoveCommand = this.CreateCommandFromTask(RemoveAsync);
+            ShowExpensesCommand = this.CreateCommandFromTask(() => ShowExpensesAsync());
+            SaveCommand = this.CreateCommandFromTask(SaveAsync);
+            AddExpenseCommand = this.CreateCommandFromTask(AddExpenseAsync);
+            AddNewExpenseCommand = this.CreateCommandFromTask(AddNewExpenseAsync);
+            ShowAboutEstimatedProfitAmountCommand = this.CreateCommandFromTask(ShowAboutEstimatedProfitAmountAsync);
+            ShowEditCommand = this.CreateCommandFromTask(ShowMyCarEditAsync);
+            HideGoalCommand = this.CreateCommandFromAction(HideGarageGoal);
+            AddGoalCommand = this.CreateCommandFromTask(AddGoalAsync);
+
+            // Typed changes (not the first values, nor those a reload fills in) are sent once typing settles.
+            IObservable<string> Typed(params IObservable<string>[] values) => values.Select(o => o.Skip(1)).Merge()
+                .Where(_ => !_isReloadingData).Throttle(TimeSpan.FromMilliseconds(500)).ObserveOn(RxApp.MainThreadScheduler);
+            this.WhenAnyValue(o => o.PurchaseDate).Subscribe(OnPurchaseDateChanged).DisposeWith(SubscriptionDisposables);
+            this.WhenAnyValue(o => o.SellDate).Select(o => o.FormatDate()).Subscribe(OnSellDateStringChanged).DisposeWith(SubscriptionDisposables);
+            Typed(PurchasePriceEntity.WhenAnyValue(o => o.Value)).Subscribe(PriceInput).DisposeWith(SubscriptionDisposables);
+            Typed(EstimatedSalePriceEntity.WhenAnyValue(o => o.Value), SellerPhoneEntity.WhenAnyValue(o => o.Value),
+                    this.WhenAnyValue(o => o.SellerName), this.WhenAnyValue(o => o.PurchaseDateString))
+                .Subscribe(PurchaseDataInput).DisposeWith(SubscriptionDisposables);
+            Typed(SellPriceEntity.WhenAnyValue(o => o.Value), BuyerPhoneEntity.WhenAnyValue(o => o.Value),
+                    this.WhenAnyValue(o => o.BuyerName), this.WhenAnyValue(o => o.SellDateString))
+                .SubscribeAsync(_ => UpdateSellDataAsync()).DisposeWith(SubscriptionDisposables);
+            Typed(this.WhenAnyValue(o => o.Comment)).SubscribeAsync(_ => UpdateCommentAsync()).DisposeWith(SubscriptionDisposables);
+            IsFirstAppearingObservable.Where(o => o).SubscribeAsync(OnShow).DisposeWith(SubscriptionDisposables);
+        }
 
         /// <summary>
         /// Запросы на редирект страницы.
@@ -780,6 +837,7 @@ namespace Galralio.Core.ViewModels.Garage
             }
 
             _garageCar = garageCar;
+            _isReloadingData = true;
             Title = garageCar.Year.HasValue ? $"{garageCar.Name}, {garageCar.Year}" : garageCar.Name;
             Comment = garageCar.Comment;
             IsCarSold = garageCar.SaleDate.HasValue;
@@ -795,6 +853,7 @@ namespace Galralio.Core.ViewModels.Garage
             FillAutotekaFeed();
             _isContentVisible = true;
             _myCarDefault = CreateMyCarDefault();
+            _isReloadingData = false;
             CheckIsChangedInternal();
         }
 

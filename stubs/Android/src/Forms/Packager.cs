@@ -112,7 +112,7 @@ namespace Xamarin.Forms.Platform.Android
 		void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			if (e.PropertyName == ItemsView.ItemsSourceProperty.PropertyName || e.PropertyName == ItemsView.ItemTemplateProperty.PropertyName
-				|| e.PropertyName == ItemsView.EmptyViewProperty.PropertyName)
+				|| e.PropertyName == ItemsView.EmptyViewProperty.PropertyName || e.PropertyName == StructuredItemsView.HeaderProperty.PropertyName)
 				Rebuild();
 		}
 
@@ -132,6 +132,9 @@ namespace Xamarin.Forms.Platform.Android
 				itemsView.RemoveLogicalChild(view);
 			}
 			views.Clear();
+			// A list's header view comes first and takes the list's binding context.
+			if ((itemsView as StructuredItemsView)?.Header is View header)
+				Add(header, null);
 			var items = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
 			if (items.Count == 0) {
 				var empty = itemsView.EmptyView as View ?? (itemsView.EmptyView is string text ? new Label { Text = text } : null)
@@ -150,7 +153,8 @@ namespace Xamarin.Forms.Platform.Android
 
 		void Add(View view, object bindingContext)
 		{
-			view.BindingContext = bindingContext;
+			if (bindingContext != null)
+				view.BindingContext = bindingContext;
 			itemsView.AddLogicalChild(view);
 			views.Add(view);
 			var renderer = Platform.CreateRendererWithContext(view, host.Context);

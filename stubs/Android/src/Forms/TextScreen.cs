@@ -258,6 +258,9 @@ namespace Xamarin.Forms.Platform.Android
 			case ImageButton imageButton:
 				Add($"[image {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}]", imageButton, () => ((IButtonController)imageButton).SendClicked());
 				return;
+			case Image image when image.GestureRecognizers.Count > 0:
+				Add($"[image {AutomationId(image) ?? (image.Source as FileImageSource)?.File}]", image);
+				return;
 			case Entry entry:
 				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
@@ -385,6 +388,14 @@ namespace Xamarin.Forms.Platform.Android
 				item.Tap();
 				return "";
 			}
+			// A tapped field takes the focus, so typing by its name goes to it among fields of that name.
+			if (item.Text.StartsWith("field ", StringComparison.Ordinal)) {
+				if (item.Native != null)
+					item.Native.RequestFocus();
+				else
+					(item.Element as VisualElement)?.Focus();
+				return "";
+			}
 			if (item.Native != null && TapNative(item.Native))
 				return "";
 			for (var e = item.Element; e != null; e = e.Parent) {
@@ -422,9 +433,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		static bool TapNative(AView view)
 		{
+			// As a touch, the innermost clickable view takes the click.
 			for (var v = view; v != null; v = v.Parent as AView)
-				if (v.Clickable && v.PerformClick())
+				if (v.Clickable) {
+					v.PerformClick();
 					return true;
+				}
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);

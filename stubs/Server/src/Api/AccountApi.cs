@@ -315,7 +315,7 @@ namespace Server.Api
             isAdmin = false,
             isSuperAdmin = false,
             rights = Array.Empty<string>(),
-            features = Array.Empty<string>(),
+            features = (object)user.Seed?["features"] ?? Array.Empty<string>(),
             searchPushEnabled = user.DevicePushEnabled,
             favoriteStatuses = store.FavoriteStatuses,
             minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],

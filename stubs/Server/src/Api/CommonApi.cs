@@ -23,7 +23,19 @@ namespace Server.Api
                 Results.Json(store.Models.Where(item => (int)item["markId"] == markId)));
             g.MapGet("/GetRegionCatalog", GetRegionCatalog);
             g.MapPost("/GetFilterDictionary", GetFilterDictionary);
+            g.MapGet("/GetYears", GetYears);
         }
+
+        /// <summary>
+        /// The years of the model's generations (of the one asked for, if any), within the bounds
+        /// asked for, newest first.
+        /// </summary>
+        private static IResult GetYears(int modelId, int markId, int? generationId, int? yearMin, int? yearMax, Store store) =>
+            Results.Json(store.Generations
+                .Where(item => (int)item["modelId"] == modelId && (generationId == null || (int)item["id"] == generationId))
+                .SelectMany(item => Enumerable.Range((int)item["yearFrom"], (int)item["yearTo"] - (int)item["yearFrom"] + 1))
+                .Where(year => year >= (yearMin ?? year) && year <= (yearMax ?? year))
+                .Distinct().OrderByDescending(year => year));
 
         /// <summary>
         /// What the filter can still choose among the seed adverts (the app's FilterDictionaryModel):

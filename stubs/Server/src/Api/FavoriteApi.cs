@@ -209,6 +209,8 @@ namespace Server.Api
             var filter = body["filter"] as JsonObject;
             var found = store.FavoritesOf(current)
                 .Where(f => Matches(filter, f))
+                // Asked for the ones that can go to the garage: not those whose advert is there.
+                .Where(f => (bool?)filter?["canAddInGarage"] != true || current.GarageCars.All(c => c.AdvertCarId != f.AdvertId))
                 .Select(f => (favorite: f, advert: store.FindAdvert(f.AdvertId)))
                 .Where(pair => pair.advert != null)
                 .OrderByDescending(pair => pair.favorite.Added)
