@@ -266,6 +266,9 @@ namespace Xamarin.Forms.Platform.Android
 			case Image image when Icon(image) is { } icon:
 				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
+			case Image image when image.GestureRecognizers.Count > 0:
+				Add($"[image {AutomationId(image) ?? (image.Source as FileImageSource)?.File}]", image);
+				return;
 			case Entry entry:
 				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
@@ -431,6 +434,14 @@ namespace Xamarin.Forms.Platform.Android
 				item.Tap();
 				return "";
 			}
+			// A tapped field takes the focus, so typing by its name goes to it among fields of that name.
+			if (item.Text.StartsWith("field ", StringComparison.Ordinal)) {
+				if (item.Native != null)
+					item.Native.RequestFocus();
+				else
+					(item.Element as VisualElement)?.Focus();
+				return "";
+			}
 			if (item.Native != null && TapNative(item.Native))
 				return "";
 			for (var e = item.Element; e != null; e = e.Parent) {
@@ -469,9 +480,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		static bool TapNative(AView view)
 		{
+			// As a touch, the innermost clickable view takes the click.
 			for (var v = view; v != null; v = v.Parent as AView)
-				if (v.Clickable && v.PerformClick())
+				if (v.Clickable) {
+					v.PerformClick();
 					return true;
+				}
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);
