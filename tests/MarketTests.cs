@@ -152,7 +152,7 @@ namespace Galralio.Tests
         private static string Digits(string text) => new string((text ?? "").Where(char.IsDigit).ToArray());
 
         private static List<(string Number, string Text)> Lines(string shown) =>
-            shown.Split('\n').Select(line => Regex.Match(line.TrimEnd('\r'), @"^\s*(\d+) (.*)$")).Where(match => match.Success)
+            shown.Split('\n').Select(line => Regex.Match(line.TrimEnd('\r'), @"^\s*(\d+) (.*)$")).Where(match => match.Success && match.Groups[2].Value != "[BoxView]")
                 .Select(match => (match.Groups[1].Value, match.Groups[2].Value)).ToList();
 
         /// <summary>The text shown some lines after the first line that shows the text, if any.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
 // asks at start (constants, flags, push settings, demo access, installation), the device
-// switches it reports, the user's detected region and the support chat's page; the analytics events
-// it also sends here are taken and not kept.
+// switches it reports and the user's detected region; the analytics events it also sends here are
+// taken and not kept.
 using System;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -30,8 +30,6 @@ namespace Server.Api
             g.MapPost("/UnregisterToken", (TokenRequest body) => Results.Ok());
             g.MapGet("/GetPopups", () => Results.Json(Array.Empty<object>()));
             g.MapGet("/GetDynamicTexts", () => Results.Json(Array.Empty<object>()));
-            // The support chat's web page (the app's web view opens it under its host), plain.
-            g.MapGet("/SupportChat", () => Results.Content("<html><body><h1>Чат поддержки</h1><p>Напишите нам, и мы ответим здесь.</p></body></html>", "text/html; charset=utf-8"));
 
             user.MapGet("/Ping", () => Results.Ok());
             user.MapGet("/GetFlags", GetFlags);
