@@ -19,7 +19,8 @@ namespace Galralio.Tests
         /// The garage ("my cars") of a user who has it, from the Services tab: a car added by hand
         /// (the make left empty is flagged first) and one from favourites, each with its purchase
         /// price, are listed on sale with the server's counts; the first gets an expense that moves
-        /// to another category, is edited (year) and sold with a price: its page shows the profit
+        /// to another category, is edited (the make left empty is flagged; the year) and sold with a
+        /// price: its page shows the profit
         /// and the list shows it sold; the server holds all of it, and every call is served.
         /// </summary>
         [Fact]
@@ -48,6 +49,7 @@ namespace Galralio.Tests
             TapUntil(screen, "Применить", s => s.StartsWith("== FromOwnCarPage") && !s.Contains("2017"));
             TapUntil(screen, "Добавить", s => s.StartsWith("== MyCarPage") && s.Contains("Toyota Camry, 2019") && s.Contains("Добавление в Мои авто"));
             SavePurchasePrice(screen, "1400000");
+            Until(screen, s => s.Contains("field Цена покупки: \"1400000\""));
             var cars = _app.Store.FindUser("9000000020").GarageCars;
             // The page sends what was typed once typing settles.
             UntilHeld(() => cars.Single().PurchasePrice == 1400000);
@@ -59,6 +61,7 @@ namespace Galralio.Tests
             TapUntil(screen, "Из избранного", s => s.StartsWith("== FromFavoritesPage") && s.Contains("Volkswagen Polo, 2021"));
             TapUntil(screen, "Volkswagen Polo, 2021", s => s.Contains("Добавление в Мои авто"));
             SavePurchasePrice(screen, "1300000");
+            // The page sends the price as it opens, while it loads the car.
             Until(screen, s => s.StartsWith("== MyCarPage") && s.Contains("Volkswagen Polo, 2021"));
             UntilHeld(() => cars.Count == 2 && cars.Last().PurchasePrice == 1300000);
             // The list that the car page returns to is as it was; the garage opened again lists both.
@@ -84,8 +87,12 @@ namespace Galralio.Tests
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== MyCarPage") && Regex.IsMatch(s, @"Кузов\n  \d+ 20000"));
 
-            // Edited: the year.
+            // Edited: the make is required here too; the year.
             TapUntil(screen, "EditImage", s => s.StartsWith("== MyCarEditPage") && s.Contains("2019"));
+            TapUntil(screen, "ic_24_close", s => !s.Contains("Toyota"));
+            TapUntil(screen, "Сохранить", s => s.Contains("Это поле обязательное"));
+            Choose(screen, "Марка", "Toyota");
+            Choose(screen, "Модель", "Camry");
             TapUntil(screen, "Год выпуска", s => s.Contains("2017"));
             screen.Execute("tap 2020");
             TapUntil(screen, "Применить", s => s.StartsWith("== MyCarEditPage") && !s.Contains("2017") && s.Contains("2020"));
@@ -139,7 +146,7 @@ namespace Galralio.Tests
             screen.Execute($"tap {Last(shown, "field Цена покупки")}");
             Assert.Equal("", screen.Execute($"type Цена покупки {price}"));
             screen.Execute($"tap {Last(screen.Render(), "Сохранить")}");
-            Until(screen, s => !s.Contains("Добавление в Мои авто") && s.Contains($"field Цена покупки: \"{price}\""));
+            Until(screen, s => !s.Contains("Добавление в Мои авто"));
         }
 
         /// <summary>The number of the first item after the given one that shows the text.</summary>
