@@ -163,11 +163,20 @@ namespace Galralio.Tests
                 Thread.Sleep(250);
             }
 
-            if (screen.Render().Contains("Воспользуйтесь преимуществами платного тарифа"))
+            // Back closes what lies on top: another overlay the Search tab shows (a user's wheel of
+            // fortune) first, then the offer.
+            string shown;
+            while ((shown = screen.Render()).Contains("Воспользуйтесь преимуществами платного тарифа") && clock.Elapsed < TimeSpan.FromSeconds(30))
             {
                 screen.Execute("back");
-                Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
+                var closing = Stopwatch.StartNew();
+                while (screen.Render() == shown && closing.Elapsed < TimeSpan.FromSeconds(5))
+                {
+                    Thread.Sleep(250);
+                }
             }
+
+            Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
         }
 
         public void Dispose()

@@ -96,6 +96,7 @@ namespace Server
             }
 
             LoadHome(seed);
+            LoadWheelOfFortune(seed);
         }
 
         public TextWriter Console { get; }

@@ -262,7 +262,7 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
 			case Entry entry:
-				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				Add($"field {entry.Placeholder ?? AutomationId(entry) ?? LastText(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
 				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);

@@ -209,7 +209,7 @@ namespace Server.Api
                     versionChanged = false,
                     notificationsCount = store.UnreadCount(store.CurrentUser(context)),
                     notifications = Array.Empty<object>(),
-                    stories = store.Stories,
+                    stories = store.StoriesOf(store.CurrentUser(context)),
                     widgets = store.WidgetsOf(store.CurrentUser(context))
                 });
 
@@ -347,7 +347,8 @@ namespace Server.Api
             enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
             paymentsDisabled = false,
-            canSpinWheelOfFortune = false,
+            canSpinWheelOfFortune = user.Wheels.Count > 0,
+            allowWheelFortunes = user.Wheels,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }

@@ -1,7 +1,11 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
 // asks at start (constants, flags, push settings, demo access, installation), the device
-// switches it reports and the user's detected region.
+// switches it reports and the user's detected region; the wheel of fortune (the seed's
+// wheelOfFortune): the wheels a user may spin, the discount each drops (drawn when the wheel is
+// first shown to the user) and, on the spin, a promo code with that discount given to the user.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -39,6 +43,40 @@ namespace Server.Api
             user.MapPost("/SendOnboardingAnswers", ([FromBody] JsonArray answers, Store store, HttpContext context) =>
                 Set(store, context, u => u.Onboarded = true));
             user.MapPost("/DetectLocation", DetectLocation);
+            user.MapGet("/InitWheelOfFortune", (string type, Store store, HttpContext context) => Wheel(store, context, type, false));
+            user.MapGet("/SpinTheWheelOfFortune", (string type, Store store, HttpContext context) => Wheel(store, context, type, true));
+        }
+
+        /// <summary>
+        /// The user's wheel of the type (the app's WheelFortuneType, by name or number) in the shape
+        /// of the app's WheelOfFortuneResponse; spun, it gives the user its promo code and is gone.
+        /// </summary>
+        private static IResult Wheel(Store store, HttpContext context, string type, bool spin)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var wheel = int.TryParse(type, out var number) ? number : Array.IndexOf(new[] { null, "Trial", "Adp" }, type);
+            var discount = store.WheelDiscount(current, wheel);
+            if (discount == null)
+            {
+                return Replies.Refused("Колесо фортуны недоступно");
+            }
+
+            var code = spin ? store.SpinWheel(current, wheel, discount.Value) : null;
+            return Results.Json(new
+            {
+                allDiscounts = store.WheelOfFortune["discounts"],
+                droppedDiscount = discount,
+                defaultLink = (string)store.WheelOfFortune["defaultLink"],
+                droppedLink = string.Format((string)store.WheelOfFortune["droppedLink"], discount),
+                darkDefaultLink = (string)store.WheelOfFortune["darkDefaultLink"],
+                darkDroppedLink = string.Format((string)store.WheelOfFortune["darkDroppedLink"], discount),
+                message = code == null ? null : string.Format((string)store.WheelOfFortune["message"], discount, code["code"])
+            });
         }
 
         public class LocationRequest { public string Ip { get; set; } public double? Lat { get; set; } public double? Long { get; set; } public string DeviceTimezone { get; set; } }
@@ -122,6 +160,73 @@ namespace Server.Api
 
             change(current);
             return Results.Ok();
+        }
+    }
+}
+
+namespace Server
+{
+    public partial class User
+    {
+        private List<int> _wheels;
+
+        /// <summary>The wheel types the user may still spin (the seed's allowWheelFortunes at first).</summary>
+        public List<int> Wheels => _wheels ??= Seed?["allowWheelFortunes"]?.AsArray().Select(t => (int)t).ToList() ?? new List<int>();
+
+        /// <summary>The discount each of the user's wheels drops, drawn when it is first shown.</summary>
+        public Dictionary<int, int> WheelDiscounts { get; } = new Dictionary<int, int>();
+    }
+
+    public partial class Store
+    {
+        /// <summary>The wheel's slices (discounts), its pictures, the spin's message and the prize code's form.</summary>
+        public JsonObject WheelOfFortune { get; private set; }
+
+        private void LoadWheelOfFortune(JsonObject seed) => WheelOfFortune = seed["wheelOfFortune"].AsObject();
+
+        /// <summary>The discount the user's wheel of the type drops, or null when the user may not spin it.</summary>
+        public int? WheelDiscount(User user, int wheel)
+        {
+            lock (_gate)
+            {
+                if (!user.Wheels.Contains(wheel))
+                {
+                    return null;
+                }
+
+                var discounts = WheelOfFortune["discounts"].AsArray();
+                if (!user.WheelDiscounts.TryGetValue(wheel, out var discount))
+                {
+                    user.WheelDiscounts[wheel] = discount = (int)discounts[_random.Next(discounts.Count)];
+                }
+
+                return discount;
+            }
+        }
+
+        /// <summary>
+        /// The user spins the wheel: it is used up, and a promo code with its discount (the seed's
+        /// prize, valid until the end of the next day) is given to the user.
+        /// </summary>
+        public JsonObject SpinWheel(User user, int wheel, int discount)
+        {
+            JsonObject code;
+            lock (_gate)
+            {
+                user.Wheels.Remove(wheel);
+                code = WheelOfFortune["prize"].DeepClone().AsObject();
+                code["id"] = PromoCodes.Select(item => (int)item["id"]).DefaultIfEmpty(0).Max() + 1;
+                code["code"] = $"WHEEL{discount}-{_random.Next(1000, 10000)}";
+                code["discount"] = discount;
+                code["userIds"] = new JsonArray(user.Id);
+                code["endDateTime"] = DateTime.Today.AddDays(2).AddMinutes(-1);
+                code["name"] = string.Format((string)code["name"], discount);
+                code["shortDescription"] = string.Format((string)code["shortDescription"], discount);
+                PromoCodes.Add(code);
+            }
+
+            Console.WriteLine($"[wheel] user {user.Id} won {discount}%: promo code {code["code"]}");
+            return code;
         }
     }
 }
