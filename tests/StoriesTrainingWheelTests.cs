@@ -26,10 +26,11 @@ namespace Galralio.Tests
         /// server gave; the home tab's stories play one after the other, the server holds both as
         /// viewed and, signed in again, the home tab shows them so; a blank training comment can't
         /// be sent and a written one is held by the server; the recommendations page lists the
-        /// server's recommended adverts; every call is served.
+        /// server's recommended adverts; the search walkthrough shows step by step and the server
+        /// then holds it done; every call is served.
         /// </summary>
         [Fact]
-        public void StoriesTrainingRecommendationsAndWheelOfFortuneWorkOnServersData()
+        public void StoriesTrainingRecommendationsWheelAndWalkthroughWorkOnServersData()
         {
             var served = _app.ServerOutput.Length;
             var user = _app.Store.FindUser("9000000022");
@@ -71,6 +72,18 @@ namespace Galralio.Tests
             // All recommendations: the server's adverts of the user's region.
             TapUntil(screen, "Все", s => s.StartsWith("== RecommendationsPage") && s.Contains("Volkswagen Tiguan, 2020") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
             screen.Execute("back");
+
+            // The search walkthrough, for a user the server still has it for: step by step, once.
+            var walker = _app.Store.FindUser("9000000023");
+            screen = _app.SignIn("9000000023", "demo2024");
+            Until(screen, s => s.Contains("1 из 5"));
+            for (var step = 2; step <= 5; step++)
+            {
+                TapUntil(screen, "Дальше", s => s.Contains($"{step} из 5"));
+            }
+
+            TapUntil(screen, "К объявлениям", s => !s.Contains("из 5"));
+            Until(screen, s => walker.Onboardings == 0);
 
             // Signed in again, the home tab shows the stories as the server holds them: viewed.
             screen = _app.SignIn("9000000022", "demo2024");

@@ -21,15 +21,22 @@ namespace RLottie.Android
 			Height = height;
 		}
 
-		/// <summary>Reads the animation from an embedded resource of the given assembly.</summary>
+		/// <summary>
+		/// Reads the animation from an embedded resource of the given assembly, or of the one that a
+		/// name of the form "resource;Assembly" names. An animation that didn't come with the build
+		/// (the loading page's) leaves the drawable empty: there are no pixels here to draw it.
+		/// </summary>
 		public RLottieDrawable(string resourceName, Assembly assembly, int width, int height)
 		{
+			var parts = resourceName.Split(';');
+			if (assembly == null && parts.Length == 2)
+				(resourceName, assembly) = (parts[0], Assembly.Load(parts[1]));
 			if (assembly == null)
 				throw new ArgumentNullException(nameof(assembly));
-			var fullName = assembly.GetManifestResourceNames().FirstOrDefault(n => n == resourceName || n.EndsWith("." + resourceName, StringComparison.Ordinal))
-				?? throw new FileNotFoundException("Lottie resource not found", resourceName);
-			using (var reader = new StreamReader(assembly.GetManifestResourceStream(fullName)))
-				Json = reader.ReadToEnd();
+			var fullName = assembly.GetManifestResourceNames().FirstOrDefault(n => n == resourceName || n.EndsWith("." + resourceName, StringComparison.Ordinal));
+			if (fullName != null)
+				using (var reader = new StreamReader(assembly.GetManifestResourceStream(fullName)))
+					Json = reader.ReadToEnd();
 			Name = resourceName;
 			Width = width;
 			Height = height;

@@ -349,6 +349,7 @@ namespace Server.Api
             paymentsDisabled = false,
             canSpinWheelOfFortune = user.Wheels.Count > 0,
             allowWheelFortunes = user.Wheels,
+            onboardings = user.Onboardings,
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }

@@ -2,7 +2,8 @@
 // asks at start (constants, flags, push settings, demo access, installation), the device
 // switches it reports and the user's detected region; the wheel of fortune (the seed's
 // wheelOfFortune): the wheels a user may spin, the discount each drops (drawn when the wheel is
-// first shown to the user) and, on the spin, a promo code with that discount given to the user.
+// first shown to the user) and, on the spin, a promo code with that discount given to the user;
+// the tooltip walkthroughs a user has still to see (the seed's onboardings flags), each done once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +44,8 @@ namespace Server.Api
             user.MapPost("/SendOnboardingAnswers", ([FromBody] JsonArray answers, Store store, HttpContext context) =>
                 Set(store, context, u => u.Onboarded = true));
             user.MapPost("/DetectLocation", DetectLocation);
+            user.MapPost("/CompleteTooltipOnboarding", (JsonObject body, Store store, HttpContext context) =>
+                Set(store, context, u => u.Onboardings &= ~((int?)body["onboarding"] ?? 0)));
             user.MapGet("/InitWheelOfFortune", (string type, Store store, HttpContext context) => Wheel(store, context, type, false));
             user.MapGet("/SpinTheWheelOfFortune", (string type, Store store, HttpContext context) => Wheel(store, context, type, true));
         }
@@ -168,6 +171,15 @@ namespace Server
 {
     public partial class User
     {
+        private int? _onboardings;
+
+        /// <summary>The tooltip walkthroughs (the app's TooltipOnboardings flags) the user has still to see.</summary>
+        public int Onboardings
+        {
+            get => _onboardings ??= (int?)Seed?["onboardings"] ?? 0;
+            set => _onboardings = value;
+        }
+
         private List<int> _wheels;
 
         /// <summary>The wheel types the user may still spin (the seed's allowWheelFortunes at first).</summary>
