@@ -130,6 +130,9 @@ namespace Galralio.Tests
         {
             var screen = SignOut();
             TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
+            // The page checks the number it comes with (the last one) with the server first; a number
+            // typed while that check runs is not checked again, so typing waits for it.
+            Thread.Sleep(2000);
             Assert.Equal("", screen.Execute("type Номер телефона " + phone));
             // The typed number is checked with the server (how it signs in) before Continue.
             Thread.Sleep(2000);

@@ -33,6 +33,8 @@ namespace Galralio.Tests
 
             screen.Execute("tap Войти или зарегистрироваться");
             Until(screen, s => s.StartsWith("== RegistrationIndividualPage") && s.Contains("field Номер телефона"));
+            // The number the page comes with is checked first (see AppFixture.SignIn).
+            Thread.Sleep(2000);
             Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 111-22-33"));
             Until(screen, s => s.Contains("field Номер телефона: \"+7 (900) 111-22-33\""));
             // The typed number is checked with the server (how it signs in) before Continue sends the code.
@@ -76,6 +78,8 @@ namespace Galralio.Tests
             // The page comes with the last number; the one typed over it is checked with the server,
             // which tells that this user signs in by password.
             TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
+            // The number the page comes with is checked first (see AppFixture.SignIn).
+            Thread.Sleep(2000);
             Assert.Equal("", screen.Execute("type Номер телефона +7 (900) 000-00-01"));
             Thread.Sleep(2000);
             TapUntil(screen, "Продолжить", s => s.StartsWith("== AuthorizationIndividualPage") && s.Contains("field Пароль"));

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Android.Content;
 using Android.App;
 using Galralio.Core.ViewModels.Home;
@@ -25,8 +26,8 @@ namespace Galralio.Tests
         /// discount the server drew, and taking the prize opens the promo codes with the code the
         /// server gave; the home tab's stories play one after the other, the server holds both as
         /// viewed and, signed in again, the home tab shows them so; a blank training comment can't
-        /// be sent and a written one is held by the server; the recommendations page lists the
-        /// server's recommended adverts; the search walkthrough shows step by step and the server
+        /// be sent and a written one is held by the server; the Search tab and the recommendations
+        /// page list the server's recommended adverts; the search walkthrough shows step by step and the server
         /// then holds it done; every call is served.
         /// </summary>
         [Fact]
@@ -51,6 +52,13 @@ namespace Galralio.Tests
             Assert.Empty(user.Wheels);
             screen.Execute("back");
 
+            // The Search tab recommends the server's adverts of the user's region; "Все" below
+            // them opens their page with all of them.
+            var shown = Until(screen, s => s.StartsWith("== SearchResultPage") && Line(s, "LADA (ВАЗ) Vesta") && Line(s, "Volkswagen Tiguan"));
+            var all = Regex.Matches(shown, @"^\s+(\d+) Все\r?$", RegexOptions.Multiline).Last().Groups[1].Value;
+            TapUntil(screen, all, s => s.StartsWith("== RecommendationsPage") && s.Contains("Volkswagen Tiguan, 2020") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
+            screen.Execute("back");
+
             // The stories play one after the other and the page closes after the last.
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage") && s.Contains("Проверка авто"));
             Assert.All(Home().Stories, story => Assert.True(story.UnViewed));
@@ -67,10 +75,6 @@ namespace Galralio.Tests
             Assert.Equal("", screen.Execute($"type {field} Как проверить машину по VIN?"));
             TapUntil(screen, "Отправить", s => user.LearningComments.Count > 0);
             Assert.Equal(new[] { "Как проверить машину по VIN?" }, user.LearningComments);
-            screen.Execute("back");
-
-            // All recommendations: the server's adverts of the user's region.
-            TapUntil(screen, "Все", s => s.StartsWith("== RecommendationsPage") && s.Contains("Volkswagen Tiguan, 2020") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
             screen.Execute("back");
 
             // The search walkthrough, for a user the server still has it for: step by step, once.
@@ -91,6 +95,10 @@ namespace Galralio.Tests
             Assert.All(Home().Stories, story => Assert.False(story.UnViewed));
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
+
+        /// <summary>A line of the screen shows just this text.</summary>
+        private static bool Line(string shown, string text) =>
+            Regex.IsMatch(shown, $@"^\s+\d+ {Regex.Escape(text)}\r?$", RegexOptions.Multiline);
 
         private static bool Shows(TextScreen screen, string text, TimeSpan wait)
         {

@@ -350,6 +350,7 @@ namespace Server.Api
             canSpinWheelOfFortune = user.Wheels.Count > 0,
             allowWheelFortunes = user.Wheels,
             onboardings = user.Onboardings,
+            agreementInfo = new { showConfidential = false, showUserAgreement = false },
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }
