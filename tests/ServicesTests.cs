@@ -48,7 +48,7 @@ namespace Galralio.Tests
             shown = Until(screen, s => s.Contains("Спецпрограммы для ваших клиентов"));
             var tiles = new[] { "Проверка автомобиля от Автотеки", "Мои авто: учет сделок", "Авито Аукцион", "База объявлений", "Тарифы", "Автокредит вашему клиенту", "Школа Честных перекупов" };
             Assert.Equal(tiles.OrderBy(shown.IndexOf), tiles);
-            Until(screen, _ => _app.Store.StoryMarksOf(user).ContainsKey((501, "viewed")));
+            Until(screen, _ => user.StoriesViewed.ContainsKey(501));
             // Its button opens the special programs' list, which lists credits for this user.
             TapUntil(screen, "Подробнее", s => Shows(s, "Кредиты") && Shows(s, "Продленные гарантии"));
             TapUntil(screen, "Продленные гарантии", s => s.StartsWith("== WebViewPage") && s.Contains("Гарантия на двигатель"));

@@ -270,7 +270,7 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"[image {AutomationId(image) ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
 			case Entry entry:
-				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry) ?? LastText(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
 				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);
@@ -392,7 +392,7 @@ namespace Xamarin.Forms.Platform.Android
 			for (var e = element.Parent; e != null && !(e is Page); e = e.Parent)
 				if (e.GetType().GetProperty("Placeholder")?.GetValue(e) is string { Length: > 0 } placeholder)
 					return placeholder;
-			return "";
+			return null;
 		}
 
 		/// <summary>The automation id of the element or of the nearest container that has one (a field around its entry).</summary>
