@@ -120,6 +120,15 @@ namespace Galralio.Tests
             var shown = Until(screen, s => s.StartsWith("== WelcomePage") || OnMainTabs(s));
             if (!shown.StartsWith("== WelcomePage"))
             {
+                // The overlays the Search tab shows over the tabs (the tariff offer, the wheel of
+                // fortune) are closed as a user closes them.
+                ClosePaidTariffOffer(screen);
+                for (var i = 0; i < 3 && screen.Render().Contains("[Крутить барабан]"); i++)
+                {
+                    screen.Execute("back");
+                    Thread.Sleep(1000);
+                }
+
                 if (!shown.StartsWith("== HomePage"))
                 {
                     TapUntil(screen, "Главная", s => s.StartsWith("== HomePage"));
