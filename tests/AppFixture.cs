@@ -170,7 +170,7 @@ namespace Galralio.Tests
         {
             if (Until(screen, s => s.StartsWith("== SwitchOnLocation") || s.StartsWith("== SearchResultPage")).StartsWith("== SwitchOnLocation"))
             {
-                screen.Execute("tap Продолжить");
+                TapUntil(screen, "Продолжить", s => !s.StartsWith("== SwitchOnLocation"));
             }
         }
 
