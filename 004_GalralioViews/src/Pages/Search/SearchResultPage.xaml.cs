@@ -7,7 +7,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Galralio.Views.Pages.Search
 {
-    [PagePresentation(typeof(SearchResultPageViewModel))]
+    [PagePresentation(typeof(SearchResultPageViewModel), "search/car", "delay-car")]
     public partial class SearchResultPage : Base.ToolbarContentPage<SearchResultPageViewModel>
     {
         public SearchResultPage() : base(false)

@@ -94,7 +94,9 @@ namespace Android.Views
 			set => visibility = value;
 		}
 
-		public event EventHandler Click;
+		EventHandler click;
+		/// <summary>As on Android, a view with a click handler is clickable.</summary>
+		public event EventHandler Click { add { click += value; Clickable = true; } remove => click -= value; }
 		public event EventHandler<LongClickEventArgs> LongClick;
 		public event EventHandler<TouchEventArgs> Touch;
 		public event EventHandler<FocusChangeEventArgs> FocusChange;
@@ -179,8 +181,8 @@ namespace Android.Views
 			if (!Enabled)
 				return false;
 			clickListener?.OnClick(this);
-			Click?.Invoke(this, EventArgs.Empty);
-			return clickListener != null || Click != null;
+			click?.Invoke(this, EventArgs.Empty);
+			return clickListener != null || click != null;
 		}
 
 		public virtual bool PerformLongClick()

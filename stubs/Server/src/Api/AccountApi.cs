@@ -347,6 +347,7 @@ namespace Server.Api
             isGarageEnabled = (bool?)user.Seed?["isGarageEnabled"] ?? true,
             enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
+            useImv = (bool?)user.Seed?["useImv"] ?? false,
             paymentsDisabled = false,
             canSpinWheelOfFortune = false,
             serverTimeUtc = DateTimeOffset.UtcNow

@@ -1,5 +1,5 @@
 // Stand-in for the marketplace backend's /Common controller (the app's ICommonApi): regions, the
-// region catalog, a brand's models and what a filter can choose, from seed.json.
+// region catalog, a brand's models and what a filter can choose, from seed.json; an advert's address.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,10 @@ namespace Server.Api
                 Results.Json(store.Models.Where(item => (int)item["markId"] == markId)));
             g.MapGet("/GetRegionCatalog", GetRegionCatalog);
             g.MapPost("/GetFilterDictionary", GetFilterDictionary);
+            // The advert's own page on the marketplace, for the app to open outside.
+            g.MapGet("/GetAdvertUrl", (int id, Store store) => store.FindAdvert(id) == null
+                ? Replies.Refused("Объявление не найдено")
+                : Replies.Ok($"https://adverts.example/{id}"));
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace Server.Api
             }));
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
             user.MapPost("/SaveFilter", SaveFilter);
+            MapAdvert(user);
         }
 
         /// <summary>
@@ -96,6 +97,186 @@ namespace Server.Api
                 5 => now.AddMonths(-3),
                 _ => null
             };
+        }
+
+        /// <summary>
+        /// An advert's page: the advert, its details (the seed's advertDetails: seller's phone,
+        /// description, photos, pre-check; the evaluation counted from the prices of the adverts of its
+        /// model), its photos, its doubles (adverts of the same model and year), the seller's phone
+        /// (each call kept), chat and profile, and hiding it for the user.
+        /// </summary>
+        private static void MapAdvert(RouteGroupBuilder user)
+        {
+            user.MapGet("/GetCar", (int id, Store store, HttpContext context) => store.FindAdvert(id) is { } advert
+                ? Results.Json(WithFavorite(advert, store, context))
+                : Replies.Refused("Объявление не найдено"));
+            user.MapGet("/GetCarDetail", GetCarDetail);
+            user.MapGet("/GetAdvertImages", (long id, Store store) => Results.Json(store.AdvertImages((int)id)));
+            user.MapGet("/GetDoubles", (long id, Store store, HttpContext context) => Results.Json(store.FindAdvert((int)id) is { } advert
+                ? store.Adverts.Where(item => (int)item["id"] != id && (int)item["modelId"] == (int)advert["modelId"] && (int)item["year"] == (int)advert["year"])
+                    .Select(item => WithFavorite(item, store, context))
+                : Enumerable.Empty<JsonNode>()));
+            user.MapPost("/AdvertUserCall", AdvertUserCall);
+            user.MapGet("/GetSellerChatDeeplink", (long id, Store store) => store.FindAdvert((int)id) == null
+                ? Replies.Refused("Объявление не найдено")
+                : Results.Json(new { chatDeeplink = $"https://adverts.example/chat/{id}" }));
+            user.MapGet("/GetSellerProfileUrl", (long id, Store store) => store.FindAdvert((int)id) == null
+                ? Replies.Refused("Объявление не найдено")
+                : Results.Text($"https://adverts.example/seller/{id}"));
+            user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) =>
+                Hide(body, store, context, (current, id) => current.HiddenAdverts.Add(id)));
+            user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) =>
+                Hide(body, store, context, (current, id) => current.HiddenAdverts.Remove(id)));
+        }
+
+        /// <summary>The advert with the user's favourite record on it, when it is one.</summary>
+        private static JsonNode WithFavorite(JsonNode advert, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            var favorite = current == null ? null : store.FindFavorite(current, (int)advert["id"]);
+            return favorite == null ? advert : FavoriteApi.WithFavorite(advert, favorite, current, store);
+        }
+
+        /// <summary>
+        /// The advert's details (the app's CarDetailResponse): its brand, model and generation by
+        /// name, and its body, engine, drive, transmission and colour by the seed dictionaries' names;
+        /// the seed's description and pre-check of it, the user's favourite record, and the
+        /// evaluation: the mean and range of the prices the adverts of its model are offered at, when there
+        /// are two or more, and how far its own price is from that mean.
+        /// </summary>
+        private static IResult GetCarDetail(int id, Store store, HttpContext context)
+        {
+            var advert = store.FindAdvert(id);
+            if (advert == null)
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            string Named(JsonArray list, JsonNode value) =>
+                (string)list.FirstOrDefault(item => (int)item["id"] == (int?)value)?["name"];
+            string Dictionary(string key, string field) =>
+                Named(store.Dictionaries.First(item => (string)item["key"] == key)["data"].AsArray(), advert[field]);
+            var details = store.AdvertDetails(id);
+            var precheck = details?["precheck"];
+            var prices = store.Adverts.Where(item => (int)item["modelId"] == (int)advert["modelId"]).Select(item => (int)item["price"]).ToList();
+            var imv = prices.Count > 1 ? (int)prices.Average() : (int?)null;
+            return Results.Json(new
+            {
+                name = (string)advert["name"],
+                mark = Named(store.Marks, advert["markId"]),
+                model = Named(store.Models, advert["modelId"]),
+                generation = Named(store.Generations, advert["generationId"]),
+                year = (int)advert["year"],
+                mileage = (int)advert["mileage"],
+                price = (int)advert["price"],
+                ownersCount = advert["ownersCount"]?.ToString(),
+                bodyTypeName = Dictionary("BodyTypes", "bodyType"),
+                engineName = Dictionary("Engines", "engine"),
+                driveName = Dictionary("Drives", "drive"),
+                transmission = (int)advert["transmission"],
+                transmissionName = Dictionary("Transmissions", "transmission"),
+                color = Dictionary("BodyColors", "color"),
+                volume = (double)advert["volume"],
+                settlement = (string)advert["settlement"],
+                sellerType = (int)advert["sellerType"],
+                externSource = (int)advert["externSource"],
+                contactTypes = advert["contactTypes"],
+                description = (string)details?["description"],
+                address = (string)details?["address"],
+                hasSellerProfileUrl = true,
+                favorite = WithFavorite(advert, store, context)["favorite"],
+                imvPrice = imv,
+                imvMinPrice = prices.Count > 1 ? prices.Min() : (int?)null,
+                imvMaxPrice = prices.Count > 1 ? prices.Max() : (int?)null,
+                diff = (int)advert["price"] - imv,
+                autotekaCheckColorResult = (int?)precheck?["color"],
+                feed = precheck == null ? null : new
+                {
+                    id,
+                    createDate = (string)advert["publishDate"],
+                    updateDate = (string)advert["publishDate"],
+                    items = precheck["items"]
+                }
+            });
+        }
+
+        /// <summary>The seller's phone for a call from the app (the app's AdvertUserCallResponse), kept as the user's call.</summary>
+        private static IResult AdvertUserCall(JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var id = (int?)body["id"] ?? 0;
+            if (store.FindAdvert(id) == null)
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            var phone = (string)store.AdvertDetails(id)?["phone"];
+            if (phone == null)
+            {
+                return Replies.Ok(new { phone });
+            }
+
+            return Replies.Ok(new { phone, advertUserCallId = store.AddAdvertCall(current, id, phone) });
+        }
+
+        private static IResult Hide(JsonObject body, Store store, HttpContext context, Func<User, int, bool> change)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var id = (int?)body["id"] ?? (int?)body["advertId"] ?? 0;
+            if (store.FindAdvert(id) == null)
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            lock (current.HiddenAdverts)
+            {
+                change(current, id);
+            }
+
+            return Results.Ok();
+        }
+    }
+}
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>The adverts the user hid from the search.</summary>
+        public HashSet<int> HiddenAdverts { get; } = new HashSet<int>();
+
+        /// <summary>The sellers' phones the user asked for to call, as advert id and phone.</summary>
+        public List<(int AdvertId, string Phone)> AdvertCalls { get; } = new List<(int, string)>();
+    }
+
+    public partial class Store
+    {
+        /// <summary>What seed.json's advertDetails holds of the advert (seller's phone, description, photos, pre-check).</summary>
+        public JsonNode AdvertDetails(int advertId) => Seed["advertDetails"]?[advertId.ToString()];
+
+        /// <summary>The advert's photos as the app's GalleryImageModel.</summary>
+        public JsonNode[] AdvertImages(int advertId) => (AdvertDetails(advertId)?["images"] as JsonArray)?
+            .Select(url => (JsonNode)new JsonObject { ["url"] = (string)url, ["title"] = (string)FindAdvert(advertId)["name"] })
+            .ToArray() ?? Array.Empty<JsonNode>();
+
+        /// <summary>Keeps the user's call to the advert's seller; the call's number.</summary>
+        public int AddAdvertCall(User user, int advertId, string phone)
+        {
+            lock (_gate)
+            {
+                user.AdvertCalls.Add((advertId, phone));
+                return user.AdvertCalls.Count;
+            }
         }
     }
 }

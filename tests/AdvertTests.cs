@@ -1,0 +1,92 @@
+using System.Text.RegularExpressions;
+using Android.App;
+using Android.Content;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using static Galralio.Tests.AppFixture;
+
+namespace Galralio.Tests
+{
+    [Collection("App")]
+    public class AdvertTests
+    {
+        private const string Phone = "9000000025";
+
+        private readonly AppFixture _app;
+
+        public AdvertTests(AppFixture app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// An advert tapped in the search results: a free user is offered the tariffs; once paid, two
+        /// adverts open on their own pages with the server's data of each (pre-check, evaluation),
+        /// the photos open, the pre-check and evaluation descriptions open, the seller is called
+        /// (the dialer gets the number the server gave, and the server keeps the call), the actions
+        /// page offers sharing and hiding, and an advert link opens that advert.
+        /// </summary>
+        [Fact]
+        public void PaidUserOpensAdvertsWithTheirDataAndCallsTheSellerFreeUserIsOfferedTariffs()
+        {
+            var served = _app.ServerOutput.Length;
+            var console = Console.Out;
+            var printed = new StringWriter();
+            Console.SetOut(TextWriter.Synchronized(printed));
+            try
+            {
+                var screen = _app.SignIn(Phone, "demo2024");
+                TapUntil(screen, "Kia Rio, 2022", s => !s.StartsWith("== SearchResultPage"));
+                Until(screen, s => s.StartsWith("== PaymentAccessLandingPage"));
+                screen.Execute("back");
+                Until(screen, s => s.StartsWith("== SearchResultPage"));
+
+                using (var http = new HttpClient())
+                {
+                    var host = Xamarin.Essentials.Preferences.Get("BaseHost", "");
+                    http.PostAsync($"{host}test/paid?phone={Phone}&tariffId=41", null).Result.EnsureSuccessStatusCode();
+                }
+
+                screen = _app.SignIn(Phone, "demo2024");
+                TapUntil(screen, "Kia Rio, 2022", s => s.StartsWith("== AdvertCarDetailsPage"));
+                // The evaluation's texts keep their words together with no-break spaces.
+                Until(screen, s => s.Replace('\u00a0', ' ').Contains("Прогнозная цена продажи от Авито 1 420 000 ₽") && s.Contains("ДТП не найдены"));
+
+                // The photos open over the page, with their own position.
+                TapUntil(screen, "1/3", s => Regex.Matches(s, "1/3").Count > 2);
+                screen.Execute("back");
+                TapUntil(screen, "Что это означает?", s => s.StartsWith("== AutotekaCarPreCheckDescriptionPage"));
+                screen.Execute("back");
+                TapUntil(screen, "Прогнозная цена продажи", s => s.StartsWith("== DorviraEvaluationDescriptionPage"));
+                screen.Execute("back");
+
+                // The call button is the icon just before the favourite heart.
+                var shown = Until(screen, s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("[image ic_heart"));
+                var call = int.Parse(Regex.Match(shown, @"(\d+) \S*\n\s*\d+ \[image ic_heart").Groups[1].Value);
+                TapUntil(screen, call.ToString(), _ => printed.ToString().Contains("[dial] +79161234567"));
+                Assert.Contains((1007, "+79161234567"), _app.Store.FindUser(Phone).AdvertCalls);
+
+                TapUntil(screen, "btnMoreActions", s => s.Contains("Скрыть объявление"));
+                TapUntil(screen, "Поделиться ссылкой", _ => printed.ToString().Contains("search/car/1007"));
+                screen.Execute("back");
+
+                TapUntil(screen, "Volkswagen Tiguan, 2020", s => s.StartsWith("== AdvertCarDetailsPage"));
+                shown = Until(screen, s => s.Contains("Найдено ДТП: 1"));
+                Assert.DoesNotContain("1 420 000", shown.Replace('\u00a0', ' '));
+                screen.Execute("back");
+                Until(screen, s => s.StartsWith("== SearchResultPage"));
+
+                // An advert's link opens that advert.
+                ActivityThread.DeliverIntent(_app.Activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://search/car/1007")));
+                Until(screen, s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("Kia Rio, 2022"));
+                screen.Execute("back");
+                Until(screen, OnMainTabs);
+                Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+    }
+}
