@@ -1,7 +1,6 @@
 using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
-using Xamarin.Forms.Platform.Android;
 using Xunit;
 using static Galralio.Tests.AppFixture;
 
