@@ -422,6 +422,7 @@ namespace Server.Api
             enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
             filterEntryPointTest = user.FilterEntryPointTest,
+            useImv = (bool?)user.Seed?["useImv"] ?? false,
             paymentsDisabled = false,
             canUseBankCardPayment = user.CanUseBankCardPayment,
             canSpinWheelOfFortune = user.Wheels.Count > 0,

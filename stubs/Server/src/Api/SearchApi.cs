@@ -53,11 +53,7 @@ namespace Server.Api
             user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
             user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
             user.MapPost("/GetHiddenAdverts", GetHiddenAdverts);
-            user.MapGet("/GetCarDetail", GetCarDetail);
-            user.MapGet("/GetAdvertImages", (long id, Store store) =>
-                Results.Json(store.Adverts.FirstOrDefault(item => (int)item["id"] == id)?["images"] ?? new JsonArray()));
-            // The seed holds no adverts of one car listed twice.
-            user.MapGet("/GetDoubles", (long id) => Results.Json(Array.Empty<object>()));
+            MapAdvert(user);
         }
 
         /// <summary>
@@ -205,12 +201,68 @@ namespace Server.Api
         }
 
         /// <summary>
-        /// The advert's details (the app's CarDetailResponse): its brand, model and generation by
-        /// name, and its body, engine, drive, transmission and colour by the seed dictionaries' names.
+        /// The start of the app's SearchPeriodType (HalfYear, Today, ThreeDays, Week, Month,
+        /// ThreeMonths) counted back from now.
         /// </summary>
-        private static IResult GetCarDetail(int id, Store store)
+        private static DateTimeOffset? PeriodStart(int? period)
         {
-            var advert = store.Adverts.FirstOrDefault(item => (int)item["id"] == id);
+            var now = DateTimeOffset.UtcNow;
+            return period switch
+            {
+                0 => now.AddMonths(-6),
+                1 => now.Date,
+                2 => now.AddDays(-3),
+                3 => now.AddDays(-7),
+                4 => now.AddMonths(-1),
+                5 => now.AddMonths(-3),
+                _ => null
+            };
+        }
+
+        /// <summary>
+        /// An advert's page: the advert, its details (the seed's advertDetails: seller's phone,
+        /// description, photos, pre-check; the evaluation counted from the prices of the adverts of its
+        /// model), its photos, its doubles (adverts of the same model and year), the seller's phone
+        /// (each call kept), chat and profile.
+        /// </summary>
+        private static void MapAdvert(RouteGroupBuilder user)
+        {
+            user.MapGet("/GetCar", (int id, Store store, HttpContext context) => store.FindAdvert(id) is { } advert
+                ? Results.Json(WithFavorite(advert, store, context))
+                : Replies.Refused("Объявление не найдено"));
+            user.MapGet("/GetCarDetail", GetCarDetail);
+            user.MapGet("/GetAdvertImages", (long id, Store store) => Results.Json(store.AdvertImages((int)id)));
+            user.MapGet("/GetDoubles", (long id, Store store, HttpContext context) => Results.Json(store.FindAdvert((int)id) is { } advert
+                ? store.Adverts.Where(item => (int)item["id"] != id && (int)item["modelId"] == (int)advert["modelId"] && (int)item["year"] == (int)advert["year"])
+                    .Select(item => WithFavorite(item, store, context))
+                : Enumerable.Empty<JsonNode>()));
+            user.MapPost("/AdvertUserCall", AdvertUserCall);
+            user.MapGet("/GetSellerChatDeeplink", (long id, Store store) => store.FindAdvert((int)id) == null
+                ? Replies.Refused("Объявление не найдено")
+                : Results.Json(new { chatDeeplink = $"https://adverts.example/chat/{id}" }));
+            user.MapGet("/GetSellerProfileUrl", (long id, Store store) => store.FindAdvert((int)id) == null
+                ? Replies.Refused("Объявление не найдено")
+                : Results.Text($"https://adverts.example/seller/{id}"));
+        }
+
+        /// <summary>The advert with the user's favourite record on it, when it is one.</summary>
+        private static JsonNode WithFavorite(JsonNode advert, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            var favorite = current == null ? null : store.FindFavorite(current, (int)advert["id"]);
+            return favorite == null ? advert : FavoriteApi.WithFavorite(advert, favorite, current, store);
+        }
+
+        /// <summary>
+        /// The advert's details (the app's CarDetailResponse): its brand, model and generation by
+        /// name, and its body, engine, drive, transmission and colour by the seed dictionaries' names;
+        /// the seed's description and pre-check of it, the user's favourite record, and the
+        /// evaluation: the mean and range of the prices the adverts of its model are offered at, when there
+        /// are two or more, and how far its own price is from that mean.
+        /// </summary>
+        private static IResult GetCarDetail(int id, Store store, HttpContext context)
+        {
+            var advert = store.FindAdvert(id);
             if (advert == null)
             {
                 return Replies.Refused("Объявление не найдено");
@@ -220,6 +272,10 @@ namespace Server.Api
                 (string)list.FirstOrDefault(item => (int)item["id"] == (int?)value)?["name"];
             string Dictionary(string key, string field) =>
                 Named(store.Dictionaries.First(item => (string)item["key"] == key)["data"].AsArray(), advert[field]);
+            var details = store.AdvertDetails(id);
+            var precheck = details?["precheck"];
+            var prices = store.Adverts.Where(item => (int)item["modelId"] == (int)advert["modelId"]).Select(item => (int)item["price"]).ToList();
+            var imv = prices.Count > 1 ? (int)prices.Average() : (int?)null;
             return Results.Json(new
             {
                 name = (string)advert["name"],
@@ -240,27 +296,78 @@ namespace Server.Api
                 settlement = (string)advert["settlement"],
                 sellerType = (int)advert["sellerType"],
                 externSource = (int)advert["externSource"],
-                contactTypes = advert["contactTypes"]
+                contactTypes = advert["contactTypes"],
+                description = (string)details?["description"],
+                address = (string)details?["address"],
+                hasSellerProfileUrl = true,
+                favorite = WithFavorite(advert, store, context)["favorite"],
+                imvPrice = imv,
+                imvMinPrice = prices.Count > 1 ? prices.Min() : (int?)null,
+                imvMaxPrice = prices.Count > 1 ? prices.Max() : (int?)null,
+                diff = (int)advert["price"] - imv,
+                autotekaCheckColorResult = (int?)precheck?["color"],
+                feed = precheck == null ? null : new
+                {
+                    id,
+                    createDate = (string)advert["publishDate"],
+                    updateDate = (string)advert["publishDate"],
+                    items = precheck["items"]
+                }
             });
         }
 
-        /// <summary>
-        /// The start of the app's SearchPeriodType (HalfYear, Today, ThreeDays, Week, Month,
-        /// ThreeMonths) counted back from now.
-        /// </summary>
-        private static DateTimeOffset? PeriodStart(int? period)
+        /// <summary>The seller's phone for a call from the app (the app's AdvertUserCallResponse), kept as the user's call.</summary>
+        private static IResult AdvertUserCall(JsonObject body, Store store, HttpContext context)
         {
-            var now = DateTimeOffset.UtcNow;
-            return period switch
+            var current = store.CurrentUser(context);
+            if (current == null)
             {
-                0 => now.AddMonths(-6),
-                1 => now.Date,
-                2 => now.AddDays(-3),
-                3 => now.AddDays(-7),
-                4 => now.AddMonths(-1),
-                5 => now.AddMonths(-3),
-                _ => null
-            };
+                return Results.Unauthorized();
+            }
+
+            var id = (int?)body["id"] ?? 0;
+            if (store.FindAdvert(id) == null)
+            {
+                return Replies.Refused("Объявление не найдено");
+            }
+
+            var phone = (string)store.AdvertDetails(id)?["phone"];
+            if (phone == null)
+            {
+                return Replies.Ok(new { phone });
+            }
+
+            return Replies.Ok(new { phone, advertUserCallId = store.AddAdvertCall(current, id, phone) });
+        }
+    }
+}
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>The sellers' phones the user asked for to call, as advert id and phone.</summary>
+        public List<(int AdvertId, string Phone)> AdvertCalls { get; } = new List<(int, string)>();
+    }
+
+    public partial class Store
+    {
+        /// <summary>What seed.json's advertDetails holds of the advert (seller's phone, description, photos, pre-check).</summary>
+        public JsonNode AdvertDetails(int advertId) => Seed["advertDetails"]?[advertId.ToString()];
+
+        /// <summary>The advert's photos as the app's GalleryImageModel.</summary>
+        public JsonNode[] AdvertImages(int advertId) => (AdvertDetails(advertId)?["images"] as JsonArray)?
+            .Select(url => (JsonNode)new JsonObject { ["url"] = (string)url, ["title"] = (string)FindAdvert(advertId)["name"] })
+            .ToArray() ?? Array.Empty<JsonNode>();
+
+        /// <summary>Keeps the user's call to the advert's seller; the call's number.</summary>
+        public int AddAdvertCall(User user, int advertId, string phone)
+        {
+            lock (_gate)
+            {
+                user.AdvertCalls.Add((advertId, phone));
+                return user.AdvertCalls.Count;
+            }
         }
     }
 }
