@@ -269,7 +269,7 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
-				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);
+				Add($"field {(string.IsNullOrEmpty(editor.Placeholder) ? AutomationId(editor) ?? LastText(editor) : editor.Placeholder)}: \"{editor.Text}\"", editor);
 				return;
 			case SearchBar search:
 				Add($"field {search.Placeholder ?? AutomationId(search)}: \"{search.Text}\"", search);

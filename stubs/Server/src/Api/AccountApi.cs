@@ -46,6 +46,9 @@ namespace Server.Api
             user.MapGet("/ChecksInfo", ChecksInfo);
             user.MapGet("/GetTableUserSettings", GetTableUserSettings);
             user.MapPost("/SaveTableUserSettings", SaveTableUserSettings);
+            user.MapPost("/SetIgnoreDublicates", (JsonObject body, Store store, HttpContext context) => SetTableSetting("ignoreDublicates", body, store, context));
+            user.MapPost("/SetOnlyActual", (JsonObject body, Store store, HttpContext context) => SetTableSetting("onlyActual", body, store, context));
+            user.MapPost("/SetDiffPercent", (JsonObject body, Store store, HttpContext context) => SetTableSetting("diffPercent", body, store, context));
             user.MapGet("/TariffsNew", TariffsNew);
             user.MapGet("/GetSupportChatState", GetSupportChatState);
             user.MapGet("/ResetSupportChatState", ResetSupportChatState);
@@ -265,7 +268,32 @@ namespace Server.Api
                 ? Results.Unauthorized()
                 : current.TableSettings != null
                     ? Results.Json(current.TableSettings)
-                    : Results.Json(new { diffPercent = false, enableSound = false, onlyActual = false, ignoreDublicates = false, searchPeriod = 0 });
+                    : Results.Json(DefaultTableSettings());
+
+        /// <summary>
+        /// A push of the user's search opens the advert in the app (the app's AdvertPushNotificationType.GalralioApp).
+        /// </summary>
+        private static JsonObject DefaultTableSettings() => new JsonObject
+        {
+            ["diffPercent"] = false, ["enableSound"] = false, ["onlyActual"] = false, ["ignoreDublicates"] = false,
+            ["searchPeriod"] = 0, ["openAdvertPushNotificationIn"] = 2
+        };
+
+        /// <summary>
+        /// Sets one flag of the user's table settings from the app's BooleanRequest.
+        /// </summary>
+        private static IResult SetTableSetting(string key, JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            current.TableSettings ??= DefaultTableSettings();
+            current.TableSettings[key] = (bool)body["boolValue"];
+            return Replies.Ok();
+        }
 
         /// <summary>
         /// Keeps the user's table settings (sort, period, feed view, ...).
@@ -360,7 +388,7 @@ namespace Server.Api
             minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],
             minVersionForXamarinIos = (string)store.Settings["minVersionForXamarinIos"],
             maxFilterCount = 10,
-            paidTariffBrandsCount = 0,
+            paidTariffBrandsCount = 10,
             freeTariffBrandsCount = 1,
             isForeignIp = user.ForeignIp,
             isGarageEnabled = (bool?)user.Seed?["isGarageEnabled"] ?? true,

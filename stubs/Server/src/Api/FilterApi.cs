@@ -1,7 +1,9 @@
 // Stand-in for the marketplace backend's /Filter controller (the app's IFilterApi): the user's
 // filters. Every user has a current filter (the search the app shows), empty until the user saves
 // one (POST /Search/SaveFilter); the other filters the user saved come with it. A filter's details
-// count the seed adverts it matches; the enabled filters are the ones the search shows.
+// count the seed adverts it matches; the enabled filters are the ones the search shows. The user's
+// saved filters come with their counts, their notification channels are set, they are deleted,
+// and a filter gets a name made from its brands, models and price.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +24,9 @@ namespace Server.Api
             user.MapPost("/GetFilterDetails", (JsonObject filter, Store store) =>
                 Results.Json(new { actualCount = Find(filter, store).Length }));
             user.MapPost("/SetEnabledFilters", SetEnabledFilters);
+            user.MapPost("/SetFilterNotifications", SetFilterNotifications);
+            user.MapPost("/DeleteFilters", (int[] ids, Store store, HttpContext context) => DeleteFilters(ids, store, context));
+            user.MapPost("/GenerateFilterName", GenerateFilterName);
         }
 
         /// <summary>
@@ -111,6 +116,74 @@ namespace Server.Api
             return Replies.Ok();
         }
 
+        /// <summary>
+        /// A copy of the saved filter with how many seed adverts it matches (actualCount).
+        /// </summary>
+        private static JsonObject Counted(JsonObject filter, Store store)
+        {
+            var copy = filter.DeepClone().AsObject();
+            copy["actualCount"] = Find(filter, store).Length;
+            return copy;
+        }
+
+        /// <summary>
+        /// Turns the channels the request names (the app's ConfigureFiltersNotificationsDto: push,
+        /// email, telegram; a missing one stays as it was) on or off for the named filters of the user.
+        /// </summary>
+        private static IResult SetFilterNotifications(JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            var ids = Ids(body["filterIds"]);
+            foreach (var filter in store.FiltersOf(current).Where(f => ids.Contains((int)f["id"])))
+            {
+                foreach (var (channel, field) in new[] { ("push", "forPush"), ("email", "forEmail"), ("telegram", "forTelegram") })
+                {
+                    if (body[channel] != null)
+                    {
+                        filter[field] = (bool)body[channel];
+                    }
+                }
+            }
+
+            return Replies.Ok();
+        }
+
+        /// <summary>
+        /// Deletes the named saved filters of the user (never the current one).
+        /// </summary>
+        public static IResult DeleteFilters(int[] ids, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            store.DeleteFilters(current, ids);
+            return Replies.Ok(string.Empty);
+        }
+
+        /// <summary>
+        /// A name for the filter: the brands it picks, each with the models of it the filter names
+        /// (e.g. "Kia Rio"), or "Все марки"; with its price bounds when it has them.
+        /// </summary>
+        private static IResult GenerateFilterName(JsonObject filter, Store store)
+        {
+            var models = Ids(filter["modelIdList"]);
+            var brands = Ids(filter["markIdList"]).Select(mark =>
+                string.Join(" ", store.Marks.Where(m => (int)m["id"] == mark).Select(m => (string)m["name"])
+                    .Concat(store.Models.Where(m => (int)m["markId"] == mark && models.Contains((int)m["id"])).Select(m => (string)m["name"]))));
+            var name = string.Join(", ", brands);
+            var price = string.Join(" ", new[] { ("от", filter["priceMin"]), ("до", filter["priceMax"]) }
+                .Where(bound => bound.Item2 != null).Select(bound => $"{bound.Item1} {(int)bound.Item2}"));
+            return Replies.Ok(string.Join(", ", new[] { name.Length > 0 ? name : "Все марки", price }.Where(part => part.Length > 0)));
+        }
+
         private static IResult GetMyFilters(Store store, HttpContext context)
         {
             var current = store.CurrentUser(context);
@@ -119,7 +192,7 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            var saved = store.FiltersOf(current);
+            var saved = store.FiltersOf(current).Select(filter => Counted(filter, store)).ToArray();
             if (saved.Any(filter => (bool?)filter["isCurrent"] ?? false))
             {
                 return Results.Json(saved);
@@ -137,6 +210,23 @@ namespace Server.Api
                     isBrandsExclude = false
                 }
             }.Concat(saved));
+        }
+    }
+}
+
+namespace Server
+{
+    public partial class Store
+    {
+        /// <summary>
+        /// Drops the user's saved filters that the ids name; the current filter stays.
+        /// </summary>
+        public void DeleteFilters(User user, int[] ids)
+        {
+            lock (_gate)
+            {
+                user.Filters.RemoveAll(f => ids.Contains((int)f["id"]) && !((bool?)f["isCurrent"] ?? false));
+            }
         }
     }
 }

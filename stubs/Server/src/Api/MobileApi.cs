@@ -1,6 +1,6 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
 // asks at start (constants, flags, push settings, demo access, installation), the device
-// switches it reports and the user's detected region.
+// switches it reports (the search's push among them) and the user's detected region.
 using System;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
@@ -33,6 +33,8 @@ namespace Server.Api
             user.MapGet("/Ping", () => Results.Ok());
             user.MapGet("/GetFlags", GetFlags);
             user.MapPost("/SetDevicePushEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
+                Set(store, context, u => u.DevicePushEnabled = value));
+            user.MapPost("/SetSearchPushEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
                 Set(store, context, u => u.DevicePushEnabled = value));
             user.MapPost("/SetDeviceLocationEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
                 Set(store, context, u => u.DeviceLocationEnabled = value));

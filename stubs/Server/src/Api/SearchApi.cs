@@ -50,6 +50,8 @@ namespace Server.Api
             user.MapGet("/NewCarsV2", NewCars);
             user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
             user.MapPost("/SaveFilter", SaveFilter);
+            user.MapPost("/DeleteFilter", (JsonObject body, Store store, HttpContext context) =>
+                FilterApi.DeleteFilters(new[] { (int)body["id"] }, store, context));
             user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
             user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
             user.MapPost("/GetHiddenAdverts", GetHiddenAdverts);

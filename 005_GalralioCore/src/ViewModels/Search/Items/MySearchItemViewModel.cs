@@ -37,7 +37,7 @@ namespace Galralio.Core.ViewModels.Search.Items
             _tariffManager = BaseCompositionRoot.Container.Resolve<ITariffsManager>();
             EditCommand = this.CreateCommandFromTask(EditAsync);
             Notifications = BuildNotificationString();
-            IsAvailable = item is { IsEnabled: true, IsDisabledForCurrentTariff: false };
+            IsAvailable = item is { IsDisabledForCurrentTariff: false };
             IsCounterAvailable = item?.ActualCount.HasValue == true;
             CountOfCarAdverts = item?.ActualCount is { } count ? CountOfCarAdvertsText(count) : null;
             IsDisabledByPromocode = item?.IsDisabledByPromocode == true;
