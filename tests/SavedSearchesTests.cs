@@ -102,6 +102,15 @@ namespace Galralio.Tests
             TapUntil(screen, "Применить", s => s.StartsWith("== SearchResultPage") && s.Contains("Toyota"));
             Assert.False((bool)user.Filters.Single(f => (string)f["filterName"] == "Kia мои")["isEnabled"]);
 
+            // Where a push of the search leads: the search settings' push page.
+            TapUntil(screen, "settings", s => s.StartsWith("== SearchSettingsPage") && s.Contains("Настройки push-уведомлений"));
+            TapUntil(screen, "Настройки push-уведомлений", s => s.StartsWith("== SearchPushNotificationSettingsPage"));
+            screen.Execute("tap На сервисы объявлений");
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchSettingsPage") && (int?)user.TableSettings?["openNotifyIn"] == 1);
+            screen.Execute("back");
+            Until(screen, OnMainTabs);
+
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
 

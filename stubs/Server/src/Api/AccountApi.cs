@@ -276,7 +276,7 @@ namespace Server.Api
         private static JsonObject DefaultTableSettings() => new JsonObject
         {
             ["diffPercent"] = false, ["enableSound"] = false, ["onlyActual"] = false, ["ignoreDublicates"] = false,
-            ["searchPeriod"] = 0, ["openAdvertPushNotificationIn"] = 2
+            ["searchPeriod"] = 0, ["openNotifyIn"] = 2
         };
 
         /// <summary>
