@@ -1,7 +1,7 @@
 // Stand-in for the marketplace backend's /Mobile controller (the app's IMobileApi): what the app
 // asks at start (constants, flags, push settings, demo access, installation), the device
-// switches it reports and the user's detected region; the analytics events it also sends here are
-// taken and not kept; the wheel of fortune (the seed's wheelOfFortune): the wheels a user may spin,
+// switches it reports (the search's push among them) and the user's detected region; the analytics
+// events it also sends here are taken and not kept; the wheel of fortune (the seed's wheelOfFortune): the wheels a user may spin,
 // the discount each drops (drawn when the wheel is first shown to the user) and, on the spin, a
 // promo code with that discount given to the user; the tooltip walkthroughs a user has still to see
 // (the seed's onboardings flags), each done once.
@@ -39,6 +39,8 @@ namespace Server.Api
             user.MapGet("/Ping", () => Results.Ok());
             user.MapGet("/GetFlags", GetFlags);
             user.MapPost("/SetDevicePushEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
+                Set(store, context, u => u.DevicePushEnabled = value));
+            user.MapPost("/SetSearchPushEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
                 Set(store, context, u => u.DevicePushEnabled = value));
             user.MapPost("/SetDeviceLocationEnabled", ([FromBody] bool value, Store store, HttpContext context) =>
                 Set(store, context, u => u.DeviceLocationEnabled = value));
