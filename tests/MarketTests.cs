@@ -38,7 +38,13 @@ namespace Galralio.Tests
             ApplyFilter(screen, s => s.Contains("Тестовые запросы закончились") && s.Contains("Подключить тариф"));
             TapUntil(screen, FilterIcon, s => s.StartsWith("== MarketFilterPage"));
             TapUntil(screen, "Применить", s => s.Contains("Чтобы продолжить пользоваться рынком, необходимо подключить тариф"));
-            screen.Execute("back");
+            // Back closes the popup once it has slid in; a back before that does nothing.
+            for (var i = 0; i < 5 && screen.Render().Contains("Тестовые запросы закончились"); i++)
+            {
+                screen.Execute("back");
+                Thread.Sleep(1500);
+            }
+
             Until(screen, s => s.StartsWith("== MarketFilterPage") && !s.Contains("Тестовые запросы закончились"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== MarketResultPage"));
