@@ -101,6 +101,7 @@ namespace Server
             LoadHome(seed);
             LoadPurchases(seed);
             LoadSettingsSeed(seed);
+            LoadPrePublish(seed);
         }
 
         public TextWriter Console { get; }

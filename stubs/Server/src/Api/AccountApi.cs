@@ -321,7 +321,11 @@ namespace Server.Api
                     endDate = user.TariffEndDate(store),
                     tariffDurationDays = (int?)tariff["tariffDurationDays"],
                     liteChecksCount = (int?)tariff["liteChecksCount"] ?? 0,
-                    fullChecksCount = (int?)tariff["fullChecksCount"] ?? 0
+                    fullChecksCount = (int?)tariff["fullChecksCount"] ?? 0,
+                    delayEndDate = store.HasPrePublish(user) ? user.TariffEndDate(store) : null,
+                    delayRegionId = store.HasPrePublish(user) ? store.PrePublishRegion(user) : null,
+                    delayRegionsIds = store.HasPrePublish(user) ? new[] { store.PrePublishRegion(user) ?? 0, -1 } : null,
+                    delayDurationText = store.HasPrePublish(user) ? store.PrePublish["days"] + " дней" : null
                 }
                 : null;
 
@@ -421,6 +425,8 @@ namespace Server.Api
             isGarageEnabled = (bool?)user.Seed?["isGarageEnabled"] ?? true,
             enableAutoteka = (bool?)user.Seed?["enableAutoteka"] ?? false,
             showCredit = (bool?)user.Seed?["showCredit"] ?? false,
+            delayAvailable = (bool?)user.Seed?["delayAvailable"] ?? false,
+            delayOn = store.HasPrePublish(user),
             filterEntryPointTest = user.FilterEntryPointTest,
             paymentsDisabled = false,
             canUseBankCardPayment = user.CanUseBankCardPayment,

@@ -36,7 +36,7 @@ namespace Server
     public partial class Store
     {
         // Purchase types as the app's PurchaseTypeEnum and payment types as its PaymentTypeEnum.
-        private const int PurchaseBalance = 0, PurchaseTariff = 1, PurchaseChecks = 2, PurchaseAutoteka = 4;
+        private const int PurchaseBalance = 0, PurchaseTariff = 1, PurchaseChecks = 2, PurchasePrePublish = 3, PurchaseAutoteka = 4;
 
         /// <summary>
         /// The seed's purchases section: saved cards of users, the checks' prices, the return-call
@@ -119,6 +119,10 @@ namespace Server
                              .FirstOrDefault(p => (int)p["id"] == ((int?)data?["autotekaPackageId"] ?? 0)) is { } package)
                 {
                     (title, amount) = ((string)package["name"], (decimal)package["price"]);
+                }
+                else if (type == PurchasePrePublish && PrePublishCost(data) is { } cost)
+                {
+                    (title, amount) = ($"Авито до публикации, {PrePublish["days"]} дней", cost);
                 }
                 else
                 {

@@ -48,7 +48,8 @@ namespace Server.Api
 
             user.MapGet("/GetCarsV2", GetCars);
             user.MapGet("/NewCarsV2", NewCars);
-            user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
+            user.MapGet("/GetBlockedCars", (Store store, HttpContext context) => Results.Json(store.LockedPrePublishOf(store.CurrentUser(context))));
+            user.MapPost("/AdvertUserCall", AdvertUserCall);
             user.MapPost("/SaveFilter", SaveFilter);
             user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
             user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
@@ -92,7 +93,7 @@ namespace Server.Api
             var filters = store.FiltersOf(user);
             var enabled = filters.Where(f => !((bool?)f["isCurrent"] ?? false) && ((bool?)f["isEnabled"] ?? false)).ToList();
             var shown = enabled.Count > 0 ? enabled : filters.Where(f => (bool?)f["isCurrent"] ?? false).ToList();
-            return store.Adverts
+            return store.Adverts.Concat(store.PrePublishOf(user))
                 .Where(item => shown.Count == 0 || shown.Any(f => FilterApi.Matches(f, item, store)))
                 .Where(item => !user.HiddenAdverts.Contains((int)item["id"]))
                 .ToList();
@@ -210,7 +211,7 @@ namespace Server.Api
         /// </summary>
         private static IResult GetCarDetail(int id, Store store)
         {
-            var advert = store.Adverts.FirstOrDefault(item => (int)item["id"] == id);
+            var advert = store.FindAnyAdvert(id);
             if (advert == null)
             {
                 return Replies.Refused("Объявление не найдено");
@@ -240,8 +241,31 @@ namespace Server.Api
                 settlement = (string)advert["settlement"],
                 sellerType = (int)advert["sellerType"],
                 externSource = (int)advert["externSource"],
-                contactTypes = advert["contactTypes"]
+                contactTypes = advert["contactTypes"],
+                delayInfo = new { isDelayed = (bool?)advert["isDelayed"] ?? false, delayUntil = (string)advert["delayUntil"] }
             });
+        }
+
+        /// <summary>
+        /// The seller's phone of an advert (the app's AdvertUserCallRequest: id, boolValue force); an
+        /// advert before publication only for a user whose service shows it.
+        /// </summary>
+        private static IResult AdvertUserCall(JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            var advert = store.FindAnyAdvert((int?)body["id"] ?? 0);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            if (advert == null || ((bool?)advert["isDelayed"] == true && !store.PrePublishOf(current).Contains(advert)))
+            {
+                return Replies.Refused(advert == null ? "Объявление не найдено" : "Подключите услугу «Авито до публикации»");
+            }
+
+            store.Console.WriteLine($"[contact] user {current.Id} gets the seller's phone of advert {advert["id"]}");
+            return Replies.Ok(new { phone = (string)advert["sellerPhone"], advertUserCallId = (int)advert["id"] });
         }
 
         /// <summary>
