@@ -102,6 +102,7 @@ namespace Server
             LoadPurchases(seed);
             LoadSettingsSeed(seed);
             LoadWheelOfFortune(seed);
+            LoadPrePublish(seed);
         }
 
         public TextWriter Console { get; }

@@ -48,7 +48,7 @@ namespace Server.Api
 
             user.MapGet("/GetCarsV2", GetCars);
             user.MapGet("/NewCarsV2", NewCars);
-            user.MapGet("/GetBlockedCars", () => Results.Json(Array.Empty<object>()));
+            user.MapGet("/GetBlockedCars", (Store store, HttpContext context) => Results.Json(store.LockedPrePublishOf(store.CurrentUser(context))));
             user.MapPost("/SaveFilter", SaveFilter);
             user.MapPost("/DeleteFilter", (JsonObject body, Store store, HttpContext context) =>
                 FilterApi.DeleteFilters(new[] { (int)body["id"] }, store, context));
@@ -90,7 +90,7 @@ namespace Server.Api
             var filters = store.FiltersOf(user);
             var enabled = filters.Where(f => !((bool?)f["isCurrent"] ?? false) && ((bool?)f["isEnabled"] ?? false)).ToList();
             var shown = enabled.Count > 0 ? enabled : filters.Where(f => (bool?)f["isCurrent"] ?? false).ToList();
-            return store.Adverts
+            return store.Adverts.Concat(store.PrePublishOf(user))
                 .Where(item => shown.Count == 0 || shown.Any(f => FilterApi.Matches(f, item, store)))
                 .Where(item => !user.HiddenAdverts.Contains((int)item["id"]))
                 .ToList();
@@ -264,7 +264,7 @@ namespace Server.Api
         /// </summary>
         private static IResult GetCarDetail(int id, Store store, HttpContext context)
         {
-            var advert = store.FindAdvert(id);
+            var advert = store.FindAnyAdvert(id);
             if (advert == null)
             {
                 return Replies.Refused("Объявление не найдено");
@@ -314,11 +314,15 @@ namespace Server.Api
                     createDate = (string)advert["publishDate"],
                     updateDate = (string)advert["publishDate"],
                     items = precheck["items"]
-                }
+                },
+                delayInfo = new { isDelayed = (bool?)advert["isDelayed"] ?? false, delayUntil = (string)advert["delayUntil"] }
             });
         }
 
-        /// <summary>The seller's phone for a call from the app (the app's AdvertUserCallResponse), kept as the user's call.</summary>
+        /// <summary>
+        /// The seller's phone for a call from the app (the app's AdvertUserCallResponse), kept as the
+        /// user's call; an advert before publication only for a user whose service shows it.
+        /// </summary>
         private static IResult AdvertUserCall(JsonObject body, Store store, HttpContext context)
         {
             var current = store.CurrentUser(context);
@@ -328,12 +332,14 @@ namespace Server.Api
             }
 
             var id = (int?)body["id"] ?? 0;
-            if (store.FindAdvert(id) == null)
+            var advert = store.FindAnyAdvert(id);
+            if (advert == null || ((bool?)advert["isDelayed"] == true && !store.PrePublishOf(current).Contains(advert)))
             {
-                return Replies.Refused("Объявление не найдено");
+                return Replies.Refused(advert == null ? "Объявление не найдено" : "Подключите услугу «Авито до публикации»");
             }
 
-            var phone = (string)store.AdvertDetails(id)?["phone"];
+            store.Console.WriteLine($"[contact] user {current.Id} gets the seller's phone of advert {id}");
+            var phone = (string)store.AdvertDetails(id)?["phone"] ?? (string)advert["sellerPhone"];
             if (phone == null)
             {
                 return Replies.Ok(new { phone });
