@@ -319,22 +319,6 @@ namespace Server.Api
         }
 
         /// <summary>
-        /// Sets one switch of the user's table settings (the app's BooleanRequest).
-        /// </summary>
-        private static IResult SetTableSetting(string name, JsonObject body, Store store, HttpContext context)
-        {
-            var current = store.CurrentUser(context);
-            if (current == null)
-            {
-                return Results.Unauthorized();
-            }
-
-            current.TableSettings ??= new JsonObject { ["searchPeriod"] = 0 };
-            current.TableSettings[name] = (bool?)body["boolValue"] ?? false;
-            return Replies.Ok();
-        }
-
-        /// <summary>
         /// The user's paid tariff (the app's UserTariffDto): from when the test's call paid it, for
         /// the tariff's days; none on the free tariff.
         /// </summary>
