@@ -100,9 +100,10 @@ namespace Server.Api
 
         /// <summary>
         /// With no sort the newest come first; with no period every advert counts. Skip is the id of
-        /// the last advert the app holds (the next page starts after it).
+        /// the last advert the app holds (the next page starts after it). The calling connection is
+        /// told the search's progress before the reply.
         /// </summary>
-        private static IResult GetCars(int take, int? skip, int? sort, int? period, Store store, HttpContext context)
+        private static async System.Threading.Tasks.Task<IResult> GetCars(int take, int? skip, int? sort, int? period, Store store, HttpContext context)
         {
             var current = store.CurrentUser(context);
             if (current == null)
@@ -125,6 +126,8 @@ namespace Server.Api
                 _ => adverts.OrderByDescending(item => Published(item))
             };
             var found = adverts.ToList();
+            await NotifyHub.SearchProgress(context, (0, "Ищем объявления"),
+                (50, $"Проверяем объявлений: {store.Adverts.Count}"), (100, $"Подходят вашему поиску: {found.Count}"));
 
             return Results.Json(new
             {
