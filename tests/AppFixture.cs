@@ -110,6 +110,13 @@ namespace Galralio.Tests
         public TextScreen SignOut()
         {
             var screen = new TextScreen(Activity, TextWriter.Null);
+            // A page or popup that a failed test left open is closed as a user closes it.
+            for (var i = 0; i < 8 && !(screen.Render() is var open && (open.StartsWith("== WelcomePage") || OnMainTabs(open))); i++)
+            {
+                screen.Execute("back");
+                Thread.Sleep(1000);
+            }
+
             var shown = Until(screen, s => s.StartsWith("== WelcomePage") || OnMainTabs(s));
             if (!shown.StartsWith("== WelcomePage"))
             {
@@ -134,6 +141,9 @@ namespace Galralio.Tests
         {
             var screen = SignOut();
             TapUntil(screen, "Войти или зарегистрироваться", s => s.StartsWith("== RegistrationIndividualPage"));
+            // The page checks the number it comes with (the last one) with the server first; a number
+            // typed while that check runs is not checked again, so typing waits for it.
+            Thread.Sleep(2000);
             Assert.Equal("", screen.Execute("type Номер телефона " + phone));
             // The typed number is checked with the server (how it signs in) before Continue.
             Thread.Sleep(2000);
@@ -167,11 +177,20 @@ namespace Galralio.Tests
                 Thread.Sleep(250);
             }
 
-            if (screen.Render().Contains("Воспользуйтесь преимуществами платного тарифа"))
+            // Back closes what lies on top: another overlay the Search tab shows (a user's wheel of
+            // fortune) first, then the offer.
+            string shown;
+            while ((shown = screen.Render()).Contains("Воспользуйтесь преимуществами платного тарифа") && clock.Elapsed < TimeSpan.FromSeconds(30))
             {
                 screen.Execute("back");
-                Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
+                var closing = Stopwatch.StartNew();
+                while (screen.Render() == shown && closing.Elapsed < TimeSpan.FromSeconds(5))
+                {
+                    Thread.Sleep(250);
+                }
             }
+
+            Until(screen, s => !s.Contains("Воспользуйтесь преимуществами платного тарифа"));
         }
 
         public void Dispose()

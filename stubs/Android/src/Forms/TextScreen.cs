@@ -266,8 +266,11 @@ namespace Xamarin.Forms.Platform.Android
 			case Image image when Icon(image) is { } icon:
 				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
+			case Image image when image.GestureRecognizers.Count > 0:
+				Add($"[image {AutomationId(image) ?? (image.Source as FileImageSource)?.File}]", image);
+				return;
 			case Entry entry:
-				Add($"field {entry.Placeholder ?? AutomationId(entry)}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
+				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry) ?? LastText(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
 				return;
 			case Editor editor:
 				Add($"field {editor.Placeholder ?? AutomationId(editor)}: \"{editor.Text}\"", editor);
@@ -383,6 +386,15 @@ namespace Xamarin.Forms.Platform.Android
 				: null;
 		}
 
+		/// <summary>The placeholder of the nearest container that shows one for the entry it holds (an entry control).</summary>
+		static string OuterPlaceholder(Element element)
+		{
+			for (var e = element.Parent; e != null && !(e is Page); e = e.Parent)
+				if (e.GetType().GetProperty("Placeholder")?.GetValue(e) is string { Length: > 0 } placeholder)
+					return placeholder;
+			return null;
+		}
+
 		/// <summary>The automation id of the element or of the nearest container that has one (a field around its entry).</summary>
 		static string AutomationId(Element element)
 		{
@@ -420,6 +432,14 @@ namespace Xamarin.Forms.Platform.Android
 				return $"nothing shows \"{what}\"";
 			if (item.Tap != null) {
 				item.Tap();
+				return "";
+			}
+			// A tapped field takes the focus, so typing by its name goes to it among fields of that name.
+			if (item.Text.StartsWith("field ", StringComparison.Ordinal)) {
+				if (item.Native != null)
+					item.Native.RequestFocus();
+				else
+					(item.Element as VisualElement)?.Focus();
 				return "";
 			}
 			if (item.Native != null && TapNative(item.Native))
@@ -460,9 +480,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		static bool TapNative(AView view)
 		{
+			// As a touch, the innermost clickable view takes the click.
 			for (var v = view; v != null; v = v.Parent as AView)
-				if (v.Clickable && v.PerformClick())
+				if (v.Clickable) {
+					v.PerformClick();
 					return true;
+				}
 			var down = global::Android.Views.MotionEvent.Obtain(0, 0, global::Android.Views.MotionEventActions.Down, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			var up = global::Android.Views.MotionEvent.Obtain(0, 50, global::Android.Views.MotionEventActions.Up, view.Left + 1, view.Top + 1, global::Android.Views.MetaKeyStates.None);
 			return view.DispatchTouchEvent(down) | view.DispatchTouchEvent(up);

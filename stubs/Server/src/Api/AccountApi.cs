@@ -218,7 +218,7 @@ namespace Server.Api
                     versionChanged = false,
                     notificationsCount = store.UnreadCount(current),
                     notifications = Array.Empty<object>(),
-                    stories = StoryApi.InAppCommunicationsOf(current, store),
+                    stories = store.StoriesOf(current),
                     widgets = store.WidgetsOf(current)
                 });
 
@@ -424,8 +424,10 @@ namespace Server.Api
             filterEntryPointTest = user.FilterEntryPointTest,
             paymentsDisabled = false,
             canUseBankCardPayment = user.CanUseBankCardPayment,
-            canSpinWheelOfFortune = false,
-            agreementInfo = user.AgreementPending ? new { showUserAgreement = true, userAgreementUrl = (string)store.Settings["termsOfUse"] } : null,
+            canSpinWheelOfFortune = user.Wheels.Count > 0,
+            allowWheelFortunes = user.Wheels,
+            onboardings = user.Onboardings,
+            agreementInfo = new { showConfidential = false, showUserAgreement = user.AgreementPending, userAgreementUrl = user.AgreementPending ? (string)store.Settings["termsOfUse"] : null },
             serverTimeUtc = DateTimeOffset.UtcNow
         };
     }

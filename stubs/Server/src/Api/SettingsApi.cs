@@ -1,13 +1,15 @@
 // Stand-in for the marketplace backend's /Settings controller (the app's ISettingsApi): the user's
 // profile as the personal info page saves it (name, e-mail, city and time zone), checked as the
-// backend checks it; also the seed's cities and the user agreement users are asked to accept
-// (typed `agreement <phone>` on the server's console).
+// backend checks it; the training page's comments; also the seed's cities and the user agreement
+// users are asked to accept (typed `agreement <phone>` on the server's console).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Routing;
 
 namespace Server
@@ -18,6 +20,9 @@ namespace Server
         public int TimeZoneDiff { get; set; }
         /// <summary>The user agreement changed and the user has yet to accept it.</summary>
         public bool AgreementPending { get; set; }
+
+        /// <summary>What the user wrote on the training page, oldest first.</summary>
+        public List<string> LearningComments { get; } = new List<string>();
     }
 
     public partial class Store
@@ -62,6 +67,30 @@ namespace Server.Api
             var user = app.MapGroup("/Settings").RequireAuthorization();
 
             user.MapPost("/SaveMyProfile", SaveMyProfile);
+            user.MapPost("/AddLearningComment", AddLearningComment);
+        }
+
+        /// <summary>Keeps the comment the user wrote on the training page; an empty one is refused.</summary>
+        private static IResult AddLearningComment([FromBody] string comment, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            if (string.IsNullOrWhiteSpace(comment))
+            {
+                return Replies.Refused("Напишите комментарий");
+            }
+
+            lock (current.LearningComments)
+            {
+                current.LearningComments.Add(comment.Trim());
+            }
+
+            store.Console.WriteLine($"[training] user {current.Id} commented: {comment.Trim()}");
+            return Replies.Ok();
         }
 
         /// <summary>

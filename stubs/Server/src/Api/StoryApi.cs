@@ -1,6 +1,8 @@
-// Stand-in for the marketplace backend's /Story controller (the app's IStoryApi): the stories
-// shown before sign-in (none are kept yet), and the signed-in user's in-app communications (the
-// seed's stories and its inAppCommunications for that user), which the app marks viewed or closed.
+// Stand-in for the marketplace backend's /Story controller (the app's IStoryApi): the stories and
+// in-app communications (the seed's stories for everyone and its inAppCommunications for the users
+// they name, the app's InAppCommunicationModel), each with the time the user last viewed it;
+// viewing and closing one are kept per user, and a closed one is not shown to that user again;
+// a user who has not signed in gets the stories with nothing viewed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,6 +10,79 @@ using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
+
+namespace Server
+{
+    public partial class User
+    {
+        /// <summary>When the user last viewed each story (by story id).</summary>
+        public Dictionary<int, DateTime> StoriesViewed { get; } = new Dictionary<int, DateTime>();
+
+        /// <summary>The stories the user closed.</summary>
+        public HashSet<int> StoriesClosed { get; } = new HashSet<int>();
+    }
+
+    public partial class Store
+    {
+        /// <summary>The stories everyone is shown and the in-app communications the seed names the user for.</summary>
+        private IEnumerable<JsonNode> StoriesFor(User user) =>
+            Stories.Concat(Seed["inAppCommunications"]?.AsArray() ?? new JsonArray())
+                .Where(story => story["userIds"] is not JsonArray ids || (user != null && ids.Any(id => (int)id == user.Id)));
+
+        public JsonNode FindStory(int id, User user = null) => StoriesFor(user).FirstOrDefault(story => (int)story["id"] == id);
+
+        /// <summary>
+        /// The stories as the user sees them: those the user has not closed, with viewedTime set to
+        /// when the user last viewed each (none for a user who has not signed in).
+        /// </summary>
+        public JsonObject[] StoriesOf(User user)
+        {
+            lock (_gate)
+            {
+                return StoriesFor(user)
+                    .Where(story => user == null || !user.StoriesClosed.Contains((int)story["id"]))
+                    .Select(story => StoryOf(story, user))
+                    .ToArray();
+            }
+        }
+
+        public JsonObject StoryOf(JsonNode story, User user)
+        {
+            var copy = story.DeepClone().AsObject();
+            copy.Remove("userIds");
+            if (user != null && user.StoriesViewed.TryGetValue((int)story["id"], out var viewed))
+            {
+                copy["viewedTime"] = viewed;
+            }
+
+            return copy;
+        }
+
+        /// <summary>Keeps that the user viewed (or closed) the story; false for a story it doesn't know.</summary>
+        public bool MarkStory(User user, int id, bool close)
+        {
+            if (FindStory(id, user) == null)
+            {
+                return false;
+            }
+
+            lock (_gate)
+            {
+                if (close)
+                {
+                    user.StoriesClosed.Add(id);
+                }
+                else
+                {
+                    user.StoriesViewed[id] = DateTime.Now;
+                }
+            }
+
+            Console.WriteLine($"[story] user {user.Id} {(close ? "closed" : "viewed")} story {id}");
+            return true;
+        }
+    }
+}
 
 namespace Server.Api
 {
@@ -18,40 +93,14 @@ namespace Server.Api
             var g = app.MapGroup("/Story");
             var user = app.MapGroup("/Story").RequireAuthorization();
 
-            g.MapGet("/GetUnauthorized", () => Results.Json(Array.Empty<object>()));
-            user.MapPut("/View/{id:int}", (int id, Store store, HttpContext context) => Mark(id, "viewed", store, context));
-            user.MapPut("/Close/{id:int}", (int id, Store store, HttpContext context) => Mark(id, "closed", store, context));
+            g.MapGet("/GetUnauthorized", (Store store) => Results.Json(store.StoriesOf(null)));
+            user.MapGet("/{id:int}", (int id, Store store, HttpContext context) =>
+                store.FindStory(id, store.CurrentUser(context)) is { } story ? Results.Json(store.StoryOf(story, store.CurrentUser(context))) : Replies.Refused("История не найдена"));
+            user.MapPut("/View/{id:int}", (int id, Store store, HttpContext context) => Mark(store, context, id, false));
+            user.MapPut("/Close/{id:int}", (int id, Store store, HttpContext context) => Mark(store, context, id, true));
         }
 
-        /// <summary>
-        /// The user's in-app communications (the app's InAppCommunicationModel): the stories every
-        /// user is shown and those the seed names the user for, with the time the user viewed one,
-        /// and a closed one disabled.
-        /// </summary>
-        public static JsonArray InAppCommunicationsOf(User user, Store store)
-        {
-            var marks = store.StoryMarksOf(user);
-            return new JsonArray(store.Stories.Concat(store.Seed["inAppCommunications"].AsArray())
-                .Where(item => item["userIds"] is not JsonArray ids || ids.Any(id => (int)id == user.Id))
-                .Select(item =>
-                {
-                    var copy = item.DeepClone().AsObject();
-                    copy.Remove("userIds");
-                    if (marks.TryGetValue(((int)item["id"], "viewed"), out var viewed))
-                    {
-                        copy["viewedTime"] = viewed;
-                    }
-
-                    if (marks.ContainsKey(((int)item["id"], "closed")))
-                    {
-                        copy["enabled"] = false;
-                    }
-
-                    return (JsonNode)copy;
-                }).ToArray());
-        }
-
-        private static IResult Mark(int id, string mark, Store store, HttpContext context)
+        private static IResult Mark(Store store, HttpContext context, int id, bool close)
         {
             var current = store.CurrentUser(context);
             if (current == null)
@@ -59,39 +108,7 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            if (!InAppCommunicationsOf(current, store).Any(item => (int)item["id"] == id))
-            {
-                return Results.NotFound();
-            }
-
-            store.MarkStory(current, id, mark);
-            store.Console.WriteLine($"[story] user {current.Id} {mark} {id}");
-            return Results.Ok();
-        }
-    }
-}
-
-namespace Server
-{
-    public partial class Store
-    {
-        private readonly Dictionary<(int user, int id, string mark), DateTime> _storyMarks = new Dictionary<(int, int, string), DateTime>();
-
-        /// <summary>The user's in-app communications marked viewed or closed, and when (the first time).</summary>
-        public Dictionary<(int id, string mark), DateTime> StoryMarksOf(User user)
-        {
-            lock (_gate)
-            {
-                return _storyMarks.Where(pair => pair.Key.user == user.Id).ToDictionary(pair => (pair.Key.id, pair.Key.mark), pair => pair.Value);
-            }
-        }
-
-        public void MarkStory(User user, int id, string mark)
-        {
-            lock (_gate)
-            {
-                _storyMarks.TryAdd((user.Id, id, mark), DateTime.Now);
-            }
+            return store.MarkStory(current, id, close) ? Results.Ok() : Replies.Refused("История не найдена");
         }
     }
 }
