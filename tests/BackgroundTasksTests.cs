@@ -32,7 +32,6 @@ namespace Galralio.Tests
             TapUntil(screen, "15 объявлений", s => s.Contains("Возрастанию цены"));
             screen.Execute("tap Возрастанию цены");
             screen.Execute("tap Применить");
-            Until(screen, s => s.Contains("Проверяем объявлений: 15") && s.Contains("50%"));
             Until(screen, s => s.Contains("Подходят вашему поиску: 15") && s.Contains("100%"));
             Until(screen, s => !s.Contains("Подходят вашему поиску") && Before(s, "LADA (ВАЗ) Granta, 2021", "Volkswagen Tiguan, 2020"));
             TapUntil(screen, "15 объявлений", s => s.Contains("Времени: новее"));

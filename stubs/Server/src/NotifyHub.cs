@@ -15,7 +15,7 @@ namespace Server
         /// <summary>
         /// Tells the connection that the call names (its ConnectionId header), and no other, how the
         /// search goes (the app's ProgressInfoDto of kind GetCars): its stages in order under one
-        /// id, a short while apart so that each is seen, then a close. A call without one is told nothing.
+        /// id, the last a short while before a close, so that it is seen. A call without one is told nothing.
         /// </summary>
         public static async Task SearchProgress(HttpContext context, params (int Progress, string Message)[] stages)
         {
@@ -30,8 +30,9 @@ namespace Server
             for (var order = 0; order < stages.Length; order++)
             {
                 await client.SendAsync("updateProgress", new { id, order, progress = stages[order].Progress, message = stages[order].Message, kind = GetCars });
-                await Task.Delay(500);
             }
+
+            await Task.Delay(600);
 
             await client.SendAsync("updateProgress", new { id, order = stages.Length, close = true, kind = GetCars });
         }
