@@ -1,5 +1,6 @@
 // Stand-in for NativeMedia's MediaGallery: this machine has neither a photo gallery nor a camera,
-// so a gallery pick ends with no files chosen and a capture is reported as unsupported.
+// so a gallery pick chooses the one photo the stand-in offers (a 1x1 GIF made here) and a capture
+// is reported as unsupported.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -68,7 +69,27 @@ namespace NativeMedia
 
         sealed class PickResult : IMediaPickResult
         {
-            public IEnumerable<IMediaFile> Files { get; } = Array.Empty<IMediaFile>();
+            public IEnumerable<IMediaFile> Files { get; } = new IMediaFile[] { new SamplePhoto() };
+        }
+
+        sealed class SamplePhoto : IMediaFile
+        {
+            static int count;
+
+            public string NameWithoutExtension { get; } = "IMG_" + Interlocked.Increment(ref count);
+
+            public string Extension => "gif";
+
+            public string ContentType => "image/gif";
+
+            public MediaFileType? Type => MediaFileType.Image;
+
+            public Task<Stream> OpenReadAsync() =>
+                Task.FromResult<Stream>(new MemoryStream(Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==")));
+
+            public void Dispose()
+            {
+            }
         }
     }
 }

@@ -101,6 +101,7 @@ namespace Server
             LoadHome(seed);
             LoadPurchases(seed);
             LoadSettingsSeed(seed);
+            LoadGarageSeed(seed);
         }
 
         public TextWriter Console { get; }

@@ -1,5 +1,6 @@
 // Stand-in for Xamarin.Essentials.FilePicker and its file types: this machine has no file
-// chooser, so a pick ends as a cancelled one (no result); FileResult reads a real file.
+// chooser, so a pick chooses the one document the stand-in offers (a one-page PDF it writes to the
+// cache folder); FileResult reads a real file.
 using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
@@ -52,6 +53,13 @@ namespace Xamarin.Essentials
 
     public static class FilePicker
     {
-        public static Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult<FileResult>(null);
+        const string SampleDocument = "%PDF-1.4\n1 0 obj <</Type /Catalog /Pages 2 0 R>> endobj\n2 0 obj <</Type /Pages /Kids [3 0 R] /Count 1>> endobj\n3 0 obj <</Type /Page /Parent 2 0 R /MediaBox [0 0 595 842]>> endobj\ntrailer <</Root 1 0 R>>\n%%EOF\n";
+
+        public static Task<FileResult> PickAsync(PickOptions options = null)
+        {
+            var path = Path.Combine(FileSystem.CacheDirectory, "Договор купли-продажи.pdf");
+            File.WriteAllText(path, SampleDocument);
+            return Task.FromResult(new FileResult(path) { ContentType = "application/pdf" });
+        }
     }
 }

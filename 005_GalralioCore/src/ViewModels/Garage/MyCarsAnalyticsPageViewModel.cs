@@ -46,11 +46,17 @@ namespace Galralio.Core.ViewModels.Garage
             _dateTimeHelper = dateTimeHelper;
             SelectStartedOnCommand = this.CreateCommandFromTask(SelectStartedOnAsync);
             SelectedEndedOnCommand = this.CreateCommandFromTask(SelectEndedOnAsync);
+            StartedOn = SettingsService.GaragePeriodStart ?? defaultStartedOn;
+            EndedOn = SettingsService.GaragePeriodEnd ?? defaultEndedOn;
             this.WhenAnyValue(vm => vm.StartedOn)
                 .Subscribe(OnStartedOnChanged)
                 .DisposeWith(SubscriptionDisposables);
             this.WhenAnyValue(vm => vm.EndedOn)
                 .Subscribe(OnEndedOnChanged)
+                .DisposeWith(SubscriptionDisposables);
+            this.WhenAnyValue(vm => vm.StartedOn, vm => vm.EndedOn)
+                .ObserveOn(RxApp.MainThreadScheduler)
+                .SubscribeAsync(_ => UpdateAllAsync())
                 .DisposeWith(SubscriptionDisposables);
         }
 

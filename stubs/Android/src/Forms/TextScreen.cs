@@ -264,10 +264,14 @@ namespace Xamarin.Forms.Platform.Android
 				Add($"[image {imageButton.AutomationId ?? (imageButton.Source as FileImageSource)?.File}]", imageButton, () => ((IButtonController)imageButton).SendClicked());
 				return;
 			case Image image when Icon(image) is { } icon:
-				Add($"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
+				Add(icon == (image.Source as FileImageSource)?.File ? $"[image {icon}]" : $"[image {icon} {(image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as FileImageSource)?.File}]", image);
 				return;
 			case Image image when image.GestureRecognizers.Count > 0:
 				Add($"[image {AutomationId(image) ?? (image.Source as FileImageSource)?.File}]", image);
+				return;
+			case Image image when image.Source is UriImageSource || (image.Source as FileImageSource)?.File is { } file && System.IO.Path.IsPathRooted(file):
+				// A picture from an address or a file (e.g. a photo) shows by where it is from.
+				Add($"[image {(image.Source as UriImageSource)?.Uri?.ToString() ?? ((FileImageSource)image.Source).File}]", image);
 				return;
 			case Entry entry:
 				Add($"field {((entry.Placeholder ?? AutomationId(entry)) is { Length: > 0 } name ? name : OuterPlaceholder(entry))}: \"{(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text)}\"", entry);
@@ -374,17 +378,20 @@ namespace Xamarin.Forms.Platform.Android
 
 		/// <summary>
 		/// The automation id of an image that is touched on its own: it, or the container that holds
-		/// it, has that id and a touch command, and the container shows no text of its own.
+		/// it, has that id (else the image's file) and a touch command, and the container shows no
+		/// text of its own; an image with a touch command of its own is its own holder.
 		/// </summary>
 		static string Icon(Image image)
 		{
-			var holder = string.IsNullOrEmpty(image.AutomationId) ? image.Parent as View : image;
-			if (holder == null || string.IsNullOrEmpty(holder.AutomationId) || (holder as Layout<View>)?.Children.Any(c => c is Label) == true)
+			var holder = string.IsNullOrEmpty(image.AutomationId) && !Touched(image) ? image.Parent as View : image;
+			var name = string.IsNullOrEmpty(holder?.AutomationId) ? (image.Source as FileImageSource)?.File : holder.AutomationId;
+			if (holder == null || string.IsNullOrEmpty(name) || (holder as Layout<View>)?.Children.Any(c => c is Label) == true)
 				return null;
-			return holder.Effects.Any(e => e.GetType().GetField("CommandProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is BindableProperty command && holder.GetValue(command) is ICommand)
-				? holder.AutomationId
-				: null;
+			return Touched(holder) ? name : null;
 		}
+
+		static bool Touched(View view) =>
+			view.Effects.Any(e => e.GetType().GetField("CommandProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) is BindableProperty command && view.GetValue(command) is ICommand);
 
 		/// <summary>The placeholder of the nearest container that shows one for the entry it holds (an entry control).</summary>
 		static string OuterPlaceholder(Element element)

@@ -446,7 +446,280 @@ namespace Server.Api
             markId = car.MarkId,
             modelId = car.ModelId,
             generationId = car.GenerationId,
-            power = car.Power
+            power = car.Power,
+            imageGalleryId = store.CarGallery(car, true),
+            fileGalleryId = store.CarGallery(car, false)
         };
+    }
+}
+
+namespace Server
+{
+    /// <summary>
+    /// A user's goal for the garage: money earned (profit of cars sold) or cars sold by a deadline.
+    /// </summary>
+    public class GarageGoal
+    {
+        public int Id { get; set; }
+        public bool IsFinancial { get; set; }
+        public int Target { get; set; }
+        public DateTime CreatedAt { get; set; }
+        public DateTime DeadlineAt { get; set; }
+        public bool Archived { get; set; }
+    }
+
+    public partial class User
+    {
+        public List<GarageGoal> GarageGoals { get; } = new List<GarageGoal>();
+    }
+
+    public partial class Store
+    {
+        private readonly Dictionary<(int CarId, bool Images), int> _carGalleries = new Dictionary<(int CarId, bool Images), int>();
+
+        /// <summary>
+        /// The car's photo or document gallery; made (as the user's) when asked to and there is none.
+        /// </summary>
+        public int? CarGallery(GarageCar car, bool images, User makeFor = null)
+        {
+            lock (_gate)
+            {
+                if (!_carGalleries.TryGetValue((car.Id, images), out var id) && makeFor != null)
+                {
+                    _carGalleries[(car.Id, images)] = id = NewGallery(makeFor);
+                }
+
+                return id == 0 ? null : id;
+            }
+        }
+
+        /// <summary>
+        /// The seed's garage cars ("garageCars": each with its user, make and model ids, year, purchase
+        /// price, days since purchase and, once sold, days since the sale and its price, and costs).
+        /// </summary>
+        private void LoadGarageSeed(JsonObject seed)
+        {
+            var now = DateTimeOffset.UtcNow;
+            foreach (var item in seed["garageCars"]?.AsArray() ?? new JsonArray())
+            {
+                var user = _users.First(u => u.Id == (int)item["userId"]);
+                var car = AddGarageCar(user, new GarageCar
+                {
+                    Name = CarName((int?)item["markId"], (int?)item["modelId"]),
+                    MarkId = (int?)item["markId"],
+                    ModelId = (int?)item["modelId"],
+                    Year = (int?)item["year"],
+                    Mileage = (int?)item["mileage"],
+                    PurchasePrice = (int?)item["purchasePrice"],
+                    EstimatedSalePrice = (int?)item["estimatedSalePrice"],
+                    PurchaseDate = now.AddDays(-(int?)item["purchasedDaysAgo"] ?? 0),
+                    SaleDate = item["soldDaysAgo"] == null ? null : now.AddDays(-(int)item["soldDaysAgo"]),
+                    SalePrice = (int?)item["salePrice"]
+                });
+                foreach (var cost in item["costs"]?.AsArray() ?? new JsonArray())
+                {
+                    car.Costs.Add(new GarageCost { Id = NextGarageId(), CategoryId = (int)cost["categoryId"], Amount = (int)cost["amount"], Date = now });
+                }
+            }
+        }
+
+        public GarageGoal AddGarageGoal(User user, bool isFinancial, int target, DateTime deadlineAt)
+        {
+            lock (_gate)
+            {
+                var goal = new GarageGoal { Id = ++_lastGarageId, IsFinancial = isFinancial, Target = target, CreatedAt = DateTime.UtcNow, DeadlineAt = deadlineAt };
+                user.GarageGoals.Add(goal);
+                return goal;
+            }
+        }
+    }
+}
+
+namespace Server.Api
+{
+    /// <summary>
+    /// The garage car's photos and documents (its galleries), the profits by month and the goals.
+    /// </summary>
+    public static class GarageMediaAndGoals
+    {
+        public class GalleryBody { public int GarageCarId { get; set; } }
+        public class GoalBody { public int? Amount { get; set; } public int? CarsAmount { get; set; } public DateTime DeadlineAt { get; set; } }
+
+        public static void Map(IEndpointRouteBuilder app)
+        {
+            var g = app.MapGroup("/Garage").RequireAuthorization();
+
+            g.MapPost("/AddImageGallery", (GalleryBody body, Store store, HttpContext context) =>
+                WithCar(store, context, body.GarageCarId, (user, car) =>
+                {
+                    return Results.Json(new { id = store.CarGallery(car, true, user) });
+                }));
+            g.MapPost("/UploadFile/{garageCarId}", async (int garageCarId, Store store, HttpContext context) =>
+            {
+                var user = store.CurrentUser(context);
+                var car = user == null ? null : store.FindGarageCar(user, garageCarId);
+                if (car == null)
+                {
+                    return Replies.Refused("Автомобиль не найден");
+                }
+
+                var file = await store.AddBinaryAsync(store.CarGallery(car, false, user).Value, context.Request);
+                if (file == null)
+                {
+                    return Replies.Refused("Файл не получен");
+                }
+
+                store.Console.WriteLine($"[garage] car {car.Id}: document \"{file.Name}\" uploaded");
+                return Results.Json(FileBinaryApi.FileDto(file));
+            });
+            g.MapPost("/DeleteFile/{garageCarId}/file/{fileCode}", (int garageCarId, string fileCode, Store store, HttpContext context) =>
+                WithCar(store, context, garageCarId, (user, car) =>
+                {
+                    var galleryId = store.CarGallery(car, false);
+                    var file = store.FindBinary(user, b => b.GalleryId == galleryId && b.Code == fileCode);
+                    if (file == null)
+                    {
+                        return Results.NotFound();
+                    }
+
+                    store.RemoveBinary(file);
+                    store.Console.WriteLine($"[garage] car {car.Id}: document \"{file.Name}\" deleted");
+                    return Results.Ok();
+                }));
+            g.MapGet("/GetProfitsByMonths", GetProfitsByMonths);
+            g.MapGet("/Goals/ListGoals", (Store store, HttpContext context) =>
+                WithUser(store, context, user => Results.Json(new
+                {
+                    financial = user.GarageGoals.Where(goal => goal.IsFinancial).Select(goal => GoalInfo(user, goal)),
+                    sales = user.GarageGoals.Where(goal => !goal.IsFinancial).Select(goal => GoalInfo(user, goal)),
+                    storyId = 0
+                })));
+            g.MapPost("/Goals/CreateFinancialGoal", (GoalBody body, Store store, HttpContext context) => CreateGoal(store, context, true, body.Amount, body.DeadlineAt));
+            g.MapPost("/Goals/CreateSalesGoal", (GoalBody body, Store store, HttpContext context) => CreateGoal(store, context, false, body.CarsAmount, body.DeadlineAt));
+            g.MapPost("/Goals/UpdateFinancialGoal", (GoalBody body, Store store, HttpContext context) => UpdateGoal(store, context, true, body.Amount, body.DeadlineAt));
+            g.MapPost("/Goals/UpdateSalesGoal", (GoalBody body, Store store, HttpContext context) => UpdateGoal(store, context, false, body.CarsAmount, body.DeadlineAt));
+            g.MapPost("/Goals/ArchiveGoal", (int goalId, Store store, HttpContext context) =>
+                WithGoal(store, context, goalId, (user, goal) => goal.Archived = true));
+            g.MapPost("/Goals/DeleteGoal", (int goalId, Store store, HttpContext context) =>
+                WithGoal(store, context, goalId, (user, goal) => user.GarageGoals.Remove(goal)));
+        }
+
+        private static IResult WithUser(Store store, HttpContext context, Func<User, IResult> action)
+        {
+            var user = store.CurrentUser(context);
+            return user == null ? Results.Unauthorized() : action(user);
+        }
+
+        private static IResult WithCar(Store store, HttpContext context, int id, Func<User, GarageCar, IResult> action) =>
+            WithUser(store, context, user =>
+            {
+                var car = store.FindGarageCar(user, id);
+                return car == null ? Replies.Refused("Автомобиль не найден") : action(user, car);
+            });
+
+        private static IResult WithGoal(Store store, HttpContext context, int goalId, Action<User, GarageGoal> action) =>
+            WithUser(store, context, user =>
+            {
+                var goal = user.GarageGoals.FirstOrDefault(o => o.Id == goalId);
+                if (goal == null)
+                {
+                    return Results.NotFound();
+                }
+
+                action(user, goal);
+                return Results.Ok();
+            });
+
+        /// <summary>
+        /// The last six months, oldest first: profit of the cars sold, costs dated and cars sold in
+        /// each, with the highest month's profit.
+        /// </summary>
+        private static IResult GetProfitsByMonths(Store store, HttpContext context) =>
+            WithUser(store, context, user =>
+            {
+                var now = DateTime.UtcNow;
+                var months = Enumerable.Range(0, 6).Select(i => new DateTime(now.Year, now.Month, 1).AddMonths(i - 5)).ToList();
+                var profits = months.Select(month =>
+                {
+                    bool InMonth(DateTimeOffset? date) => date?.Year == month.Year && date?.Month == month.Month;
+                    var sold = user.GarageCars.Where(c => InMonth(c.SaleDate)).ToList();
+                    return new
+                    {
+                        date = month,
+                        profitAmount = sold.Sum(c => c.Profit ?? 0),
+                        totalCosts = user.GarageCars.SelectMany(c => c.Costs).Where(c => InMonth(c.Date)).Sum(c => c.Amount),
+                        soldCars = sold.Count
+                    };
+                }).ToList();
+                return Results.Json(new { maxProfit = profits.Max(p => p.profitAmount), profits });
+            });
+
+        /// <summary>One active goal of each kind; a new one while one is active is refused.</summary>
+        private static IResult CreateGoal(Store store, HttpContext context, bool isFinancial, int? target, DateTime deadlineAt) =>
+            WithUser(store, context, user =>
+            {
+                if (target is not > 0 || deadlineAt.Date < DateTime.UtcNow.Date)
+                {
+                    return Replies.Refused("Укажите цель и дату в будущем");
+                }
+
+                if (user.GarageGoals.Any(goal => goal.IsFinancial == isFinancial && Status(user, goal) == 1))
+                {
+                    return Replies.Refused("Такая цель уже поставлена");
+                }
+
+                var created = store.AddGarageGoal(user, isFinancial, target.Value, deadlineAt);
+                store.Console.WriteLine($"[garage] user {user.Id} set a {(isFinancial ? "financial" : "sales")} goal {created.Id}: {created.Target} by {created.DeadlineAt:yyyy-MM-dd}");
+                return Results.Ok();
+            });
+
+        /// <summary>The update carries no id: it changes the user's active goal of that kind.</summary>
+        private static IResult UpdateGoal(Store store, HttpContext context, bool isFinancial, int? target, DateTime deadlineAt) =>
+            WithUser(store, context, user =>
+            {
+                var goal = user.GarageGoals.LastOrDefault(o => o.IsFinancial == isFinancial && !o.Archived);
+                if (goal == null || target is not > 0)
+                {
+                    return Replies.Refused("Цель не найдена");
+                }
+
+                (goal.Target, goal.DeadlineAt) = (target.Value, deadlineAt);
+                return Results.Json(GoalInfo(user, goal));
+            });
+
+        /// <summary>
+        /// The cars sold in the goal's period, which starts on the first of the month the goal was
+        /// set and ends at its deadline: their count, or the profit made on them.
+        /// </summary>
+        private static int Progress(User user, GarageGoal goal)
+        {
+            var from = new DateTime(goal.CreatedAt.Year, goal.CreatedAt.Month, 1);
+            var sold = user.GarageCars.Where(c => c.SaleDate >= from && c.SaleDate <= goal.DeadlineAt.Date.AddDays(1)).ToList();
+            return goal.IsFinancial ? sold.Sum(c => c.Profit ?? 0) : sold.Count;
+        }
+
+        /// <summary>1 active, 2 completed (the target reached), 3 archived (as the app's GarageGoalStatus).</summary>
+        private static int Status(User user, GarageGoal goal) => goal.Archived ? 3 : Progress(user, goal) >= goal.Target ? 2 : 1;
+
+        private static object GoalInfo(User user, GarageGoal goal)
+        {
+            var progress = Progress(user, goal);
+            var status = Status(user, goal);
+            var remainDays = Math.Max(0, (int)Math.Ceiling((goal.DeadlineAt - DateTime.UtcNow).TotalDays));
+            var common = new Dictionary<string, object>
+            {
+                ["id"] = goal.Id,
+                ["createdAt"] = goal.CreatedAt,
+                ["deadlineAt"] = goal.DeadlineAt,
+                ["completedAt"] = status == 2 ? DateTime.UtcNow : null,
+                ["completedInDays"] = status == 2 ? (int)(DateTime.UtcNow - goal.CreatedAt).TotalDays : null,
+                ["remainDays"] = status == 1 ? remainDays : null,
+                ["status"] = status,
+                [goal.IsFinancial ? "targetAmount" : "targetCarsAmount"] = goal.Target,
+                [goal.IsFinancial ? "earnedAmount" : "soldCarsAmount"] = progress,
+                [goal.IsFinancial ? "remainingAmount" : "remainingSoldCarsAmount"] = Math.Max(0, goal.Target - progress)
+            };
+            return common;
+        }
     }
 }

@@ -1,0 +1,120 @@
+using System.Text.RegularExpressions;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using static Galralio.Tests.AppFixture;
+
+namespace Galralio.Tests
+{
+    [Collection("App")]
+    public class GarageCarDetailsTests
+    {
+        private readonly AppFixture _app;
+
+        public GarageCarDetailsTests(AppFixture app)
+        {
+            _app = app;
+        }
+
+        /// <summary>
+        /// A garage user's seed cars (one on sale, one sold): the analytics show the sold car's
+        /// profit and costs; a sales goal (its empty amount flagged first) is listed with the sold
+        /// car as progress; on the car on sale two expenses are added (an empty sum flagged first)
+        /// and one changed, and the car's totals follow; a document is uploaded, renamed and opened;
+        /// a photo is uploaded and deleted; the server holds it all and serves every call.
+        /// </summary>
+        [Fact]
+        public void GarageCarGetsExpensesDocumentPhotoAndTheUserAGoal()
+        {
+            var screen = _app.SignIn("9000000030", "demo2024");
+            var served = _app.ServerOutput.Length;
+            var user = _app.Store.FindUser("9000000030");
+            var rio = user.GarageCars.Single(c => c.Name == "Kia Rio");
+
+            TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage") && s.Contains("Мои авто: учет сделок"));
+            TapUntil(screen, "Мои авто: учет сделок", s => s.StartsWith("== MyCarsPage") && s.Contains("Продано 1"));
+
+            // Analytics: the Solaris sold this month for 950 000 (bought for 800 000, 30 000 spent).
+            TapUntil(screen, "Аналитика за", s => s.StartsWith("== MyCarsAnalyticsPage") && Plain(s).Contains("120 000 ₽") && Plain(s).Contains("30 000 ₽"));
+            screen.Execute("back");
+
+            // A goal: three cars sold by the chosen date; one is already sold.
+            TapUntil(screen, "Поставить цель", s => s.StartsWith("== MyGoalCreateStepOnePage"));
+            TapUntil(screen, "Цель по объёму продаж", s => s.StartsWith("== MyGoalCreateStepTwoPage"));
+            TapUntil(screen, "Поставить цель", s => s.Contains("Укажите, сколько авто хотите продать"));
+            Assert.Equal("", screen.Execute("type Количество авто 3"));
+            TapUntil(screen, "До какого числа", s => s.Contains("Отменить"));
+            screen.Execute($"tap {Last(screen.Render(), "Применить")}");
+            TapUntil(screen, "Поставить цель", s => s.StartsWith("== MyCarsPage"));
+            Assert.Equal(3, user.GarageGoals.Single().Target);
+            TapUntil(screen, "Мои цели", s => s.StartsWith("== MyGoalsPage") && s.Contains("Осталось продать еще 2"));
+            screen.Execute("back");
+
+            // Expenses on the Rio: an empty sum is flagged, then 15 000 and 40 000, the second made 35 000.
+            TapUntil(screen, "Kia Rio, 2019", s => s.StartsWith("== MyCarPage") && Plain(s).Contains("250 000 ₽"));
+            TapUntil(screen, "Расходы", s => s.StartsWith("== ExpensesPage"));
+            AddExpense(screen, "", s => s.Contains("Укажите сумму"));
+            AddExpense(screen, "15000", s => s.StartsWith("== ExpensesPage") && Plain(s).Contains("15 000 ₽"));
+            AddExpense(screen, "40000", s => s.StartsWith("== ExpensesPage") && Plain(s).Contains("55 000 ₽"));
+            screen.Execute($"tap {Last(screen.Render(), "40 000 ₽")}");
+            TapUntil(screen, "Изменить сумму", s => s.Contains("Укажите новую сумму"));
+            Assert.Equal("", screen.Execute("type Сумма 35000"));
+            screen.Execute($"tap {Last(screen.Render(), "Сохранить")}");
+            Until(screen, s => Plain(s).Contains("50 000 ₽") && Plain(s).Contains("35 000 ₽"));
+            Assert.Equal(new[] { 15000, 35000 }, rio.Costs.Select(c => c.Amount).ToArray());
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== MyCarPage") && Plain(s).Contains("Траты · 50 000 ₽") && Plain(s).Contains("200 000 ₽"));
+
+            // A document: the picker's file uploaded, renamed, opened.
+            TapUntil(screen, "Документы", s => s.StartsWith("== MyCarDocumentsPage"));
+            TapUntil(screen, "Добавить", s => s.Contains("Файловый менеджер"));
+            TapUntil(screen, "Файловый менеджер", s => s.Contains("Договор купли-продажи") && s.Contains("ic_more_vertical"));
+            TapUntil(screen, "ic_more_vertical", s => s.Contains("Переименовать"));
+            TapUntil(screen, "Переименовать", s => s.StartsWith("== Prompt"));
+            Assert.Equal("", screen.Execute("type ДКП Kia Rio"));
+            TapUntil(screen, "Ок", s => s.StartsWith("== MyCarDocumentsPage") && s.Contains("ДКП Kia Rio"));
+            TapUntil(screen, "ДКП Kia Rio", _ => _app.ServerOutput.Substring(served).Contains("[file] user 30 downloads \"ДКП Kia Rio\""));
+            screen.Execute("back");
+
+            // A photo: the gallery's picture uploaded, then deleted.
+            Until(screen, s => s.StartsWith("== MyCarPage"));
+            TapUntil(screen, "Фотографии", s => s.StartsWith("== MyCarPhotosPage"));
+            TapUntil(screen, "Добавить", s => s.Contains("ic_delete2"));
+            Assert.Single(_app.Store.Album(user, _app.Store.CarGallery(rio, true).Value));
+            TapUntil(screen, "ic_delete2", s => s.Contains("Вы уверены что хотите удалить фотографию?"));
+            TapUntil(screen, "Да", s => s.StartsWith("== MyCarPhotosPage") && !s.Contains("ic_delete2"));
+            Assert.Empty(_app.Store.Album(user, _app.Store.CarGallery(rio, true).Value));
+
+            Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== MyCarPage"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== MyCarsPage"));
+            screen.Execute("back");
+            Until(screen, OnMainTabs);
+        }
+
+        /// <summary>Adds an expense from the expenses page and waits for what it shows.</summary>
+        private static void AddExpense(TextScreen screen, string sum, Func<string, bool> shown)
+        {
+            if (!screen.Render().StartsWith("== AddNewExpensePage"))
+            {
+                TapUntil(screen, "Добавить трату", s => s.StartsWith("== AddNewExpensePage"));
+            }
+
+            if (sum.Length > 0)
+            {
+                Assert.Equal("", screen.Execute($"type Сумма {sum}"));
+                Assert.Equal("", screen.Execute("type Например, мойка или бензин Мойка"));
+            }
+
+            TapUntil(screen, "Добавить трату", shown);
+        }
+
+        private static int Last(string shown, string text) =>
+            Regex.Matches(shown, @"^  (\d+) (.*)$", RegexOptions.Multiline)
+                .Where(m => Plain(m.Groups[2].Value).Contains(text)).Select(m => int.Parse(m.Groups[1].Value)).Last();
+
+        /// <summary>The screen with the app's non-breaking spaces (in sums) as plain ones.</summary>
+        private static string Plain(string shown) => shown.Replace('\u00A0', ' ');
+    }
+}
