@@ -103,6 +103,7 @@ namespace Server
             LoadSettingsSeed(seed);
             LoadWheelOfFortune(seed);
             LoadPrePublish(seed);
+            LoadGarageSeed(seed);
         }
 
         public TextWriter Console { get; }
