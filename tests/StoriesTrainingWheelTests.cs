@@ -68,7 +68,7 @@ namespace Galralio.Tests
 
             // A training comment: a blank one isn't sent, a written one is held by the server.
             TapUntil(screen, "Обучение", s => s.StartsWith("== TrainingPage"));
-            const string field = "Что вам непонятно в нашем приложении? Поделитесь, что хотели бы увидеть здесь";
+            const string field = "Добавьте комментарий";
             screen.Execute("tap Отправить");
             Thread.Sleep(1000);
             Assert.Empty(user.LearningComments);
