@@ -67,7 +67,12 @@ namespace Android.App
 
 		public virtual void Finish() => IsFinishing = true;
 		public void RunOnUiThread(Action action) => new Handler(Looper.MainLooper).Post(action);
-		public virtual void OnBackPressed() => Finish();
+		/// <summary>
+		/// Back with nothing left to go back to: as Android 12 and later do for a task's root
+		/// activity, the task goes to the background rather than the activity finishing; the
+		/// stand-in has no background to show, so the activity stays as it is.
+		/// </summary>
+		public virtual void OnBackPressed() { }
 
 		protected virtual void OnCreate(Bundle savedInstanceState) => Each(c => c.OnActivityCreated(this, savedInstanceState));
 		protected virtual void OnStart() => Each(c => c.OnActivityStarted(this));
