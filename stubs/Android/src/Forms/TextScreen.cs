@@ -441,13 +441,13 @@ namespace Xamarin.Forms.Platform.Android
 				item.Tap();
 				return "";
 			}
-			// A tapped field takes the focus, so typing by its name goes to it among fields of that name.
+			// A tapped field takes the focus, so typing by its name goes to it among fields of that
+			// name; the touch then goes on to what handles it (a picker field opens its page).
 			if (item.Text.StartsWith("field ", StringComparison.Ordinal)) {
 				if (item.Native != null)
 					item.Native.RequestFocus();
 				else
 					(item.Element as VisualElement)?.Focus();
-				return "";
 			}
 			if (item.Native != null && TapNative(item.Native))
 				return "";
@@ -465,7 +465,7 @@ namespace Xamarin.Forms.Platform.Android
 				if (e is Page)
 					break;
 			}
-			return $"\"{item.Text}\" does nothing when tapped";
+			return item.Text.StartsWith("field ", StringComparison.Ordinal) ? "" : $"\"{item.Text}\" does nothing when tapped";
 		}
 
 		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command.</summary>
