@@ -17,7 +17,8 @@ namespace Galralio.Tests
         /// <summary>
         /// A search shows the progress the server sends over SignalR before its list; an advert
         /// published on the server meanwhile comes into the list by the new-cars task (no new
-        /// search: the count stays); a widget given on the server shows on the home tab after the
+        /// search: the count stays), counted as new while the list is scrolled down until the count
+        /// is tapped; a widget given on the server shows on the home tab after the
         /// updates task runs again, which signing out stops and signing in starts; every call is served.
         /// </summary>
         [Fact]
@@ -39,12 +40,17 @@ namespace Galralio.Tests
             TapUntil(screen, "Применить", s => !s.Contains("Сортировать по"));
             Until(screen, s => !s.Contains("Подходят вашему поиску") && Before(s, "Volkswagen Tiguan, 2020", "LADA (ВАЗ) Granta, 2021"));
 
+            // Scrolled down, the list counts the task's new adverts in the count over it.
+            static bool Counted(string s) => System.Text.RegularExpressions.Regex.IsMatch(s, @" 1\n +\d+ новое объявление");
+            Assert.Equal("", screen.Execute("scroll Toyota RAV4, 2020"));
             var advert = (System.Text.Json.Nodes.JsonObject)_app.Store.Adverts[0]!.DeepClone();
             advert["year"] = 2024;
             var id = (int)http.PostAsJsonAsync("test/advert", advert).Result.Content.ReadFromJsonAsync<System.Text.Json.Nodes.JsonObject>().Result!["id"]!;
             try
             {
-                var shown = Until(screen, s => s.Contains("LADA (ВАЗ) Vesta, 2024"));
+                Until(screen, s => Counted(s) && s.Contains("LADA (ВАЗ) Vesta, 2024"));
+                TapUntil(screen, "новое объявление", s => !Counted(s));
+                var shown = screen.Render();
                 Assert.True(shown.IndexOf("LADA (ВАЗ) Vesta, 2024") < shown.IndexOf("Volkswagen Tiguan, 2020"), shown);
                 Assert.Contains("15 объявлений", shown);
             }

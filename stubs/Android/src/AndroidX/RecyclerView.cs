@@ -62,7 +62,19 @@ namespace AndroidX.RecyclerView.Widget
 		public void ClearOnScrollListeners() => scrollListeners.Clear();
 
 		public void ScrollToPosition(int position) => layoutManager?.ScrollToPosition(position);
-		public void SmoothScrollToPosition(int position) => ScrollToPosition(position);
+		/// <summary>A smooth scroll settles on the position on the next frame (after the pending layout), then the list is idle.</summary>
+		public void SmoothScrollToPosition(int position) => Post(() => {
+			SetScrollState(ScrollStateSettling);
+			ScrollToPosition(position);
+			SetScrollState(ScrollStateIdle);
+		});
+
+		/// <summary>A finger drags the list and lets go: it settles on the position (the text screen's scroll).</summary>
+		internal void Drag(int position)
+		{
+			SetScrollState(ScrollStateDragging);
+			SmoothScrollToPosition(position);
+		}
 
 		public void ScrollBy(int x, int y)
 		{

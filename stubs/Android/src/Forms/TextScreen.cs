@@ -7,6 +7,8 @@
 //   type <placeholder or automation id> <text>   type into a field, erasing what it held (one with
 //                               neither is known by the title shown before it, or its container's
 //                               automation id)
+//   scroll <text or number>     drag the native list that shows that item until the item is
+//                               the first shown (its scroll listeners hear the drag and its end)
 //   back                        the back key (cancels an open dialog)
 //   js <object>.<method>(<text>) the shown web page's script calls into the app (an object the app
 //                               gave the page, e.g. js BridgeJs.invokeAction('{"type":"Close"}'))
@@ -124,6 +126,8 @@ namespace Xamarin.Forms.Platform.Android
 			switch (verb) {
 			case "tap":
 				return Tap(rest);
+			case "scroll":
+				return Scroll(rest);
 			case "type":
 				return Type(rest);
 			case "back":
@@ -137,7 +141,7 @@ namespace Xamarin.Forms.Platform.Android
 			case "js":
 				return Script(rest);
 			default:
-				return "say: tap <text>, type <field> <text>, back, js <object>.<method>(<text>), screen";
+				return "say: tap <text>, type <field> <text>, scroll <text>, back, js <object>.<method>(<text>), screen";
 			}
 		}
 
@@ -466,6 +470,19 @@ namespace Xamarin.Forms.Platform.Android
 					break;
 			}
 			return item.Text.StartsWith("field ", StringComparison.Ordinal) ? "" : $"\"{item.Text}\" does nothing when tapped";
+		}
+
+		/// <summary>A finger drags the native list that holds the item until the item is the first it shows.</summary>
+		string Scroll(string what)
+		{
+			Collect();
+			var item = Find(what);
+			for (var v = item?.Native ?? (item?.Element is VisualElement visual ? Platform.GetRenderer(visual)?.View : null); v != null; v = v.Parent as AView)
+				if (v.Parent is AndroidX.RecyclerView.Widget.RecyclerView list) {
+					list.Drag(list.GetChildAdapterPosition(v));
+					return "";
+				}
+			return $"no list shows \"{what}\"";
 		}
 
 		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command.</summary>
