@@ -22,7 +22,7 @@ namespace Galralio.Tests
         /// renamed with its push turned on, then off for the selected search; Toyota deleted; Kia
         /// applied shows the Kia adverts. The server holds each change; every call is served.
         /// </summary>
-        [Fact(Skip = "Types the search name into another field of the joined edit page; to be mended with issue 13")]
+        [Fact]
         public void TwoSavedRenamedNotifiedOneDeletedTheOtherApplied()
         {
             using (var client = new HttpClient())

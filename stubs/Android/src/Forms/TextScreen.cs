@@ -368,12 +368,24 @@ namespace Xamarin.Forms.Platform.Android
 					WalkNative(group.GetChildAt(i), owner);
 		}
 
-		/// <summary>A field with no hint is known by the text shown just before it (its title), else by its own placeholder.</summary>
+		/// <summary>
+		/// A field with no hint is known by the text shown just before it (its title) when that text
+		/// sits beside the field or a container holding it (not in another row), else by its own placeholder.
+		/// </summary>
 		string LastText(Element owner)
 		{
 			var own = items.Count > 0 && items[^1].Element == owner && items[^1].Native != null ? items[^1].Text : "";
 			var before = items.LastOrDefault(i => i.Element != owner || i.Native == null);
-			return before == null || before.Text.StartsWith("field ", StringComparison.Ordinal) || before.Text.StartsWith("[", StringComparison.Ordinal) ? own : before.Text;
+			return before == null || before.Text.StartsWith("field ", StringComparison.Ordinal) || before.Text.StartsWith("[", StringComparison.Ordinal)
+				|| !Holds(before.Element?.Parent, owner) ? own : before.Text;
+		}
+
+		static bool Holds(Element container, Element element)
+		{
+			for (var e = element.Parent; e != null; e = e.Parent)
+				if (e == container)
+					return true;
+			return false;
 		}
 
 		/// <summary>
