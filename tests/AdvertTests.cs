@@ -25,7 +25,7 @@ namespace Galralio.Tests
         /// (the dialer gets the number the server gave, and the server keeps the call), the actions
         /// page offers sharing and hiding, and an advert link opens that advert.
         /// </summary>
-        [Fact(Skip = "Reads a line number off the advert page, whose layout the joined text screen numbers differently; to be mended with issue 12")]
+        [Fact]
         public void PaidUserOpensAdvertsWithTheirDataAndCallsTheSellerFreeUserIsOfferedTariffs()
         {
             var served = _app.ServerOutput.Length;
@@ -59,10 +59,9 @@ namespace Galralio.Tests
                 TapUntil(screen, "Прогнозная цена продажи", s => s.StartsWith("== DorviraEvaluationDescriptionPage"));
                 screen.Execute("back");
 
-                // The call button is the icon just before the favourite heart.
+                // The call button shows the phone icon's glyph.
                 var shown = Until(screen, s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("[image ic_heart"));
-                var call = int.Parse(Regex.Match(shown, @"(\d+) \S*\n\s*\d+ \[image ic_heart").Groups[1].Value);
-                TapUntil(screen, call.ToString(), _ => printed.ToString().Contains("[dial] +79161234567"));
+                TapUntil(screen, "\uE82A", _ => printed.ToString().Contains("[dial] +79161234567"));
                 Assert.Contains((1007, "+79161234567"), _app.Store.FindUser(Phone).AdvertCalls);
 
                 TapUntil(screen, "btnMoreCarActions", s => s.Contains("Скрыть объявление"));
