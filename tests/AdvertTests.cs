@@ -23,7 +23,7 @@ namespace Galralio.Tests
         /// adverts open on their own pages with the server's data of each (pre-check, evaluation),
         /// the photos open, the pre-check and evaluation descriptions open, the seller is called
         /// (the dialer gets the number the server gave, and the server keeps the call), the actions
-        /// page offers sharing and hiding, and an advert link opens that advert.
+        /// page offers sharing and hiding, a recommended advert and an advert link open that advert.
         /// </summary>
         [Fact]
         public void PaidUserOpensAdvertsWithTheirDataAndCallsTheSellerFreeUserIsOfferedTariffs()
@@ -71,6 +71,11 @@ namespace Galralio.Tests
                 TapUntil(screen, "Volkswagen Tiguan, 2020", s => s.StartsWith("== AdvertCarDetailsPage"));
                 shown = Until(screen, s => s.Contains("Найдено ДТП: 1"));
                 Assert.DoesNotContain("1 420 000", shown.Replace('\u00a0', ' '));
+                screen.Execute("back");
+
+                // A recommended advert below the results opens the same page.
+                Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("Рекомендации для вас"));
+                TapUntil(screen, "Kia Rio", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("Kia Rio, 2022"));
                 screen.Execute("back");
                 Until(screen, s => s.StartsWith("== SearchResultPage"));
 
