@@ -18,9 +18,10 @@ namespace Galralio.Tests
         /// The search's quick filters through the app's pages against the backend stand-in: brand
         /// Kia, then model Rio, leave the seed's Kia Rio adverts and the count says so; a price from
         /// 1 500 000 narrows it to one, the price chip reads as the app's summary promises, and the
-        /// server holds the filter as the app saved it; clearing the price and choosing all brands
-        /// shows every advert again, and sorting by price orders them; a hidden advert leaves the
-        /// list, shows on the hidden adverts' page and comes back; every call is served.
+        /// server holds the filter as the app saved it; a price below the user's promo-code range
+        /// shows the app's message; the full filter's reset shows every advert again, and sorting
+        /// by price orders them; a hidden advert leaves the list, shows on the hidden adverts' page
+        /// and comes back; every call is served.
         /// </summary>
         [Fact]
         public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
@@ -50,12 +51,22 @@ namespace Galralio.Tests
             Assert.Equal(new[] { 31 }, current["modelIdList"]!.AsArray().Select(id => (int)id!));
             Assert.Equal(1500000, (int?)current["priceMin"]);
 
-            // Reset: the price cleared and all brands chosen show every advert again.
+            // A price below the range of the user's active promo code (from 500 000 on the server):
+            // once the filter loads again (back from the full filter), its own check flags it.
             TapUntil(screen, "от 1 млн ₽", s => s.Contains("field txtFromEntry"));
-            TapUntil(screen, "Очистить", s => s.Contains("field txtFromEntry: \"\""));
-            TapUntil(screen, "Показать", s => s.Contains("2 объявления") && !s.Contains("field txtFromEntry"));
-            TapUntil(screen, "Kia", s => s.StartsWith("== SelectBrandPage"));
-            TapUntil(screen, "Все марки", s => s.StartsWith("== SearchResultPage") && s.Contains("15 объявлений"));
+            Assert.Equal("", screen.Execute("type txtFromEntry 100000"));
+            TapUntil(screen, "Показать", s => s.Contains("2 объявления") && s.Contains("от 100 тыс. ₽"));
+            TapUntil(screen, "offers", s => s.StartsWith("== NewSearchFilterPage") && s.Contains("2 объявления"));
+            TapUntil(screen, "2 объявления", s => s.StartsWith("== SearchResultPage"));
+            TapUntil(screen, "от 100 тыс. ₽", s => s.Contains("Цена не входит в допустимый диапазон"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchResultPage") && !s.Contains("field txtFromEntry"));
+
+            // Reset: the full filter's reset shows every advert again.
+            TapUntil(screen, "offers", s => s.StartsWith("== NewSearchFilterPage"));
+            TapUntil(screen, "Сбросить", s => s.Contains("Вы уверены, что хотите очистить все фильтры?"));
+            TapUntil(screen, "Очистить", s => s.Contains("15 объявлений"));
+            TapUntil(screen, "15 объявлений", s => s.StartsWith("== SearchResultPage") && s.Contains("15 объявлений"));
             Until(screen, s => s.Contains("Toyota Camry, 2018") && s.Contains("Kia Sportage, 2022"));
 
             // Sorting by price (over the half year the user's settings start with) orders the list.

@@ -178,8 +178,11 @@ namespace Xamarin.Forms.Platform.Android
 			if (Control != null)
 				RemoveView(Control);
 			Control = control;
-			if (control != null)
+			if (control != null) {
 				AddView(control);
+				// The native view's focus is the element's: it raises the element's Focused and Unfocused.
+				control.FocusChange += (s, a) => ((IElementController)Element)?.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, a.HasFocus);
+			}
 		}
 
 		protected override void OnRegisterEffect(PlatformEffect effect)

@@ -94,6 +94,7 @@ namespace Server.Api
             var regions = store.Regions.Select((item, index) => new
             {
                 id = (int)item["id"],
+                dorviraId = (int)item["id"],
                 name = (string)item["name"],
                 sortIndex = index,
                 citiesCount = store.Cities.Count(city => (int)city["regionId"] == (int)item["id"])

@@ -39,7 +39,8 @@ namespace Server.Api
         /// <summary>
         /// True when the advert has a brand the filter picks (or, with isBrandsExclude, one it
         /// doesn't), where a picked brand's listed models and a picked model's listed generations
-        /// narrow it further; when its region, body, colour, engine, transmission, drive, seller
+        /// narrow it further; when its region or city (by the advert's settlement) is among those the
+        /// filter lists, if it lists any; when its body, colour, engine, transmission, drive, seller
         /// type, source and country of make are among the filter's (an empty list allows all); and
         /// when its price, year, mileage, volume and owners lie within the filter's bounds.
         /// </summary>
@@ -52,7 +53,10 @@ namespace Server.Api
             }
 
             var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == (int)advert["markId"]);
-            return In(filter["dorviraRegionIdList"], advert["regionId"])
+            var regions = Ids(filter["dorviraRegionIdList"]);
+            var places = Ids(filter["dorviraLocationIdList"]);
+            var city = store.Cities.FirstOrDefault(item => (string)item["name"] == (string)advert["settlement"]);
+            return (regions.Count + places.Count == 0 || regions.Contains((int)advert["regionId"]) || city != null && places.Contains((int)city["dorviraId"]))
                 && In(filter["bodyTypeList"], advert["bodyType"])
                 && In(filter["colorList"], advert["color"])
                 && In(filter["engineList"], advert["engine"])

@@ -1,7 +1,7 @@
 // Stand-in for the marketplace backend's /Promocodes controller (the app's IPromoCodesApi): the
 // user's promo codes (those the seed gives to the user; on a purchase page those that apply to what
 // it buys), finding a typed code among the seed's codes, and the filter restrictions of the user's
-// active promo code (none is ever active here).
+// active promo code (the user's code that carries a filter in the seed).
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -39,7 +39,9 @@ namespace Server.Api
         {
             var user = app.MapGroup("/Promocodes").RequireAuthorization();
 
-            user.MapPost("/GetActivePromocodeFilter", () => Results.Json<object>(null));
+            user.MapPost("/GetActivePromocodeFilter", (Store store, HttpContext context) => store.CurrentUser(context) is { } current
+                ? Results.Json(store.PromoCodes.FirstOrDefault(code => code["filter"] != null && code["userIds"].AsArray().Any(id => (int)id == current.Id))?["filter"])
+                : Results.Unauthorized());
             // The user's promo codes (on a purchase page those that apply to what the
             // GetPaymentInfoRequest body buys; all of them for an empty one) and a typed code, found
             // among the seed's codes; on a purchase page it must be the user's and apply to it.
