@@ -116,7 +116,8 @@ namespace Xamarin.Forms.Platform.Android
 		private protected override void OnNativeControlSet()
 		{
 			EditText.TextChanged += (s, a) => {
-				if (Element != null && Element.Text != EditText.Text)
+				// An empty native text is what an element with no text shows, as on Android.
+				if (Element != null && (Element.Text ?? "") != EditText.Text)
 					((IElementController)Element).SetValueFromRenderer(Entry.TextProperty, EditText.Text);
 			};
 			EditText.EditorAction += (s, a) => ((IEntryController)Element)?.SendCompleted();
