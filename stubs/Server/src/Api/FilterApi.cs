@@ -41,7 +41,8 @@ namespace Server.Api
         /// doesn't), where a picked brand's listed models and a picked model's listed generations
         /// narrow it further; when its region or city (by the advert's settlement) is among those the
         /// filter lists, if it lists any; when its body, colour, engine, transmission, drive, seller
-        /// type, source and country of make are among the filter's (an empty list allows all); and
+        /// type, source, country of make and one of its tags are among the filter's (an empty list
+        /// allows all); and
         /// when its price, year, mileage, volume and owners lie within the filter's bounds.
         /// </summary>
         public static bool Matches(JsonObject filter, JsonNode advert, Store store)
@@ -64,6 +65,7 @@ namespace Server.Api
                 && In(filter["driveList"], advert["drive"])
                 && In(filter["sellerTypeList"], advert["sellerType"])
                 && In(filter["sourceIdList"], advert["externSource"])
+                && (Ids(filter["tagsList"]).Count == 0 || Ids(advert["tags"]).Intersect(Ids(filter["tagsList"])).Any())
                 && In(filter["markTypeList"], mark?["markType"])
                 && Within((double?)advert["price"], (double?)filter["priceMin"], (double?)filter["priceMax"])
                 && Within((double?)advert["year"], (double?)filter["yearMin"], (double?)filter["yearMax"])
