@@ -39,8 +39,10 @@ namespace Server.Api
         /// <summary>
         /// True when the advert has a brand the filter picks (or, with isBrandsExclude, one it
         /// doesn't), where a picked brand's listed models and a picked model's listed generations
-        /// narrow it further; when its region, body, colour, engine, transmission, drive, seller
-        /// type, source and country of make are among the filter's (an empty list allows all); and
+        /// narrow it further; when its region or city (by the advert's settlement) is among those the
+        /// filter lists, if it lists any; when its body, colour, engine, transmission, drive, seller
+        /// type, source, country of make and one of its tags are among the filter's (an empty list
+        /// allows all); and
         /// when its price, year, mileage, volume and owners lie within the filter's bounds.
         /// </summary>
         public static bool Matches(JsonObject filter, JsonNode advert, Store store)
@@ -52,7 +54,10 @@ namespace Server.Api
             }
 
             var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == (int)advert["markId"]);
-            return In(filter["dorviraRegionIdList"], advert["regionId"])
+            var regions = Ids(filter["dorviraRegionIdList"]);
+            var places = Ids(filter["dorviraLocationIdList"]);
+            var city = store.Cities.FirstOrDefault(item => (string)item["name"] == (string)advert["settlement"]);
+            return (regions.Count + places.Count == 0 || regions.Contains((int)advert["regionId"]) || city != null && places.Contains((int)city["dorviraId"]))
                 && In(filter["bodyTypeList"], advert["bodyType"])
                 && In(filter["colorList"], advert["color"])
                 && In(filter["engineList"], advert["engine"])
@@ -60,6 +65,7 @@ namespace Server.Api
                 && In(filter["driveList"], advert["drive"])
                 && In(filter["sellerTypeList"], advert["sellerType"])
                 && In(filter["sourceIdList"], advert["externSource"])
+                && (Ids(filter["tagsList"]).Count == 0 || Ids(advert["tags"]).Intersect(Ids(filter["tagsList"])).Any())
                 && In(filter["markTypeList"], mark?["markType"])
                 && Within((double?)advert["price"], (double?)filter["priceMin"], (double?)filter["priceMax"])
                 && Within((double?)advert["year"], (double?)filter["yearMin"], (double?)filter["yearMax"])
