@@ -21,7 +21,8 @@ namespace Galralio.Tests
         /// server holds the filter as the app saved it; a price below the user's promo-code range
         /// shows the app's message; the full filter's reset shows every advert again, and sorting
         /// by price orders them; a hidden advert leaves the list, shows on the hidden adverts' page
-        /// and comes back; every call is served.
+        /// and comes back; the Autoteka chip offers a free user the tariff that has it; every call is
+        /// served.
         /// </summary>
         [Fact]
         public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
@@ -102,6 +103,11 @@ namespace Galralio.Tests
             Until(screen, s => s.StartsWith("== SearchSettingsPage"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== SearchResultPage"));
+
+            // On the free tariff the Autoteka chip offers the «Бизнес» tariff's month at its price.
+            TapUntil(screen, "Автотека", s => s.Replace('\u00A0', ' ').Contains("в тарифе «Бизнес»") && s.Replace('\u00A0', ' ').Contains("Сменить тариф за 7 990 ₽"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchResultPage") && !s.Contains("Сменить тариф"));
 
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }

@@ -1,7 +1,9 @@
 // Stand-in for the marketplace backend's /Tariffs controller (the app's ITariffsApi): what the free
-// tariff gives, from the seed's catalog; the return-call form and the calls users ask for.
+// tariff gives, from the seed's catalog; the offer to move up a tariff group; the return-call form
+// and the calls users ask for.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -27,6 +29,37 @@ namespace Server.Api
             user.MapGet("/FreeTariffDescription", (Store store) => Results.Json(store.Tariffs["freeDescription"]));
             user.MapGet("/GetCallbackCallFormStatus", GetCallbackCallFormStatus);
             user.MapPost("/SendCallbackCallApplication", SendCallbackCallApplication);
+            user.MapPost("/GetUpsaleInfo", GetUpsaleInfo);
+        }
+
+        /// <summary>
+        /// The offer to move up to a tariff group (the app's UpSaleDataResponse, upsaleGroup as the
+        /// app's TariffGroupEnum): that group's tariff of the current tariff's length (a month's on the
+        /// free tariff), for its price less what is left of the current tariff's days. None for a
+        /// group the user has already or is above.
+        /// </summary>
+        private static IResult GetUpsaleInfo(JsonObject body, Store store, HttpContext context)
+        {
+            var current = store.CurrentUser(context);
+            if (current == null)
+            {
+                return Results.Unauthorized();
+            }
+
+            // The catalog's groups are Старт, Комфорт, Бизнес: TariffGroupEnum's 1, 2 and 4.
+            var groups = store.Tariffs["groups"].AsArray();
+            var wanted = groups.ElementAtOrDefault(Array.IndexOf(new[] { 1, 2, 4 }, (int?)body["upsaleGroup"] ?? 0));
+            var tariff = store.FindTariff(current.TariffId);
+            var days = (int?)tariff?["tariffDurationDays"] ?? 30;
+            var offer = wanted?["tariffs"].AsArray().FirstOrDefault(t => (int?)t["tariffDurationDays"] == days);
+            var own = groups.IndexOf(groups.FirstOrDefault(g => g["tariffs"].AsArray().Contains(tariff)));
+            if (offer == null || groups.IndexOf(wanted) <= own)
+            {
+                return Results.Json(new { canUpsale = false, tariffId = 0 });
+            }
+
+            var left = current.TariffEndDate(store) is { } end ? Math.Max(0, (end - DateTimeOffset.UtcNow).TotalDays) * (int)tariff["price"] / days : 0;
+            return Results.Json(new { canUpsale = true, tariffId = (int)offer["id"], price = (int)offer["price"] - (int)left, tariffs = new[] { offer } });
         }
 
         /// <summary>
