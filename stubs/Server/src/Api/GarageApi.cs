@@ -281,7 +281,7 @@ namespace Server.Api
                     .Select(CostDto))));
         }
 
-        private static IResult WithUser(Store store, HttpContext context, Func<User, IResult> action)
+        internal static IResult WithUser(Store store, HttpContext context, Func<User, IResult> action)
         {
             var user = store.CurrentUser(context);
             return user == null ? Results.Unauthorized() : action(user);
@@ -290,7 +290,7 @@ namespace Server.Api
         /// <summary>
         /// Runs the action on the signed-in user's car of that id; another user's car is not found.
         /// </summary>
-        private static IResult WithCar(Store store, HttpContext context, int id, Func<User, GarageCar, IResult> action) =>
+        internal static IResult WithCar(Store store, HttpContext context, int id, Func<User, GarageCar, IResult> action) =>
             WithUser(store, context, user =>
             {
                 var car = store.FindGarageCar(user, id);
@@ -537,6 +537,8 @@ namespace Server
 
 namespace Server.Api
 {
+    using static GarageApi;
+
     /// <summary>
     /// The garage car's photos and documents (its galleries), the profits by month and the goals.
     /// </summary>
@@ -603,19 +605,6 @@ namespace Server.Api
             g.MapPost("/Goals/DeleteGoal", (int goalId, Store store, HttpContext context) =>
                 WithGoal(store, context, goalId, (user, goal) => user.GarageGoals.Remove(goal)));
         }
-
-        private static IResult WithUser(Store store, HttpContext context, Func<User, IResult> action)
-        {
-            var user = store.CurrentUser(context);
-            return user == null ? Results.Unauthorized() : action(user);
-        }
-
-        private static IResult WithCar(Store store, HttpContext context, int id, Func<User, GarageCar, IResult> action) =>
-            WithUser(store, context, user =>
-            {
-                var car = store.FindGarageCar(user, id);
-                return car == null ? Replies.Refused("Автомобиль не найден") : action(user, car);
-            });
 
         private static IResult WithGoal(Store store, HttpContext context, int goalId, Action<User, GarageGoal> action) =>
             WithUser(store, context, user =>
