@@ -1,4 +1,5 @@
 using Galralio.Core.Navigation.Attributes;
+using Galralio.Core.Resources;
 using Galralio.Core.ViewModels.Home;
 using Galralio.Views.Base;
 using Galralio.Views.Toolbar;
@@ -8,7 +9,8 @@ namespace Galralio.Views.Pages.Home
 {
     /// <summary>
     /// The messages of one notification channel (NotificationsPage opens it for a channel): each
-    /// message's title, text and time, newest first; scrolling to the end loads more.
+    /// message's title, text and time, newest first; scrolling to the end loads more; a channel with
+    /// none says so.
     /// </summary>
     [PagePresentation(typeof(NotificationsDetailPageViewModel))]
     public class NotificationsDetailPage : ToolbarContentPage<NotificationsDetailPageViewModel>
@@ -27,6 +29,7 @@ namespace Galralio.Views.Pages.Home
             {
                 Margin = new Thickness(16, 0),
                 RemainingItemsThreshold = 2,
+                EmptyView = ResourceStrings.EmptyNotifications,
                 ItemTemplate = new DataTemplate(() =>
                 {
                     var title = new Label { Style = (Style)Application.Current.Resources["MainLevel4LabelStyle"], FontFamily = "InterSemiBold" };
