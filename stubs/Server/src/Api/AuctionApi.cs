@@ -1,5 +1,6 @@
 // Stand-in for the marketplace backend's /Auction controller (the app's IAuctionApi): the auction's
-// packages from the seed, and the auction's web page (the app's AuctionBaseHost) listing them.
+// packages from the seed, and the auction's web page (the app's AuctionBaseHost) listing them; its
+// filter page (of the new lots' notifications) lists the makes and regions lots are narrowed by.
 using System;
 using System.Linq;
 using Microsoft.AspNetCore.Builder;
@@ -14,6 +15,11 @@ namespace Server.Api
         {
             app.MapGroup("/Auction").RequireAuthorization().MapGet("/GetPackages", GetPackages);
             app.MapGet("/services/auction", Page);
+            app.MapGet("/services/auction/filters", (Store store) => WebPages.Html("Фильтр новых лотов", new[]
+            {
+                "Марки: " + string.Join(", ", store.Marks.Select(mark => (string)mark["name"])),
+                "Регионы: " + string.Join(", ", store.Regions.Select(region => (string)region["name"]))
+            }));
         }
 
         /// <summary>
