@@ -1,5 +1,6 @@
 // Stand-in for the marketplace backend's web pages that the app's web views open under BaseHost
-// (the seed's webPages: special programs, support chat, landings), served as plain pages. A
+// (the seed's webPages: special programs, support chat, landings), served as plain pages (a
+// document the app downloads, such as the sample contract, as a PDF of its lines). A
 // landing that takes an application shows its button unless the app asks it with
 // disableRequest=true.
 using System.Collections.Generic;
@@ -18,8 +19,9 @@ namespace Server
         {
             foreach (var page in store.Seed["webPages"].AsArray())
             {
-                app.MapGet((string)page["path"], (bool? disableRequest) => Html((string)page["title"],
-                    page["lines"].AsArray().Select(line => (string)line)
+                app.MapGet((string)page["path"], (bool? disableRequest) => (bool?)page["pdf"] == true
+                    ? Results.File(Api.CheckApi.Pdf(page["lines"].AsArray().Select(line => (string)line)), "application/pdf")
+                    : Html((string)page["title"], page["lines"].AsArray().Select(line => (string)line)
                         .Append(disableRequest == true ? (string)page["requestSent"] : (string)page["request"])));
             }
         }

@@ -360,6 +360,9 @@ namespace Xamarin.Forms.Platform.Android
 				foreach (var line in (web.Text ?? "").Split('\n'))
 					Add(line, owner, null, web);
 			}
+			// A PDF view shows the name of the document it opened.
+			if (view is global::PDFViewAndroid.PDFView pdf && pdf.IsShown)
+				Add($"pdf {Path.GetFileName(pdf.DocumentPath)}", owner, null, pdf);
 			// A check box that the app names (a heart on a list card) is shown and tapped by that name.
 			if (view is global::Android.Widget.CompoundButton check && !string.IsNullOrEmpty(check.ContentDescription))
 				Add($"check {check.ContentDescription} {(check.Checked ? "on" : "off")}", owner, null, check);

@@ -315,7 +315,7 @@ namespace Server.Api
         };
 
         /// <summary>A one-page PDF with the lines in Helvetica (letters outside Latin-1 as '?').</summary>
-        private static byte[] Pdf(IEnumerable<string> lines)
+        internal static byte[] Pdf(IEnumerable<string> lines)
         {
             var text = string.Concat(lines.Select((line, i) =>
                 $"BT /F1 12 Tf 40 {800 - 20 * i} Td ({line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)")}) Tj ET\n"));

@@ -110,11 +110,12 @@ namespace Server.Api
             });
         }
 
-        private static IResult Constants(string platform, Store store) => Results.Json(new
+        private static IResult Constants(string platform, Store store, HttpContext context) => Results.Json(new
         {
             termsOfUse = (string)store.Settings["termsOfUse"],
             privacyPolicy = (string)store.Settings["privacyPolicy"],
-            contractOfSale = (string)store.Settings["contractOfSale"],
+            // The sample contract is a file the server serves (the seed's webPages), at its own address.
+            contractOfSale = $"{context.Request.Scheme}://{context.Request.Host}{(string)store.Settings["contractOfSale"]}",
             minVersionForXamarinIos = (string)store.Settings["minVersionForXamarinIos"],
             minVersionForXamarinAndroid = (string)store.Settings["minVersionForXamarinAndroid"],
             minVersionForXamarinHuawei = (string)store.Settings["minVersionForXamarinHuawei"]
