@@ -20,8 +20,8 @@ namespace Galralio.Tests
 
         /// <summary>
         /// The home tab of a free user shows the tariff, the server's stories, recommendations and
-        /// widgets (one opens the contract sample page it links to); the bell opens the channels with the 2 unread notices, opening one channel marks
-        /// its notice read on the server and 1 is left; a promo code the server doesn't know is
+        /// widgets (one opens the contract sample page it links to, whose contract the server serves, one the server's landing); the bell opens the channels with the 2 unread notices, opening one channel marks
+        /// its notice read on the server and 1 is left, the empty one says so; a promo code the server doesn't know is
         /// refused with its message, a known one is found; a paid user's home tab shows the paid
         /// tariff with its end and the foreign-IP label the server sets; every call is served.
         /// </summary>
@@ -37,8 +37,14 @@ namespace Galralio.Tests
                                && s.Contains("Рекомендации для вас") && s.Contains("Volkswagen Tiguan")
                                && s.Contains("[image widgetItem https://app.example/widgets/contract.png]")
                                && s.Contains("[image widgetItem https://app.example/widgets/tariffs.png]"));
-            // A widget opens what it names: this one the app's own contract sample page.
+            // A widget opens what it names: this one the app's own contract sample page, whose
+            // contract the server serves and the PDF view opens; that one the server's landing.
             TapUntil(screen, "contract.png", s => s.StartsWith("== ContractSamplePage"));
+            TapUntil(screen, "Открыть", s => s.StartsWith("== PdfViewPage") && s.Contains("pdf contract-of-sale.pdf"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== ContractSamplePage"));
+            screen.Execute("back");
+            TapUntil(screen, "tariffs.png", s => s.StartsWith("== WebViewPage") && s.Contains("Новые объявления без задержки по вашим поискам"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== HomePage"));
             Assert.Equal(2, _app.Store.UnreadCount(user));
@@ -51,6 +57,9 @@ namespace Galralio.Tests
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== NotificationsPage") && Badges(s) == 1);
             Assert.Equal(1, _app.Store.UnreadCount(user));
+            TapUntil(screen, "Поиск", s => s.StartsWith("== NotificationsDetailPage") && s.Contains("Вы еще не получали уведомлений"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== NotificationsPage"));
             screen.Execute("back");
 
             // Promo codes: the user's own listed, an unknown one refused, a known one found.

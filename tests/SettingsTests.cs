@@ -23,7 +23,8 @@ namespace Galralio.Tests
         /// From the home tab's settings, against the backend stand-in: the profile refuses a
         /// malformed e-mail (the server's message) and keeps a new name, e-mail and city (picked on
         /// the city page), which the reopened page and the server hold; the theme switches the app's
-        /// resources; a notification switch turned off stays off on the server and on reopening;
+        /// resources; a notification switch turned off stays off on the server and on reopening, and
+        /// the auction's new lots open the auction's filter page;
         /// the hidden settings (five taps on the empty area) switch the backend host, and the next
         /// page the app opens goes there; app info opens the user agreement; the UI kit's fields
         /// refuse a malformed e-mail and name; a user agreement the server asks for is shown and
@@ -76,6 +77,11 @@ namespace Galralio.Tests
             screen.Execute("back");
             TapUntil(screen, "Настройки уведомлений", s => s.Contains("Готовые отчёты и проверки"));
             Assert.Equal("switch off", SwitchAfter(screen.Render(), "Готовые отчёты и проверки").Text);
+            // The arrow after the auction's new lots opens the auction's filter page.
+            var lots = Regex.Match(screen.Render(), @"^  (\d+) Новые лоты\r?$", RegexOptions.Multiline);
+            TapUntil(screen, (int.Parse(lots.Groups[1].Value) + 1).ToString(), s => s.StartsWith("== WebViewPage") && s.Contains("Фильтр новых лотов"));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== NotificationSettingsPage"));
             screen.Execute("back");
 
             // The hidden settings switch the host (the same server, spelled "localhost"): the support
