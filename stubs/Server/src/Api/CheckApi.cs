@@ -234,7 +234,7 @@ namespace Server.Api
                         type,
                         freeCheckCount = 0,
                         checkCount = 0,
-                        price = (int)store.Seed["carChecks"]["prices"][type == Full ? "full" : "lite"],
+                        price = (int)store.Seed["carChecks"]["prices"][$"{type}"],
                         isNewCheck = check == null,
                         checkId = check?.Id,
                         preview = new

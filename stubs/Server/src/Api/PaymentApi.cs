@@ -39,8 +39,7 @@ namespace Server
         private const int PurchaseBalance = 0, PurchaseTariff = 1, PurchaseChecks = 2, PurchasePrePublish = 3, PurchaseAutoteka = 4;
 
         /// <summary>
-        /// The seed's purchases section: saved cards of users, the checks' prices, the return-call
-        /// form.
+        /// The seed's purchases section: saved cards of users, the return-call form.
         /// </summary>
         public JsonObject Purchases { get; private set; }
 
@@ -109,11 +108,12 @@ namespace Server
                 {
                     (title, amount) = ("Пополнение баланса", sum);
                 }
-                else if (type == PurchaseChecks && (int?)data?["count"] is > 0 and var count)
+                else if (type == PurchaseChecks && (int?)data?["count"] is > 0 and var count
+                         && (decimal?)Seed["carChecks"]["prices"][$"{data["checkType"]}"] is { } checkPrice)
                 {
-                    var lite = (int?)data["checkType"] == 1;
-                    title = $"{(lite ? "Проверки Lite" : "Полные проверки")}: {count}";
-                    amount = count * (decimal)Purchases["checkPrices"][lite ? "lite" : "full"];
+                    // Priced by the app's ChecksType (7 Full, 8 Lite), as the found check offers it.
+                    title = $"{((int?)data["checkType"] == 8 ? "Проверки Lite" : "Полные проверки")}: {count}";
+                    amount = count * checkPrice;
                 }
                 else if (type == PurchaseAutoteka && (Purchases["autotekaPackages"]?.AsArray() ?? new JsonArray())
                              .FirstOrDefault(p => (int)p["id"] == ((int?)data?["autotekaPackageId"] ?? 0)) is { } package)
