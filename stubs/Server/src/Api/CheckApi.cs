@@ -34,6 +34,9 @@ namespace Server
 
         public string Title { get; set; }
 
+        /// <summary>The garage car the checked car became (the user marked it bought).</summary>
+        public GarageCar GarageCar { get; set; }
+
         /// <summary>A report being made is ready its seconds after the user first asks about it.</summary>
         public string State(DateTime now) => ReadyAfterSeconds == 0 || ReadyAt <= now ? "Success" : "Progress";
 
@@ -91,6 +94,24 @@ namespace Server
             {
                 return Checks.Where(check => check.UserId == user.Id).OrderByDescending(check => check.Date).ToArray();
             }
+        }
+
+        /// <summary>
+        /// A garage car made from a checked seed car, its make and model found by their names.
+        /// </summary>
+        public GarageCar CarFromCheck(JsonNode car)
+        {
+            var markId = (int?)Marks.FirstOrDefault(m => (string)m["name"] == (string)car["brand"])?["id"];
+            var modelId = (int?)Models.FirstOrDefault(m => (int?)m["markId"] == markId && (string)m["name"] == (string)car["model"])?["id"];
+            return new GarageCar
+            {
+                MarkId = markId,
+                ModelId = modelId,
+                Name = CarName(markId, modelId),
+                Year = (int?)car["year"],
+                Volume = decimal.Parse((string)car["volume"], System.Globalization.CultureInfo.InvariantCulture),
+                Mileage = (int?)car["mileage"]
+            };
         }
 
         /// <summary>The user's check with that id, or anyone's whose shared hash is given.</summary>
@@ -199,7 +220,7 @@ namespace Server.Api
         {
             liteReportUrl = Host(context) + "Check/Sample/Lite",
             fullReportUrl = Host(context) + "Check/Sample/Full",
-            items = History(new[] { Full, Lite }, store, context).Select(check => ReportItem(check, context))
+            items = History(new[] { Full, Lite }, store, context).Select(check => ReportItem(check, store, context))
         });
 
         /// <summary>
@@ -260,11 +281,14 @@ namespace Server.Api
 
         private static IResult ReportResult(int id, string share, Store store, HttpContext context) =>
             store.FindCheck(store.CurrentUser(context), id, share) is { Car: not null } check
-                ? Results.Json(ReportItem(check.Ask(DateTime.Now), context))
+                ? Results.Json(ReportItem(check.Ask(DateTime.Now), store, context))
                 : Replies.Refused("Отчет не найден");
 
-        /// <summary>The report as the app's AutotekaHistoryModelItem; its links once it is ready.</summary>
-        private static object ReportItem(CarCheck check, HttpContext context)
+        /// <summary>
+        /// The report as the app's AutotekaHistoryModelItem; its links once it is ready, and whether
+        /// its car is in the user's garage.
+        /// </summary>
+        private static object ReportItem(CarCheck check, Store store, HttpContext context)
         {
             var car = check.Car;
             var state = check.State(DateTime.Now);
@@ -287,7 +311,7 @@ namespace Server.Api
                 pdfLink = link?.Replace("?", "/pdf?"),
                 checkType = check.Type,
                 imageUrl = (string)car["imageUrl"],
-                isInGarage = false
+                isInGarage = store.FindGarageCar(store.CurrentUser(context), check.GarageCar?.Id ?? 0) != null
             };
         }
 
@@ -301,7 +325,7 @@ namespace Server.Api
             title = Title(check),
             type = check.Type,
             imageUrl = (string)check.Car?["imageUrl"],
-            isInGarage = false
+            isInGarage = store.FindGarageCar(store.CurrentUser(context), check.GarageCar?.Id ?? 0) != null
         };
 
         private static IEnumerable<string> ReportLines(CarCheck check) => new[]

@@ -1,7 +1,7 @@
 // Stand-in for the marketplace backend's /Garage controller (the app's IGarageApi): each user's
-// garage ("my cars") in memory: cars added by hand, from a link to an advert or from favourites,
-// their purchase, sale, comment and main data, their costs by category, and the totals (money in
-// cars on sale, profit, costs, cars sold) that the server computes from them.
+// garage ("my cars") in memory: cars added by hand, from a link to an advert, from favourites or
+// from a checked car's report, their purchase, sale, comment and main data, their costs by category,
+// and the totals (money in cars on sale, profit, costs, cars sold) that the server computes from them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -175,6 +175,7 @@ namespace Server.Api
         public class MainInfoBody : CustomBody { public int Id { get; set; } }
         public class UrlBody { public string Url { get; set; } }
         public class FavoritesBody { public int[] FavoriteIds { get; set; } }
+        public class CheckBody { public int CheckId { get; set; } }
         public class PurchaseBody { public int Id { get; set; } public DateTimeOffset? PurchaseDate { get; set; } public int? PurchasePrice { get; set; } public int? EstimatedSalePrice { get; set; } public string SellerName { get; set; } public string SellerPhone { get; set; } }
         public class SaleBody { public int Id { get; set; } public DateTimeOffset? SaleDate { get; set; } public int? SalePrice { get; set; } public string BuyerName { get; set; } public string BuyerPhone { get; set; } }
         public class CommentBody { public int Id { get; set; } public string Comment { get; set; } }
@@ -194,6 +195,10 @@ namespace Server.Api
                     ? Replies.Refused("Выберите марку")
                     : Results.Json(new { id = store.AddGarageCar(user, SetMainInfo(new GarageCar(), body, store)).Id })));
             g.MapPost("/CreateFromUrl", CreateFromUrl);
+            g.MapPost("/CreateFromCheck", (CheckBody body, Store store, HttpContext context) =>
+                WithUser(store, context, user => store.FindCheck(user, body.CheckId) is { Car: { } car } check
+                    ? Results.Json(new { id = (check.GarageCar = store.AddGarageCar(user, store.CarFromCheck(car))).Id })
+                    : Replies.Refused("Отчет не найден")));
             g.MapPost("/CreateFromFavorites", (FavoritesBody body, Store store, HttpContext context) =>
                 WithUser(store, context, user => Results.Json(store.FavoritesOf(user)
                     .Where(f => body.FavoriteIds?.Contains(f.Id) == true && store.FindAdvert(f.AdvertId) != null)

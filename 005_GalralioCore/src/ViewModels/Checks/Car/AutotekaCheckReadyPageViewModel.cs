@@ -173,7 +173,8 @@ namespace Galralio.Core.ViewModels.Checks.Car
                 reportId,
                 NavigationManager,
                 _dialogsService,
-                createResult);
+                createResult,
+                result.PurchaseDetails);
                         
             if (!addResult.HasValue)
             {
