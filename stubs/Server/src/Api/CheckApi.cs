@@ -114,6 +114,15 @@ namespace Server
             };
         }
 
+        /// <summary>Keeps the user's advert check (1 by phone, 6 by link) that found adverts.</summary>
+        public void AddAdvertCheck(User user, int type, string number, string title)
+        {
+            lock (_gate)
+            {
+                Checks.Add(new CarCheck { Id = Checks.Count + 1, UserId = user.Id, Type = type, Number = number, Title = title, Date = DateTime.Now });
+            }
+        }
+
         /// <summary>The user's check with that id, or anyone's whose shared hash is given.</summary>
         public CarCheck FindCheck(User user, int id, string share = null)
         {

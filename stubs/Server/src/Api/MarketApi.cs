@@ -3,7 +3,8 @@
 // highest price and mileage, and the same by region), a share link to it, and each user's market
 // history, whose last filter is the user's current one (an empty one before the first request). A
 // tariff without the market (the free one) gets the demo market, the market of the car the seed's
-// settings name (demoMarket), and keeps no history.
+// settings name (demoMarket), and keeps no history. The advert that a link names (the advert check
+// by link).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,6 +104,21 @@ namespace Server.Api
                 Results.Json(store.MarketHistoryOf(store.CurrentUser(context)).FirstOrDefault()?.Filter ?? new Filter()));
             user.MapGet("/MarketHistory", (int take, int skip, Store store, HttpContext context) =>
                 Replies.Ok(store.MarketHistoryOf(store.CurrentUser(context)).Skip(skip).Take(take)));
+            // An advert check by its link: a link with a seed advert's id in it finds that advert
+            // (kept in the user's checks), any other link none.
+            user.MapGet("/CheckUrl", (string url, Store store, HttpContext context) =>
+            {
+                var ids = Uri.TryCreate(url?.Trim(), UriKind.Absolute, out var uri)
+                    ? System.Text.RegularExpressions.Regex.Matches(uri.AbsolutePath, @"\d+").Select(m => m.Value).ToList()
+                    : new List<string>();
+                var advert = store.Adverts.FirstOrDefault(a => ids.Contains(((int)a["id"]).ToString()));
+                if (advert != null)
+                {
+                    store.AddAdvertCheck(store.CurrentUser(context), 6, url.Trim(), $"{(string)advert["name"]}, {(int)advert["year"]}");
+                }
+
+                return Replies.Ok(advert == null ? Array.Empty<JsonNode>() : new[] { advert });
+            });
             user.MapGet("/GetStatisticsByRegions", ([AsParameters] Filter filter, Store store) => Results.Json(Statistics(store, filter)));
             user.MapGet("/GetAdvertStatisticsByRegions", (int advertId, Store store) =>
             {

@@ -1,8 +1,8 @@
 // Stand-in for the marketplace backend's /Search controller (the app's ISearchApi): the seed
 // adverts that the user's search matches (its enabled saved filters, else its current filter;
 // FilterApi.Find), a page at a time in the order and period the request asks, those newer than the
-// newest the app holds, the adverts the user hid (kept until the user shows them again), and the
-// filters the user saves.
+// newest the app holds, the adverts the user hid (kept until the user shows them again), the
+// filters the user saves, and the adverts of a seller's phone.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +48,24 @@ namespace Server.Api
 
             user.MapGet("/GetCarsV2", GetCars);
             user.MapGet("/NewCarsV2", NewCars);
+            // An advert check by the seller's phone: the adverts whose seller has that number (kept in
+            // the user's checks); a number that is no phone is refused.
+            user.MapGet("/GetPhoneAdverts", (string number, Store store, HttpContext context) =>
+            {
+                if (!Store.IsValidPhone(number))
+                {
+                    return Replies.Refused("Неверный номер телефона");
+                }
+
+                var found = store.Adverts.Where(advert => Store.NormalizePhone((string)store.AdvertDetails((int)advert["id"])?["phone"]
+                    ?? (string)advert["sellerPhone"]) == Store.NormalizePhone(number)).ToList();
+                if (found.Count > 0)
+                {
+                    store.AddAdvertCheck(store.CurrentUser(context), 1, number, $"Продавец: {(string)found[0]["sellerName"]}, объявлений: {found.Count}");
+                }
+
+                return Results.Json(found);
+            });
             user.MapGet("/GetBlockedCars", (Store store, HttpContext context) => Results.Json(store.LockedPrePublishOf(store.CurrentUser(context))));
             user.MapPost("/SaveFilter", SaveFilter);
             user.MapPost("/DeleteFilter", (JsonObject body, Store store, HttpContext context) =>

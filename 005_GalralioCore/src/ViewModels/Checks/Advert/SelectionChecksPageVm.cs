@@ -63,9 +63,8 @@ public abstract class BaseAdvertChecksPageVm : BaseChecksPageVm
         Input = new TextInputEntity();
         ShowItemActionsCommand =
             ConstUtils.CreateShowActionsCommand(OpenAdvertAnalytics, "checks", NavigationManager, this);
-        // Checking is enabled only while the input passes validation.
-        var checkAdvertCanExecute = this.WhenAnyValue(o => o.Input.IsValidationValid);
-        CheckCommand = this.CreateCommandFromTask<bool>(CheckWithValidateAsync, checkAdvertCanExecute);
+        // The check validates the input itself and shows its message.
+        CheckCommand = this.CreateCommandFromTask<bool>(CheckWithValidateAsync);
     }
 
     /// <summary>
