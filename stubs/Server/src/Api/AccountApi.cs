@@ -349,7 +349,7 @@ namespace Server.Api
 
         /// <summary>
         /// The tariffs the user may buy (the app's NewTariffsResponse), from the seed's catalog,
-        /// with the user's balance; no discount.
+        /// with the user's balance and the most a group's 90 days save against three of its 30 days.
         /// </summary>
         private static IResult TariffsNew(bool? isUpsale, Store store, HttpContext context) =>
             store.CurrentUser(context) == null
@@ -359,7 +359,11 @@ namespace Server.Api
                     tariffGroups = store.Tariffs["groups"],
                     freeTariff = store.Tariffs["free"],
                     balance = (int)store.CurrentUser(context).Balance,
-                    canApplyDemoPeriod = false
+                    canApplyDemoPeriod = false,
+                    threeMonthsMaxPercentDiscount = store.Tariffs["groups"].AsArray()
+                        .Select(g => g["tariffs"].AsArray().ToDictionary(t => (int)t["tariffDurationDays"], t => (decimal)t["price"]))
+                        .Where(prices => prices.ContainsKey(30) && prices.ContainsKey(90))
+                        .Max(prices => (int?)(100 - 100 * prices[90] / (3 * prices[30])))
                 });
 
         /// <summary>

@@ -55,6 +55,13 @@ namespace Server
             {
                 _users.FirstOrDefault(u => u.Id == (int)card["userId"])?.BankCards.Add(card.DeepClone().AsObject());
             }
+
+            // A tariff's extra checks cost what the checks cost (carChecks.prices, by check type).
+            foreach (var tariff in Tariffs["groups"].AsArray().SelectMany(g => g["tariffs"].AsArray()).Append(Tariffs["free"]))
+            {
+                tariff["additionalLiteCheckPrice"] = (int)seed["carChecks"]["prices"]["8"];
+                tariff["additionalFullCheckPrice"] = (int)seed["carChecks"]["prices"]["7"];
+            }
         }
 
         public JsonObject FindTariff(int? id) =>
