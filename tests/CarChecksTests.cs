@@ -20,9 +20,11 @@ namespace Galralio.Tests
         /// <summary>
         /// Car checks through the app against the backend stand-in: from the Services tab's car check
         /// tile a user with Autoteka on finds a malformed VIN refused by the page, checks one seed car
-        /// by number (its ready report opens on the server's page) and another by VIN (its report is
-        /// still being made and turns ready on the server), finds both in the history, and the
-        /// history's filter leaves out the Lite one.
+        /// by number (its Lite check offered at the Lite price, its ready report opening on the
+        /// server's page, the car marked bought joining the garage) and another by VIN (its report is
+        /// still being made and turns ready on the server), finds both in the history, the history's
+        /// filter leaves out the Lite one, and the check by advert link finds a seed advert's link and
+        /// refuses an unknown one.
         /// </summary>
         [Fact]
         public void ChecksByNumberAndVinOpenReportsAndFilterTheHistory()
@@ -36,7 +38,17 @@ namespace Galralio.Tests
 
             Check(screen, "XTAGFL110KY12345I", s => s.Contains("VIN – 17 символов"));
             Check(screen, "A123BC77", s => s.StartsWith("== AutotekaFoundChecksPage") && s.Contains("Вы уже проверяли авто"));
+            // A Lite check is paid at the Lite price the found check offers.
+            TapUntil(screen, "Купить Автотеку Lite", s => s.StartsWith("== PurchaseAutotekaCheckPage") && s.Contains("Проверки Lite: 1") && s.Contains("79\u00A0₽"));
+            BackUntil(screen, s => s.StartsWith("== AutotekaFoundChecksPage"));
             TapUntil(screen, "LADA (ВАЗ), 2019", s => s.StartsWith("== AutotekaCheckReadyPage") && s.Contains("Full report 1"));
+            // The checked car, marked bought, joins the garage.
+            TapUntil(screen, "Отметить выкуп", s => s.Contains("Добавление в Мои авто"));
+            screen.Execute("type Цена покупки 1100000");
+            TapUntil(screen, "Сохранить", s => s.StartsWith("== MyCarPage") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
+            var car = Assert.Single(_app.Store.FindUser("9000000024").GarageCars);
+            Assert.Equal(("LADA (ВАЗ) Vesta", 2019), (car.Name, car.Year));
+            Until(screen, _ => car.PurchasePrice == 1100000);
             BackUntil(screen, s => s.StartsWith("== AutotekaRequestHistoryPage"));
 
             Check(screen, "Z94CB41AAGR654321", s => s.StartsWith("== AutotekaFoundChecksPage") && s.Contains("Hyundai, 2016"));
@@ -53,6 +65,14 @@ namespace Galralio.Tests
             screen.Execute("tap Автотеки Lite");
             screen.Execute("tap Применить");
             Until(screen, s => !s.Contains("Показывать отчеты") && !s.Contains("Hyundai Solaris, 2016") && s.Contains("LADA (ВАЗ) Vesta, 2019"));
+
+            // The check by advert link finds a seed advert by its link and refuses an unknown one.
+            BackUntil(screen, s => s.StartsWith("== ServicesPage"));
+            TapUntil(screen, "База объявлений", s => s.StartsWith("== LinkAdvertChecksPage"));
+            screen.Execute("type Ссылка на объявление https://example.com/cars/1009");
+            TapUntil(screen, "Найти объявление в Galralio", s => s.Contains("Hyundai Solaris, 2018"));
+            screen.Execute("type Ссылка на объявление https://example.com/cars/42");
+            TapUntil(screen, "Найти объявление в Galralio", s => s.Contains("Не удалось найти объявление"));
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
 
             BackUntil(screen, OnMainTabs);

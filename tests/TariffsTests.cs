@@ -20,7 +20,8 @@ namespace Galralio.Tests
 
         /// <summary>
         /// A free user, from the home tab's tariff, compares the tariffs, opens the Start group to
-        /// buy, sees the price the server made and a promo code's discount, pays with a saved card
+        /// buy (its extra checks at the checks' prices), sees the price the server made and a promo
+        /// code's discount (the chip with its end date), pays with a saved card
         /// and is refused as unpaid (the server keeps the payment unpaid and the user free); a
         /// malformed card number is refused by the app; a return call asked for is recorded; after
         /// the test's own paid call the current-tariff page and the home tab show the paid tariff.
@@ -39,9 +40,11 @@ namespace Galralio.Tests
             // The comparison: the free tariff's limits beside the paid ones' saved searches.
             TapUntil(screen, "Сравнить тарифы", s => s.StartsWith("== CompareTariffsPage") && s.Contains("Есть ограничения"));
             screen.Execute("back");
-            TapUntil(screen, "Старт", s => s.StartsWith("== NewTariffsGroupPage") && s.Contains("990\u00A0₽"));
+            // The group's extra Lite and Full checks cost what the checks cost.
+            TapUntil(screen, "Старт", s => s.StartsWith("== NewTariffsGroupPage") && s.Contains("990\u00A0₽")
+                && Regex.IsMatch(s, "^ *\\d+ 79\u00A0₽$", RegexOptions.Multiline) && Regex.IsMatch(s, "^ *\\d+ 149\u00A0₽$", RegexOptions.Multiline));
             TapLineUntil(screen, @"\[\]", true, s => s.StartsWith("== PurchaseTariffPage") && s.Contains("Тариф «Старт, 7 дней»"));
-            TapUntil(screen, "Применить промокод", s => s.Contains("10% до"));
+            TapUntil(screen, "Применить промокод", s => s.Contains("10% до 31.01"));
             TapUntil(screen, "10% до", s => s.Contains("Скидка 10% на тариф «Старт»"));
             TapUntil(screen, "Применить", s => s.Contains("Промокод START10 (−10%)") && s.Contains("−99\u00A0₽") && s.Contains("Оплатить 891\u00A0₽"));
 
