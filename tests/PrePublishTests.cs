@@ -52,6 +52,13 @@ namespace Galralio.Tests
             Until(screen, s => s.Contains("17 объявлений") && s.Contains("Kia Rio, 2020"));
             TapUntil(screen, "Kia Rio, 2020", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("До публикации на Авито") && s.Contains("Москва"));
             TapUntil(screen, "Позвонить", _ => _app.ServerOutput.Contains("[contact] user 27 gets the seller's phone of advert 5001"));
+            // Such an advert is a favourite too, with its status page.
+            TapUntil(screen, "ic_heart", s => s.Contains("[image ic_heart_filled]"));
+            TapUntil(screen, "btnMoreCarActions", s => s.Contains("Установить напоминание"));
+            TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertStatusPage"));
+            TapUntil(screen, "Посмотреть", s => s.Contains("Через 1 ч"));
+            TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("Напоминание –"));
+            Assert.NotNull(_app.Store.FindFavorite(_app.Store.FindUser("9000000027"), 5001)?.Status);
             screen.Execute("back");
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage") && s.Contains("Тариф Комфорт"));
             TapUntil(screen, "Тариф Комфорт", s => s.StartsWith("== CurrentTariffPage") && s.Contains("field Выберите регион: \"Москва\""));

@@ -50,7 +50,7 @@ namespace Server
         /// </summary>
         public FavoriteAdvert AddFavorite(User user, int advertId)
         {
-            if (FindAdvert(advertId) == null)
+            if (FindAnyAdvert(advertId) == null)
             {
                 return null;
             }
@@ -218,7 +218,7 @@ namespace Server.Api
                 .Where(f => Matches(filter, f))
                 // Asked for the ones that can go to the garage: not those whose advert is there.
                 .Where(f => (bool?)filter?["canAddInGarage"] != true || current.GarageCars.All(c => c.AdvertCarId != f.AdvertId))
-                .Select(f => (favorite: f, advert: store.FindAdvert(f.AdvertId)))
+                .Select(f => (favorite: f, advert: store.FindAnyAdvert(f.AdvertId)))
                 .Where(pair => pair.advert != null)
                 .OrderByDescending(pair => pair.favorite.Added)
                 .ThenByDescending(pair => pair.favorite.Id)
