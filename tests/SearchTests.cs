@@ -93,6 +93,9 @@ namespace Galralio.Tests
             Until(screen, s => s.Contains("Hyundai Solaris, 2018") && !s.Contains("LADA (ВАЗ) Granta, 2021"));
             var user = _app.Store.FindUser("9000000011");
             Assert.Equal(new[] { 1003 }, user.HiddenAdverts);
+            // The filter's count leaves it out as the list does.
+            TapUntil(screen, "offers", s => s.StartsWith("== NewSearchFilterPage") && s.Contains("14 объявлений"));
+            TapUntil(screen, "14 объявлений", s => s.StartsWith("== SearchResultPage"));
             TapUntil(screen, "settings", s => s.StartsWith("== SearchSettingsPage"));
             TapUntil(screen, "Скрытые объявления", s => s.StartsWith("== SearchHiddenPage") && s.Contains("LADA (ВАЗ) Granta, 2021"));
             TapUntil(screen, "LADA (ВАЗ) Granta, 2021", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("btnMoreCarActions"));

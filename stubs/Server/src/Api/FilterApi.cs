@@ -21,8 +21,8 @@ namespace Server.Api
             var user = app.MapGroup("/Filter").RequireAuthorization();
 
             user.MapGet("/GetMyFilters", GetMyFilters);
-            user.MapPost("/GetFilterDetails", (JsonObject filter, Store store) =>
-                Results.Json(new { actualCount = Find(filter, store).Length }));
+            user.MapPost("/GetFilterDetails", (JsonObject filter, Store store, HttpContext context) =>
+                Results.Json(new { actualCount = Find(filter, store, store.CurrentUser(context)).Length }));
             user.MapPost("/SetEnabledFilters", SetEnabledFilters);
             user.MapPost("/SetFilterNotifications", SetFilterNotifications);
             user.MapPost("/DeleteFilters", (int[] ids, Store store, HttpContext context) => DeleteFilters(ids, store, context));
@@ -31,10 +31,10 @@ namespace Server.Api
 
         /// <summary>
         /// The seed adverts that the filter (the app's FilterModelDto as posted) matches, in seed
-        /// order: see Matches.
+        /// order: see Matches; less those the user hid, as the search leaves them out.
         /// </summary>
-        public static JsonNode[] Find(JsonObject filter, Store store) =>
-            store.Adverts.Where(item => Matches(filter, item, store)).ToArray();
+        public static JsonNode[] Find(JsonObject filter, Store store, User user = null) =>
+            store.Adverts.Where(item => Matches(filter, item, store) && user?.HiddenAdverts.Contains((int)item["id"]) != true).ToArray();
 
         /// <summary>
         /// True when the advert has a brand the filter picks (or, with isBrandsExclude, one it
@@ -123,12 +123,12 @@ namespace Server.Api
         }
 
         /// <summary>
-        /// A copy of the saved filter with how many seed adverts it matches (actualCount).
+        /// A copy of the saved filter with how many seed adverts it matches (actualCount), less the user's hidden ones.
         /// </summary>
-        private static JsonObject Counted(JsonObject filter, Store store)
+        private static JsonObject Counted(JsonObject filter, Store store, User user)
         {
             var copy = filter.DeepClone().AsObject();
-            copy["actualCount"] = Find(filter, store).Length;
+            copy["actualCount"] = Find(filter, store, user).Length;
             return copy;
         }
 
@@ -198,7 +198,7 @@ namespace Server.Api
                 return Results.Unauthorized();
             }
 
-            var saved = store.FiltersOf(current).Select(filter => Counted(filter, store)).ToArray();
+            var saved = store.FiltersOf(current).Select(filter => Counted(filter, store, current)).ToArray();
             if (saved.Any(filter => (bool?)filter["isCurrent"] ?? false))
             {
                 return Results.Json(saved);

@@ -75,7 +75,7 @@ namespace Server.Api
             {
                 success = true,
                 id = (int)filter["id"],
-                data = new { filterName = (string)filter["filterName"], actualCount = FilterApi.Find(filter, store).Length }
+                data = new { filterName = (string)filter["filterName"], actualCount = FilterApi.Find(filter, store, current).Length }
             });
         }
 
