@@ -29,7 +29,8 @@ namespace Server.Api
                 store.CurrentUser(context) is { } current
                     ? Results.Json(store.Adverts
                         .Where(item => (int?)item["regionId"] == current.RegionId)
-                        .OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"])))
+                        .OrderByDescending(item => DateTimeOffset.Parse((string)item["publishDate"]))
+                        .Select(store.Forecast))
                     : Results.Unauthorized());
             user.MapPost("/Shown", (ShownRequest body, Store store, HttpContext context) =>
             {

@@ -130,7 +130,7 @@ namespace Server.Api
             return Results.Json(new
             {
                 advertCars = found.SkipWhile(item => skip != null && (int)item["id"] != skip).Skip(skip == null ? 0 : 1).Take(take)
-                    .Select(item => FavoriteApi.Marked(item, store.CurrentUser(context), store)),
+                    .Select(item => FavoriteApi.Marked(store.Forecast(item), store.CurrentUser(context), store)),
                 actualCount = found.Count
             });
         }
@@ -152,7 +152,7 @@ namespace Server.Api
             {
                 advertCars = newest == null
                     ? new List<JsonNode>()
-                    : Searched(current, store).Where(item => Published(item) > Published(newest)).OrderBy(item => Published(item)).ToList(),
+                    : Searched(current, store).Where(item => Published(item) > Published(newest)).OrderBy(item => Published(item)).Select(store.Forecast).ToList(),
                 autotekaFeedUpdates = Array.Empty<object>()
             });
         }
@@ -279,8 +279,7 @@ namespace Server.Api
                 Named(store.Dictionaries.First(item => (string)item["key"] == key)["data"].AsArray(), advert[field]);
             var details = store.AdvertDetails(id);
             var precheck = details?["precheck"];
-            var prices = store.Adverts.Where(item => (int)item["modelId"] == (int)advert["modelId"]).Select(item => (int)item["price"]).ToList();
-            var imv = prices.Count > 1 ? (int)prices.Average() : (int?)null;
+            var (imv, min, max) = store.Evaluation(advert);
             return Results.Json(new
             {
                 name = (string)advert["name"],
@@ -307,8 +306,8 @@ namespace Server.Api
                 hasSellerProfileUrl = true,
                 favorite = WithFavorite(advert, store, context)["favorite"],
                 imvPrice = imv,
-                imvMinPrice = prices.Count > 1 ? prices.Min() : (int?)null,
-                imvMaxPrice = prices.Count > 1 ? prices.Max() : (int?)null,
+                imvMinPrice = min,
+                imvMaxPrice = max,
                 diff = (int)advert["price"] - imv,
                 autotekaCheckColorResult = (int?)precheck?["color"],
                 feed = precheck == null ? null : new
@@ -370,6 +369,38 @@ namespace Server
         public JsonNode[] AdvertImages(int advertId) => (AdvertDetails(advertId)?["images"] as JsonArray)?
             .Select(url => (JsonNode)new JsonObject { ["url"] = (string)url, ["title"] = (string)FindAdvert(advertId)["name"] })
             .ToArray() ?? Array.Empty<JsonNode>();
+
+        /// <summary>
+        /// The advert's evaluation: the mean and range of the prices the adverts of its model are
+        /// offered at, when there are two or more.
+        /// </summary>
+        public (int? Mean, int? Min, int? Max) Evaluation(JsonNode advert)
+        {
+            var prices = Adverts.Where(item => (int)item["modelId"] == (int)advert["modelId"]).Select(item => (int)item["price"]).ToList();
+            return prices.Count > 1 ? ((int)prices.Average(), prices.Min(), prices.Max()) : (null, null, null);
+        }
+
+        /// <summary>
+        /// A copy of the advert with how far its price is from its evaluation, as a list's card shows
+        /// it (the app's CarModel: diff and its roubles and percent); as it is without an evaluation.
+        /// </summary>
+        public JsonNode Forecast(JsonNode advert)
+        {
+            if (Evaluation(advert).Mean is not int mean)
+            {
+                return advert;
+            }
+
+            var copy = advert.DeepClone();
+            var diff = (int)advert["price"] - mean;
+            copy["diff"] = diff;
+            copy["diffLiteral"] = "₽";
+            copy["diffRouble"] = Math.Abs(diff);
+            copy["diffRoubleLiteral"] = "₽";
+            copy["diffPercent"] = (int)Math.Round(Math.Abs(diff) * 100.0 / mean);
+            copy["diffPercentLiteral"] = "%";
+            return copy;
+        }
 
         /// <summary>Keeps the user's call to the advert's seller; the call's number.</summary>
         public int AddAdvertCall(User user, int advertId, string phone)
