@@ -47,9 +47,11 @@ namespace Galralio.Tests
                 }
 
                 screen = _app.SignIn(Phone, "demo2024");
-                // The Kia Rio's card and recommendation tell its price against the evaluation its page shows.
+                // The Kia Rio's card and recommendation tell its price against the evaluation its page shows; a
+                // paid user's cards offer no tariff.
                 var list = Until(screen, s => s.Replace('\u00a0', ' ').Contains("выше прогноза на 230 000 ₽ (16%)") && s.Contains("Рекомендации для вас"));
                 Assert.Contains("выше прогноза на 16%", list.Replace('\u00a0', ' '));
+                Assert.DoesNotContain("Подключить тариф", list);
                 TapUntil(screen, "Kia Rio, 2022", s => s.StartsWith("== AdvertCarDetailsPage"));
                 // The evaluation's texts keep their words together with no-break spaces; the source is the advert's own.
                 Until(screen, s => s.Replace('\u00a0', ' ').Contains("Прогнозная цена продажи от Авито 1 420 000 ₽") && s.Contains("ДТП не найдены") && s.Contains("auto.ru"));

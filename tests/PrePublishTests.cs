@@ -24,6 +24,8 @@ namespace Galralio.Tests
         {
             var screen = _app.SignIn("9000000028", "demo2024");
             var served = _app.ServerOutput.Length;
+            // A locked card offers the tariff with the server's text on what opens it.
+            Until(screen, s => s.Contains("Откроется с тарифом и услугой «Авито до публикации»") && s.Contains("Подключить тариф"));
             TapUntil(screen, "Kia Rio, 2020", s => s.Contains("видеть объявления раньше других"));
             TapUntil(screen, "Подробнее", s => s.StartsWith("== NewTariffsPage") && s.Contains("Подключить услугу"));
             TapUntil(screen, "Подключить услугу", s => s.StartsWith("== PostponedPublicationPage"));
@@ -49,7 +51,7 @@ namespace Galralio.Tests
             }
 
             screen = _app.SignIn("9000000027", "demo2024");
-            Until(screen, s => s.Contains("17 объявлений") && s.Contains("Kia Rio, 2020"));
+            Assert.DoesNotContain("Подключить тариф", Until(screen, s => s.Contains("17 объявлений") && s.Contains("Kia Rio, 2020")));
             TapUntil(screen, "Kia Rio, 2020", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("До публикации на Авито") && s.Contains("Москва"));
             TapUntil(screen, "Позвонить", _ => _app.ServerOutput.Contains("[contact] user 27 gets the seller's phone of advert 5001"));
             // Such an advert is a favourite too, with its status page.

@@ -565,10 +565,11 @@ namespace Android.Views
 
 		public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
-		/// <summary>No layout files here: an inflated layout makes each child view when code first looks it up by id.</summary>
+		/// <summary>A layout the app holds a file of is built from it; in any other, each child view is made when code first looks it up by id.</summary>
 		public View Inflate(int resource, ViewGroup root, bool attachToRoot)
 		{
 			var layout = new InflatedLayout(context, resource);
+			layout.Build();
 			if (attachToRoot && root != null) {
 				root.AddView(layout);
 				return root;

@@ -53,11 +53,17 @@ namespace Server
 
         /// <summary>
         /// What a free user who may buy the service sees of it in the search: the adverts before
-        /// publication in the user's region, locked.
+        /// publication in the user's region, locked, each with the section's text on what opens it
+        /// (the card's placeholder).
         /// </summary>
         public JsonNode[] LockedPrePublishOf(User user) =>
             (bool?)user.Seed?["delayAvailable"] == true && user.TariffId == null
-                ? PrePublishAdverts.Where(a => (int)a["regionId"] == user.RegionId).ToArray()
+                ? PrePublishAdverts.Where(a => (int)a["regionId"] == user.RegionId).Select(a =>
+                {
+                    var locked = a.DeepClone();
+                    locked["placeholder"] = (string)PrePublish["placeholder"];
+                    return locked;
+                }).ToArray()
                 : Array.Empty<JsonNode>();
 
         public JsonNode FindAnyAdvert(int id) => Adverts.Concat(PrePublishAdverts).FirstOrDefault(a => (int)a["id"] == id);
