@@ -68,6 +68,17 @@ namespace Server.Api
             public int[] Engines { get; set; }
             public int[] DriveIds { get; set; }
             public int[] DorviraRegionIds { get; set; }
+            public int[] DorviraLocationIds { get; set; }
+            public int? ModificationId { get; set; }
+            public double[] Volumes { get; set; }
+            public int[] Powers { get; set; }
+            public int[] SourceIds { get; set; }
+            public int[] SellerTypeList { get; set; }
+            public int? OwnersCountMin { get; set; }
+            public int? OwnersCountMax { get; set; }
+            public int? Wheel { get; set; }
+            public int? MinSaleDays { get; set; }
+            public int? MaxSaleDays { get; set; }
             public int[] ExcludeAdvertIds { get; set; }
             public int? MinPrice { get; set; }
             public int? MaxPrice { get; set; }
@@ -125,7 +136,7 @@ namespace Server.Api
                 return Replies.Ok(DemoMarket(store, context.Request));
             }
 
-            var found = store.Adverts.Where(item => Matches(filter, item)).ToList();
+            var found = store.Adverts.Where(item => Matches(filter, item, store)).ToList();
             var (link, deeplink) = Links(context.Request.QueryString.Value, context.Request);
             var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == filter.MarkId);
             var model = store.Models.FirstOrDefault(item => (int)item["id"] == filter.ModelId);
@@ -152,7 +163,7 @@ namespace Server.Api
             var demo = store.Settings["demoMarket"];
             var filter = new Filter { MarkId = (int?)demo?["markId"], ModelId = (int?)demo?["modelId"] };
             var (link, deeplink) = Links($"?MarkId={filter.MarkId}&ModelId={filter.ModelId}", request);
-            return Figures(store.Adverts.Where(item => Matches(filter, item)).ToList(), link, deeplink, true);
+            return Figures(store.Adverts.Where(item => Matches(filter, item, store)).ToList(), link, deeplink, true);
         }
 
         /// <summary>The app's MarketCommonModel for the adverts found; nothing here knows of sales.</summary>
@@ -184,7 +195,8 @@ namespace Server.Api
         {
             var selected = filter.DorviraRegionIds ?? Array.Empty<int>();
             filter.DorviraRegionIds = null;
-            var found = store.Adverts.Where(item => Matches(filter, item)).ToList();
+            filter.DorviraLocationIds = null;
+            var found = store.Adverts.Where(item => Matches(filter, item, store)).ToList();
             var regions = found.GroupBy(item => (int)item["regionId"])
                 .Select(group => Region(group.Key, (string)store.FindRegion(group.Key)?["name"], group.ToList(), selected))
                 .OrderBy(region => region.AvgPrice).ToList();
@@ -206,21 +218,35 @@ namespace Server.Api
             ($"{request.Scheme}://{request.Host}/evaluate/market{query}", $"galralio://evaluate/market{query}");
 
         /// <summary>
-        /// True when the advert has the filter's brand, model, generations, years, bodies,
-        /// transmissions, engines, drives and regions (an empty list allows all), its price and
-        /// mileage lie within the bounds, it isn't excluded, and the filter counts current adverts
-        /// (all seed adverts are on sale).
+        /// True when the advert has the filter's brand, model, modification, generations, years,
+        /// bodies, transmissions, engines, drives, volumes, powers, sources and seller types (an
+        /// empty list allows all), its region or city (by its settlement) is among those listed, if
+        /// any, its steering wheel is the filter's (an advert without one is left-hand drive, 2),
+        /// its price, mileage, owners and days on sale lie within the bounds, it isn't excluded, and
+        /// the filter counts current adverts (all seed adverts are on sale).
         /// </summary>
-        private static bool Matches(Filter filter, JsonNode advert) =>
+        private static bool Matches(Filter filter, JsonNode advert, Store store) =>
             (filter.MarkId == null || filter.MarkId == (int)advert["markId"])
             && (filter.ModelId == null || filter.ModelId == (int)advert["modelId"])
+            && (filter.ModificationId == null || filter.ModificationId == (int?)advert["modificationId"])
             && In(filter.GenerationIds, advert["generationId"])
             && In(filter.Years, advert["year"])
             && In(filter.BodyTypes, advert["bodyType"])
             && In(filter.TransmissionIds, advert["transmission"])
             && In(filter.Engines, advert["engine"])
             && In(filter.DriveIds, advert["drive"])
-            && In(filter.DorviraRegionIds, advert["regionId"])
+            && ((filter.DorviraRegionIds?.Length ?? 0) + (filter.DorviraLocationIds?.Length ?? 0) == 0
+                || filter.DorviraRegionIds?.Contains((int)advert["regionId"]) == true
+                || store.Cities.Any(city => (string)city["name"] == (string)advert["settlement"] && filter.DorviraLocationIds?.Contains((int)city["dorviraId"]) == true))
+            && (filter.Volumes == null || filter.Volumes.Length == 0 || filter.Volumes.Contains((double)advert["volume"]))
+            && In(filter.Powers, advert["power"])
+            && In(filter.SourceIds, advert["externSource"])
+            && In(filter.SellerTypeList, advert["sellerType"])
+            && (filter.Wheel == null || filter.Wheel == ((int?)advert["wheel"] ?? 2))
+            && (filter.OwnersCountMin == null || (int)advert["ownersCount"] >= filter.OwnersCountMin)
+            && (filter.OwnersCountMax == null || (int)advert["ownersCount"] <= filter.OwnersCountMax)
+            && (filter.MinSaleDays == null || (DateTimeOffset.UtcNow - DateTimeOffset.Parse((string)advert["publishDate"])).Days >= filter.MinSaleDays)
+            && (filter.MaxSaleDays == null || (DateTimeOffset.UtcNow - DateTimeOffset.Parse((string)advert["publishDate"])).Days <= filter.MaxSaleDays)
             && !(filter.ExcludeAdvertIds ?? Array.Empty<int>()).Contains((int)advert["id"])
             && (filter.MinPrice == null || (int)advert["price"] >= filter.MinPrice)
             && (filter.MaxPrice == null || (int)advert["price"] <= filter.MaxPrice)
@@ -228,6 +254,6 @@ namespace Server.Api
             && (filter.MaxMileage == null || (int)advert["mileage"] <= filter.MaxMileage)
             && (filter.AdvertType == null || filter.AdvertType.StartsWith("actual"));
 
-        private static bool In(int[] ids, JsonNode value) => ids == null || ids.Length == 0 || ids.Contains((int)value);
+        private static bool In(int[] ids, JsonNode value) => ids == null || ids.Length == 0 || value != null && ids.Contains((int)value);
     }
 }
