@@ -24,8 +24,9 @@ namespace Galralio.Tests
         /// The Рынок tab through the app's pages: a free user's request gets the demo market, which
         /// the app shows as its test requests being over, and the filter then refuses with the
         /// app's message; a paid user's Kia Rio and Toyota Camry show the figures of the server's
-        /// adverts of those cars, by region too; both requests are in the market history, and one
-        /// reopens; every call is served.
+        /// adverts of those cars, by region too; the region tapped there and the engine the app
+        /// picked as Kia Rio's only one show on the filter and clear, and a reversed price range is
+        /// swapped; the requests are in the market history, and one reopens; every call is served.
         /// </summary>
         [Fact]
         public void FreeUserGetsDemoMarketPaidUserSeesFiguresOfTwoCarsAndReopensOneFromHistory()
@@ -60,33 +61,55 @@ namespace Galralio.Tests
             TapUntil(screen, "Рынок", s => s.StartsWith("== MarketResultPage") && s.Contains("Оценить авто"));
             TapUntil(screen, "Оценить авто", s => s.StartsWith("== MarketFilterPage"));
             PickCar(screen, "Kia", "Rio", new[] { "2019", "2022" }, new[] { "Седан", "Хэтчбек" }, true);
-            var rio = Expected(3, 31, new[] { 2019, 2022 }, new[] { 1, 2 });
+            var rio = Expected(3, 31, new[] { 2019, 2022 }, new[] { 1, 2 }, new[] { 1 });
             var shown = ApplyFilter(screen, s => s.Contains($"Kia Rio ({rio.Count} шт)"));
             AssertFigures(shown, rio);
             TapUntil(screen, "Статистика по регионам", s => s.Contains("Все регионы"));
             Until(screen, s => rio.All(advert => s.Contains((string)_app.Store.FindRegion((int)advert["regionId"])["name"])));
-            TapUntil(screen, "Похожие объявления", s => s.Contains($"Kia Rio ({rio.Count} шт)"));
+            var region = (string)_app.Store.FindRegion((int)rio[^1]["regionId"])["name"];
+            var inRegion = rio.Count(advert => (int)advert["regionId"] == (int)rio[^1]["regionId"]);
+            TapUntil(screen, region, s => s.Contains($"Kia Rio ({inRegion} шт)"));
 
-            TapUntil(screen, FilterIcon, s => s.StartsWith("== MarketFilterPage"));
-            PickCar(screen, "Toyota", "Camry", new[] { "2018" }, new[] { "Седан" }, false, "Kia");
-            var camry = Expected(2, 21, new[] { 2018 }, new[] { 1 });
+            TapUntil(screen, FilterIcon, s => s.StartsWith("== MarketFilterPage") && TextAfter(s, "Регион") == region);
+            foreach (var (field, value) in new[] { ("Регион", region), ("Тип двигателя", "Бензин") })
+            {
+                Assert.Equal(value, TextAfter(screen.Render(), field));
+                TapUntil(screen, NumberAfter(screen.Render(), value), s => TextAfter(s, field) != value);
+            }
+
+            PickCar(screen, "Toyota", "Camry", new[] { "2018", "2021" }, new[] { "Седан" }, false, "Kia", new[] { "Автомат", "Вариатор" });
+            // A reversed price range is swapped once the focus leaves it (here for the mileage).
+            foreach (var (title, field, value) in new[] { ("Цена, ₽", "txtFromEntry", "3100000"), ("Цена, ₽", "txtToEntry", "2000000"), ("Пробег, км", "txtFromEntry", null) })
+            {
+                screen.Execute("tap " + FieldAfter(screen.Render(), title, field));
+                if (value != null)
+                {
+                    Assert.Equal("", screen.Execute($"type {field} {value}"));
+                }
+            }
+
+            Until(screen, s => Digits(TextAfter(s, "от")) == "2000000");
+            var camry = Expected(2, 21, new[] { 2018, 2021 }, new[] { 1 }, new[] { 1, 3 });
             shown = ApplyFilter(screen, s => s.Contains($"Toyota Camry ({camry.Count} шт)"));
             AssertFigures(shown, camry);
+            var sent = _app.Store.FindUser("9000000021").MarketHistory[0].Filter;
+            Assert.Equal(new int?[] { 2000000, 3100000 }, new[] { sent.MinPrice, sent.MaxPrice });
 
             TapUntil(screen, HistoryIcon, s => s.StartsWith("== MarketHistoryPage") && s.Contains("Toyota Camry") && s.Contains("Kia Rio"));
-            Assert.Equal(new[] { "Toyota Camry", "Kia Rio" }, _app.Store.FindUser("9000000021").MarketHistory.Select(search => search.Title));
-            TapUntil(screen, "Kia Rio", s => s.StartsWith("== MarketResultPage") && s.Contains($"Kia Rio ({rio.Count} шт)"));
+            Assert.Equal(new[] { "Toyota Camry", "Kia Rio", "Kia Rio" }, _app.Store.FindUser("9000000021").MarketHistory.Select(search => search.Title));
+            TapUntil(screen, "Kia Rio", s => s.StartsWith("== MarketResultPage") && s.Contains($"Kia Rio ({inRegion} шт)"));
             Assert.Equal("Kia Rio", _app.Store.FindUser("9000000021").MarketHistory[0].Title);
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(outputBefore));
         }
 
         /// <summary>
         /// On the market filter: the brand (unchecking the one picked before), its model, years and
-        /// bodies (where the app didn't pick the only one itself), the automatic transmission where
-        /// it isn't the only one, and once current adverts.
+        /// bodies (where the app didn't pick the only one itself), the transmissions (the automatic
+        /// one by default) where the app didn't pick them, and once current adverts.
         /// </summary>
-        private static void PickCar(TextScreen screen, string brand, string model, string[] years, string[] bodies, bool advertType, string previousBrand = null)
+        private static void PickCar(TextScreen screen, string brand, string model, string[] years, string[] bodies, bool advertType, string previousBrand = null, string[] transmissions = null)
         {
+            transmissions ??= new[] { "Автомат" };
             TapUntil(screen, "Марка", s => s.StartsWith("== SelectBrandPage"));
             foreach (var name in new[] { previousBrand, brand }.Where(name => name != null))
             {
@@ -101,9 +124,10 @@ namespace Galralio.Tests
             TapUntil(screen, "Применить", s => s.StartsWith("== MarketFilterPage") && s.Contains(model));
 
             PickInOverlay(screen, "Год выпуска", years);
-            if (TextAfter(screen.Render(), "Тип коробки передач", 2) != "[image ic_24_close]")
+            var picked = TextAfter(screen.Render(), "Тип коробки передач");
+            if (picked != string.Join(" · ", transmissions))
             {
-                PickInOverlay(screen, "Тип коробки передач", new[] { "Автомат" });
+                PickInOverlay(screen, "Тип коробки передач", transmissions.Except(picked.Split(" · ")).ToArray());
             }
 
             if (TextAfter(screen.Render(), "Тип кузова", 2) != "[image ic_24_close]")
@@ -143,10 +167,10 @@ namespace Galralio.Tests
             return Until(screen, s => s.StartsWith("== MarketResultPage") && shows(s));
         }
 
-        /// <summary>The server's adverts of the car the filter picked (all with the automatic transmission).</summary>
-        private List<JsonNode> Expected(int markId, int modelId, int[] years, int[] bodies) =>
+        /// <summary>The server's adverts of the car the filter picked.</summary>
+        private List<JsonNode> Expected(int markId, int modelId, int[] years, int[] bodies, int[] transmissions) =>
             _app.Store.Adverts.Where(advert => (int)advert["markId"] == markId && (int)advert["modelId"] == modelId
-                && years.Contains((int)advert["year"]) && bodies.Contains((int)advert["bodyType"]) && (int)advert["transmission"] == 1).ToList();
+                && years.Contains((int)advert["year"]) && bodies.Contains((int)advert["bodyType"]) && transmissions.Contains((int)advert["transmission"])).ToList();
 
         private static void AssertFigures(string shown, List<JsonNode> adverts)
         {
@@ -173,6 +197,13 @@ namespace Galralio.Tests
         {
             var lines = Lines(shown);
             return lines[lines.FindIndex(line => line.Text == text) + 1].Number;
+        }
+
+        /// <summary>The number of the first field of the name after the title.</summary>
+        private static string FieldAfter(string shown, string title, string field)
+        {
+            var lines = Lines(shown);
+            return lines.Skip(lines.FindIndex(line => line.Text == title)).First(line => line.Text.StartsWith("field " + field + ":")).Number;
         }
 
         private static string LastNumber(string shown, string text) => Lines(shown).Last(line => line.Text == text).Number;
