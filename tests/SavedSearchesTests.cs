@@ -108,6 +108,13 @@ namespace Galralio.Tests
             screen.Execute("tap На сервисы объявлений");
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== SearchSettingsPage") && (int?)user.TableSettings?["openNotifyIn"] == 1);
+            // The Search tab's rating: the last star (the comment field then shows), Оценить sends it.
+            TapUntil(screen, "Оценить поиск", s => s.Contains("[image ic_rating_star]"));
+            screen.Execute("tap " + Number(screen.Render(), "[image ic_rating_star]"));
+            Until(screen, s => s.Contains("Добавьте комментарий"));
+            screen.Execute("tap Оценить");
+            Until(screen, s => s.Contains("Оценить ещё раз") && !s.Contains("[image ic_rating_star]"));
+            Assert.Equal(5, (int)user.SearchReviews.Single()["rate"]);
             screen.Execute("back");
             Until(screen, OnMainTabs);
 

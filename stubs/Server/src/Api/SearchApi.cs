@@ -1,8 +1,8 @@
 // Stand-in for the marketplace backend's /Search controller (the app's ISearchApi): the seed
 // adverts that the user's search matches (its enabled saved filters, else its current filter;
 // FilterApi.Find), a page at a time in the order and period the request asks, those newer than the
-// newest the app holds, the adverts the user hid (kept until the user shows them again), and the
-// filters the user saves.
+// newest the app holds, the adverts the user hid (kept until the user shows them again), the
+// filters the user saves, and the user's ratings of the Search tab.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,6 +26,9 @@ namespace Server
 
         /// <summary>The ids of the adverts the user hid from the search.</summary>
         public List<int> HiddenAdverts { get; } = new List<int>();
+
+        /// <summary>The user's ratings of the Search tab (the app's ReviewDto: rate and comment).</summary>
+        public List<JsonObject> SearchReviews { get; } = new List<JsonObject>();
     }
 }
 
@@ -55,6 +58,13 @@ namespace Server.Api
             user.MapPost("/AddCarIgnore", (JsonObject body, Store store, HttpContext context) => Hide(body, true, store, context));
             user.MapPost("/ReestablishAdvert", (JsonObject body, Store store, HttpContext context) => Hide(body, false, store, context));
             user.MapPost("/GetHiddenAdverts", GetHiddenAdverts);
+            user.MapPost("/SaveSearchReview", (JsonObject review, Store store, HttpContext context) =>
+            {
+                var current = store.CurrentUser(context);
+                current.SearchReviews.Add(review);
+                store.Console.WriteLine($"[review] user {current.Id} rated the search {(int?)review["rate"]}: {(string)review["comment"]}");
+                return Replies.Ok();
+            });
             MapAdvert(user);
         }
 
