@@ -28,7 +28,13 @@ namespace Galralio.Tests
             TapUntil(screen, "Подробнее", s => s.StartsWith("== NewTariffsPage") && s.Contains("Подключить услугу"));
             TapUntil(screen, "Подключить услугу", s => s.StartsWith("== PostponedPublicationPage"));
             TapUntil(screen, "Рассчитать стоимость", s => s.StartsWith("== PostponedPublicationChoosePage") && s.Contains("1\u00A0990\u00A0₽") && s.Contains("Комфорт"));
-            TapUntil(screen, "Перейти к оплате 9\u00A0980\u00A0₽", s => s.StartsWith("== PurchaseTariffPage") && s.Contains("Авито до публикации, 14 дней"));
+            // Another region shows its own price, and the whole-country switch turns on and counts.
+            screen.Execute("tap Москва");
+            Until(screen, s => s.StartsWith("== PostponedRegionPage") && s.Contains("Санкт-Петербург"));
+            screen.Execute("tap Санкт-Петербург");
+            Until(screen, s => s.StartsWith("== PostponedPublicationChoosePage") && s.Contains("1\u00A0790\u00A0₽") && !s.Contains("1\u00A0990\u00A0₽") && s.Contains("Перейти к оплате 9\u00A0780\u00A0₽"));
+            TapUntil(screen, "switch off", s => s.Contains("switch on") && s.Contains("Перейти к оплате 13\u00A0980\u00A0₽"));
+            TapUntil(screen, "Перейти к оплате 13\u00A0980\u00A0₽", s => s.StartsWith("== PurchaseTariffPage") && s.Contains("Авито до публикации, 14 дней") && s.Contains("5\u00A0990\u00A0₽"));
             screen.Execute("type Номер карты 4111 1111 1111 1111");
             screen.Execute("type Срок действия 12/29");
             screen.Execute("type CVV 123");

@@ -590,6 +590,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             _selectedRegionPrice = selectedRegion
                 .Select(item => item.Price)
                 .FirstOrDefault();
+            Region.Price = _selectedRegionPrice.ToPrice(false, SignOptions.None, true);
 
             CalculatePrice();
         }
@@ -631,6 +632,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             _selectedRegionPrice = Region.SelectedRegions?
                 .Select(item => item.Price)
                 .FirstOrDefault();
+            Region.Price = _selectedRegionPrice.ToPrice(false, SignOptions.None, true);
 
             CalculatePrice();
         }
