@@ -56,7 +56,7 @@ namespace Galralio.Tests
                 screen.Execute("back");
                 TapUntil(screen, "Что это означает?", s => s.StartsWith("== AutotekaCarPreCheckDescriptionPage"));
                 screen.Execute("back");
-                TapUntil(screen, "Прогнозная цена продажи", s => s.StartsWith("== DorviraEvaluationDescriptionPage"));
+                TapUntil(screen, "Прогнозная цена продажи", s => s.StartsWith("== DorviraEvaluationDescriptionPage") && s.Contains("Старше 40 лет"));
                 screen.Execute("back");
 
                 // The call button shows the phone icon's glyph.
