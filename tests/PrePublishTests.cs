@@ -56,7 +56,9 @@ namespace Galralio.Tests
 
             screen = _app.SignIn("9000000027", "demo2024");
             Until(screen, s => s.Contains("17 объявлений") && s.Contains("Kia Rio, 2020"));
-            TapUntil(screen, "Kia Rio, 2020", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("До публикации на Авито") && s.Contains("Москва"));
+            // Its page shows the characteristics the server sends: mileage, body, gearbox, colour.
+            TapUntil(screen, "Kia Rio, 2020", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("До публикации на Авито") && s.Contains("Москва")
+                && s.Contains("Пробег") && s.Contains("Седан") && s.Contains("Механика") && s.Contains("Белый"));
             TapUntil(screen, "Позвонить", _ => _app.ServerOutput.Contains("[contact] user 27 gets the seller's phone of advert 5001"));
             screen.Execute("back");
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage") && s.Contains("Тариф Комфорт"));

@@ -32,6 +32,7 @@ namespace Galralio.Views.Pages.PostponedPublication
             var buttonHeight = BottomButtonsRow.Height.Value + BottomMarginRow.Height.Value + BottomSafeAreaRow.Height.Value;
             
             ActionButtonBackGround.HeightRequest = buttonHeight;
+            BindableLayout.SetItemTemplate(CharacteristicsLayout, CreateTitleVisibleValueItemTemplate());
 
             // Subtracting 16 lets a block's bottom edge sit up to 16 units under the top of the
             // button strip and still count as shown.

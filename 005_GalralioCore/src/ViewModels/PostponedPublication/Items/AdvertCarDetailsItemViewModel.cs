@@ -1,12 +1,14 @@
 using System.Linq;
+using Galralio.Core.Common.Utils;
 using Galralio.Core.Extensions;
 using Galralio.Core.Models.Dto.Advert;
 using Galralio.Core.ViewModels.Base.Items;
+using Galralio.Core.ViewModels.Search.Items;
 
 namespace Galralio.Core.ViewModels.PostponedPublication.Items
 {
     /// <summary>
-    /// The loaded advert shown on the advert page: its name, price and price change.
+    /// The loaded advert shown on the advert page: its name, price, price change and characteristics.
     /// </summary>
     public class AdvertCarDetailsItemViewModel : BaseItemViewModel
     {
@@ -35,5 +37,13 @@ namespace Galralio.Core.ViewModels.PostponedPublication.Items
             : null;
 
         public bool IsProfileVisible => CarDetail?.HasSellerProfileUrl == true;
+
+        /// <summary>
+        /// The advert's characteristics that the server sent (mileage, body, gearbox, colour, ...),
+        /// one caption and value row each.
+        /// </summary>
+        public TitleVisibleValueItemViewModel[] Characteristics => ConstUtils.PrepareCharacteristics(CarDetail, out _)
+            .Select(item => new TitleVisibleValueItemViewModel(item.Text, item.Value))
+            .ToArray();
     }
 }
