@@ -33,7 +33,7 @@ namespace Galralio.Core.ViewModels.Garage.Items
 
         private void CreateGoal(string goalTitleFormat, int targetAmount, DateTime? createdAt, DateTime? completedAt, int? completedInDays)
         {
-            GoalTitle = string.Format(goalTitleFormat, targetAmount.ToPrice());
+            GoalTitle = string.Format(goalTitleFormat, targetAmount.ToPrice(addCurrencySymbol: false));
 
             // The title is set even when any date or the day count is missing; those two lines
             // then stay null.

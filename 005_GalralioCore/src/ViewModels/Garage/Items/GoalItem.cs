@@ -128,7 +128,7 @@ namespace Galralio.Core.ViewModels.Garage.Items
         {
             GoalId = id;
             Status = status;
-            GoalTitle = string.Format(goalTitleFormat, targetAmount.ToPrice());
+            GoalTitle = string.Format(goalTitleFormat, targetAmount.ToPrice(addCurrencySymbol: false));
 
             ProgressVerticalItem = new ProgressVerticalItemViewModel(targetAmount, earnedAmount, 34);
             GoalType = goalType;
@@ -153,7 +153,7 @@ namespace Galralio.Core.ViewModels.Garage.Items
             IsDeadlineExpired = remainingDays < 0;
             RemainingToGoal = string.Format(
                 IsDeadlineExpired ? "Срок истёк. Осталось ещё {0} {1}" : remainingToGoalFormat, 
-                remainingAmount.ToPrice(), 
+                remainingAmount.ToPrice(addCurrencySymbol: false), 
                 currency);
 
             if (remainingDays.HasValue)
@@ -169,8 +169,8 @@ namespace Galralio.Core.ViewModels.Garage.Items
                 DaysLeft = $"{remainDataString} · {deadlineString}";
                 DaysLeftColor = IsDeadlineExpired ? CoreColors.TextDanger : CoreColors.TextSecondary;
                 DeadlineHasExpired = IsDeadlineExpired
-                    ? $"Срок истёк. Не хватило {remainingAmount.ToPrice()} {currency}"
-                    : $"Осталось {remainingAmount.ToPrice()} {currency} {remainDataString.ToLower()}";
+                    ? $"Срок истёк. Не хватило {remainingAmount.ToPrice(addCurrencySymbol: false)} {currency}"
+                    : $"Осталось {remainingAmount.ToPrice(addCurrencySymbol: false)} {currency} {remainDataString.ToLower()}";
             }
 
             ProgressItem = new ProgressItemViewModel(targetAmount, earnedAmount)
