@@ -54,7 +54,7 @@ namespace Xamarin.Forms.Platform.Android
 			ShowTop();
 		}
 
-		/// <summary>Shows the top page as the activity's content; the page that was shown before is detached (it disappears).</summary>
+		/// <summary>Shows the top page as the activity's content, at the screen's size; the page that was shown before is detached (it disappears).</summary>
 		void ShowTop()
 		{
 			var page = TopPage;
@@ -71,6 +71,8 @@ namespace Xamarin.Forms.Platform.Android
 						parent.RemoveView(renderer.View);
 					SetContentView(renderer.View);
 				}
+				// As Android lays the activity's content out: the page takes the phone's screen.
+				page.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
 			}
 			MainPageChanged?.Invoke(this, EventArgs.Empty);
 		}
