@@ -116,7 +116,14 @@ namespace Xamarin.Forms.Platform.Android
 				Rebuild();
 		}
 
-		void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Rebuild();
+		/// <summary>As the platform's observable items source: a change made off the main thread is shown from it.</summary>
+		void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			if (Device.IsInvokeRequired)
+				Device.BeginInvokeOnMainThread(Rebuild);
+			else
+				Rebuild();
+		}
 
 		void Rebuild()
 		{
