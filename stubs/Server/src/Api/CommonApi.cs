@@ -1,5 +1,6 @@
 // Stand-in for the marketplace backend's /Common controller (the app's ICommonApi): regions, the
-// region catalog, a brand's models and what a filter can choose, from seed.json; an advert's address.
+// region catalog, a brand's models and what a filter can choose, from seed.json; an advert's address;
+// the app's resources.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -27,6 +28,15 @@ namespace Server.Api
             g.MapGet("/GetAdvertUrl", (int id, Store store) => store.FindAdvert(id) == null
                 ? Replies.Refused("Объявление не найдено")
                 : Replies.Ok($"https://adverts.example/{id}"));
+            // The app's resources (e.g. the garage's onboarding slides) under the keys asked for, those the seed has.
+            g.MapPost("/GetResources", (string[] keys, Store store) =>
+            {
+                var found = new JsonObject();
+                foreach (var key in keys ?? Array.Empty<string>())
+                    if (store.Seed["resources"]?[key] is JsonNode resource)
+                        found[key] = resource.DeepClone();
+                return Results.Json(found);
+            });
         }
 
         /// <summary>
