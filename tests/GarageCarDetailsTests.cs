@@ -17,10 +17,11 @@ namespace Galralio.Tests
 
         /// <summary>
         /// A garage user's seed cars (one on sale, one sold): the analytics show the sold car's
-        /// profit and costs; a sales goal (its empty amount flagged first) is listed with the sold
-        /// car as progress; on the car on sale two expenses are added (an empty sum flagged first)
-        /// and one changed, and the car's totals follow; a document is uploaded, renamed and opened;
-        /// a photo is uploaded and deleted; the server holds it all and serves every call.
+        /// profit and costs; a sales goal (its empty amount flagged first) shows its card on the
+        /// list and is listed with the sold car as progress; on the car on sale two expenses are
+        /// added (an empty sum flagged first) and one changed, and the car's totals follow; a document is uploaded, renamed and opened;
+        /// a photo is uploaded and deleted; back on the list its header shows the month's new costs;
+        /// the server holds it all and serves every call.
         /// </summary>
         [Fact]
         public void GarageCarGetsExpensesDocumentPhotoAndTheUserAGoal()
@@ -45,8 +46,10 @@ namespace Galralio.Tests
             TapUntil(screen, "До какого числа", s => s.Contains("Отменить"));
             screen.Execute($"tap {Last(screen.Render(), "Применить")}");
             TapUntil(screen, "Поставить цель", s => s.StartsWith("== MyCarsPage"));
+            // Its card on the list, its title with one unit.
+            Until(screen, s => Plain(s).Contains("Продать 3 авто") && Plain(s).Contains("Осталось 2 авто до"));
             Assert.Equal(3, user.GarageGoals.Single().Target);
-            TapUntil(screen, "Мои цели", s => s.StartsWith("== MyGoalsPage") && s.Contains("Осталось продать еще 2"));
+            TapUntil(screen, "Мои цели", s => s.StartsWith("== MyGoalsPage") && Plain(s).Contains("Осталось продать еще 2 авто"));
             screen.Execute("back");
 
             // Expenses on the Rio: an empty sum is flagged, then 15 000 and 40 000, the second made 35 000.
@@ -88,7 +91,8 @@ namespace Galralio.Tests
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== MyCarPage"));
             screen.Execute("back");
-            Until(screen, s => s.StartsWith("== MyCarsPage"));
+            // The list reloads: the month's costs in its header take the Rio's 50 000.
+            Until(screen, s => s.StartsWith("== MyCarsPage") && Plain(s).Contains("80 000 ₽"));
             screen.Execute("back");
             Until(screen, OnMainTabs);
         }
