@@ -108,9 +108,10 @@ namespace Galralio.Tests
             Assert.True(camry.IsSold);
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== MyCarsPage") && s.Contains("В продаже 1") && s.Contains("Продано 1"));
-            // The counts switch the list between the cars on sale and the sold ones.
-            screen.Execute("tap Продано 1");
-            Until(screen, s => s.Contains("Toyota Camry, 2020") && s.Contains("прибыль:") && Plain(s).Contains("280 000 ₽"));
+            // The counts switch the list between the cars on sale and the sold ones; the sold ones
+            // load in the background after the sale, and a switch before that shows none, so the
+            // list is switched again until it shows them.
+            TapUntil(screen, "Продано 1", s => s.Contains("Toyota Camry, 2020") && s.Contains("прибыль:") && Plain(s).Contains("280 000 ₽"));
 
             var polo = cars.Single(c => c.Name == "Volkswagen Polo");
             Assert.Equal((1300000, false), (polo.PurchasePrice, polo.IsSold));
