@@ -54,10 +54,7 @@ namespace Server.Api
             }
 
             var mark = store.Marks.FirstOrDefault(item => (int)item["id"] == (int)advert["markId"]);
-            var regions = Ids(filter["dorviraRegionIdList"]);
-            var places = Ids(filter["dorviraLocationIdList"]);
-            var city = store.Cities.FirstOrDefault(item => (string)item["name"] == (string)advert["settlement"]);
-            return (regions.Count + places.Count == 0 || regions.Contains((int)advert["regionId"]) || city != null && places.Contains((int)city["dorviraId"]))
+            return InPlaces(Ids(filter["dorviraRegionIdList"]), Ids(filter["dorviraLocationIdList"]), advert, store)
                 && In(filter["bodyTypeList"], advert["bodyType"])
                 && In(filter["colorList"], advert["color"])
                 && In(filter["engineList"], advert["engine"])
@@ -87,6 +84,16 @@ namespace Server.Api
             return marks.Contains((int)advert["markId"])
                 && (!markModels.Intersect(models).Any() || models.Contains((int)advert["modelId"]))
                 && (!modelGenerations.Intersect(generations).Any() || generations.Contains((int)advert["generationId"]));
+        }
+
+        /// <summary>
+        /// True when the advert's region, or its city (by the advert's settlement), is among those
+        /// listed, or none are listed.
+        /// </summary>
+        public static bool InPlaces(ICollection<int> regions, ICollection<int> places, JsonNode advert, Store store)
+        {
+            var city = store.Cities.FirstOrDefault(item => (string)item["name"] == (string)advert["settlement"]);
+            return regions.Count + places.Count == 0 || regions.Contains((int)advert["regionId"]) || city != null && places.Contains((int)city["dorviraId"]);
         }
 
         public static List<int> Ids(JsonNode node) =>

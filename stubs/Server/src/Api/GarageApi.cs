@@ -146,6 +146,18 @@ namespace Server
                 .FirstOrDefault(item => (int?)item["id"] == id)?["name"];
 
         /// <summary>
+        /// The seed advert a link names: one whose id is a number in the link's path (none for any
+        /// other link).
+        /// </summary>
+        public JsonNode AdvertOfLink(string url)
+        {
+            var ids = Uri.TryCreate(url?.Trim(), UriKind.Absolute, out var uri)
+                ? Regex.Matches(uri.AbsolutePath, @"\d+").Select(m => m.Value).ToList()
+                : new List<string>();
+            return Adverts.FirstOrDefault(a => ids.Contains(((int)a["id"]).ToString()));
+        }
+
+        /// <summary>
         /// A garage car made from an advert's data.
         /// </summary>
         public static GarageCar CarFromAdvert(JsonNode advert) => new GarageCar
@@ -388,10 +400,7 @@ namespace Server.Api
         private static IResult CreateFromUrl(UrlBody body, Store store, HttpContext context) =>
             WithUser(store, context, user =>
             {
-                var ids = Uri.TryCreate(body.Url?.Trim(), UriKind.Absolute, out var uri)
-                    ? Regex.Matches(uri.AbsolutePath, @"\d+").Select(m => m.Value).ToList()
-                    : new List<string>();
-                var advert = store.Adverts.FirstOrDefault(a => ids.Contains(((int)a["id"]).ToString()));
+                var advert = store.AdvertOfLink(body.Url);
                 return advert == null
                     ? Replies.Refused("Не удалось найти объявление по ссылке. Проверьте ссылку или добавьте автомобиль вручную")
                     : Results.Json(new { id = store.AddGarageCar(user, Store.CarFromAdvert(advert)).Id });

@@ -119,10 +119,7 @@ namespace Server.Api
             // (kept in the user's checks), any other link none.
             user.MapGet("/CheckUrl", (string url, Store store, HttpContext context) =>
             {
-                var ids = Uri.TryCreate(url?.Trim(), UriKind.Absolute, out var uri)
-                    ? System.Text.RegularExpressions.Regex.Matches(uri.AbsolutePath, @"\d+").Select(m => m.Value).ToList()
-                    : new List<string>();
-                var advert = store.Adverts.FirstOrDefault(a => ids.Contains(((int)a["id"]).ToString()));
+                var advert = store.AdvertOfLink(url);
                 if (advert != null)
                 {
                     store.AddAdvertCheck(store.CurrentUser(context), 6, url.Trim(), $"{(string)advert["name"]}, {(int)advert["year"]}");
@@ -251,9 +248,7 @@ namespace Server.Api
             && In(filter.TransmissionIds, advert["transmission"])
             && In(filter.Engines, advert["engine"])
             && In(filter.DriveIds, advert["drive"])
-            && ((filter.DorviraRegionIds?.Length ?? 0) + (filter.DorviraLocationIds?.Length ?? 0) == 0
-                || filter.DorviraRegionIds?.Contains((int)advert["regionId"]) == true
-                || store.Cities.Any(city => (string)city["name"] == (string)advert["settlement"] && filter.DorviraLocationIds?.Contains((int)city["dorviraId"]) == true))
+            && FilterApi.InPlaces(filter.DorviraRegionIds ?? Array.Empty<int>(), filter.DorviraLocationIds ?? Array.Empty<int>(), advert, store)
             && (filter.Volumes == null || filter.Volumes.Length == 0 || filter.Volumes.Contains((double)advert["volume"]))
             && In(filter.Powers, advert["power"])
             && In(filter.SourceIds, advert["externSource"])
@@ -261,14 +256,17 @@ namespace Server.Api
             && (filter.Wheel == null || filter.Wheel == ((int?)advert["wheel"] ?? 2))
             && (filter.OwnersCountMin == null || (int)advert["ownersCount"] >= filter.OwnersCountMin)
             && (filter.OwnersCountMax == null || (int)advert["ownersCount"] <= filter.OwnersCountMax)
-            && (filter.MinSaleDays == null || (DateTimeOffset.UtcNow - DateTimeOffset.Parse((string)advert["publishDate"])).Days >= filter.MinSaleDays)
-            && (filter.MaxSaleDays == null || (DateTimeOffset.UtcNow - DateTimeOffset.Parse((string)advert["publishDate"])).Days <= filter.MaxSaleDays)
+            && (filter.MinSaleDays == null || SaleDays(advert) >= filter.MinSaleDays)
+            && (filter.MaxSaleDays == null || SaleDays(advert) <= filter.MaxSaleDays)
             && !(filter.ExcludeAdvertIds ?? Array.Empty<int>()).Contains((int)advert["id"])
             && (filter.MinPrice == null || (int)advert["price"] >= filter.MinPrice)
             && (filter.MaxPrice == null || (int)advert["price"] <= filter.MaxPrice)
             && (filter.MinMileage == null || (int)advert["mileage"] >= filter.MinMileage)
             && (filter.MaxMileage == null || (int)advert["mileage"] <= filter.MaxMileage)
             && (filter.AdvertType == null || filter.AdvertType.StartsWith("actual"));
+
+        /// <summary>The whole days the advert has been on sale.</summary>
+        private static int SaleDays(JsonNode advert) => (DateTimeOffset.UtcNow - DateTimeOffset.Parse((string)advert["publishDate"])).Days;
 
         private static bool In(int[] ids, JsonNode value) => ids == null || ids.Length == 0 || value != null && ids.Contains((int)value);
     }
