@@ -1,3 +1,4 @@
+using System.Net.Http.Json;
 using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
@@ -23,7 +24,8 @@ namespace Galralio.Tests
         /// adverts open on their own pages with the server's data of each (pre-check, evaluation),
         /// the photos open, the pre-check and evaluation descriptions open, the seller is called
         /// (the dialer gets the number the server gave, and the server keeps the call), the actions
-        /// page offers sharing and hiding, a recommended advert and an advert link open that advert.
+        /// page offers sharing and hiding, a recommended advert and an advert link open that advert;
+        /// the phone check (a widget's link) lists the seller's advert, which opens.
         /// </summary>
         [Fact]
         public void PaidUserOpensAdvertsWithTheirDataAndCallsTheSellerFreeUserIsOfferedTariffs()
@@ -44,6 +46,8 @@ namespace Galralio.Tests
                 {
                     var host = Xamarin.Essentials.Preferences.Get("BaseHost", "");
                     http.PostAsync($"{host}test/paid?phone={Phone}&tariffId=24", null).Result.EnsureSuccessStatusCode();
+                    http.PostAsJsonAsync($"{host}test/widget?phone={Phone}", new { name = "Проверка по телефону", imageUrl = "https://app.example/widgets/phone.png", priority = 5, deepLink = "galralio://verification/phone", linkType = 1 })
+                        .Result.EnsureSuccessStatusCode();
                 }
 
                 screen = _app.SignIn(Phone, "demo2024");
@@ -87,6 +91,19 @@ namespace Galralio.Tests
                 // An advert's link opens that advert.
                 ActivityThread.DeliverIntent(_app.Activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://search/car/1007")));
                 Until(screen, s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("Kia Rio, 2022"));
+                screen.Execute("back");
+                Until(screen, OnMainTabs);
+
+                // The phone check lists the seller's advert under its year, and the advert opens.
+                TapUntil(screen, "Главная", s => s.Contains("phone.png"));
+                TapUntil(screen, "phone.png", s => s.StartsWith("== PhoneAdvertChecksPage"));
+                screen.Execute("type Номер телефона 9161234567");
+                TapUntil(screen, "Найти объявления в Galralio", s => s.StartsWith("== SearchItemsGroupPage") && s.Contains("Kia Rio, 2022"));
+                TapUntil(screen, "Kia Rio, 2022", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("ДТП не найдены"));
+                screen.Execute("back");
+                Until(screen, s => s.StartsWith("== SearchItemsGroupPage"));
+                screen.Execute("back");
+                Until(screen, s => s.StartsWith("== PhoneAdvertChecksPage"));
                 screen.Execute("back");
                 Until(screen, OnMainTabs);
                 Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));

@@ -108,13 +108,15 @@ namespace Galralio.Tests
             screen.Execute("tap На сервисы объявлений");
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== SearchSettingsPage") && (int?)user.TableSettings?["openNotifyIn"] == 1);
-            // The Search tab's rating: the last star (the comment field then shows), Оценить sends it.
+            // The Search tab's rating: the fourth star (the comment field then shows), the comment
+            // typed into the field by its number (it has no name), Оценить sends both.
             TapUntil(screen, "Оценить поиск", s => s.Contains("[image ic_rating_star]"));
-            screen.Execute("tap " + Number(screen.Render(), "[image ic_rating_star]"));
+            screen.Execute("tap " + (int.Parse(Number(screen.Render(), "[image ic_rating_star]")) - 1));
             Until(screen, s => s.Contains("Добавьте комментарий"));
+            Assert.Equal("", screen.Execute("type " + Number(screen.Render(), "field : \"\"") + " Мало фильтров"));
             screen.Execute("tap Оценить");
             Until(screen, s => s.Contains("Оценить ещё раз") && !s.Contains("[image ic_rating_star]"));
-            Assert.Equal(5, (int)user.SearchReviews.Single()["rate"]);
+            Assert.Equal((4, "Мало фильтров"), ((int)user.SearchReviews.Single()["rate"], (string)user.SearchReviews.Single()["comment"]));
             screen.Execute("back");
             Until(screen, OnMainTabs);
 

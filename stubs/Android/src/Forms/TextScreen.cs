@@ -6,7 +6,7 @@
 //                               an empty area that takes taps by "BoxView"
 //   type <placeholder or automation id> <text>   type into a field, erasing what it held (one with
 //                               neither is known by the title shown before it, or its container's
-//                               automation id)
+//                               automation id; any field also by its number)
 //   scroll <text or number>     drag the native list that shows that item until the item is
 //                               the first shown (its scroll listeners hear the drag and its end)
 //   back                        the back key (cancels an open dialog)
@@ -301,14 +301,12 @@ namespace Xamarin.Forms.Platform.Android
 				for (var i = 0; i < cells.Count; i++) {
 					var cell = cells[i];
 					var index = i;
-					var before = items.Count;
-					if (cell is TextCell textCell)
-						Add(textCell.Text, cell);
-					else if (cell is ViewCell viewCell && viewCell.View != null)
-						Walk(viewCell.View);
-					for (var k = before; k < items.Count; k++)
-						if (items[k].Tap == null)
-							items[k].Tap = () => list.NotifyRowTapped(index, cell);
+					Row(cell, () => list.NotifyRowTapped(index, cell));
+					// A grouped list shows its group's rows after the group's header; Android's list
+					// tells a row's tap by its group and its place in the group.
+					if (list.IsGroupingEnabled)
+						foreach (var (row, place) in ((ITemplatedItemsView<Cell>)list).TemplatedItems.GetGroup(i).Select((row, place) => (row, place)))
+							Row(row, () => list.NotifyRowTapped(index, place, row));
 				}
 				return;
 			}
@@ -342,6 +340,26 @@ namespace Xamarin.Forms.Platform.Android
 				WalkNative(renderer.View, element);
 			foreach (var child in children.ToList())
 				Walk(child);
+		}
+
+		/// <summary>
+		/// A list's row (a cell): its texts, tapped as the list's row where nothing in it takes the tap
+		/// (a native view's own click, e.g. an advert card's, takes it first, as on Android).
+		/// </summary>
+		void Row(Cell cell, Action tap)
+		{
+			var before = items.Count;
+			if (cell is TextCell textCell)
+				Add(textCell.Text, cell);
+			else if (cell is ViewCell viewCell && viewCell.View != null) {
+				// Android's list makes the views of a row it shows, as it does for any view.
+				if (Platform.GetRenderer(viewCell.View) == null)
+					Platform.SetRenderer(viewCell.View, Platform.CreateRendererWithContext(viewCell.View, activity));
+				Walk(viewCell.View);
+			}
+			for (var k = before; k < items.Count; k++)
+				if (items[k].Tap == null && items[k].Native == null)
+					items[k].Tap = tap;
 		}
 
 		/// <summary>The texts that a custom renderer's native views show.</summary>
@@ -558,7 +576,8 @@ namespace Xamarin.Forms.Platform.Android
 			foreach (var item in items.Where(i => i.Text.StartsWith("field ", StringComparison.Ordinal)).OrderByDescending(i => i.Text.IndexOf(": \"", StringComparison.Ordinal)).ThenByDescending(Focused)) {
 				var name = item.Text.Substring(6, item.Text.IndexOf(": \"", StringComparison.Ordinal) - 6);
 				var automation = AutomationId(item.Element);
-				foreach (var key in new[] { name, automation }.Where(k => !string.IsNullOrEmpty(k)))
+				// A field is also known by its number, as tap knows it (a field with no name).
+				foreach (var key in new[] { name, automation, (items.IndexOf(item) + 1).ToString() }.Where(k => !string.IsNullOrEmpty(k)))
 					if (rest.StartsWith(key, StringComparison.OrdinalIgnoreCase) && (rest.Length == key.Length || rest[key.Length] == ' ')) {
 						var text = rest.Substring(key.Length).TrimStart();
 						// The field is touched first, so it has focus while typed into.
