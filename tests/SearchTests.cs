@@ -21,8 +21,8 @@ namespace Galralio.Tests
         /// server holds the filter as the app saved it; a price below the user's promo-code range
         /// shows the app's message; the full filter's reset shows every advert again, and sorting
         /// by price orders them; a hidden advert leaves the list, shows on the hidden adverts' page
-        /// and comes back; the Autoteka chip offers a free user the tariff that has it; every call is
-        /// served.
+        /// and comes back; the big cards, kept on the server, show and switch back to the small ones;
+        /// the Autoteka chip offers a free user the tariff that has it; every call is served.
         /// </summary>
         [Fact]
         public void BrandModelAndPriceNarrowTheListAndResetShowsAllAgain()
@@ -106,6 +106,16 @@ namespace Galralio.Tests
             Until(screen, s => s.StartsWith("== SearchSettingsPage"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== SearchResultPage"));
+
+            // The card size is kept on the user's table settings: big cards, then the small ones again.
+            TapUntil(screen, "settings", s => s.StartsWith("== SearchSettingsPage"));
+            TapUntil(screen, "Большие фото", s => (int?)user.TableSettings?["viewSearchFeed"] == 2);
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("Volkswagen Tiguan, 2020, 68") && s.Contains("Позвонить"));
+            TapUntil(screen, "settings", s => s.StartsWith("== SearchSettingsPage"));
+            TapUntil(screen, "Маленькие фото", s => (int?)user.TableSettings?["viewSearchFeed"] == 1);
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== SearchResultPage") && s.Contains("Volkswagen Tiguan, 2020") && !s.Contains("Позвонить"));
 
             // On the free tariff the Autoteka chip offers the «Бизнес» tariff's month at its price.
             TapUntil(screen, "Автотека", s => s.Replace('\u00A0', ' ').Contains("в тарифе «Бизнес»") && s.Replace('\u00A0', ' ').Contains("Сменить тариф за 7 990 ₽"));

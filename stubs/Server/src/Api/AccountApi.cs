@@ -281,7 +281,7 @@ namespace Server.Api
         /// <summary>
         /// A push of the user's search opens the advert in the app (the app's AdvertPushNotificationType.GalralioApp).
         /// </summary>
-        private static JsonObject DefaultTableSettings() => new JsonObject
+        internal static JsonObject DefaultTableSettings() => new JsonObject
         {
             ["diffPercent"] = false, ["enableSound"] = false, ["onlyActual"] = false, ["ignoreDublicates"] = false,
             ["searchPeriod"] = 0, ["openNotifyIn"] = 2

@@ -2,7 +2,8 @@
 // adverts that the user's search matches (its enabled saved filters, else its current filter;
 // FilterApi.Find), a page at a time in the order and period the request asks, those newer than the
 // newest the app holds, the adverts the user hid (kept until the user shows them again), the
-// filters the user saves, the adverts of a seller's phone, and the user's ratings of the Search tab.
+// filters the user saves, the adverts of a seller's phone, the user's ratings of the Search tab and
+// its card size.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -81,6 +82,14 @@ namespace Server.Api
                 var current = store.CurrentUser(context);
                 current.SearchReviews.Add(review);
                 store.Console.WriteLine($"[review] user {current.Id} rated the search {(int?)review["rate"]}: {(string)review["comment"]}");
+                return Replies.Ok();
+            });
+            // The search's card size (the app's ViewFeedRequest), kept on the user's table settings.
+            user.MapPost("/SetViewFeed", (JsonObject body, Store store, HttpContext context) =>
+            {
+                var current = store.CurrentUser(context);
+                current.TableSettings ??= AccountApi.DefaultTableSettings();
+                current.TableSettings["viewSearchFeed"] = (int?)body["viewFeed"];
                 return Replies.Ok();
             });
             MapAdvert(user);
