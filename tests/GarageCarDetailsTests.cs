@@ -18,7 +18,8 @@ namespace Galralio.Tests
         /// <summary>
         /// A garage user's seed cars (one on sale, one sold): the analytics show the sold car's
         /// profit and costs; a sales goal (its empty amount flagged first) shows its card on the
-        /// list and is listed with the sold car as progress; on the car on sale two expenses are
+        /// list and is listed with the sold car as progress (one in roubles, reached at once, is
+        /// archived and listed closed with its completion); on the car on sale two expenses are
         /// added (an empty sum flagged first) and one changed, and the car's totals follow; a document is uploaded, renamed and opened;
         /// a photo is uploaded and deleted; back on the list its header shows the month's new costs;
         /// the server holds it all and serves every call.
@@ -50,6 +51,17 @@ namespace Galralio.Tests
             Until(screen, s => Plain(s).Contains("Продать 3 авто") && Plain(s).Contains("Осталось 2 авто до"));
             Assert.Equal(3, user.GarageGoals.Single().Target);
             TapUntil(screen, "Мои цели", s => s.StartsWith("== MyGoalsPage") && Plain(s).Contains("Осталось продать еще 2 авто"));
+            screen.Execute("back");
+            // A goal of 100 000 ₽, reached at once: shown reached, archived, it keeps its completion.
+            TapUntil(screen, "Добавить цель", s => s.StartsWith("== MyGoalCreateStepOnePage"));
+            TapUntil(screen, "Цель в рублях", s => s.StartsWith("== MyGoalCreateStepTwoPage"));
+            Assert.Equal("", screen.Execute("type Сколько хотите заработать 100000"));
+            TapUntil(screen, "До какого числа", s => s.Contains("Отменить"));
+            screen.Execute($"tap {Last(screen.Render(), "Применить")}");
+            TapUntil(screen, "Поставить цель", s => s.StartsWith("== MyCarsPage") && s.Contains("Достигли цели за"));
+            Until(screen, _ => user.GarageGoals.Last().Archived);
+            TapUntil(screen, "Мои цели", s => s.Contains("Закрытые · 1"));
+            TapUntil(screen, "Закрытые · 1", s => s.Contains("Заработать") && s.Contains("Достигли цели за 0 дней"));
             screen.Execute("back");
 
             // Expenses on the Rio: an empty sum is flagged, then 15 000 and 40 000, the second made 35 000.

@@ -480,6 +480,7 @@ namespace Server
         public DateTime CreatedAt { get; set; }
         public DateTime DeadlineAt { get; set; }
         public bool Archived { get; set; }
+        public DateTime? CompletedAt { get; set; }
     }
 
     public partial class User
@@ -708,14 +709,16 @@ namespace Server.Api
         {
             var progress = Progress(user, goal);
             var status = Status(user, goal);
+            // When the target was first seen reached, kept once the goal is archived.
+            goal.CompletedAt = status == 2 ? goal.CompletedAt ?? DateTime.UtcNow : status == 3 ? goal.CompletedAt : null;
             var remainDays = Math.Max(0, (int)Math.Ceiling((goal.DeadlineAt - DateTime.UtcNow).TotalDays));
             var common = new Dictionary<string, object>
             {
                 ["id"] = goal.Id,
                 ["createdAt"] = goal.CreatedAt,
                 ["deadlineAt"] = goal.DeadlineAt,
-                ["completedAt"] = status == 2 ? DateTime.UtcNow : null,
-                ["completedInDays"] = status == 2 ? (int)(DateTime.UtcNow - goal.CreatedAt).TotalDays : null,
+                ["completedAt"] = goal.CompletedAt,
+                ["completedInDays"] = (int?)(goal.CompletedAt - goal.CreatedAt)?.TotalDays,
                 ["remainDays"] = status == 1 ? remainDays : null,
                 ["status"] = status,
                 [goal.IsFinancial ? "targetAmount" : "targetCarsAmount"] = goal.Target,
