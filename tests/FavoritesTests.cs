@@ -17,7 +17,8 @@ namespace Galralio.Tests
 
         /// <summary>
         /// Two adverts added by their hearts on the search list are kept by the server and listed on
-        /// the Favourites tab newest first; the status filter lists only the favourites with the
+        /// the Favourites tab newest first, with the forecast their search cards show; "Отказ" on the
+        /// status page is kept as a refusal; the status filter lists only the favourites with the
         /// chosen status; removing one by its heart leaves the other, also when the tab is opened
         /// again, and removing the last shows the empty state; every call is served.
         /// </summary>
@@ -31,9 +32,25 @@ namespace Galralio.Tests
             var (first, _) = AddByHeart(screen, user, 1);
             var (second, secondId) = AddByHeart(screen, user, 2);
 
+            var searched = screen.Render();
             TapUntil(screen, "Избранное", s => s.StartsWith("== FavoritePage") && s.Contains(first) && s.Contains(second));
             var shown = screen.Render();
             Assert.True(shown.IndexOf(second) < shown.IndexOf(first), shown);
+            Assert.Equal(Forecast(searched, first), Forecast(shown, first));
+            Assert.Equal(Forecast(searched, second), Forecast(shown, second));
+
+            // "Отказ" gets the refusal's editor (its status type), not the buyout price's.
+            TapUntil(screen, second, s => s.StartsWith("== AdvertCarDetailsPage"));
+            TapUntil(screen, "btnMoreCarActions", s => s.Contains("Установить напоминание"));
+            TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertStatusPage"));
+            screen.Execute("tap Отказ");
+            TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertCarDetailsPage"));
+            Until(screen, s => s.Contains("Отказ") && _app.Store.FindFavorite(user, secondId).Status != null);
+            var refused = _app.Store.FindFavorite(user, secondId);
+            Assert.Equal(("Отказ", (int)Galralio.Core.Enums.FavoriteAdvertStatusType.CauseRejection),
+                ((string)_app.Store.FavoriteStatuses.First(st => (int)st["id"] == refused.Status)["name"], refused.StatusType));
+            screen.Execute("back");
+            Until(screen, s => s.StartsWith("== FavoritePage") && s.Contains(first));
 
             // No favourite has the status "Позвонить": the filtered list is empty, without the
             // empty state; choosing it again clears the filter.
@@ -74,6 +91,13 @@ namespace Galralio.Tests
             var id = _app.Store.FavoritesOf(user)[count - 1].AdvertId;
             var advert = _app.Store.FindAdvert(id);
             return ($"{advert["name"]}, {advert["year"]}", id);
+        }
+
+        /// <summary>The forecast of the card that the title heads: the line after its price.</summary>
+        private static string Forecast(string shown, string title)
+        {
+            var lines = shown.Split('\n');
+            return lines[Array.FindIndex(lines, line => line.Contains(title)) + 2].Trim().Split(' ', 2)[1];
         }
 
         /// <summary>Taps the heart on the card that the title heads.</summary>

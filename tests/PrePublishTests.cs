@@ -66,7 +66,7 @@ namespace Galralio.Tests
             TapUntil(screen, "ic_heart", s => s.Contains("[image ic_heart_filled]"));
             TapUntil(screen, "btnMoreCarActions", s => s.Contains("Установить напоминание"));
             TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertStatusPage"));
-            TapUntil(screen, "Посмотреть", s => s.Contains("Через 1 ч"));
+            TapUntil(screen, "Позвонить", s => s.Contains("Через 1 ч"));
             TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertCarDetailsPage") && s.Contains("Напоминание –"));
             Assert.NotNull(_app.Store.FindFavorite(_app.Store.FindUser("9000000027"), 5001)?.Status);
             screen.Execute("back");

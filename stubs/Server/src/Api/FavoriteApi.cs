@@ -203,7 +203,7 @@ namespace Server.Api
 
         /// <summary>
         /// A page of the user's favourites that the filter matches, newest added first, as adverts
-        /// with their favourite record, and how many match in all.
+        /// with their forecast (as the search's) and favourite record, and how many match in all.
         /// </summary>
         private static IResult GetFavorites(JsonObject body, Store store, HttpContext context)
         {
@@ -230,7 +230,7 @@ namespace Server.Api
                 items = found
                     .Skip((int?)body["skip"] ?? 0)
                     .Take((int?)body["take"] ?? found.Count)
-                    .Select(pair => WithFavorite(pair.advert, pair.favorite, current, store))
+                    .Select(pair => WithFavorite(store.Forecast(pair.advert), pair.favorite, current, store))
             });
         }
 
