@@ -18,7 +18,7 @@ namespace Galralio.Tests
         /// <summary>
         /// Two adverts added by their hearts on the search list are kept by the server and listed on
         /// the Favourites tab newest first, with the forecast their search cards show; "Отказ" on the
-        /// status page is kept as a refusal; the status filter lists only the favourites with the
+        /// status page is kept as a refusal with its picked reason; the status filter lists only the favourites with the
         /// chosen status; removing one by its heart leaves the other, also when the tab is opened
         /// again, and removing the last shows the empty state; every call is served.
         /// </summary>
@@ -43,12 +43,13 @@ namespace Galralio.Tests
             TapUntil(screen, second, s => s.StartsWith("== AdvertCarDetailsPage"));
             TapUntil(screen, "btnMoreCarActions", s => s.Contains("Установить напоминание"));
             TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertStatusPage"));
-            screen.Execute("tap Отказ");
+            TapUntil(screen, "Отказ", s => s.Contains("Продан"));
+            screen.Execute("tap Продан");
             TapUntil(screen, "Установить напоминание", s => s.StartsWith("== AdvertCarDetailsPage"));
-            Until(screen, s => s.Contains("Отказ") && _app.Store.FindFavorite(user, secondId).Status != null);
+            Until(screen, s => s.Contains("Причина – продан") && _app.Store.FindFavorite(user, secondId).Status != null);
             var refused = _app.Store.FindFavorite(user, secondId);
-            Assert.Equal(("Отказ", (int)Galralio.Core.Enums.FavoriteAdvertStatusType.CauseRejection),
-                ((string)_app.Store.FavoriteStatuses.First(st => (int)st["id"] == refused.Status)["name"], refused.StatusType));
+            Assert.Equal(("Отказ", (int)Galralio.Core.Enums.FavoriteAdvertStatusType.CauseRejection, "Продан"),
+                ((string)_app.Store.FavoriteStatuses.First(st => (int)st["id"] == refused.Status)["name"], refused.StatusType, refused.ReasonRejection));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== FavoritePage") && s.Contains(first));
 

@@ -5,14 +5,15 @@ using Galralio.Core.ViewModels.Controls;
 namespace Galralio.Core.ViewModels.PostponedPublication.Items
 {
     /// <summary>
-    /// Reason of a refusal, picked from Options. No list of reasons comes with the app, so Options
-    /// stays empty until one is given.
+    /// Reason of a refusal, picked from Options.
     /// </summary>
     public class AdvertStatusRefuseViewModel : BaseItemViewModel, IAdvertStatusDetail
     {
         public AdvertStatusRefuseViewModel(FavoriteAdvertStatusType statusType)
         {
             StatusType = statusType;
+            Options = new ToggleControlViewModel<string>(string.Empty,
+                new[] { "Дорого", "Плохое состояние", "Продан", "Не дозвонился", "Другое" });
         }
 
         public FavoriteAdvertStatusType StatusType { get; }
