@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Net.Http.Json;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using static Galralio.Tests.AppFixture;
@@ -24,12 +25,19 @@ namespace Galralio.Tests
         /// server's page, the car marked bought joining the garage) and another by VIN (its report is
         /// still being made and turns ready on the server), finds both in the history, the history's
         /// filter leaves out the Lite one, and the check by advert link finds a seed advert's link and
-        /// refuses an unknown one.
+        /// refuses an unknown one; the history's advert checks name what they find (the link its
+        /// advert, the phone its seller's adverts, which a tap on it lists).
         /// </summary>
         [Fact]
         public void ChecksByNumberAndVinOpenReportsAndFilterTheHistory()
         {
             var from = _app.ServerOutput.Length;
+            using (var http = new HttpClient { BaseAddress = new Uri(_app.ServerHost) })
+            {
+                http.PostAsJsonAsync("test/widget?phone=9000000024", new { name = "Проверка по телефону", imageUrl = "https://app.example/widgets/phone.png", priority = 5, deepLink = "galralio://verification/phone", linkType = 1 })
+                    .Result.EnsureSuccessStatusCode();
+            }
+
             var screen = _app.SignIn("9000000024", "demo2024");
             TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage") && s.Contains("Проверка автомобиля"));
             TapUntil(screen, "Проверка автомобиля", s => s.Contains("Мои отчёты"));
@@ -73,6 +81,20 @@ namespace Galralio.Tests
             TapUntil(screen, "Найти объявление в Galralio", s => s.Contains("Hyundai Solaris, 2018"));
             screen.Execute("type Ссылка на объявление https://example.com/cars/42");
             TapUntil(screen, "Найти объявление в Galralio", s => s.Contains("Не удалось найти объявление"));
+
+            // The history's advert checks name what they find: the link its advert, the phone its
+            // seller and the count of the seller's adverts, which a tap on the entry lists.
+            var link = checks.Single(check => check.Type == 6);
+            var advert = _app.Store.AdvertOfLink(link.Number);
+            Assert.Equal($"{(string)advert["name"]}, {(int)advert["year"]}", link.Title);
+            var phone = checks.Single(check => check.Type == 1);
+            var sold = _app.Store.Adverts.Where(item => global::Server.Store.NormalizePhone((string)_app.Store.AdvertDetails((int)item["id"])?["phone"]
+                ?? (string)item["sellerPhone"]) == global::Server.Store.NormalizePhone(phone.Number)).ToList();
+            Assert.Equal($"Продавец: {(string)sold[0]["sellerName"]}, объявлений: {sold.Count}", phone.Title);
+            BackUntil(screen, OnMainTabs);
+            TapUntil(screen, "Главная", s => s.StartsWith("== HomePage") && s.Contains("phone.png"));
+            TapUntil(screen, "phone.png", s => s.StartsWith("== PhoneAdvertChecksPage") && s.Contains(phone.Title));
+            TapUntil(screen, phone.Title, s => s.StartsWith("== SearchItemsGroupPage") && s.Contains($"Найдено {sold.Count} объявлени"));
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
 
             BackUntil(screen, OnMainTabs);

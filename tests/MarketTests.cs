@@ -26,7 +26,9 @@ namespace Galralio.Tests
         /// app's message; a paid user's Kia Rio and Toyota Camry show the figures of the server's
         /// adverts of those cars, by region too; the region tapped there and the engine the app
         /// picked as Kia Rio's only one show on the filter and clear, and a reversed price range is
-        /// swapped; the requests are in the market history, and one reopens; every call is served.
+        /// swapped; the requests are in the market history, and one reopens; on a fresh filter Camry
+        /// 2018 is offered only its own engine and transmission (the app picks them) and is counted;
+        /// every call is served.
         /// </summary>
         [Fact]
         public void FreeUserGetsDemoMarketPaidUserSeesFiguresOfTwoCarsAndReopensOneFromHistory()
@@ -99,6 +101,14 @@ namespace Galralio.Tests
             Assert.Equal(new[] { "Toyota Camry", "Kia Rio", "Kia Rio" }, _app.Store.FindUser("9000000021").MarketHistory.Select(search => search.Title));
             TapUntil(screen, "Kia Rio", s => s.StartsWith("== MarketResultPage") && s.Contains($"Kia Rio ({inRegion} шт)"));
             Assert.Equal("Kia Rio", _app.Store.FindUser("9000000021").MarketHistory[0].Title);
+
+            TapUntil(screen, FilterIcon, s => s.StartsWith("== MarketFilterPage"));
+            TapUntil(screen, "Сбросить", s => s.Contains("Очистить"));
+            TapUntil(screen, "Очистить", s => TextAfter(s, "Фильтр") == "Марка и модель");
+            PickCar(screen, "Toyota", "Camry", new[] { "2018" }, new[] { "Седан" }, true);
+            Until(screen, s => TextAfter(s, "Тип коробки передач") == "Автомат" && TextAfter(s, "Тип двигателя") == "Бензин");
+            var camry2018 = Expected(2, 21, new[] { 2018 }, new[] { 1 }, new[] { 1 });
+            AssertFigures(ApplyFilter(screen, s => s.Contains($"Toyota Camry ({camry2018.Count} шт)")), camry2018);
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(outputBefore));
         }
 

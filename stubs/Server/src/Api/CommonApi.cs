@@ -54,9 +54,9 @@ namespace Server.Api
         /// What the filter can still choose among the seed adverts (the app's FilterDictionaryModel):
         /// the brands that have adverts (of the countries of make asked for), the models of the
         /// brands asked for (intValue: the brand) with their generations, the generations of the
-        /// models asked for, and the years, bodies, engines, transmissions and volumes of the
-        /// adverts that the brands, models and generations asked for (or, with isBrandsExclude,
-        /// not asked for) match.
+        /// models asked for, the years of the adverts that the brands, models and generations asked
+        /// for (or, with isBrandsExclude, not asked for) match, and the bodies, engines,
+        /// transmissions and volumes of those of them also in the years asked for (listed or bounds).
         /// </summary>
         private static IResult GetFilterDictionary(JsonObject body, Store store)
         {
@@ -70,6 +70,9 @@ namespace Server.Api
                 ["markTypeList"] = body["markTypeList"]?.DeepClone(),
                 ["isBrandsExclude"] = body["isBrandsExclude"]?.DeepClone()
             }, store);
+            var years = FilterApi.Ids(body["years"]);
+            var inYears = adverts.Where(item => (years.Count == 0 || years.Contains((int)item["year"]))
+                && (int)item["year"] >= ((int?)body["yearMin"] ?? 0) && (int)item["year"] <= ((int?)body["yearMax"] ?? int.MaxValue)).ToArray();
 
             return Results.Json(new
             {
@@ -87,10 +90,10 @@ namespace Server.Api
                 generations = store.Generations.Where(item => models.Contains((int)item["modelId"]))
                     .Select(item => new { id = (int)item["id"], name = (string)item["name"] }),
                 years = adverts.Select(item => (int)item["year"]).Distinct().OrderBy(year => year),
-                bodyTypes = adverts.Select(item => (int)item["bodyType"]).Distinct().OrderBy(id => id),
-                engines = adverts.Select(item => (int)item["engine"]).Distinct().OrderBy(id => id),
-                transmissions = adverts.Select(item => (int)item["transmission"]).Distinct().OrderBy(id => id),
-                volumes = adverts.Select(item => (double)item["volume"]).Distinct().OrderBy(volume => volume),
+                bodyTypes = inYears.Select(item => (int)item["bodyType"]).Distinct().OrderBy(id => id),
+                engines = inYears.Select(item => (int)item["engine"]).Distinct().OrderBy(id => id),
+                transmissions = inYears.Select(item => (int)item["transmission"]).Distinct().OrderBy(id => id),
+                volumes = inYears.Select(item => (double)item["volume"]).Distinct().OrderBy(volume => volume),
                 powers = Array.Empty<int>()
             });
         }
