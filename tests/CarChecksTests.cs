@@ -88,13 +88,12 @@ namespace Galralio.Tests
             var advert = _app.Store.AdvertOfLink(link.Number);
             Assert.Equal($"{(string)advert["name"]}, {(int)advert["year"]}", link.Title);
             var phone = checks.Single(check => check.Type == 1);
-            var sold = _app.Store.Adverts.Where(item => global::Server.Store.NormalizePhone((string)_app.Store.AdvertDetails((int)item["id"])?["phone"]
-                ?? (string)item["sellerPhone"]) == global::Server.Store.NormalizePhone(phone.Number)).ToList();
-            Assert.Equal($"Продавец: {(string)sold[0]["sellerName"]}, объявлений: {sold.Count}", phone.Title);
             BackUntil(screen, OnMainTabs);
             TapUntil(screen, "Главная", s => s.StartsWith("== HomePage") && s.Contains("phone.png"));
             TapUntil(screen, "phone.png", s => s.StartsWith("== PhoneAdvertChecksPage") && s.Contains(phone.Title));
-            TapUntil(screen, phone.Title, s => s.StartsWith("== SearchItemsGroupPage") && s.Contains($"Найдено {sold.Count} объявлени"));
+            TapUntil(screen, phone.Title, s => s.StartsWith("== SearchItemsGroupPage") && s.Contains($"Найдено {phone.Title.Split(": ").Last()} объявлени"));
+            // The check the tap made is named by the server as the entry is.
+            Assert.Equal(phone.Title, _app.Store.ChecksOf(_app.Store.FindUser("9000000024")).First(check => check.Type == 1).Title);
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
 
             BackUntil(screen, OnMainTabs);

@@ -72,7 +72,7 @@ namespace Server.Api
             }, store);
             var years = FilterApi.Ids(body["years"]);
             var inYears = adverts.Where(item => (years.Count == 0 || years.Contains((int)item["year"]))
-                && (int)item["year"] >= ((int?)body["yearMin"] ?? 0) && (int)item["year"] <= ((int?)body["yearMax"] ?? int.MaxValue)).ToArray();
+                && FilterApi.Within((double?)item["year"], (double?)body["yearMin"], (double?)body["yearMax"])).ToArray();
 
             return Results.Json(new
             {

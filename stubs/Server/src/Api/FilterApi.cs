@@ -107,7 +107,7 @@ namespace Server.Api
             return ids.Count == 0 || (value != null && ids.Contains((int)value));
         }
 
-        private static bool Within(double? value, double? min, double? max) =>
+        internal static bool Within(double? value, double? min, double? max) =>
             (min == null || value >= min) && (max == null || value <= max);
 
         /// <summary>
