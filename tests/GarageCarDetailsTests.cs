@@ -19,7 +19,8 @@ namespace Galralio.Tests
         /// A garage user's seed cars (one on sale, one sold): the analytics show the sold car's
         /// profit and costs; a sales goal (its empty amount flagged first) shows its card on the
         /// list and is listed with the sold car as progress (one in roubles, reached at once, is
-        /// archived and listed closed with its completion); on the car on sale two expenses are
+        /// archived and listed closed with its completion); the sales goal is changed and deleted by
+        /// its ⋮; on the car on sale two expenses are
         /// added (an empty sum flagged first) and one changed, and the car's totals follow; a document is uploaded, renamed and opened;
         /// a photo is uploaded and deleted; back on the list its header shows the month's new costs;
         /// the server holds it all and serves every call.
@@ -62,6 +63,17 @@ namespace Galralio.Tests
             Until(screen, _ => user.GarageGoals.Last().Archived);
             TapUntil(screen, "Мои цели", s => s.Contains("Закрытые · 1"));
             TapUntil(screen, "Закрытые · 1", s => s.Contains("Заработать") && s.Contains("Достигли цели за 0 дней"));
+            // The sales goal's ⋮ (its own tap, not the list's selection): changed to 4 cars, then deleted.
+            TapUntil(screen, "Цели в работе · 1", s => s.Contains("\uE860"));
+            TapUntil(screen, "\uE860", s => s.Contains("Изменить цель"));
+            TapUntil(screen, "Изменить цель", s => s.Contains("Изменение цели"));
+            Assert.Equal("", screen.Execute("type Количество авто 4"));
+            TapUntil(screen, "Обновить цель", s => s.StartsWith("== MyGoalsPage") && Plain(s).Contains("Осталось продать еще 3 авто"));
+            Assert.Equal(4, user.GarageGoals.Single(g => !g.Archived).Target);
+            TapUntil(screen, "\uE860", s => s.Contains("Удалить"));
+            TapUntil(screen, "Удалить", s => s.Contains("Точно хотите удалить?"));
+            TapUntil(screen, "Да, удалить", s => s.Contains("Целей пока нет"));
+            Assert.DoesNotContain(user.GarageGoals, g => !g.Archived);
             screen.Execute("back");
 
             // Expenses on the Rio: an empty sum is flagged, then 15 000 and 40 000, the second made 35 000.

@@ -324,7 +324,7 @@ namespace Xamarin.Forms.Platform.Android
 					var item = view.BindingContext;
 					if (source != null && source.Contains(item))
 						for (var k = before; k < items.Count; k++)
-							if (items[k].Tap == null)
+							if (items[k].Tap == null && !OwnTap(items[k].Element, view))
 								items[k].Tap = () => {
 									if (selectable.SelectionMode == SelectionMode.Multiple)
 										selectable.SelectedItems.Add(item);
@@ -518,8 +518,17 @@ namespace Xamarin.Forms.Platform.Android
 			return $"no list shows \"{what}\"";
 		}
 
+		/// <summary>A view of a list's item, up to the item's own view, with its own tap (a gesture or a touch command) takes it, as on Android.</summary>
+		static bool OwnTap(Element element, View item)
+		{
+			for (var e = element; e != null && e != item.Parent; e = e.Parent)
+				if (e is View view && (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || TouchCommand(view, execute: false)))
+					return true;
+			return false;
+		}
+
 		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command.</summary>
-		static bool TouchCommand(View view)
+		static bool TouchCommand(View view, bool execute = true)
 		{
 			foreach (var effect in view.Effects) {
 				var type = effect.GetType();
@@ -528,7 +537,7 @@ namespace Xamarin.Forms.Platform.Android
 					continue;
 				var parameterProperty = type.GetField("CommandParameterProperty", BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as BindableProperty;
 				var parameter = parameterProperty == null ? null : view.GetValue(parameterProperty);
-				if (run.CanExecute(parameter))
+				if (execute && run.CanExecute(parameter))
 					run.Execute(parameter);
 				return true;
 			}
