@@ -324,7 +324,8 @@ namespace Xamarin.Forms.Platform.Android
 					var item = view.BindingContext;
 					if (source != null && source.Contains(item))
 						for (var k = before; k < items.Count; k++)
-							if (items[k].Tap == null && !OwnTap(items[k].Element, view))
+							// A view of the item with its own tap keeps it, as on Android.
+							if (items[k].Tap == null && Touched(items[k].Element, view.Parent) == null)
 								items[k].Tap = () => {
 									if (selectable.SelectionMode == SelectionMode.Multiple)
 										selectable.SelectedItems.Add(item);
@@ -488,19 +489,12 @@ namespace Xamarin.Forms.Platform.Android
 			}
 			if (item.Native != null && TapNative(item.Native))
 				return "";
-			for (var e = item.Element; e != null; e = e.Parent) {
-				// A disabled view takes no touch; its enabled container does.
-				if (e is View view && view.IsEnabled) {
-					var gesture = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-					if (gesture != null) {
-						gesture.SendTapped(view);
-						return "";
-					}
-					if (TouchCommand(view))
-						return "";
-				}
-				if (e is Page)
-					break;
+			if (Touched(item.Element) is { } touched) {
+				if (touched.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault() is { } gesture)
+					gesture.SendTapped(touched);
+				else
+					TouchCommand(touched);
+				return "";
 			}
 			return item.Text.StartsWith("field ", StringComparison.Ordinal) ? "" : $"\"{item.Text}\" does nothing when tapped";
 		}
@@ -518,16 +512,20 @@ namespace Xamarin.Forms.Platform.Android
 			return $"no list shows \"{what}\"";
 		}
 
-		/// <summary>A view of a list's item, up to the item's own view, with its own tap (a gesture or a touch command) takes it, as on Android.</summary>
-		static bool OwnTap(Element element, View item)
+		/// <summary>
+		/// The view that a touch on the element reaches: the element or its nearest container, below
+		/// <paramref name="end"/> and the page, with a tap gesture or a touch command. A disabled view
+		/// takes no touch; its enabled container does.
+		/// </summary>
+		static View Touched(Element element, Element end = null)
 		{
-			for (var e = element; e != null && e != item.Parent; e = e.Parent)
-				if (e is View view && (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || TouchCommand(view, execute: false)))
-					return true;
-			return false;
+			for (var e = element; e != null && e != end && !(e is Page); e = e.Parent)
+				if (e is View view && view.IsEnabled && (view.GestureRecognizers.OfType<TapGestureRecognizer>().Any() || TouchCommand(view, execute: false)))
+					return view;
+			return null;
 		}
 
-		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command.</summary>
+		/// <summary>An effect with an attached Command (a touch effect) on the element runs its command (unless only asked whether it has one).</summary>
 		static bool TouchCommand(View view, bool execute = true)
 		{
 			foreach (var effect in view.Effects) {
