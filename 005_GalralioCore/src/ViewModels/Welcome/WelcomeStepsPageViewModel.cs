@@ -510,10 +510,10 @@ namespace Galralio.Core.ViewModels.Welcome
                 selectedBrands, async selectedItems =>
                 {
                     // The brand picker's callback waits until the model list reloads after the
-                    // brand change, then opens model selection. It returns true only when the
-                    // model selection changed and is non-empty.
+                    // brand change (set once the wait is in place, as a reload may answer at once),
+                    // then opens model selection. It returns true only when the model selection
+                    // changed and is non-empty.
                     var taskCompletionsSource = new TaskCompletionSource<bool>();
-                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true);
 
                     var tempSelectedModels = ModelsAndGenerations.SelectedModels;
                     var previousModels = ModelsAndGenerations.Models;
@@ -531,6 +531,7 @@ namespace Galralio.Core.ViewModels.Welcome
                                 : false);
                         });
 
+                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true);
                     var result = await taskCompletionsSource.Task;
                     subscription.Dispose();
 

@@ -820,10 +820,11 @@ namespace Galralio.Core.ViewModels.Market.Filter
         }
 
         /// <summary>
-        /// The callback sets the brand and then waits for ModelsAndGenerations.Models to be
-        /// replaced. Brand is required, so the change triggers a dictionary reload, and that reload
-        /// assigns Models. Only then does it open the model picker. It returns true only when the
-        /// model selection changed and is not empty. The task completes only once Models changes.
+        /// The callback waits for ModelsAndGenerations.Models to be replaced and then sets the
+        /// brand, since a reload that answers at once replaces Models before the setting returns.
+        /// Brand is required, so the change triggers a dictionary reload, and that reload assigns
+        /// Models. Only then does it open the model picker. It returns true only when the model
+        /// selection changed and is not empty. The task completes only once Models changes.
         /// </summary>
         private async Task SelectBrandAsync()
         {
@@ -833,8 +834,6 @@ namespace Galralio.Core.ViewModels.Market.Filter
                 Brand.Items.ToArray(), selectedBrands, async (selectedItems) =>
                 {
                     var taskCompletionsSource = new TaskCompletionSource<bool>();
-
-                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true, false);
 
                     var tempSelectedModels = ModelsAndGenerations.SelectedModels;
                     var previousModels = ModelsAndGenerations.Models;
@@ -856,6 +855,7 @@ namespace Galralio.Core.ViewModels.Market.Filter
                             taskCompletionsSource.TrySetResult(filterWasChanged);
                         });
 
+                    Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true, false);
                     return await taskCompletionsSource.Task;
                 });
 
