@@ -104,8 +104,15 @@ namespace Galralio.Views.Base.Overlay
         public async Task Show(IBaseOverlay overlay)
         {
             // One overlay per concrete type: showing a second instance of a type reuses the one
-            // already added and ignores the passed instance.
+            // already added and ignores the passed instance, unless that one is hidden, in which
+            // case it is replaced by the passed instance.
             var availableOverlay = GetOverlayOfType(overlay);
+            if (availableOverlay != null && !ReferenceEquals(availableOverlay, overlay)
+                && availableOverlay.State == OverlayState.Hidden)
+            {
+                RemoveOverlay(availableOverlay);
+                availableOverlay = null;
+            }
             if (availableOverlay != null)
             {
                 if (!availableOverlay.IsShown())
@@ -273,7 +280,7 @@ namespace Galralio.Views.Base.Overlay
             BlockMainLayout();
             AnimateOverlayViewShow(overlay.View, overlay, OverlayFromBottomShowAnimationLength);
             // Waits for the nominal length of the chosen animation so callers resume after it
-            // ends; the finished callback sets Shown, not this wait.
+            // ends; the bottom slide's finished callback sets Shown, not this wait.
             await Task.Delay((int) (overlay.Options?.ShowAnimationType == ShowAnimationType.FromCenter
                 ? OverlayFromCenterShowAnimationLength
                 : OverlayFromBottomShowAnimationLength));
