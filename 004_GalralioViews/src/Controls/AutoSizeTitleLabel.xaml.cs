@@ -10,6 +10,7 @@ namespace Galralio.Views.Controls
         /// </summary>
         public AutoSizeTitleLabel()
         {
+            InitializeComponent();
         }
     }
 }
