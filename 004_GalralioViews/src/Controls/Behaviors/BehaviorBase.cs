@@ -34,14 +34,13 @@ namespace Galralio.Views.Controls.Behaviors
 
         private void OnBindableOnBindingContextChanged(object sender, System.EventArgs args)
         {
-            OnBindingContextChanged();
+            // Runs for every change raised by the view, including a change back to null.
+            BindingContext = AssociatedObject.BindingContext;
         }
 
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            // Runs for every change raised by the view, including a change back to null.
-            BindingContext = AssociatedObject.BindingContext;
         }
     }
 }
