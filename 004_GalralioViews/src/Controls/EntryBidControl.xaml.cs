@@ -295,7 +295,7 @@ namespace Galralio.Views.Controls
             // Capitalisation is applied to Text only; the echo back through OnTextPropertyChanged
             // then writes the upper-case value into the entry.
             if (CapitalizeInput)
-                value = value.ToUpper();
+                value = value?.ToUpper();
 
             Text = value;
         }
@@ -507,8 +507,8 @@ namespace Galralio.Views.Controls
             InternalPlaceHolderLabel.TextColor = (Color) CoreColors.PlaceholderTextColor;
             SetBorderColor(BorderColor);
             ErrorLabel.Text = string.Empty;
-            // Only the text entry is cleared here.
-            TextInputEntry.Text = string.Empty;
+            // Text is cleared, which clears the entry of the current type.
+            Text = string.Empty;
         }
 
         private void OnShowHeladerLabelPropertyChanged(bool oldValue, bool newValue)
@@ -583,9 +583,9 @@ namespace Galralio.Views.Controls
 
         private void OnErrorBorderColorPropertyChanged(Color oldValue, Color newValue)
         {
-            // The error colour is passed as the normal colour here, so it is also used when no
-            // error is showing.
-            SetBorderColor(newValue);
+            // The normal colour is passed here, so the error colour is used only when an error is
+            // showing.
+            SetBorderColor(BorderColor);
         }
 
         private void OnErrorTextPropertyChanged(string oldValue, string newValue)
