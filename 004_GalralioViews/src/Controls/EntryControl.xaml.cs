@@ -459,7 +459,7 @@ namespace Galralio.Views.Controls {
         }
 
         private void OnErrorBorderColorPropertyChanged(Color oldValue, Color newValue) {
-            SetBorderColor(newValue);
+            SetBorderColor(BorderColor);
         }
 
         private void OnErrorTextPropertyChanged(string oldValue, string newValue) {
