@@ -134,7 +134,8 @@ namespace Galralio.Views.Controls
                 // (XXX)", empty text becomes "+7".
                 foreach (var pos in _positions)
                 {
-                    if (pos.Value == ' ' || pos.Value == 'X')
+                    var prefixLength = string.IsNullOrWhiteSpace(text) ? 0 : text.Length;
+                    if (pos.Value == ' ' || pos.Value == 'X' || pos.Key != prefixLength)
                         break;
 
                     var val = pos.Value.ToString();
