@@ -323,7 +323,7 @@ namespace Galralio.Views.Controls
             // Runs after a 500 ms delay rather than right away. When focus moves from one entry to
             // the other, OnEntryFocused sets the flag back to true within that window, so
             // AfterEditingCommand fires only once focus has left both fields.
-            Task.Run(async () =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 await Task.Delay(500);
 
