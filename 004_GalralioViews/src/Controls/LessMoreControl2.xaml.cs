@@ -168,7 +168,7 @@ namespace Galralio.Views.Controls
 
             // The label sits inside the collapsed budget: CollapsedHeight 120 with a 20-high label
             // leaves a 100-high content row.
-            var contentHeight = CollapsedHeight - lessMoreLabelHeight;
+            var contentHeight = Math.Max(0, CollapsedHeight - lessMoreLabelHeight);
 
             // Expanded, or nothing to expand, lets the row size to the content; otherwise the row
             // is fixed and the clipped ContentView cuts the rest.
