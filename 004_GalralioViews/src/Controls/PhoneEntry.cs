@@ -24,11 +24,11 @@ namespace Galralio.Views.Controls
             BindableProperty.Create( "PhoneNumber", typeof(string), typeof(PhoneEntry), default(string), BindingMode.TwoWay );
 
         /// <summary>
-        /// This registers under the name "PhoneNumber", the same as PhoneNumberProperty, and its
-        /// mode is OneWayToSource.
+        /// This registers under the name "PhoneMask", and its
+        /// mode is OneWay.
         /// </summary>
         public static readonly BindableProperty PhoneMaskProperty =
-            BindableProperty.Create( "PhoneNumber", typeof(string), typeof(PhoneEntry), "+7 XXX XXX XX XX", BindingMode.OneWayToSource );
+            BindableProperty.Create( "PhoneMask", typeof(string), typeof(PhoneEntry), "+7 XXX XXX XX XX", BindingMode.OneWay );
 
         public static readonly BindableProperty ReturnCommandProperty =
             BindableProperty.Create( "ReturnCommand", typeof(ICommand), typeof(PhoneEntry), default(ICommand), BindingMode.OneWay );
@@ -41,7 +41,7 @@ namespace Galralio.Views.Controls
 
         public static readonly BindableProperty FormatWithMaskProperty =
             BindableProperty
-                .Create( "FormatWithMaskProperty", typeof(bool), typeof(PhoneEntry), true, BindingMode.OneWayToSource );
+                .Create( "FormatWithMaskProperty", typeof(bool), typeof(PhoneEntry), true, BindingMode.OneWay );
 
         /// <summary>
         /// Left-to-right is forced so the masked number keeps its digit order in right-to-left
