@@ -22,9 +22,9 @@ namespace Galralio.Views.Controls.Skeleton
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)
         {
-            // XAML path: a null from the typed overload falls back to a fade, so None still
-            // animates when used as markup.
-            return ProvideValue(serviceProvider) ?? new FadeAnimation(Interval, Parameter);
+            // XAML path: defers to the typed overload, so None gives no animation
+            // when used as markup.
+            return ProvideValue(serviceProvider);
         }
     
         /// <summary>
