@@ -101,9 +101,12 @@ namespace Galralio.Views.Controls
                 Children.Remove(oldValue);
             }
 
-            // The new view always goes into row 3, the 24-unit input row, even if null;
+            // A non-null new view always goes into row 3, the 24-unit input row;
             // ContentProperty defaults to OneTime binding.
-            Children.Add(newValue, 0, 3);
+            if (newValue != null)
+            {
+                Children.Add(newValue, 0, 3);
+            }
         }
 
         private void OnTitlePropertyChanged(string oldvalue, string newvalue)
