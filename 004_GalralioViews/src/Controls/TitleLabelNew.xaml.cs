@@ -244,6 +244,11 @@ namespace Galralio.Views.Controls
         /// </summary>
         private bool _lastStateIsEmpty;
 
+        /// <summary>
+        /// Set once the first visual-state pass with a title has run.
+        /// </summary>
+        private bool _visualStateApplied;
+
         public TitleLabelNew()
         {
             InitializeComponent();
@@ -381,11 +386,13 @@ namespace Galralio.Views.Controls
                 return;
             }
 
+            var stateChanged = !_visualStateApplied || _lastStateIsEmpty != textIsNullOrEmpty;
+            _visualStateApplied = true;
             _lastStateIsEmpty = textIsNullOrEmpty;
             // The caption height animates between 12 and 30. For example, clearing the text runs
             // 12 to 30 so the caption grows back to full height, and entering text runs 30 to 12
-            // so it shrinks upward. Both start from the opposite end even if no change of
-            // emptiness occurred.
+            // so it shrinks upward. The animation runs only on the first pass or when emptiness
+            // changed since the last pass.
             var startValue = textIsNullOrEmpty ? 12 : 30;
             var endValue = textIsNullOrEmpty ? 30 : 12;
 
@@ -402,7 +409,10 @@ namespace Galralio.Views.Controls
                 // A filled field allows the caption to wrap to two lines; an empty one keeps it to
                 // a single line.
                 TitleLabel.MaxLines = textIsNullOrEmpty ? 1 : 2;
-                TitleLabel.Animate(HeightAnimationName, height => TitleLabel.HeightRequest = height, startValue, endValue);
+                if (stateChanged)
+                {
+                    TitleLabel.Animate(HeightAnimationName, height => TitleLabel.HeightRequest = height, startValue, endValue);
+                }
             });
         }
 
