@@ -68,6 +68,8 @@ public partial class Toggle2ItemView
         set => SetValue(SelectedItemBackgroundColorProperty, value);
     }
 
+    private readonly System.Reactive.Disposables.SerialDisposable _selectionSubscription = new();
+
     public Toggle2ItemView()
     {
         InitializeComponent();
@@ -82,6 +84,8 @@ public partial class Toggle2ItemView
     {
         base.OnBindingContextChanged();
 
+        _selectionSubscription.Disposable = null;
+
         // Any other binding context, including null, leaves the current colours untouched.
         if (BindingContext is not Core.ViewModels.Common.SelectableItemVm itemVm)
         {
@@ -89,11 +93,11 @@ public partial class Toggle2ItemView
         }
 
         // Runs each time the binding context becomes a SelectableItemVm, and the subscription is
-        // disposed through the view model's SubscriptionDisposables rather than this view.
+        // disposed through the view model's SubscriptionDisposables or when this view is rebound.
         // StartWith pushes the current IsSelected so colours are applied at once,
         // DistinctUntilChanged drops the repeated value, and colour updates are marshalled to the
         // main thread.
-        itemVm.WhenAnyValue(a => a.IsSelected)
+        _selectionSubscription.Disposable = itemVm.WhenAnyValue(a => a.IsSelected)
             .StartWith(itemVm.IsSelected)
             .DistinctUntilChanged()
             .ObserveOn(RxApp.MainThreadScheduler)
