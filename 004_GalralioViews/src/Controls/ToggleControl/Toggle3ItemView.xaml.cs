@@ -60,6 +60,10 @@ namespace Galralio.Views.Controls.ToggleControl
             set => SetValue(SelectedItemBackgroundColorProperty, value);
         }
 
+        private TapGestureRecognizer _tapRecognizer;
+
+        private readonly SerialDisposable _selectionSubscription = new SerialDisposable();
+
         public Toggle3ItemView()
         {
             InitializeComponent();
@@ -82,16 +86,18 @@ namespace Galralio.Views.Controls.ToggleControl
             InfoLabel.Text = vm.Item.Description;
             InfoLabel.IsVisible = !string.IsNullOrWhiteSpace(vm.Item.Description);
 
-            // A new recognizer is added on every matching binding-context change, so rebinding the
-            // tile stacks taps that each run the select command.
+            // The previous recognizer is removed on every matching binding-context change, so only
+            // the current item's select command runs on a tap.
+            if (_tapRecognizer != null) Toggle.GestureRecognizers.Remove(_tapRecognizer);
             var recognizer = new TapGestureRecognizer();
             recognizer.Command = vm.SelectCommand;
             Toggle.GestureRecognizers.Add(recognizer);
+            _tapRecognizer = recognizer;
 
             // StartWith paints the current state at once, DistinctUntilChanged drops the repeat
             // that follows, and colours are applied on the UI thread because IsSelected may change
             // elsewhere.
-            vm.WhenAnyValue(a => a.IsSelected)
+            _selectionSubscription.Disposable = vm.WhenAnyValue(a => a.IsSelected)
                 .StartWith(vm.IsSelected)
                 .DistinctUntilChanged()
                 .ObserveOn(RxApp.MainThreadScheduler)
