@@ -271,10 +271,15 @@ namespace Galralio.Views.Controls.ToggleControl
 
                          Dispatcher.BeginInvokeOnMainThread(async () =>
                                                             {
-                                                                // The upper bound is the child count, so the
+                                                                // The upper bound is the last child, so the
                                                                 // selected index is pulled up to zero when negative
-                                                                // and capped only at the count.
-                                                                int itemIndex      = Math.Clamp(_viewModel.SelectedIndex, 0, ContentGrid.Children.Count);
+                                                                // and capped at the last index.
+                                                                if (ContentGrid.Children.Count == 0)
+                                                                {
+                                                                    return;
+                                                                }
+
+                                                                int itemIndex      = Math.Clamp(_viewModel.SelectedIndex, 0, ContentGrid.Children.Count - 1);
                                                                 View childrenView  = ContentGrid.Children[itemIndex];
                                                                 Rectangle rectangle = childrenView.Bounds;
 
