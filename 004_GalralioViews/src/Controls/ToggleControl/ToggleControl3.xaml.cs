@@ -386,7 +386,7 @@ namespace Galralio.Views.Controls.ToggleControl
                 return;
             }
 
-            colDefaultWidth -= firstColWidth + 6;
+            colDefaultWidth = (int)width - (firstColWidth + 6);
 
             int otherColWidth = colDefaultWidth / 5;
 
