@@ -52,6 +52,8 @@ namespace Galralio.Views.Controls.ToggleControl
         }
 
 
+        private readonly SerialDisposable _selectionSubscription = new SerialDisposable();
+
         public ToggleItemView()
         {
             InitializeComponent();
@@ -66,13 +68,15 @@ namespace Galralio.Views.Controls.ToggleControl
         {
             base.OnBindingContextChanged();
 
+            _selectionSubscription.Disposable = null;
+
             // Any other binding context leaves the current colours untouched, and no subscription
             // is made.
             if (!(BindingContext is SelectableItemVm model)) return;
             // StartWith applies the current state at once, and DistinctUntilChanged drops the
             // duplicate when WhenAnyValue also emits that value. The subscription lives in the
-            // model's disposables, so its lifetime follows the model, not this view.
-            model
+            // model's disposables and is also disposed when this view's binding context changes.
+            _selectionSubscription.Disposable = model
                 .WhenAnyValue(a => a.IsSelected)
                 .StartWith(model.IsSelected)
                 .DistinctUntilChanged()
