@@ -199,6 +199,7 @@ namespace Galralio.Views.Controls.UiKit.Buttons.Base
                 // the executing flag, which is why UpdateLoading follows.
                 case nameof(Command):
                 case nameof(CommandParameter):
+                case nameof(HandleReactiveCommand):
                 {
                     UpdateCommand();
                     UpdateReactiveCommand();
@@ -423,10 +424,11 @@ namespace Galralio.Views.Controls.UiKit.Buttons.Base
             _isExecutingObservable = default;
             _isCommandExecuting = false;
             
-            // Subscribes only when the button has a parent and the command is an IReactiveCommand.
+            // Subscribes only when the button has a parent, HandleReactiveCommand is true and the
+            // command is an IReactiveCommand.
             // Otherwise the old subscriptions are already gone and the executing flag is cleared,
             // so a plain ICommand never drives IsEnabled or the spinner.
-            if (Parent is null || Command is not IReactiveCommand command)
+            if (Parent is null || !HandleReactiveCommand || Command is not IReactiveCommand command)
                 return;
             
             _canExecuteObservable = 
