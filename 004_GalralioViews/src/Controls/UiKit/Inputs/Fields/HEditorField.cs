@@ -59,6 +59,7 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields
             };
             _editor.PropertyChanged += OnEntryPropertyChanged;
             _editor.Completed += OnCompleted;
+            FocusChangeRequested += OnFocusChangeRequested;
 
             // The initializer copied MaxLength as is, so a negative value would reach the editor.
             // This reapplies the mapping so it starts unlimited.
