@@ -239,9 +239,10 @@ namespace Galralio.Views.Controls.UiKit.Inputs.Fields.Layouts
         {
             _hiddenTitle.IsVisible = _title.IsVisible = !string.IsNullOrEmpty(_entryField.Title);
             _hiddenTitle.FontSize = _entryField.TitleCollapsedFontSize;
-            _title.FontSize = _entryField.TitleExpandedFontSize;
+            _title.FontSize = _entryField.TitleCollapsedFontSize + (_entryField.TitleExpandedFontSize - _entryField.TitleCollapsedFontSize) * _titleExpandingProgress;
             _hiddenTitle.Text = _title.Text = _entryField.Title;
-            _hiddenTitle.FontFamily = _title.FontFamily = _entryField.TitleFontFamily;
+            _hiddenTitle.FontFamily = _entryField.TitleFontFamily;
+            _title.FontFamily = IsTitleExpanded ? _entryField.TitleFontFamily : _entryField.TitleCollapsedFontFamily;
             _hiddenTitle.FontAttributes = _title.FontAttributes = _entryField.TitleFontAttributes;
             SetTitleTextColor(IsErrorState);
             _hiddenTitle.HorizontalTextAlignment = _title.HorizontalTextAlignment = _entryField.HorizontalTitleTextAlignment;
