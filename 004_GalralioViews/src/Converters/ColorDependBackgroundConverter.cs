@@ -28,7 +28,7 @@ namespace Galralio.Views.Converters
                 // Weighted brightness with green counted most; for example white gives 255*2 +
                 // 255*7 + 255 = 2550, so it takes ForLight, and pure blue gives 255, so it takes
                 // ForDark.
-                return data.R * 2d + data.G * 7d + data.B < 500d
+                return (data.R * 2d + data.G * 7d + data.B) * 255d < 500d
                     ? param.ForDark
                     : param.ForLight;
             }
