@@ -129,8 +129,8 @@ namespace Galralio.IoC
 
         public void RegisterType(Type type)
         {
-            // This registers the Type object itself as a constant, not an instance of that type.
-            _iosRegister.RegisterConstant(type);
+            // Each resolve of the given type builds a new instance of it.
+            _iosRegister.Register(() => IocConstruct<object>(type), type);
         }
 
         public void RegisterLazySingleton<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
