@@ -152,6 +152,8 @@ namespace Galralio.Navigation
                 .Subscribe(
                     async isAuthorized =>
                     {
+                        try
+                        {
                         if (isAuthorized)
                         {
                             // An authorized user leaves demo mode before any page is chosen, so
@@ -214,6 +216,11 @@ namespace Galralio.Navigation
                             // Marshalled to the main thread because the subscription callback can
                             // run on any thread and the welcome page touches the UI.
                             Device.BeginInvokeOnMainThread(() => ShowWelcomePageAsync().FireAndForget());
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Error(ex, nameof(Initialize));
                         }
                     },
                     exception => Logger.Error(exception, nameof(Initialize)));
