@@ -100,7 +100,7 @@ namespace Galralio
 
                 var userOsTheme = setTheme switch
                 {
-                    HOSAppTheme.Unspecified => requestedOsTheme,
+                    HOSAppTheme.Unspecified => OSAppTheme.Unspecified,
                     HOSAppTheme.Light => OSAppTheme.Light,
                     HOSAppTheme.Dark => OSAppTheme.Dark,
                     var _ => OSAppTheme.Light,
@@ -109,7 +109,7 @@ namespace Galralio
                 // The Forms theme is applied before publishing, so subscribers reading
                 // UserAppTheme see the new value.
                 Application.Current.UserAppTheme = userOsTheme;
-                RequestedTheme = userOsTheme.Map();
+                RequestedTheme = Application.Current.RequestedTheme.Map();
             }
         }
 
