@@ -28,8 +28,8 @@ namespace Galralio.Views.Pages.CarChecks
         protected override void OnDisappearing()
         {
             // Stop the animation before unsubscribing so it does not keep running off-screen; the
-            // flag passed is true here, the opposite of the running state.
-            AutotekaNotReadyView.StartStopAnimation(true);
+            // flag passed is false here, which stops it.
+            AutotekaNotReadyView.StartStopAnimation(false);
             _vmSubscription?.Dispose();
             base.OnDisappearing();
         }
