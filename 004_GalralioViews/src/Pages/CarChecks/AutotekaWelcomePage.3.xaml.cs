@@ -76,7 +76,7 @@ namespace Galralio.Views.Pages.CarChecks
                 // on the command's CanExecute.
                 _unitContainer.Events().Tapped
                     .Select(x => Unit.Default)
-                    .Subscribe(x => ViewModel.ToggleUnitButtonsCommand.Execute())
+                    .Subscribe(x => ViewModel.ToggleUnitButtonsCommand.Execute().Subscribe(_ => { }, _ => { }))
                     .DisposeWith(disposable);
 
 
