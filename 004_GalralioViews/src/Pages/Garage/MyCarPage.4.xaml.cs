@@ -28,6 +28,7 @@ namespace Galralio.Views.Pages.Garage
     {
         private CompositeDisposable _disposable;
         private MessageHandler _messageHandler;
+        private CompositeDisposable _categoryItems;
 
         public MyCarPage()
         {
@@ -95,18 +96,24 @@ namespace Galralio.Views.Pages.Garage
             // the new selection page is pushed.
             router?.BackRouter.NavigateBackFrom<AddCarEquipmentPage>();
             router?.NavigateTo(interaction.Input);
+            interaction.SetOutput(router != null);
         }
 
         private void BuildItems(DynamicDataSoure<CategoriesSelectableItemViewModel, CategoriesSelectableItemViewModel> selectionItems)
         {
+            if (_categoryItems != null)
+                _disposable.Remove(_categoryItems);
+            _categoryItems = new CompositeDisposable();
+            _disposable.Add(_categoryItems);
+
             foreach (var item in selectionItems)
             {
                 var child = CategoriesSelectableItem.Build(item.Configure());
 
                 Categories.Children.Add(child);
-                // Ties each child's removal to the current subscription set, so the next binding
-                // context change takes these views off the page along with the subscriptions.
-                _disposable.Add(Disposable.Create(() => Categories.Children.Remove(child)));
+                // Ties each child's removal to the current item set, which lives in the subscription
+                // set, so the next rebuild or binding context change takes these views off the page.
+                _categoryItems.Add(Disposable.Create(() => Categories.Children.Remove(child)));
             }
         }
 
