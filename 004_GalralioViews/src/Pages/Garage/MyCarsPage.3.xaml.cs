@@ -49,6 +49,7 @@ namespace Galralio.Views.Pages.Garage
 
 			var warningText = new Label();
 			warningText.SetBinding(Label.TextColorProperty, "WarningTextColor");
+			warningText.SetBinding(Label.TextProperty, "WarningMessage");
 
 			// The banner text colour and frame background are bound separately, so both must be
 			// set for a readable banner.
