@@ -18,10 +18,10 @@ using System.Reactive;
 namespace Galralio.Views.Pages.PostponedPublication
 {
     /// <summary>
-    /// Declares no members of its own, so all of this page's behaviour is inherited from
+    /// This declaration adds no members; the page derives from
     /// TransparentToolbarContentPage, typed to AdvertCarDetailsPageViewModel.
     /// </summary>
-    public class AdvertCarDetailsPage : Views.Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
+    public partial class AdvertCarDetailsPage : Views.Base.TransparentToolbarContentPage<AdvertCarDetailsPageViewModel>
     {
 
     }
