@@ -135,7 +135,7 @@ namespace Galralio.Views.Pages.Purchase
                                 : default
                     ));
 
-                    d(this.OneWayBind(ViewModel, vm => vm.CatalogItems, v => v.PriceChangesPieChart.ItemsSource));
+                    d(this.OneWayBind(ViewModel, vm => vm.PriceChangesItems, v => v.PriceChangesPieChart.ItemsSource));
 
                     d(this.OneWayBind(
                             ViewModel,
@@ -212,14 +212,13 @@ namespace Galralio.Views.Pages.Purchase
         {
             var catalogItem = PriceChangesPicker.SelectedItem;
 
-            // The selection is replaced only when the picker holds a non-blank name, a current
-            // PriceChangesItemVm exists, and the names differ. This skips redundant sets that
-            // would feed back through the two-way bindings. When nothing is selected yet, this
-            // handler never sets a selection.
+            // The selection is replaced only when the picker holds a non-blank name and either
+            // no PriceChangesItemVm is selected yet or the names differ. This skips redundant sets
+            // that would feed back through the two-way bindings.
             if (catalogItem is string name
                 && !string.IsNullOrWhiteSpace(name)
-                && ViewModel.SelectedPriceChangesItem is PriceChangesItemVm priceChangesItemVm
-                && !priceChangesItemVm.Name.Equals(name))
+                && (ViewModel.SelectedPriceChangesItem is not PriceChangesItemVm priceChangesItemVm
+                    || !priceChangesItemVm.Name.Equals(name)))
             {
                 // FirstOrDefault gives null when no item has this name, and that null clears the
                 // selection. With duplicate names, the first match wins.
