@@ -67,7 +67,7 @@ namespace Galralio.Views.Pages.Search
             {
                 _showingTooltips = true;
 
-                _ = views.HighlightElementsAsync(
+                await views.HighlightElementsAsync(
                     X.PasswordBottomHintTooltip(),
                     h =>
                     {
@@ -90,18 +90,18 @@ namespace Galralio.Views.Pages.Search
                         ShowTooltips = false;
                     });
 
-                // The views are looked up again before each group. A null result stops the
-                // remaining groups.
+                // The views are looked up again before each group. A null result, or a skip that
+                // cleared ShowTooltips, stops the remaining groups.
                 views = GetHighlightViews();
 
-                if (views == null)
+                if (views == null || !ShowTooltips)
                     return;
 
                 var needScroll = ScrollView.GetAbsoluteBounds().Height < AutotekaGrid.Y;
 
                 needScroll = false;
 
-                _ = views.HighlightElementsAsync(
+                await views.HighlightElementsAsync(
                     X.PriceDeviationTooltip(),
                     h =>
                     {
@@ -128,10 +128,10 @@ namespace Galralio.Views.Pages.Search
 
                 views = GetHighlightViews();
 
-                if (views == null)
+                if (views == null || !ShowTooltips)
                     return;
 
-                _ = views.HighlightElementsAsync(
+                await views.HighlightElementsAsync(
                     X.SellerTypeTooltip(),
                     h =>
                     {
