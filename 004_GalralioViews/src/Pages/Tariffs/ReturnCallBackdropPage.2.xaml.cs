@@ -216,7 +216,7 @@ namespace Galralio.Views.Pages.Tariffs
             privacyLink.SetBinding(TouchEffect.CommandProperty,
                 new Binding(nameof(ReturnCallBackdropPageViewModel.OpenPrivacyPolicyCommand)));
             privacyLink.HorizontalTextAlignment = TextAlignment.Center;
-            privacyLink.InputTransparent = true;
+            privacyLink.InputTransparent = false;
             privacyLink.TextDecorations = TextDecorations.Underline;
             privacyLink.LineBreakMode = LineBreakMode.WordWrap;
             privacyLink.TextColor = (Color)GetResource("TextSecondary");
