@@ -108,6 +108,7 @@ namespace Galralio.Views.Popup.Views
         /// </summary>
         public async Task InsertPopupPageBeforeAsync(PopupPage page, PopupPage before, bool animate = true)
         {
+            bool isAppeared;
             lock (_pages)
             {
                 if (page == null)
@@ -132,9 +133,13 @@ namespace Galralio.Views.Popup.Views
                 }
 
                 _pages.Insert(index, page);
+                isAppeared = _isAppeared;
             }
 
-            page.OnAppearing();
+            if (isAppeared)
+            {
+                page.OnAppearing();
+            }
 
             if (animate)
             {
@@ -165,6 +170,7 @@ namespace Galralio.Views.Popup.Views
         public async Task PushPopupPageAsync(PopupPage page, bool animate = true)
         {
             PopupPage previousPage;
+            bool isAppeared;
             lock (_pages)
             {
                 if (page == null)
@@ -181,12 +187,16 @@ namespace Galralio.Views.Popup.Views
                 // push.
                 previousPage = PopupStack.LastOrDefault();
                 _pages.Add(page);
+                isAppeared = _isAppeared;
             }
 
             // The covered page hears OnPausing before the animation and OnPaused only after the
             // new page has finished appearing.
             previousPage?.OnPausing();
-            page.OnAppearing();
+            if (isAppeared)
+            {
+                page.OnAppearing();
+            }
 
             if (animate)
             {
@@ -226,7 +236,7 @@ namespace Galralio.Views.Popup.Views
                 // Removal starts for every page without notifying any page below it; Reverse only
                 // changes the order of the task list, since each removal has already begun.
                 return _pages.Any()
-                    ? Task.WhenAll(_pages.Select(p => RemovePopupPageAsync(p, false, animate)).Reverse())
+                    ? Task.WhenAll(_pages.ToList().Select(p => RemovePopupPageAsync(p, false, animate)).Reverse())
                     : Task.CompletedTask;
             }
         }
