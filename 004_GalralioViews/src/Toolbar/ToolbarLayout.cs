@@ -191,6 +191,12 @@ public class ToolbarLayout : Xamarin.Forms.Layout
         _layoutInformation = new LayoutInformation();
         base.InvalidateLayout();
     }
+    protected override void OnChildMeasureInvalidated()
+    {
+        // A child's size changed, so cached sizes may be stale even with the same constraints.
+        _layoutInformation = new LayoutInformation();
+        base.OnChildMeasureInvalidated();
+    }
     protected override bool ShouldInvalidateOnChildRemoved(
         View child)
     {
