@@ -7,16 +7,16 @@ namespace Galralio.Core.Common.Inputs.Validators
     public class FullNameValidator : NullOrEmptyValidator<string>
     {
         /// <summary>
-        /// This runs first, so any character other than Cyrillic А–я, a hyphen or whitespace gets
+        /// This runs first, so any character other than Cyrillic А–я, Ё, ё, a hyphen or whitespace gets
         /// the symbols error before the format is checked.
         /// </summary>
-        private static readonly Regex SymbolsPattern = new Regex("^[А-Яа-я\\-\\s]+$");
+        private static readonly Regex SymbolsPattern = new Regex("^[А-Яа-яЁё\\-\\s]+$");
         /// <summary>
         /// Two or three words separated by a single whitespace character; each word may hold one
         /// inner hyphen, e.g. "Иванов-Петров Иван". The third word is optional.
         /// </summary>
         private static readonly Regex MainPattern = 
-            new Regex("^([А-Яа-я]+([-]?[А-Яа-я]*))\\s([А-Яа-я]+(\\-[А-Яа-я]+)?)(\\s([А-Яа-я]+(\\-[А-Яа-я]+)?))?$");
+            new Regex("^([А-Яа-яЁё]+([-]?[А-Яа-яЁё]*))\\s([А-Яа-яЁё]+(\\-[А-Яа-яЁё]+)?)(\\s([А-Яа-яЁё]+(\\-[А-Яа-яЁё]+)?))?$");
 
         private string _formatError = "Укажите фамилию, имя и отчество через пробел";
         private string _unacceptableSymbolsError = "Используйте только русские буквы и дефис";
