@@ -337,19 +337,25 @@ namespace Galralio.Core.Common.Utils
                 if (itemsAsArray.Length == 0)
                     return;
                 int index;
+                var removed = new List<KeyValuePair<int, T>>();
                 lock (_locker)
                 {
-                    // The event index is where the first requested item sat before removal.
-                    index = Items.IndexOf(itemsAsArray.First());
-
+                    // Each event index is where that item sat at the moment it was removed.
                     using (SuppressEvents())
                     {
                         foreach (var i in itemsAsArray)
-                            Items.Remove(i);
+                        {
+                            index = Items.IndexOf(i);
+                            if (index < 0)
+                                continue;
+                            Items.RemoveAt(index);
+                            removed.Add(new KeyValuePair<int, T>(index, i));
+                        }
                     }
                 }
 
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, itemsAsArray, index));
+                foreach (var r in removed)
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, r.Value, r.Key));
             });
         }
 
@@ -434,6 +440,9 @@ namespace Galralio.Core.Common.Utils
                 lock (_locker)
                 {
                     CheckReentrancy();
+                    index = Items.IndexOf(item);
+                    if (index < 0)
+                        return;
                     value = Items[index];
                     Items.RemoveAt(index);
                 }
