@@ -64,7 +64,7 @@ namespace Galralio.Core.Common.Utils
                     clearNumber = clearNumber[1..];
             }
 
-            return PhoneToMask(clearNumber, phoneMask) ?? string.Empty;
+            return PhoneToMask(clearNumber, phoneMask, maskChar ?? MaskChar) ?? string.Empty;
         }
 
         /// <summary>
@@ -130,7 +130,9 @@ namespace Galralio.Core.Common.Utils
         /// run out, and extra digits past the mask are dropped. "916" with the default mask gives
         /// "+7 916" after the trailing space is trimmed. Blank input returns null.
         /// </summary>
-        public static string PhoneToMask(string clearNumber, string fullMask)
+        public static string PhoneToMask(string clearNumber, string fullMask) => PhoneToMask(clearNumber, fullMask, MaskChar);
+
+        private static string PhoneToMask(string clearNumber, string fullMask, char maskChar)
         {
             var mask = fullMask;
             if (string.IsNullOrWhiteSpace(clearNumber))
@@ -144,7 +146,7 @@ namespace Galralio.Core.Common.Utils
                     break;
 
                 var symbol = mask[i];
-                if (symbol == MaskChar)
+                if (symbol == maskChar)
                 {
                     var currentSymbol = phone[phoneIndex++];
                     maskedPhone.Append(currentSymbol);
