@@ -5,13 +5,13 @@ namespace Galralio.Core.Common.Utils
     public static class RangeUtils
     {
         /// <summary>
-        /// Values are rounded to two decimals on output, but the loop test uses the unrounded
+        /// Values are rounded to two decimals on output, and the loop test uses the same rounded
         /// running sum.
         /// </summary>
         public static IEnumerable<double> Double(double fromValue, double toValue, double step = 0.1)
         {
             double value = fromValue;
-            while (value <= toValue)
+            while (System.Math.Round(value, 2) <= toValue)
             {
                 yield return System.Math.Round(value, 2);
                 value += step;
