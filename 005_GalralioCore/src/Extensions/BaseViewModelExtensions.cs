@@ -18,9 +18,8 @@ namespace Galralio.Core.Extensions
     public static class BaseViewModelExtensions
     {
         /// <summary>
-        /// Only this overload passes canExecute through without
-        /// ObserveOn(RxApp.MainThreadScheduler); every other overload marshals it to the main
-        /// thread scheduler first.
+        /// Like every other overload, this one marshals canExecute to the main thread scheduler
+        /// with ObserveOn(RxApp.MainThreadScheduler) first.
         /// </summary>
         public static ReactiveCommand<Unit, Unit> CreateCommandFromAction(
             this BaseViewModel viewModel,
@@ -34,7 +33,7 @@ namespace Galralio.Core.Extensions
             // the default interval is 500 ms.
             var command = DebounceReactiveCommand.Create(
                     WrapExecute(execute, viewModel, useIsBusyWrapper, notifyIsBusyChanged),
-                    canExecute,
+                    canExecute?.ObserveOn(RxApp.MainThreadScheduler),
                     null,
                     debounceMs,
                     execute.Method,
