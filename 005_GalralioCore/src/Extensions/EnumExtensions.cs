@@ -42,7 +42,7 @@ namespace Galralio.Core.Extensions
             // such as a combined flag, has no field to find.
             var obsoleteAttributes =
                 (ObsoleteAttribute[]) value.GetType().GetField(value.ToString())
-                .GetCustomAttributes(typeof(ObsoleteAttribute), false);
+                ?.GetCustomAttributes(typeof(ObsoleteAttribute), false);
             return obsoleteAttributes != null && obsoleteAttributes.Length > 0;
         }
 
