@@ -174,10 +174,11 @@ namespace Galralio.Core.Extensions
             
             if (first.Length != second.Length) return false;
 
-            // Counts distinct common elements, so duplicates matter: {1,1,2} vs {1,2,2} gives an
-            // Intersect count of 2 against a length of 3, which is false, while {1,1} vs {1,1}
-            // gives 1 against 2, also false.
-            return first.Length == first.Intersect(second).Count();
+            // Order is ignored but duplicates matter: each distinct element must occur the same
+            // number of times in both arrays, so {1,1,2} vs {1,2,2} is false while {1,1} vs {1,1}
+            // is true.
+            return first.GroupBy(a => a).All(g =>
+                second.Count(b => EqualityComparer<TSource>.Default.Equals(b, g.Key)) == g.Count());
         }
         
         public static T[] ToArray<T>(this T? item) 
