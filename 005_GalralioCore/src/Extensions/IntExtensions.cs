@@ -208,12 +208,12 @@ namespace Galralio.Core.Extensions
             {
                 // Index is the last digit (4 and up share slot 5): 1 gives Singular, 2 to 4 give
                 // Paucal, and 0 or 5 to 9 give Plural. Numbers ending in 11 to 14 map to Plural
-                // through the %100 test. Negative inputs give negative remainders, which would
-                // index out of range.
+                // through the %100 test. Negative inputs use the absolute value of the remainder.
                 int[] modDeclension = {2, 0, 1, 1, 1, 2};
-                return number % 100 is > 4 and < 20
+                var lastTwo = Math.Abs(number % 100);
+                return lastTwo is > 4 and < 20
                     ? 2
-                    : modDeclension[number % 10 < 5 ? number % 10 : 5];
+                    : modDeclension[lastTwo % 10 < 5 ? lastTwo % 10 : 5];
             }
 
             var attribute = declension.GetAttributes<DeclensionsAttribute>();
