@@ -355,9 +355,9 @@ namespace Galralio.Core.Extensions
                 return input;
             }
 
-            // highlight is used as a regular expression, so characters such as '.' or '(' keep
-            // their regex meaning. Each match keeps its original casing inside the tag.
-            return Regex.Replace(input, highlight, (m) => $"<b>{m}</b>", RegexOptions.IgnoreCase);
+            // highlight is matched as literal text, so characters such as '.' or '(' have no
+            // regex meaning. Each match keeps its original casing inside the tag.
+            return Regex.Replace(input, Regex.Escape(highlight), (m) => $"<b>{m}</b>", RegexOptions.IgnoreCase);
         }
 
         public static bool TryParseVersion(this string input, out Version result) =>
