@@ -68,6 +68,11 @@ public static class UriExtensions
 
         foreach (var key in parsed.AllKeys)
         {
+            if (key == null)
+            {
+                continue;
+            }
+
             // When keys differ only by case, the last one overwrites the earlier ones.
             ordinalDictionary[key.ToLowerInvariant()] = parsed.GetValues(key);
         }
