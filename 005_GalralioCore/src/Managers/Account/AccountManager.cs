@@ -242,9 +242,10 @@ namespace Galralio.Core.Managers.Account
 
         public async Task DeleteUserAsync()
         {
-            // The result is neither checked nor returned, so the caller cannot tell whether
-            // deletion succeeded.
-            await HttpService.RequestAsync(Api.DeleteUserAsync);
+            // A failed deletion is reported to the caller as an exception.
+            var response = await HttpService.RequestAsync(Api.DeleteUserAsync);
+            if (!CheckResponse(response, true))
+                throw new Exception("The account deletion request failed");
         }
 
         public async Task<bool> SetShowImageAsync(bool value, CancellationToken cancellationToken = default)

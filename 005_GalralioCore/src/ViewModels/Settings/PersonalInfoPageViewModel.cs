@@ -318,7 +318,7 @@ namespace Galralio.Core.ViewModels.Settings
                 return;
             }
 
-            // The user is logged out after the delete call returns, whatever its result.
+            // The user is logged out only once the delete call succeeds; a failed call throws.
             await _accountManager.DeleteUserAsync();
 
             logger.InformationEx("LogoutAsync - DeleteAccountAsync");
