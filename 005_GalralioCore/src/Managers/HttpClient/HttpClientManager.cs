@@ -107,8 +107,8 @@ namespace Galralio.Core.Managers.HttpClient
                     new Cookie(cookieInfo.Name, cookieInfo.Value, cookieInfo.Path, cookieInfo.Domain));
             }
 
-            // The cookie value is also parsed as a Set-Cookie header string for the client's host.
-            cookieContainer.SetCookies(new Uri(GetHost(typeHttpClient)), cookieInfo.Value);
+            // The cookie name and value are also parsed as a Set-Cookie header string for the client's host.
+            cookieContainer.SetCookies(new Uri(GetHost(typeHttpClient)), $"{cookieInfo.Name}={cookieInfo.Value}");
         }
 
         public void ClearCookies(TypeHttpClient typeHttpClient = TypeHttpClient.Default)
