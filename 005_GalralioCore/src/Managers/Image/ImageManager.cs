@@ -52,7 +52,7 @@ namespace Galralio.Core.Managers.Image
             var result = await HttpService.RequestAsync(
                 ctPolly => Api.GetFromGalleryAsync(galleryId, ct: ctPolly), ct);
 
-            return (CheckResponse(result) || result.Result != null)
+            return (CheckResponse(result) && result.Result != null)
                 ? result.Result.Where(HasUrl).Select(a => a.MapToImageItem()).VerifyToArray()
                 : Array.Empty<ImageItemDto>();
         }
