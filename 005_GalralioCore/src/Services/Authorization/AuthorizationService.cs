@@ -446,8 +446,8 @@ namespace Galralio.Core.Services.Authorization
 
         private async Task ClearAllTokens()
         {
-            // Set to true so the next combined check uses a ping rather than a full user check.
-            _isAuthorized = true;
+            // Set to false so the next combined check runs a full user check rather than a ping.
+            _isAuthorized = false;
             // Publishing null both clears the saved token and switches AuthorisedUserObservable to
             // false.
             _accessTokenSubject.OnNext(null);
