@@ -29,10 +29,10 @@ namespace Galralio.Core.Services.Cache
 
         public void Add(IClickstreamDictionary value)
         {
-            // Events are keyed by UtcNow, so two adds with the same timestamp collide and
-            // AddOrUpdate keeps only the later event.
+            // Events are keyed by UtcNow; when a timestamp is already taken the key moves forward
+            // one tick until it is free, so no stored event is replaced.
             var key = DateTimeOffset.UtcNow;
-            _clickstreamEvents.AddOrUpdate(key, value, (k, v) => value);
+            while (!_clickstreamEvents.TryAdd(key, value)) key = key.AddTicks(1);
         }
 
         public void Remove(IEnumerable<IClickstreamDictionary> clickstreamEvents)
