@@ -57,8 +57,11 @@ namespace Galralio.Core.Services.SignalR
                         return message;
                     };
                     options.Cookies = new CookieContainer();
-                    // The access token is sent as a cookie and is read once, at construction.
-                    options.Cookies.SetCookies(new Uri(settings.BaseHost), settings.AccessToken);
+                    // The access token, when present, is sent as a cookie under its stored name
+                    // and is read once, at construction.
+                    if (!string.IsNullOrEmpty(settings.AccessToken))
+                        options.Cookies.SetCookies(new Uri(settings.BaseHost),
+                            $"{(string.IsNullOrWhiteSpace(settings.AccessTokenName) ? ".AspNetCore.Cookies" : settings.AccessTokenName)}={settings.AccessToken}");
                 })
                 .WithAutomaticReconnect()
                 .ConfigureLogging(l =>
