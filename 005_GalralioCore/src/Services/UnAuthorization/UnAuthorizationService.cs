@@ -67,7 +67,7 @@ public class UnAuthorizationService : IUnAuthorizationService
         else
         {
             // Any outcome that is not a RestException logs the user out.
-            _logger.Error(delegateResult.Exception, "(unauthorized policy) {Error}", delegateResult.Result.Error);
+            _logger.Error(delegateResult.Exception, "(unauthorized policy) {Error}", delegateResult.Result?.Error);
             await GalralioUnAuthorizedAsync();
         }
 
