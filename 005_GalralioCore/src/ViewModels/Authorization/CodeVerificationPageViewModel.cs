@@ -118,11 +118,16 @@ namespace Galralio.Core.ViewModels.Authorization
                 .WhenAnyValue(o => o.IsBusy)
                 .Select(isBusy => !isBusy);
 
-            // Merge forwards whichever source changed last, not both together. So a busy state
-            // ending can re-enable the command while the timer is still running.
+            // CombineLatest requires both conditions together, so a busy state ending cannot
+            // re-enable the command while the timer is still running.
+            var canRepeat = CanGenerateCode.CombineLatest(canGenerateCodeWhenDataNotLoading,
+                (timerExpired, notBusy) => timerExpired && notBusy);
+
+            // Merge forwards whichever source changed last, so the page also hears a busy state
+            // ending while the timer is still running, and refocuses the code input then.
             CanGenerateCode = CanGenerateCode.Merge(canGenerateCodeWhenDataNotLoading);
 
-            RepeatCommand = this.CreateCommandFromTask(RepeatAsync, CanGenerateCode);
+            RepeatCommand = this.CreateCommandFromTask(RepeatAsync, canRepeat);
 
             CodeDidNotComeCommand = this.CreateCommandFromTask(CodeDidNotComeAsync);
 
