@@ -337,6 +337,8 @@ namespace Galralio.Core.ViewModels.Base
             // and year are reset. Gearbox, volume, body and engine keep their values when one
             // model replaces another.
             Model = new DictionaryItemModelDto { Id = model.Id, Name = model.Name };
+            _availableGenerations = null;
+            HasGenerations = false;
             ClearGeneration();
             ClearYearOfIssue();
         }
