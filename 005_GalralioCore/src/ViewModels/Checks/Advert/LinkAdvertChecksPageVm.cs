@@ -109,10 +109,7 @@ public class LinkAdvertChecksPageVm : BaseAdvertChecksPageVm
 
             // The advert is still shown to users who need the base tariff; the flag only marks the
             // result as restricted.
-            if (SettingsService.UserInfo.NeedBaseTariff())
-            {
-                IsBaseTariffRestrict = true;
-            }
+            IsBaseTariffRestrict = SettingsService.UserInfo.NeedBaseTariff();
 
             return true;
         }
