@@ -230,6 +230,7 @@ public class AutotekaFoundChecksPageViewModel : BasePageViewModel<AutotekaFoundC
 
     public void Update(AutotekaPreviewDto previewData, NumberType requestType)
     {
+        _preview = previewData;
         IsNewCheck = false;
         ShowBuyLiteCheck = false;
         ShowBuyFullCheck = false;
@@ -294,14 +295,14 @@ public class AutotekaFoundChecksPageViewModel : BasePageViewModel<AutotekaFoundC
             var title = $"{data.Brand}, {data.Year}";
             // The VIN is masked only for lookups that were not by VIN, and only when it is shorter
             // than 5 characters or already contains '*'. Example: "WVWZ*****" becomes "WVWZ"
-            // followed by 13 asterisks. A VIN shorter than 4 characters would throw at the [..4]
-            // slice.
+            // followed by 13 asterisks. A VIN shorter than 4 characters keeps all its characters
+            // before the asterisks.
             var hideVin = requestType != NumberType.Vin && (preview.Vin.Length < 5 || preview.Vin.Contains("*"));
             // For an old check, a nonblank registration number is shown instead of the VIN.
             var description = !autotekaCheckInfoDto.IsNewCheck && !string.IsNullOrWhiteSpace(preview.RegNumber)
                                   ? preview.RegNumber
                                   : hideVin
-                                      ? preview.Vin[..4] + "*************"
+                                      ? preview.Vin[..Math.Min(4, preview.Vin.Length)] + "*************"
                                       : preview.Vin;
 
             var isLite = autotekaCheckInfoDto.CheckType == AutotekaCheckType.Lite &&
@@ -406,8 +407,8 @@ public class AutotekaFoundChecksPageViewModel : BasePageViewModel<AutotekaFoundC
             return true;
         }
 
-        // This uses the preview passed in at navigation. When the page was built by UpdateAsync,
-        // _preview stays null and there is nothing to pay for.
+        // This uses the preview last shown by Update, whether passed in at navigation or loaded
+        // by UpdateAsync.
         var previewToBuy = _preview?.CheckPreviews.FirstOrDefault(o => o.CheckType == checkType);
         if (previewToBuy != null)
             await PayAndStartCheckingAvailableChecksCount(checkType, previewToBuy);
