@@ -52,7 +52,8 @@ namespace Galralio.Core.ViewModels.Checks.Car
             // assigning Number inside the handler does not re-enter it synchronously.
             this
                 .WhenAnyValue(o => o.Number)
-                .Delay(TimeSpan.FromMilliseconds(2))
+                .Delay(TimeSpan.FromMilliseconds(2), RxApp.MainThreadScheduler)
+                .Where(o => o == Number)
                 .Select(o => (o ?? string.Empty).RemoveUnallowedChars())
                 .Subscribe(o => ReformatNumberAndRequestHistory(o ?? string.Empty))
                 .DisposeWith(SubscriptionDisposables);
