@@ -207,7 +207,7 @@ namespace Galralio.Core.ViewModels.Common
                 return;
             }
 
-            Items.Insert(position, new BannerItemViewModel(banner, isCurrentViewForAdults, RemoveBannerItems, _clickstreamVisibleItemType));
+            Items.Insert(Math.Min(position, itemsCount), new BannerItemViewModel(banner, isCurrentViewForAdults, RemoveBannerItems, _clickstreamVisibleItemType));
         }
 
         private void RemoveBannerItems(BannerItemViewModel banner)
@@ -252,9 +252,9 @@ namespace Galralio.Core.ViewModels.Common
                 // A page shorter than the page size is taken as the last one and stops further
                 // loads. An empty page leaves CanLoadMore unchanged.
                 CanLoadMore = newItems.Length >= _pageSize;
-                // Items.Count here includes any banner, so this offset can run one ahead of the
-                // loaded result count.
-                _lastItemPosition = Items.Count + newItems.Length;
+                // The banner is left out of this count, so the offset follows the loaded result
+                // count.
+                _lastItemPosition = Items.Count(a => a is not BannerItemViewModel) + newItems.Length;
                 SetItems(newItems, Items.AddRange);
             }
 
@@ -298,7 +298,7 @@ namespace Galralio.Core.ViewModels.Common
         {
             // The changed item is counted directly rather than relying on the list scan alone.
             IsAnyItemChecked = item.IsChecked || Items.Any(a => a is SearchResultItemViewModel { IsChecked: true });
-            IsAllItemsChecked = IsAnyItemChecked && Items.All(a => a is SearchResultItemViewModel { IsChecked: true });
+            IsAllItemsChecked = IsAnyItemChecked && Items.OfType<SearchResultItemViewModel>().All(a => a.IsChecked);
         }
 
         private void SelectAll()
