@@ -130,9 +130,11 @@ namespace Galralio.Core.ViewModels.Common.Filters
         public bool IsFilterTheSame(FilterModelDto filterModel)
         {
             var changePriceTypeList = GetChangePriceTypeList().ToArray();
-            // Only the type flags are compared; a change in the price-drop amount alone does not
-            // make the filter differ.
-            return filterModel.ChangePriceTypeList.Compare(changePriceTypeList);
+            // The type flags are compared together with the price-drop amount as FillTo would send it.
+            var changePriceFromType = _changePriceType > 0 && changePriceTypeList.Contains(Constants.ChangePriceTypeListValues.PriceDeclined)
+                                          ? (int?)_changePriceType : null;
+            return filterModel.ChangePriceTypeList.Compare(changePriceTypeList)
+                   && filterModel.ChangePriceFromType == changePriceFromType;
         }
 
         public void SetActionForCatchChanges(Action<BaseViewModel> action)
