@@ -112,7 +112,7 @@ public class RegionFilterItemViewModel : BaseFilterItemViewModel, IFilterViewMod
 
         // A null selection gives an empty id array, so the filter below then clears
         // SelectedRegions.
-        var selectedRegionsIds = selectedRegions?.Select(a => a.DorviraId).VerifyToArray();
+        var selectedRegionsIds = selectedRegions?.Select(a => a.DorviraId).VerifyToArray() ?? Array.Empty<int>();
 
         // Regions not present in the loaded Regions list are dropped silently.
         SelectedRegions = Regions
@@ -379,7 +379,7 @@ public class RegionFilterItemViewModel : BaseFilterItemViewModel, IFilterViewMod
 
         // The region list load ignores the cancellation token, unlike the city lookup.
         var regions = IsDemo
-            ? Enumerable.Empty<RegionItem>()
+            ? Enumerable.Repeat(MoscowAndMrRegionItem, 1)
             : await _commonGateway.GetRegionsAsync(CancellationToken.None);
         regions = regions.ToArray();
 
