@@ -110,6 +110,7 @@ namespace Galralio.Core.ViewModels.Common
             // Without a file, a limit and a gallery id nothing is uploaded; the call returns
             // quietly with the slot state untouched.
             if (file is null || !limit.HasValue || !galleryId.HasValue) return;
+            var wasRefreshBeforeUpload = ImageAction == ImageActionIcon.Refresh;
             var (hasResult, results) = await _fileProvider.TryUploadImagesAsync(new [] { file },
                     limit.Value, galleryId.Value,
                     typeId, default(CancellationToken));
@@ -117,7 +118,7 @@ namespace Galralio.Core.ViewModels.Common
             // If the slot was switched to the refresh action while the upload ran, the upload
             // counts as cancelled, so every image it produced is removed from the gallery and the
             // slot is left unchanged.
-            if (ImageAction == ImageActionIcon.Refresh)
+            if (!wasRefreshBeforeUpload && ImageAction == ImageActionIcon.Refresh)
             {
                 foreach (var imageItemDto in results)
                 {
