@@ -79,6 +79,6 @@ namespace Galralio.Core.ViewModels.Common.Spinner
         /// </summary>
         /// <param name="selectionFunc">Функция выбора</param>
         public void SetSelectedItem(System.Func<TItem, bool> selectionFunc)
-            => SelectedItem = Items.FirstOrDefault(item => selectionFunc(item.Item)) ?? Items.First();
+            => SelectedItem = Items.FirstOrDefault(item => selectionFunc(item.Item)) ?? Items.FirstOrDefault();
     }
 }
