@@ -106,7 +106,9 @@ public abstract class ExpandedCollectionViewGroupedSelectableItemVm : NamedSelec
             {
                 // Set before the items are replaced, so this SelectionChanged finds the old Items
                 // collection and only recounts it.
+                selectIgnoringInnerItems = true;
                 IsSelected = true;
+                selectIgnoringInnerItems = false;
             }
 
             // replace items
@@ -125,6 +127,7 @@ public abstract class ExpandedCollectionViewGroupedSelectableItemVm : NamedSelec
     public void AddItem(IExpandedCollectionViewSelectableItemVm item)
     {
         Items.Add(item);
+        item.SelectionChangedCallback = HandleItemSelected;
 
         // trigger the `IsSelected` property if is not already triggered
         if (item.IsSelected)
