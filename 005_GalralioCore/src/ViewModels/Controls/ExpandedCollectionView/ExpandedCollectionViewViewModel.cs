@@ -72,6 +72,8 @@ public class ExpandedCollectionViewViewModel : BaseViewModel
     {
         // add to the expanded_collection_view_item
         groupedSelectableItem.AddItem(item);
+        item.SelectionChangedCallback = HandleItemSelected;
+        CountSelectedItems();
 
         // find the position of the item for notify the UI about an element added
         if (groupedSelectableItem.IsExpanded)
@@ -92,7 +94,14 @@ public class ExpandedCollectionViewViewModel : BaseViewModel
     {
         foreach (var item in Items)
         {
-            (item as IExpandedCollectionViewGroupedSelectableItemVm)?.SelectAll(select);
+            if (item is IExpandedCollectionViewGroupedSelectableItemVm groupedItem)
+            {
+                groupedItem.SelectAll(select);
+            }
+            else
+            {
+                item.IsSelected = select;
+            }
         }
     }
 
