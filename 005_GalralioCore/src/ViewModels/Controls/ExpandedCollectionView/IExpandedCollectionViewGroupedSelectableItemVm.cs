@@ -82,8 +82,8 @@ public interface IExpandedCollectionViewGroupedSelectableItemVm : IExpandedColle
                     return position + foundPosition;
                 }
                 
-                // Skips only direct children; expanded grandchildren are not added.
-                position += grouped.Items.Count;
+                // Skips all visible rows of the group, including expanded grandchildren.
+                position += GetItemsCount(grouped.Items);
             }
         }
         return -1;
@@ -143,7 +143,7 @@ public interface IExpandedCollectionViewGroupedSelectableItemVm : IExpandedColle
 
     /// <summary>
     /// Counts matching items, descending into collapsed groups only when respectExpanded is false;
-    /// nested calls use the default true.
+    /// nested calls pass the same flag.
     /// </summary>
     public static int GetItemsCount(IEnumerable<IExpandedCollectionViewSelectableItemVm> items,
         Func<IExpandedCollectionViewSelectableItemVm, bool>? predicate = null, bool respectExpanded=true)
@@ -161,7 +161,7 @@ public interface IExpandedCollectionViewGroupedSelectableItemVm : IExpandedColle
             if (item is IExpandedCollectionViewGroupedSelectableItemVm grouped && 
                 (!respectExpanded || grouped.IsExpanded))
             {
-                count += GetItemsCount(grouped.Items, predicate);
+                count += GetItemsCount(grouped.Items, predicate, respectExpanded);
             }
         }
 
@@ -193,7 +193,7 @@ public interface IExpandedCollectionViewGroupedSelectableItemVm : IExpandedColle
                 items = items.Where(predicate);
             }
             return count + items.Sum(item2 => 
-                GetItemsCount(item2, predicate));
+                GetItemsCount(item2, predicate, false, respectExpanded));
         }
 
         return count;
