@@ -551,7 +551,7 @@ namespace Galralio.Core.ViewModels.Controls
 
         private void SelectYear()
         {
-            var filterActionsViewModel = _newSearchFilterPageViewModel.CountryManufacture.FilterActionsViewModel;
+            var filterActionsViewModel = _newSearchFilterPageViewModel.Years.FilterActionsViewModel;
             if (filterActionsViewModel == null) return;
             
             PrepareFilterActions(filterActionsViewModel);
@@ -561,7 +561,7 @@ namespace Galralio.Core.ViewModels.Controls
         
         private async Task SelectCarStateAsync()
         {
-            var filterActionsViewModel = _newSearchFilterPageViewModel.SellerTypeList.FilterActionsViewModel;
+            var filterActionsViewModel = _newSearchFilterPageViewModel.CarState.FilterActionsViewModel;
             if (filterActionsViewModel == null) return;
             
             PrepareFilterActions(filterActionsViewModel);
