@@ -395,7 +395,7 @@ namespace Galralio.Core.ViewModels.Favorite
         {
             // The spinner shows only until the first load finishes; later pages and refreshes rely
             // on the list's own loading state.
-            IsLoading = !IsLoaded;
+            IsLoading = !IsLoaded && !IsDemo;
 
             if (IsDemo)
             {
