@@ -155,6 +155,8 @@ namespace Galralio.Core.ViewModels.Garage.AddMyCar
             GarageCarCreateFromFavoriteResponseDto[] added =
                 await _garageManager.CreateFromFavoritesAsync(result.FavoritesToAdd, CancellationToken.None);
 
+            if (added == null || added.Length == 0) return;
+
             // With exactly one car added, its page is opened and the toast event carries its id.
             // With several, no single page is opened and the event id is null. Instead the garage
             // is flagged to refresh.
@@ -174,8 +176,7 @@ namespace Galralio.Core.ViewModels.Garage.AddMyCar
                 SettingsService.UpdateGarageAfterAdding = true;
             }
 
-            // This toast and the source event also run when the add call returns null or an empty
-            // array, because neither branch above catches that case.
+            // This toast and the source event run only after at least one car was added.
             await _dialogsService.ToastAsync("Сохранили в разделе «Мои авто»");
             SendAnalytics("favorites");
         }
