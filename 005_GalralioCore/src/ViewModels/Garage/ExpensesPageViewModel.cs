@@ -281,9 +281,9 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
                 break;
         }
 
-        // Overwrites rather than ORs: dismissing the sheet without an action resets _changed to
-        // false even after earlier edits.
-        _changed = action != null;
+        // ORs rather than overwrites: dismissing the sheet without an action keeps earlier edits
+        // reported as changes.
+        _changed |= action != null;
     }
 
     private async Task EditExpenseAsync(ListItemViewModel item)
@@ -331,6 +331,7 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
         // A fresh source per delete, so cancelling one pending delete never reaches a later one.
         _lastActionCancel = new CancellationTokenSource();
         _isCancelledLastAction = false;
+        var actionCancel = _lastActionCancel;
         var ct = _lastActionCancel.Token;
 
         try
@@ -344,24 +345,28 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
             // do nothing
         }
 
+        // A delete superseded by a newer one leaves the newer undo bar and history untouched.
+        var isLatestAction = actionCancel == _lastActionCancel;
         // Only an explicit undo counts as cancelled: leaving the page also cancels the token but
         // leaves _isCancelledLastAction false, so the delete still goes through to the server.
-        if (ct.IsCancellationRequested && _isCancelledLastAction)
+        if (ct.IsCancellationRequested && _isCancelledLastAction && isLatestAction)
         {
-            // Undo rebuilds the history for the current category, which brings the locally removed
-            // row back.
-            await SelectCategory(_selectableItem);
+            // Undo reloads the car and rebuilds the history for the current category, which brings
+            // the locally removed row back and counts an earlier delete that was already sent.
+            await LoadData();
             return;
         }
 
-        CancelLastActionText = string.Empty;
+        if (isLatestAction)
+            CancelLastActionText = string.Empty;
 
         // CancellationToken.None, because ct may already be cancelled when the page is closing and
         // the delete must still run.
         if (item.Id == null || !await _garageManager.DeleteCostAsync(item.Id.Value, ct: CancellationToken.None))
             return;
 
-        await LoadData();
+        if (isLatestAction)
+            await LoadData();
     }
 
     private async Task MoveToAnotherCategoryAsync(ListItemViewModel item)
@@ -399,7 +404,7 @@ public class ExpensesPageViewModel : BasePageViewModel<ExpensesPageNavigationPar
         await _garageManager.UpdateCostAsync(request);
         _dialogsService.Toast($"{item.RightSubtitle} —\u00A0 трата перемещена в категорию «{categoryName}»");
 
-        await SelectCategory(_selectableItem);
+        await LoadData();
     }
 
     private async Task LoadData()
