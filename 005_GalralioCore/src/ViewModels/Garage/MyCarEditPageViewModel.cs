@@ -117,6 +117,15 @@ namespace Galralio.Core.ViewModels.Garage
 
         private bool GarageCarLoaded() => _garageCarId != default && _garageCar != null;
 
+        private static bool TryParseOptionalInt(string value, out int? result)
+        {
+            result = null;
+            if (string.IsNullOrEmpty(value)) return true;
+            if (!int.TryParse(value, out var parsed)) return false;
+            result = parsed;
+            return true;
+        }
+
         private async Task ShowMyCarPhotosAsync()
         {
             var parameter = new MyCarPagePhotoNavigationParameter
@@ -138,16 +147,18 @@ namespace Galralio.Core.ViewModels.Garage
                 return;
             }
 
+            if (!TryParseOptionalInt(Mileage.Value, out var mileage) || !TryParseOptionalInt(EnginePower.Value, out var power)) return;
+
             var request = new GarageCarUpdateMainInfoDto
             {
                 Id = _garageCarId,
-                Mileage = !string.IsNullOrEmpty(Mileage.Value) ? Int32.Parse(Mileage.Value) : null,
+                Mileage = mileage,
                 ModelId = CarParameters.Model?.Id,
                 MarkId = CarParameters.Mark?.Id,
                 GenerationId = CarParameters.Generation?.Id,
                 Transmission = CarParameters.TransmissionType?.Id,
                 BodyType = CarParameters.BodyTypes?.Id,
-                Power = !string.IsNullOrEmpty(EnginePower.Value) ? Int32.Parse(EnginePower.Value) : null,
+                Power = power,
                 Volume = CarParameters.EngineVolume,
                 Year = CarParameters.YearOfIssue,
                 Engine = CarParameters.Engine?.Id
