@@ -362,10 +362,11 @@ namespace Galralio.Core.ViewModels.Garage
                     take: 10,
                     skip: offset);
 
-            FillData(result);
+            if (result != null)
+                FillData(result);
 
-            // A null result or empty page stops here, after FillData has already reset the
-            // counters and messages from the result.
+            // A null result or empty page stops here; a non-null result has already reset the
+            // counters and messages through FillData.
             if (result?.Items.IsNullOrEmpty() != false)
                 return;
 
