@@ -152,16 +152,16 @@ public class MyGoalCreateStepOnePageViewModel : BasePageViewModel<GoalsNavigatio
             items.AddRange(sales);
         }
 
-        // Two goals are assumed to mean one of each type, so nothing is left to create and the
-        // user goes to the goals list.
-        if (items.Count == 2)
+        // When both types are already taken, nothing is left to create and the user goes to the
+        // goals list.
+        if (items.Select(o => o.GoalType).Distinct().Count() == 2)
         {
             await CloseAsync();
             await NavigationManager.ShowMyGoalsPageAsync();
         }
         else
         {
-            Prepare(new GoalsNavigationParameter() { Goals = items.VerifyToArray() });
+            Prepare(new GoalsNavigationParameter() { Goals = items.GroupBy(o => o.GoalType).Select(g => g.First()).ToArray() });
         }
     }
 }
