@@ -62,7 +62,7 @@ public class PhotoGalleryWithDeletePageViewModel : BaseOverlayVm<PhotoGalleryPag
         this.WhenAnyValue(vm => vm.ImagesSource, vm => vm.ImagesSource!.CurrentPosition)
             .Where(x => x.Item1 != null)
             .Delay(TimeSpan.FromMilliseconds(150))
-            .SubscribeOn(RxApp.MainThreadScheduler)
+            .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(item =>
             {
                 Title = string.Format("{0} из {1}", ImagesSource!.CurrentPosition + 1, ImagesSource.Count);
@@ -200,9 +200,8 @@ public class PhotoGalleryWithDeletePageViewModel : BaseOverlayVm<PhotoGalleryPag
         _items = _items.Remove(selectedImage);
         var removedImage = ImagesSource.Images[CurrentPosition];
         images = images.Remove(removedImage);
-        // Moves back one photo; deleting the first photo gives position -1, which the viewer
-        // receives as is.
-        ImagesSource = new(images, CurrentPosition - 1);
+        // Moves back one photo; deleting the first photo keeps the viewer at position 0.
+        ImagesSource = new(images, Math.Max(CurrentPosition - 1, 0));
 
         // Closing after the last photo is removed avoids showing an empty gallery.
         if (images.IsNullOrEmpty())
