@@ -52,8 +52,8 @@ public class RenameDocumentPageViewModel : BaseOverlayVm<NavigationParameter<str
 
     private Task SaveAsync()
     {
-        // A whitespace-only value passes this check, and after trimming it becomes an empty name.
-        if (string.IsNullOrEmpty(InputText.Value))
+        // A whitespace-only value fails this check, since after trimming it would become an empty name.
+        if (string.IsNullOrWhiteSpace(InputText.Value))
         {
             ErrorText = "Это поле обязательное";
             return Task.CompletedTask;
