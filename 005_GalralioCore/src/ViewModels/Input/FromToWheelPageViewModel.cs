@@ -129,7 +129,7 @@ namespace Galralio.Core.ViewModels.Input
             for (var i = 0; i < source.Length; i++)
             {
                 var sourceItem = source[i];
-                if (target[i] != sourceItem)
+                if (i >= target.Count || target[i] != sourceItem)
                 {
                     if (target.Count > source.Length)
                     {
