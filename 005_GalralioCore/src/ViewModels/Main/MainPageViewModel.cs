@@ -258,8 +258,10 @@ public class MainPageViewModel : BasePageViewModel
             if (_isPush != _notificationsHelper.Enabled)
             {
                 // Sends the negation of the stored value, which on a mismatch equals the new
-                // permission state. The stored value itself is not refreshed here.
-                await _mobileManager.SetDevicePushEnabled(!_isPush.Value);
+                // permission state. The stored value is refreshed only after a successful send, so a
+                // failed one is sent again on the next resume.
+                if (await _mobileManager.SetDevicePushEnabled(!_isPush.Value))
+                    _isPush = !_isPush.Value;
             }
         }
         else
