@@ -520,7 +520,7 @@ namespace Galralio.Core.ViewModels.Market.Filter
             _filterModel.Wheel = HandDrive.SelectedItem.Item?.Id;
             // Only the first selected model is kept, matching AllowMultiSelectModels = false.
             // Generations are sent only when a model is chosen and are null otherwise.
-            _filterModel.ModelId = ModelsAndGenerations.SelectedModels.VerifyToIdsArray().FirstOrDefault();
+            _filterModel.ModelId = ModelsAndGenerations.SelectedModels.VerifyToIdsArray().Select(id => (int?)id).FirstOrDefault();
             _filterModel.GenerationIds = _filterModel.ModelId.HasValue
                 ? ModelsAndGenerations.SelectedGenerations?.VerifyToIdsArray()
                 : null;
