@@ -51,7 +51,7 @@ namespace Galralio.Core.ViewModels.Popups
             // this sheet.
             Items = parameter?.Model?.TariffGroups.Select(a => NewTariffsGroupItemViewModel.Create(a, _settingsService, SubscriptionDisposables)).VerifyToArray();
 
-            if (Items.Length > BusinessIndex)
+            if (Items?.Length > BusinessIndex)
             {
                 Items[BusinessIndex].UpdateDataAsync().FireAndForget();
             }
