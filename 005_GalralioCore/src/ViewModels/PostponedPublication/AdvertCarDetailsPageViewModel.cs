@@ -1199,8 +1199,8 @@ namespace Galralio.Core.ViewModels.PostponedPublication
 
                 var from = _parameter?.FromPage ?? string.Empty;
                 
-                var advertUrlDto = _commonManager.GetAdvertUrlAsync(carId.Value,
-                    ConstUtils.GetAdvertUserActionSourceEnum(from)).Result;
+                var advertUrlDto = await _commonManager.GetAdvertUrlAsync(carId.Value,
+                    ConstUtils.GetAdvertUserActionSourceEnum(from));
 
                 if (!string.IsNullOrEmpty(advertUrlDto.errorMessage))
                 {
@@ -1287,6 +1287,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             if (!deeplink.IsDeepLink())
             {
                 await _dialogsService.AlertAsync("Недостаточно данных для определения рынка", "Внимание!", "Ок");
+                return;
             }
 
             if (deeplink == null)
@@ -1319,6 +1320,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             if (!deeplink.IsDeepLink())
             {
                 await _dialogsService.AlertAsync("Недостаточно данных для определения рынка", "Внимание!", "Ок");
+                return;
             }
 
             if (deeplink == null)
