@@ -126,6 +126,11 @@ public class PostponedRegionPageViewModel : BasePageViewModel<SelectRegionPageVi
         var items = _allRegions.Where(a => a.Id != _selectedRegion?.Id).Select(item => new RegionItemViewModel(item, IsEnable, !_isAllowChangeRegion, SelectItemAsync));
 
         Items.AddRange(items);
+
+        // Text typed while the list was loading is applied now that the regions are known.
+        if (!SearchText.IsNullOrEmpty())
+            OnSearchTextChanged(SearchText);
+
         MainContentState.IsBusy = false;
     }
 
@@ -177,6 +182,11 @@ public class PostponedRegionPageViewModel : BasePageViewModel<SelectRegionPageVi
 
     private void OnSearchTextChanged(string value)
     {
+        if (_allRegions == null)
+        {
+            return;
+        }
+
         if (value.IsNullOrEmpty())
         {
             // An empty or null query restores the full list minus the current region.
