@@ -323,14 +323,15 @@ namespace Galralio.Core.ViewModels.Search.Base
             _dictionaryRefreshCancellationTokenSource = new CancellationTokenSource();
             var token = _dictionaryRefreshCancellationTokenSource.Token;
                 
-            // The field is written before the staleness check below. A stale response therefore
-            // stays here, and is read by the year and engine-volume pickers, until the newer call
-            // overwrites it.
-            _filterDictionary = await _commonManager.GetFilterDictionaryAsync(request, token);
+            // The field is written only after the staleness check below, so a stale response never
+            // reaches the year and engine-volume pickers.
+            var dictionary = await _commonManager.GetFilterDictionaryAsync(request, token);
 
             // если я разбираю более новый ответ, старые неактуальные данные не надо
-            if (token.IsCancellationRequested || _filterDictionary is null)
+            if (token.IsCancellationRequested || dictionary is null)
                 return;
+
+            _filterDictionary = dictionary;
             
             Action helperAction = (() =>
             {
@@ -345,7 +346,7 @@ namespace Galralio.Core.ViewModels.Search.Base
                         break;
                     }
                     
-                    filter.Update(_filterDictionary, model);
+                    filter.Update(dictionary, model);
 
                     if (filter is BrandFilterItemViewModel brand)
                     {
