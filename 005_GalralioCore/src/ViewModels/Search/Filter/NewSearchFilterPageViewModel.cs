@@ -517,8 +517,8 @@ namespace Galralio.Core.ViewModels.Search.Filter
 				BuildFilterModel();
 				await base.SaveAsync().ConfigureAwait(true);
 
-				// A null save response or a failed enable leaves the page open without a result.
-				if (saveFilterResponse == null)
+				// A null or failed save response or a failed enable leaves the page open without a result.
+				if (!(saveFilterResponse?.Success ?? false))
 				{
 					return;
 				}
