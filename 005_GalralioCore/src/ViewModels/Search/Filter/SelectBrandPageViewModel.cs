@@ -74,6 +74,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
             // IsBrandsExclude subscription run again once the view is shown.
             IsFirstAppearingObservable
                 .Delay(TimeSpan.FromMilliseconds(100))
+                .ObserveOn(RxApp.MainThreadScheduler)
                 .Subscribe(_ =>
                 {
                     IsBrandsExclude = _isBrandsExclude;
@@ -377,8 +378,13 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
         private void Clear()
         {
-            _allItems.InvokeForEach(item => item.IsSelected = false);
+            _allItems.InvokeForEach(item =>
+            {
+                item.IsSelected = false;
+                item.IsEnable = true;
+            });
             Recommendations.InvokeForEach(item => item.IsSelected = false);
+            UpdateEnableState();
             CalculateAdsCount();
         }
 
