@@ -47,9 +47,13 @@ namespace Galralio.Core.ViewModels.Search.Filter
         {
             Title = parameter.Title;
             SearchPlaceholder = parameter.SearchPlaceholder;
-            // With no items, no pipelines are built and _itemsSource stays null, so Clear and
+            // With no items, no pipelines are built and _itemsSource is left empty, so Clear and
             // Apply have nothing to iterate.
-            if (parameter.Items.IsNullOrEmpty()) return;
+            if (parameter.Items.IsNullOrEmpty())
+            {
+                _itemsSource = Empty<SelectableNamedItemVm>();
+                return;
+            }
 
             // A null selection is treated as none selected.
             var selectedItems = parameter.SelectedItems ?? Empty<INamedObject>();
