@@ -68,7 +68,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
                 // listed generations start selected.
                 var generations = generationIds.SelectMany(item =>
                 {
-                    return model.Data?.Generations?.Where(item2 => item2.Id == item);
+                    return model.Data?.Generations?.Where(item2 => item2.Id == item) ?? Enumerable.Empty<ConstantModelDto>();
                 }).VerifyToArray();
                 var children = model.Data?.Generations?.Select(a => new ExpandedSelectableItemVm<ConstantModelDto>(a.Name, a)
                 {
