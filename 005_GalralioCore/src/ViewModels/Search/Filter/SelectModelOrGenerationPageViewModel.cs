@@ -106,9 +106,10 @@ namespace Galralio.Core.ViewModels.Search.Filter
 
             var selectedMarks = _parameter.SelectedMarks;
             // Without brands there is nothing to group under a header, so an empty list is
-            // returned. _allItems is left unset in this case.
+            // returned. _allItems is set to that empty list in this case.
             if (selectedMarks.IsNullOrEmpty())
             {
+                _allItems = items;
                 return Task.FromResult((IEnumerable<ModelItemViewModel>) items);
             }
 
