@@ -70,6 +70,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
             // true.
             IsFirstAppearingObservable
                 .Delay(TimeSpan.FromMilliseconds(100))
+                .ObserveOn(RxApp.MainThreadScheduler)
                 .Subscribe(_ => IsPercent = _initialIsPercent)
                 .DisposeWith(SubscriptionDisposables);
         }
