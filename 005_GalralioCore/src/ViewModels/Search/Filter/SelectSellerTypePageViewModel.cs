@@ -65,14 +65,18 @@ public class SelectSellerTypePageViewModel : BaseItemsPageViewModel<SellerTypeIt
 		SelectAllCommand = this.CreateCommandFromAction(SelectAll);
 		authorizationService.CheckAuthAsync().FireAndForget();
 		// After any item's SelectCommand fires on the free plan, reseller (4) is forced to match
-		// private (1). This throws if the dictionary holds only one of the two ids, because
-		// FirstOrDefault returns null.
+		// private (1). Nothing is synced if the dictionary lacks either of the two ids.
 		Items.ToObservableChangeSet().MergeMany((SellerTypeItemViewModel a) => a.SelectCommand).Subscribe(delegate(ISelectableItemVm a)
 		{
 			UserInfoModelDto userInfo = _settingsService.UserInfo;
 			if (userInfo != null && userInfo.IsFreeTariff)
 			{
-				Items.FirstOrDefault((SellerTypeItemViewModel seller) => seller.Item.Id == 4).IsSelected = Items.FirstOrDefault((SellerTypeItemViewModel seller) => seller.Item.Id == 1).IsSelected;
+				SellerTypeItemViewModel profSellerItem = Items.FirstOrDefault((SellerTypeItemViewModel seller) => seller.Item.Id == 4);
+				SellerTypeItemViewModel privateSellerItem = Items.FirstOrDefault((SellerTypeItemViewModel seller) => seller.Item.Id == 1);
+				if (profSellerItem != null && privateSellerItem != null)
+				{
+					profSellerItem.IsSelected = privateSellerItem.IsSelected;
+				}
 			}
 		}).DisposeWith(SubscriptionDisposables);
 	}
