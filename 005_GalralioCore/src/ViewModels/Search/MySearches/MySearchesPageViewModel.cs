@@ -207,8 +207,7 @@ namespace Galralio.Core.ViewModels.Search.MySearches
         {
             _isSomethingChanged = true;
 
-            // Left on while the free-plan popup is shown; it is cleared only in
-            // SetEnabledFiltersAsync, whichever popup button leads there.
+            // Cleared before the free-plan popup is shown, otherwise in SetEnabledFiltersAsync.
             MainContentState.IsBusy = true;
 
             // Only selected and available searches are enabled; an empty array still goes to the
@@ -221,6 +220,8 @@ namespace Galralio.Core.ViewModels.Search.MySearches
             // Free tariff check
             if (_settingsService.IsFreeTariff() && Items.Count(item => item.IsSelected && !string.IsNullOrEmpty(item.WarningNotify)) != 0)
             {
+                MainContentState.IsBusy = false;
+
                 await NavigationManager.ShowTitleMessageTwoButtonsPopupPageAsync(new MessageButtonBackdropPageNavigationParameter
                 (
                     "multisearch_free_exclude",
