@@ -14,6 +14,7 @@ using ReactiveUI.Fody.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive;
 using System.Reactive.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -83,8 +84,10 @@ namespace Galralio.Core.ViewModels.Search
                                                       o => o.RestrictionsOnRegistration.SelectedItem,
                                                       o => o.Pts.SelectedItem,
                                                       o => o.InPledge.SelectedItem,
-                                                      o => o.WorkInTaxi.SelectedItem)
-                                        .ToSignal();
+                                                      o => o.WorkInTaxi.SelectedItem,
+                                                      o => o.WorkInCarSharing.SelectedItem,
+                                                      o => o.CarImported.SelectedItem,
+                                                      (_, _, _, _, _, _, _, _) => Unit.Default);
 
             var dorviraPlacementsObservable = this.WhenAnyValue(o => o.MaxOwnersInPts.SelectedItem,
                                                               o => o.AutotekaDorviraPlacements.SelectedMinValue,
