@@ -120,11 +120,12 @@ namespace Galralio.Core.ViewModels.SelectionList
             IsSelectAll = (isSet ^ IsSelectAll) && isSet;
 
             // Covers all items, not just the filtered view. Setting IsChecked here does not invoke
-            // OnSelectItem, so _countSelected is left unchanged.
+            // OnSelectItem, so _countSelected is recomputed afterwards.
             foreach (var item in _commonList)
             {
                 item.IsChecked = IsSelectAll;
             }
+            _countSelected = IsSelectAll ? _commonList.Count() : 0;
         }
 
         private void OnSelectItem(SelectionListItemViewModel item)
@@ -134,7 +135,7 @@ namespace Galralio.Core.ViewModels.SelectionList
             if (IsMultipileSelection)
             {
                 _countSelected += item.IsChecked ? 1 : -1;
-                IsSelectAll = _countSelected == 0;
+                IsSelectAll = _countSelected == _commonList.Count();
 
                 return;
             }
