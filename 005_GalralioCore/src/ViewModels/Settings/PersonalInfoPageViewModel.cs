@@ -132,7 +132,7 @@ namespace Galralio.Core.ViewModels.Settings
             var username = _userProfile.Name ?? string.Empty;
 
             // Names longer than 50 characters are cut and marked with "...", e.g. 60 characters
-            // become 53; saving writes this shortened name back.
+            // become 53; saving keeps the full name unless the user edited it.
             if (username.Length > 50)
             {
                 username = username[..50];
@@ -170,7 +170,10 @@ namespace Galralio.Core.ViewModels.Settings
             var email = Email;
             var cityDto = CityDto;
 
-            _userProfile.Name = username;
+            if (username != _userName)
+            {
+                _userProfile.Name = username;
+            }
             _userProfile.Email = email;
             _userProfile.TimeZoneDiff = _timeZoneToMoscowDiff;
 
