@@ -98,6 +98,31 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
                 .ObserveOn(RxApp.MainThreadScheduler)
                 .Subscribe(isNeedRegionChange =>
                 {
+                    if (PostponedPeriods != null)
+                    {
+                        RebuildPeriods(isNeedRegionChange);
+                    }
+
+                    ChangeData();
+                })
+                .DisposeWith(SubscriptionDisposables);
+        }
+
+        private void RebuildPeriods(bool isNeedRegionChange)
+        {
+            var source = isNeedRegionChange ? _dorviraPrePublishAllRussiaItems : _dorviraPrePublishItems;
+            if (source == null)
+            {
+                return;
+            }
+
+            var items = source.Select(item => item.DurationText).VerifyToArray();
+            var startDate = items.Count() > 2 ? items.Skip(1).FirstOrDefault() : items.FirstOrDefault();
+            PostponedPeriods = new ToggleControlViewModel<string>(string.Empty, items, startDate);
+            PostponedPeriods.WhenAnyValue(o => o.SelectedItem)
+                .Skip(1)
+                .Subscribe(_ =>
+                {
                     ChangeData();
                 })
                 .DisposeWith(SubscriptionDisposables);
