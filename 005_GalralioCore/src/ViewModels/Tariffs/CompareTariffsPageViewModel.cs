@@ -327,7 +327,7 @@ namespace Galralio.Core.ViewModels.Tariffs
         private void ConfigureBlocks()
         {
             // формируем список периодов действия тарифов
-            if (_businessTariff.Tariffs.Length == 4)
+            if (_businessTariff?.Tariffs?.Length == 4)
             {
                 _tariffPeriods = new List<string>
                     {"1 неделя", "30 дней", "90 дней"};
