@@ -245,6 +245,7 @@ namespace Galralio.Core.ViewModels.Tariffs
                 // tick.
                 _intervalDisposable = Observable.Interval(TimeSpan.FromSeconds(1))
                     .StartWith(0L)
+                    .ObserveOn(RxApp.MainThreadScheduler)
                     .Subscribe(_ =>
                     {
                         // With no end date the result is null, the comparison is false, and the
