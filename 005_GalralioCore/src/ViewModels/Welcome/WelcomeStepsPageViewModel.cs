@@ -160,7 +160,8 @@ namespace Galralio.Core.ViewModels.Welcome
                 {
                     var operationSuccessCompleted = Answers.FirstOrDefault(c => c.IsSelected);
                     IsButtonVisible = operationSuccessCompleted != null;
-                });
+                })
+                .DisposeWith(SubscriptionDisposables);
         }
 
         private async Task NextStepAsync()
@@ -197,6 +198,8 @@ namespace Galralio.Core.ViewModels.Welcome
             // everything.
             if (_step != StepWithCarPriceNumber)
             {
+                SetAnswers();
+
                 var answeredQuestions = CurrentItem.Answers.Where(item => item.IsChecked).Select(item => item.Id)
                     .VerifyToArray();
 
@@ -213,8 +216,6 @@ namespace Galralio.Core.ViewModels.Welcome
 
                 // Reset so the next time step 1 is shown, Accept opens brand selection again.
                 _modelSelected = false;
-
-                SetAnswers();
 
                 _step++;
 
