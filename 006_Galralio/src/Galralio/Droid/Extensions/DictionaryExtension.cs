@@ -32,7 +32,7 @@ public static class DictionaryExtension
             else if (keyValuePair.Value is char charValue)
                 bundle.PutChar(keyValuePair.Key, charValue);
 
-            else bundle.PutString(keyValuePair.Key, keyValuePair.Value.ToString());
+            else bundle.PutString(keyValuePair.Key, keyValuePair.Value?.ToString());
         }
 
         return bundle;
