@@ -68,8 +68,8 @@ public static class ViewExtensions
             {
                 topLeftRadius, topLeftRadius, 
                 topRightRadius, topRightRadius,
-                bottomLeftRadius, bottomLeftRadius,
-                bottomRightRadius, bottomRightRadius
+                bottomRightRadius, bottomRightRadius,
+                bottomLeftRadius, bottomLeftRadius
             });
 
         ViewCompat.SetBackground(view, gradientDrawable);
