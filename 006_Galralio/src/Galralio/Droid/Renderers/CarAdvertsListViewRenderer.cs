@@ -228,6 +228,8 @@ namespace Galralio.Droid.Renderers
                 BackgroundManager.Init(this);
             }
 
+            ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(oldElement, _element));
+
             UpdateHeader();
             UpdateFooter();
             SetupAutomationId();
