@@ -89,7 +89,7 @@ namespace Galralio.Droid.Renderers {
 
 			// ImeNull comes from a hardware Enter key rather than an IME action. Any real IME
 			// action completes, but ImeNull completes only for Enter.
-			if (actionId != ImeAction.ImeNull || (actionId == ImeAction.ImeNull && e!.KeyCode == Keycode.Enter)) {
+			if (actionId != ImeAction.ImeNull || (actionId == ImeAction.ImeNull && e!.KeyCode == Keycode.Enter && e.Action == KeyEventActions.Up)) {
 				_textInputLayout.ClearFocus();
 				HideKeyboard();
 				Element.SendCompleted();
