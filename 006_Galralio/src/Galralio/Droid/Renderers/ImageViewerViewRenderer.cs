@@ -146,6 +146,8 @@ namespace Galralio.Droid.Renderers
                 _visualElementRenderer = new VisualElementRenderer(this);
                 BackgroundManager.Init(this);
             }
+
+            ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(oldElement, _element));
         }
 
         public void SetLabelFor(int? id)
@@ -214,6 +216,8 @@ namespace Galralio.Droid.Renderers
                 if (_element != null)
                 {
                     _element.PropertyChanged -= OnElementPropertyChanged;
+                    if (Platform.GetRenderer(_element) == this)
+                        Platform.ClearRenderer(this);
                     _element = null;
                 }
 
