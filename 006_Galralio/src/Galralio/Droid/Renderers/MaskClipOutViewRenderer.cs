@@ -124,6 +124,8 @@ namespace Galralio.Droid.Renderers
                 _visualElementRenderer = new VisualElementRenderer(this);
                 BackgroundManager.Init(this);
             }
+
+            ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(oldElement, _element));
         }
 
         public void SetLabelFor(int? id)
