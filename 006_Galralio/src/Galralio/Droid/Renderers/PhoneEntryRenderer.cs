@@ -51,7 +51,8 @@ namespace Galralio.Droid.Renderers
             if (e.NewElement is null)
                 return;
 
-            SetNativeControl(CreateNativeControl());
+            if (Control is null)
+                SetNativeControl(CreateNativeControl());
 
             if (editText is null)
                 editText = new EditText(Context);
@@ -70,11 +71,15 @@ namespace Galralio.Droid.Renderers
             backText.SetPadding(0, 0, 0, 0);
 
             // backText is added first so it is drawn beneath editText.
+            (backText.Parent as ViewGroup)?.RemoveView(backText);
+            (editText.Parent as ViewGroup)?.RemoveView(editText);
             Control.AddView(backText);
             Control.AddView(editText);
 
             editText.InputType = InputTypes.ClassNumber;
+            editText.RemoveTextChangedListener(this);
             editText.AddTextChangedListener(this);
+            editText.EditorAction -= OnEditorAction;
             editText.EditorAction += OnEditorAction;
             // Only digits, spaces and '+' are accepted from the keyboard.
             editText.KeyListener = Android.Text.Method.DigitsKeyListener.GetInstance("0123456789 +");
@@ -110,6 +115,10 @@ namespace Galralio.Droid.Renderers
                 case nameof(Element.Placeholder):
                 case nameof(Element.PlaceholderColor):
                     UpdatePlaceholder();
+                    break;
+                case nameof(Element.PhoneNumber):
+                    if (!formattingIsBusy)
+                        editText.Text = Element.PhoneNumber;
                     break;
             }
         }
