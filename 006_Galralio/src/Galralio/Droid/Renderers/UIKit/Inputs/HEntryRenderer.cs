@@ -175,7 +175,9 @@ namespace Galralio.Droid.Renderers.UIKit.Inputs
         private void UpdateRemainingTextColor()
         {
             Control.RemainingTextColor = Element.RemainingTextColor == Color.Default
-                ? Element.PlaceholderColor.ToAndroid()
+                ? (Element.PlaceholderColor == Color.Default
+                    ? Android.Graphics.Color.LightGray
+                    : Element.PlaceholderColor.ToAndroid())
                 : Element.RemainingTextColor.ToAndroid();
         }
 
