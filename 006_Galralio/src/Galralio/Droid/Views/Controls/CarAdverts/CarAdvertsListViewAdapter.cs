@@ -417,8 +417,13 @@ namespace Galralio.Droid.Views.Controls.CarAdverts
                 switch (ev.Action)
                 {
                     case NotifyCollectionChangedAction.Add:
-                        NotifyItemRangeInserted(GetViewPosition(ev.NewStartingIndex),
-                            ev.NewItems.Count);
+                        // Adding to an empty list may change whether header and footer are
+                        // counted, so a range insertion would not describe it correctly.
+                        if (_itemsSource.Count() == ev.NewItems.Count)
+                            NotifyDataSetChanged();
+                        else
+                            NotifyItemRangeInserted(GetViewPosition(ev.NewStartingIndex),
+                                ev.NewItems.Count);
 
                         // Keeps a list already at the top pinned there when items are prepended.
                         if (_listView.IsOnTop && ev.NewStartingIndex == 0)
