@@ -180,6 +180,10 @@ namespace Galralio.Droid.Views.Controls.ExpandableCollectionView
                                     expandableNotifyCollectionChangedEventArgs.StartingIndex,
                                     expandableNotifyCollectionChangedEventArgs.ChangedItems.Count);
                                 break;
+
+                            default:
+                                NotifyDataSetChanged();
+                                break;
                         }
                     }
                     else
