@@ -109,11 +109,11 @@ namespace Galralio.Droid.Views.Controls.HEntry
 			}
 
 			/// <summary>
-			/// Returns the unmasked source text for the range.
+			/// Returns the masked text for the range.
 			/// </summary>
 			public Java.Lang.ICharSequence SubSequenceFormatted(int start, int end)
 			{
-				return _source.SubSequenceFormatted(start, end);
+				return new PasswordCharSequence(_source.SubSequenceFormatted(start, end), _passwordChar);
 
 			}
 		}
