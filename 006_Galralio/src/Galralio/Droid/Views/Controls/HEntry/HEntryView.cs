@@ -148,10 +148,10 @@ namespace Galralio.Droid.Views.Controls.HEntry
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
-            // The bounds are passed as r and b, not r - l and b - t. Both children cover the same
+            // The bounds are passed as r - l and b - t, this view's own size. Both children cover the same
             // area so the placeholder spans line up with the typed characters.
-            _placeholderTextView.Layout(0, 0, r, b);
-            _editText.Layout(0, 0, r, b);
+            _placeholderTextView.Layout(0, 0, r - l, b - t);
+            _editText.Layout(0, 0, r - l, b - t);
         }
 
         public override bool Enabled
@@ -333,10 +333,11 @@ namespace Galralio.Droid.Views.Controls.HEntry
             if (Formatter == null)
             {
                 _remainingText = null;
-                // Without a formatter the text is only cut to MaxLength. The placeholder is not
-                // updated on this path.
+                // Without a formatter the text is only cut to MaxLength, and the placeholder is
+                // refreshed for the new text.
                 SetText(FitMaxLength(newText));
                 SetFormatterKeyboard(null);
+                UpdatePlaceholder();
                 return;
             }
             
