@@ -238,7 +238,8 @@ namespace Galralio.Droid.Views.Controls.ImageViewer.Holders
 						{
 							_backgroundImageView?.SetImageDrawable(null);
 							_zoomableImageView?.SetImageDrawable(null);
-						}));
+						},
+						_ => _loadingProgressBar.Visibility = ViewStates.Gone));
 				}
 				else
 				{
