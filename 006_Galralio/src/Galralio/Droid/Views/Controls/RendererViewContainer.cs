@@ -81,7 +81,7 @@ public class RendererViewContainer : ViewGroup
         var heightSpec = MeasureSpecFactory.MakeMeasureSpec((int)context.ToPixels(measure.Request.Height),
             MeasureSpecMode.Exactly);
 
-        _child.View.Measure(widthMeasureSpec, heightMeasureSpec);
+        _child.View.Measure(widthSpec, heightSpec);
 
         SetMeasuredDimension(widthSpec, heightSpec);
     }
