@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Android.OS;
 using Android.Content;
 using Bumptech.Glide;
 using Bumptech.Glide.Load.Engine;
@@ -48,7 +50,7 @@ public class ImageCache : IPlatformImageCache
         }
 
         // Both the memory and the disk cache are cleared here.
-        Glide.Get(context).ClearMemory();
-        Glide.Get(context).ClearDiskCache();
+        new Handler(Looper.MainLooper).Post(() => Glide.Get(context).ClearMemory());
+        Task.Run(() => Glide.Get(context).ClearDiskCache());
     }
 }
