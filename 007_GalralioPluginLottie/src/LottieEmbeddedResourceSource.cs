@@ -10,7 +10,7 @@ namespace Galralio.Plugin.Lottie
 			set => Value = value;
 		}
 
-		public object TypeFromAssembly { get; }
+		public object TypeFromAssembly { get; set; }
 
 		/// <summary>
 		/// Only the runtime type's assembly is used; a null TypeFromAssembly passes a null
