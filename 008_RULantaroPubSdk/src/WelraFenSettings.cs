@@ -73,10 +73,10 @@ namespace RU.Lantaro.Pub.Sdk
 		[Register ("Instance")]
 		public static global::RU.Lantaro.Pub.Sdk.WelraFenSettings.Companion? Instance {
 			get {
-				// The field name "Instance" and its type descriptor WelraFenSettings$Companion must
+				// The field name "Companion" and its type descriptor WelraFenSettings$Companion must
 				// match the Java static field, or the lookup fails at runtime. Each read fetches
 				// the field again.
-				return global::Java.Lang.Object.GetObject<global::RU.Lantaro.Pub.Sdk.WelraFenSettings.Companion?> (_members.StaticFields.GetObjectValue ("Instance.Lru/lantaro/pub/sdk/WelraFenSettings$Companion;").Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::RU.Lantaro.Pub.Sdk.WelraFenSettings.Companion?> (_members.StaticFields.GetObjectValue ("Companion.Lru/lantaro/pub/sdk/WelraFenSettings$Companion;").Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
