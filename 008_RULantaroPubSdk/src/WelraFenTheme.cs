@@ -48,13 +48,13 @@ namespace RU.Lantaro.Pub.Sdk {
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='ru.lantaro.pub.sdk']/class[@name='WelraFenTheme']/field[@name='Companion']"
-		[global::Android.Runtime.Register ("Instance")]
+		[global::Android.Runtime.Register ("Companion")]
 		public static global::RU.Lantaro.Pub.Sdk.WelraFenTheme.Companion Instance {
 			get {
 				// The text before the dot is the field name the static lookup uses, and the text
 				// after it is the JNI type of that field. Both must match the Java class exactly,
 				// or the lookup fails at run time.
-				const string __id = "Instance.Lru/lantaro/pub/sdk/WelraFenTheme$Companion;";
+				const string __id = "Companion.Lru/lantaro/pub/sdk/WelraFenTheme$Companion;";
 				var __v = _members.StaticFields.GetObjectValue (__id);
 				// The local reference from the field read goes to GetObject, which releases it
 				// after wrapping. The result is the companion object that FromStyle is called on.
