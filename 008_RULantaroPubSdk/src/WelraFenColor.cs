@@ -11,7 +11,7 @@ namespace RU.Lantaro.Pub.Sdk {
 			get {
 				// Reads the static field by name and signature on every access and takes ownership
 				// of the returned local ref.
-				return global::Java.Lang.Object.GetObject<global::RU.Lantaro.Pub.Sdk.WelraFenColor.Companion> (_members.StaticFields.GetObjectValue ("Instance.Lru/lantaro/pub/sdk/WelraFenColor$Companion;").Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::RU.Lantaro.Pub.Sdk.WelraFenColor.Companion> (_members.StaticFields.GetObjectValue ("Companion.Lru/lantaro/pub/sdk/WelraFenColor$Companion;").Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
