@@ -970,7 +970,7 @@ namespace Galralio.Core.ViewModels.Search.Base
                 // this class.
                 if (!isClearMode)
                 {
-                    UpdateFilterDictionaryCommand.Execute();
+                    UpdateFilterDictionaryCommand.Execute().Subscribe(_ => { }, _ => { });
                 }
             }
         }
