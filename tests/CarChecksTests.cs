@@ -1,5 +1,7 @@
 using System.Diagnostics;
 using System.Net.Http.Json;
+using Android.App;
+using Android.Content;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using static Galralio.Tests.AppFixture;
@@ -96,6 +98,10 @@ namespace Galralio.Tests
             Assert.Equal(phone.Title, _app.Store.ChecksOf(_app.Store.FindUser("9000000024")).First(check => check.Type == 1).Title);
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
 
+            BackUntil(screen, OnMainTabs);
+            // The same page by an app link whose query holds a bare flag.
+            ActivityThread.DeliverIntent(_app.Activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://verification/phone?from_widget")));
+            Until(screen, s => s.StartsWith("== PhoneAdvertChecksPage"));
             BackUntil(screen, OnMainTabs);
         }
 
