@@ -91,8 +91,8 @@ public class EditSearchPageViewModel : BaseFilterPageViewModel, IBasePageViewMod
         
         await base.SaveAsync();
         
-        // A null response means the save did not succeed, so the page stays open without a result.
-        if (saveFilterResponse == null)
+        // A null or failed response means the save did not succeed, so the page stays open without a result.
+        if (!(saveFilterResponse?.Success ?? false))
         {
             return;
         }
