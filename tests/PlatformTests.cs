@@ -13,6 +13,7 @@ using Galralio.Core.ViewModels.Search.Items;
 using Galralio.Droid.Effects;
 using Galralio.Droid.Renderers;
 using Galralio.Droid.Views.Controls.CarAdverts.Holders;
+using Galralio.Droid.Views.Controls.ImageViewer.Holders;
 using Galralio.Views.Controls;
 using RU.Lantaro.Pub.Sdk;
 using Xamarin.Forms;
@@ -66,6 +67,23 @@ namespace Galralio.Tests
             Assert.StartsWith("Lada Vesta", titles[0]);
             Assert.StartsWith("Kia Rio", titles[1]);
             Assert.StartsWith("Skoda Rapid", titles[2]);
+        }
+
+        /// <summary>
+        /// A photo of the photo viewer that can't be loaded (the server has none at its address)
+        /// takes the page's loading spinner away.
+        /// </summary>
+        [Fact]
+        public void PhotoViewerPageHidesItsSpinnerWhenThePhotoFailsToLoad()
+        {
+            var spinner = OnMainLoop(() =>
+            {
+                var parent = new FrameLayout(_app.Activity);
+                var view = Android.Views.LayoutInflater.From(_app.Activity).Inflate(Droid.Resource.Layout.ImageViewerViewHolderLayout, parent, false);
+                new ImageViewerViewHolder(view, parent).ImageSource = _app.ServerHost + "photos/none.jpg";
+                return view.FindViewById<Android.Widget.ProgressBar>(Droid.Resource.Id.LoadingProgressBar);
+            });
+            Assert.True(SpinWait.SpinUntil(() => OnMainLoop(() => spinner.Visibility) == Android.Views.ViewStates.Gone, TimeSpan.FromSeconds(30)));
         }
 
         /// <summary>
