@@ -345,6 +345,8 @@ namespace Galralio.Droid.Renderers
                 if (_element != null)
                 {
                     _element.PropertyChanged -= OnElementPropertyChanged;
+                    if (Platform.GetRenderer(_element) == this)
+                        Platform.ClearRenderer(this);
                     _element = null;
                 }
 
