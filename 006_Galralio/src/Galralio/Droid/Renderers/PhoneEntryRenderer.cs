@@ -262,6 +262,10 @@ namespace Galralio.Droid.Renderers
 
         void OnEditorAction(object sender, TextView.EditorActionEventArgs e)
         {
+            // A hardware Enter key comes as key down and key up; only the key up returns.
+            if (e.Event?.Action == KeyEventActions.Down)
+                return;
+
             HideKeyboard(editText);
             Element?.SendReturn();
         }
