@@ -732,7 +732,7 @@ namespace Galralio.Core.ViewModels.Welcome
             // are not written back into _filterModel.
             _filterModel = new GetMarketRequestParametersDto();
 
-            _filterModel.ModelId = ModelsAndGenerations.SelectedModels.VerifyToIdsArray().FirstOrDefault();
+            _filterModel.ModelId = ModelsAndGenerations.SelectedModels.VerifyToIdsArray().Select(id => (int?)id).FirstOrDefault();
             // Generations are kept only when a model is set, because they belong to that model.
             _filterModel.GenerationIds =
                 _filterModel.ModelId != null
