@@ -88,6 +88,20 @@ namespace Galralio.Tests
             screen.Execute($"tap {Last(screen.Render(), "Сохранить")}");
             Until(screen, s => Plain(s).Contains("50 000 ₽") && Plain(s).Contains("35 000 ₽"));
             Assert.Equal(new[] { 15000, 35000 }, rio.Costs.Select(c => c.Amount).ToArray());
+            // Two more deleted in a row: the first is sent at once and the second keeps its undo bar.
+            AddExpense(screen, "12000", s => s.StartsWith("== ExpensesPage") && Plain(s).Contains("62 000 ₽"));
+            AddExpense(screen, "13000", s => s.StartsWith("== ExpensesPage") && Plain(s).Contains("75 000 ₽"));
+            foreach (var sum in new[] { "12 000 ₽", "13 000 ₽" })
+            {
+                // The row, not the toast that tells of its adding.
+                screen.Execute("tap " + Regex.Match(Plain(screen.Render()), $@"^  (\d+) {sum}\r?$", RegexOptions.Multiline).Groups[1].Value);
+                TapUntil(screen, "Удалить", s => Plain(s).Contains(sum + " — трата удалена"));
+            }
+
+            Until(screen, _ => rio.Costs.Count == 3);
+            Thread.Sleep(2000);
+            Assert.Contains("13 000 ₽ — трата удалена", Plain(screen.Render()));
+            Until(screen, s => rio.Costs.Count == 2 && !Plain(s).Contains("трата удалена") && Plain(s).Contains("50 000 ₽"));
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== MyCarPage") && Plain(s).Contains("Траты · 50 000 ₽") && Plain(s).Contains("200 000 ₽"));
 
