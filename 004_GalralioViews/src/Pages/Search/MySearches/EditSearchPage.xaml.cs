@@ -10,7 +10,8 @@ namespace Galralio.Views.Pages.Search.MySearches
         public EditSearchPage() : base(false)
         {
             this.InitializeComponent();
-            // The code-built sections (EditSearchPage.5, .6, .2) go under the filters of the XAML.
+            // The code-built sections (EditSearchPage.VehicleFiltersSection, .VehicleFilterViews,
+            // .SearchSettings) go under the filters of the XAML.
             StackPanel.Children.Add(CreateVehicleFiltersSection());
             foreach (var view in CreateVehicleFilterViews()) StackPanel.Children.Add(view);
             StackPanel.Children.Add(CreateSearchSettingsContent());
