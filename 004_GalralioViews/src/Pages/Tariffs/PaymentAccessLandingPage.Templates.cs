@@ -9,7 +9,8 @@ namespace Galralio.Views.Pages.Tariffs;
 /// <summary>
 /// The names and item templates that the code-built layout (PaymentAccessLandingPage.cs) uses.
 /// bf is the feature row of PaymentAccessLandingPage.xaml, bg the "not included" row of the
-/// DataTemplate in PaymentAccessLandingPage.2.xaml; both are PaymentAccessFeaturesModel items.
+/// DataTemplate in PaymentAccessLandingPage.FeaturesList.xaml; both are PaymentAccessFeaturesModel
+/// items.
 /// </summary>
 public partial class PaymentAccessLandingPage : TransparentToolbarContentPage<PaymentAccessLandingPageViewModel>
 {
