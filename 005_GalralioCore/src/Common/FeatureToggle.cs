@@ -16,15 +16,14 @@ namespace Galralio.Core.Common
         public const string OnboardingTooltipAB = "onbording_tooltip_ab";
         public const string DarkTheme = "dark_theme";
 
-        // HBR-4048
         public const string MyAutoOnboardingScreen = "my_auto_onboarding_screen_ab";
         public const string NoTryMainThreadFilterDictionary = "no_try_main_thread_filter_dictionary";
 
-        // HBR-4281 отображение тарифов по новому URL
+        // отображение тарифов по новому URL
         public const string TestTariffWebview = "test_tariff_webview";
-        // HBR-4568 добавлен экран с кнопками вызова отчетов Автотеки (Полный (Премиум) и Лайт) при проверке авто
+        // добавлен экран с кнопками вызова отчетов Автотеки (Полный (Премиум) и Лайт) при проверке авто
         public const string GarageAutotekaEntryPoint = "my_auto_new_entry_point";
-        // HBR-5630 добавлены бейджи для списка проверок, кнопки "Получить Полный/Лайт"
+        // добавлены бейджи для списка проверок, кнопки "Получить Полный/Лайт"
         public const string GarageEntryPointBadges = "my_auto_new_entry_point_badges";
 
     }
