@@ -5,7 +5,7 @@ using Dorvira.Clickstream;
 namespace Dorvira.Clickstream.Generated.Events
 {
     ///<summary>
-    /// Открытие "Статистики по регионам РФ" (CPA-123028)
+    /// Открытие "Статистики по регионам РФ"
     ///</summary>
     public class LorvitraMarketRegionsStatV0 : BaseClickstreamEvent
     {
