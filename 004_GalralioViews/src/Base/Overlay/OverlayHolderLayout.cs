@@ -151,8 +151,8 @@ namespace Galralio.Views.Base.Overlay
             // The view model is detached before disposal so bindings never see a disposed
             // instance; the next show needs a new view model.
             OverlayHidden?.Invoke(this, EventArgs.Empty);
-            var viewModel = ((IViewFor)overlay).ViewModel;
-            ((IViewFor)overlay).ViewModel = null; 
+            var viewModel = overlay.ViewModel;
+            overlay.ViewModel = null; 
             (viewModel as IDisposable)?.Dispose();
         });
 
