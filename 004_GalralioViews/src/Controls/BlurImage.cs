@@ -9,7 +9,7 @@ namespace Galralio.Views.Controls
         public BlurImage()
         {
             // Only iOS applies this light blur; other platforms show a plain image.
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().UseBlurEffect((BlurEffectStyle) Light);
+            On<Xamarin.Forms.PlatformConfiguration.iOS>().UseBlurEffect(Light);
         }
     }
 }
