@@ -160,7 +160,7 @@ namespace Galralio.Views.Controls
 
         public object ReturnCommandParameter
         {
-            get => (object) GetValue(ReturnCommandParameterProperty);
+            get => GetValue(ReturnCommandParameterProperty);
             set => SetValue(ReturnCommandParameterProperty, value);
         }
 
