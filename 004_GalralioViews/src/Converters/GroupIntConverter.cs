@@ -32,7 +32,7 @@ namespace Galralio.Views.Converters
 
             if (!(value is string strvalraw) || string.IsNullOrWhiteSpace(strvalraw))
             {
-                return isNullable ? null : 0 as object;
+                return isNullable ? null : 0;
             }
 
             var strval = strvalraw.Trim();
@@ -49,7 +49,7 @@ namespace Galralio.Views.Converters
             // inputs like "1-2" or values beyond the int range fail to parse.
             if (!int.TryParse(Regex.Replace(sb, @"[^\-\d]", string.Empty), out int result))
             {
-                return isNullable ? null : 0 as object;
+                return isNullable ? null : 0;
             }
 
             return result;
