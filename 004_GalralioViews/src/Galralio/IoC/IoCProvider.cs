@@ -135,7 +135,7 @@ namespace Galralio.IoC
 
         public void RegisterLazySingleton<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
         {
-            _iosRegister.RegisterLazySingleton<TFrom>(() => (TFrom) IocConstruct<TTo>());
+            _iosRegister.RegisterLazySingleton<TFrom>(() => IocConstruct<TTo>());
         }
 
         /// <summary>
