@@ -800,7 +800,7 @@ namespace Galralio.Navigation
             // after a null return.
             if (!await NavigateAsync(request))
             {
-                ((IDisposable)viewModel).Dispose();
+                viewModel.Dispose();
                 return default;
             }
 
@@ -812,7 +812,7 @@ namespace Galralio.Navigation
         {
             if (!await NavigateAsync(request))
             {
-                ((IDisposable)viewModel).Dispose();
+                viewModel.Dispose();
                 return default;
             }
 
