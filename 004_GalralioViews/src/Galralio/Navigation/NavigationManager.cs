@@ -1042,7 +1042,7 @@ namespace Galralio.Navigation
             // Keeps the stored regions whose Id matches a region id from the services manager. One
             // region id can add several matches, and a null id list stops the flow.
             var regions = regionIds?
-                .SelectMany(a => storedRegions.Where(c => ((BaseDto<int>)c).Id == a.RegionId))
+                .SelectMany(a => storedRegions.Where(c => c.Id == a.RegionId))
                 .VerifyToArray();
 
             if (regions is null)
