@@ -626,7 +626,7 @@ namespace Galralio.Navigation
                 MainPopupContainerPage = new PopupContainerPage(MainNavigationPage);
             }
             
-            Xamarin.Forms.Application.Current.MainPage = (Xamarin.Forms.Page)MainPopupContainerPage;
+            Xamarin.Forms.Application.Current.MainPage = MainPopupContainerPage;
         }
 
         public TabMenuItemEnum? GetRegisteredViewModelTab(Type viewModelType)
