@@ -41,7 +41,7 @@ namespace Galralio.Core.Common.Utils
             var itemsAsList = items.ToList();
             var startIndex = Count;
             ChangeQuietly(() => itemsAsList.ForEach(Add),
-                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)itemsAsList, startIndex));
+                new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, itemsAsList, startIndex));
         }
 
         /// <summary>
