@@ -214,7 +214,7 @@ namespace Galralio.Core.Common.Utils
 
                 // The event uses the original index, because startIndex has been advanced past the
                 // inserted items.
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (IList)itemsAsList, index));
+                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, itemsAsList, index));
             });
         }
 
