@@ -44,11 +44,11 @@ namespace Galralio.Core.Extensions
         public static double? ToNullableDouble(this string value) =>
             Double.TryParse(value, NumberStyles.Any, NumberFormatInfo.InvariantInfo, out double intValue)
                 ? intValue
-                : (double?) null;
+                : null;
 
         public static int? ToNullableInt(this string value) => int.TryParse(value, out var intValue)
             ? intValue
-            : (int?) null;
+            : null;
 
         /// <summary>
         /// Keeps only the digits before parsing. "12 345 km" gives 12345, and "-5" gives 5 because
@@ -56,14 +56,14 @@ namespace Galralio.Core.Extensions
         /// </summary>
         public static int? ToNullableIntSafe(this string value)
             => value == null
-                ? (int?) null
+                ? null
                 : int.TryParse(new string(value.ToCharArray().Where(char.IsDigit).ToArray()), out var intValue)
                     ? intValue
-                    : (int?) null;
+                    : null;
 
         public static long? ToNullableLong(this string value) => long.TryParse(value, out var longValue)
             ? longValue
-            : (long?) null;
+            : null;
 
         public static bool IsNullOrEmpty(this string value) => String.IsNullOrEmpty(value);
         public static bool IsNotNullOrEmpty(this string value) => !value.IsNullOrEmpty();
@@ -121,7 +121,7 @@ namespace Galralio.Core.Extensions
             // also lets signs and currency symbols through.
             return int.TryParse(value, NumberStyles.Any, Mileage.numberFormatInfo, out var result)
                 ? result
-                : (int?) null;
+                : null;
         }
 
         #region Mask`s
@@ -322,15 +322,15 @@ namespace Galralio.Core.Extensions
             "true" => true,
             "t" => true,
             "1" => true,
-            null => (bool?) null,
+            null => null,
             _ => false
         };
 
         public static DateTime? ToDateTime(this string value) => string.IsNullOrEmpty(value)
-            ? (DateTime?) null
+            ? null
             : DateTime.TryParse(value, out DateTime result)
                 ? result
-                : (DateTime?) null;
+                : null;
 
         /// <summary>
         /// Spaces are removed first, so "05 / 24" becomes "05/24". The two-digit year is then
@@ -343,7 +343,7 @@ namespace Galralio.Core.Extensions
             DateTimeStyles.AssumeLocal,
             out DateTime result)
             ? result
-            : (DateTime?) null;
+            : null;
 
         #endregion
 
