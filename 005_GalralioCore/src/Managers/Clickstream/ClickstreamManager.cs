@@ -19,7 +19,7 @@ namespace Galralio.Core.Managers.Clickstream
         {
             // The cast selects the IHttpService overload of RequestAsync; the event batch is
             // wrapped in a new DTO on each attempt.
-            var response = await ((IHttpService)HttpService).RequestAsync(ctPolly => Api.SendAsync(new ClickstreamEventDto(events), ctPolly), cancellationToken);
+            var response = await HttpService.RequestAsync(ctPolly => Api.SendAsync(new ClickstreamEventDto(events), ctPolly), cancellationToken);
             // Only the success flag is returned; no response body is read.
             return CheckResponse(response, false);
         }
