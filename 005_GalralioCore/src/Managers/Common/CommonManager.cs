@@ -64,7 +64,7 @@ namespace Galralio.Core.Managers.Common
             // Each item is cast to BaseModel<int> before mapping, so the cast must hold for every
             // element the API returns. Result is not null-checked here, unlike the modification
             // and generation lookups.
-            return response?.Result.Select(item => CommonMapper.Map((BaseModel<int>)item)).VerifyToArray();
+            return response?.Result.Select(item => CommonMapper.Map(item)).VerifyToArray();
         }
         
         public async Task<int[]> GetModelYears(int modelId, CancellationToken ct = default)
@@ -103,7 +103,7 @@ namespace Galralio.Core.Managers.Common
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
-            return response?.Result?.Select(item => CommonMapper.Map((BaseModel<int>)item)).VerifyToArray();
+            return response?.Result?.Select(item => CommonMapper.Map(item)).VerifyToArray();
         }
         
         public async Task<BaseDto[]> GetYearGenerations(int year, int modelId, CancellationToken ct = default)
@@ -114,7 +114,7 @@ namespace Galralio.Core.Managers.Common
                                                           RetryPolicyTypes.DefaultRetry);
             if (!CheckResponse(response, true, null))
                 return null;
-            return response?.Result?.Select(item => CommonMapper.Map((BaseModel<int>)item)).VerifyToArray();
+            return response?.Result?.Select(item => CommonMapper.Map(item)).VerifyToArray();
         }
         
         public async Task<int[]> GetBodyTypes(int generationId, int modelId, CancellationToken ct = default)
