@@ -53,7 +53,7 @@ namespace Galralio.Core.Mappers
                 Year = dto.Year,
                 Transmission = dto.Transmission,
                 TransmissionName = dto.TransmissionName,
-                Volume = validVolume ? convertedVolume : (decimal?)null,
+                Volume = validVolume ? convertedVolume : null,
                 Mileage = dto.Mileage,
                 Generation = dto.Generation,
                 Notification = dto.Notification,
