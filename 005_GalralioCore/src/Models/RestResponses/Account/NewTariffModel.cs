@@ -18,7 +18,7 @@ namespace Galralio.Core.Models.RestResponses.Account
         /// <summary>
         /// Цена до скидки
         /// </summary>
-        public int? OldPrice => Price > CurrentPrice ? Price : (int?)null;
+        public int? OldPrice => Price > CurrentPrice ? Price : null;
 
         /// <summary>
         /// Цена без аукциона
