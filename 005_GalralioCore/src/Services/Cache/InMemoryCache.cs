@@ -170,7 +170,7 @@ namespace Galralio.Core.Services.Cache
                 result = cachedCities.Skip(0).Take(take).DistinctBy(x => x.Id).ToArray();
             }
 
-            return Task.FromResult((IEnumerable<CityItem>) result);
+            return Task.FromResult(result);
         }
 
         public Task<IEnumerable<CityItem>> GetCityItemsByIdAsync(int[] cityIds, bool isDorviraId = false, CancellationToken cancellationToken = default)
@@ -186,7 +186,7 @@ namespace Galralio.Core.Services.Cache
                                      .ToArray();
             }
 
-            return Task.FromResult((IEnumerable<CityItem>) result);
+            return Task.FromResult(result);
         }
 
         #endregion
