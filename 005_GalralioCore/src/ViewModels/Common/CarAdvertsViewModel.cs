@@ -49,7 +49,7 @@ namespace Galralio.Core.ViewModels.Common
         /// items.
         /// </summary>
         public CarAdvertsViewModel(IEnumerable<ISearchResultItemViewModel> items = null)
-            : this(1, (Func<int, int, Task<IEnumerable<ISearchResultItemViewModel>>>)null, (Func<ICollection<ISearchResultItemViewModel>, int>)null)
+            : this(1, null, null)
         {
             if (items != null)
             {
@@ -382,7 +382,7 @@ namespace Galralio.Core.ViewModels.Common
                 return;
             }
 
-            ItemsBecameVisible?.Invoke(this, new CarAdvertsItemsEventArgs((ISearchResultItemViewModel)item));
+            ItemsBecameVisible?.Invoke(this, new CarAdvertsItemsEventArgs(item));
         }
 
         public void ReportItemBecameVisible(int position)
