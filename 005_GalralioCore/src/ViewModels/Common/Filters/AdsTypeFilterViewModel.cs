@@ -98,7 +98,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
             // The amount is only sent when an amount other than "any" (id 0) is chosen and the
             // price-declined flag is on; otherwise null is sent so a stale amount is not kept.
             filterModel.ChangePriceFromType = _changePriceType > 0 && changePriceTypeList.Contains(Constants.ChangePriceTypeListValues.PriceDeclined)
-                                                  ? (int?)_changePriceType : null;
+                                                  ? _changePriceType : null;
         }
 
         public Task FillFromAsync(FilterModelDto filterModel, CancellationToken cancellationToken = default)
