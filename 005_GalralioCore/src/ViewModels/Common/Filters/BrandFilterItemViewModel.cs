@@ -169,7 +169,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 
 			var marksIds = Array.Empty<int>();
 			if (filterModel.MarkIdList != null)
-				marksIds = ((IEnumerable<int>)filterModel.MarkIdList).VerifyToArray();
+				marksIds = filterModel.MarkIdList.VerifyToArray();
 
 			var marks = _dictionaryManager.Marks.Values.ToArray();
 			if (filterDictionary.Marks != null)
