@@ -96,7 +96,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 		{
 			// The cast picks the id-based overload; passing null ids clears the selection and
 			// notifies without validating.
-			SetSelectedItems((IEnumerable<int>)null, null, true, false);
+			SetSelectedItems(null, null, true, false);
 		}
 
 		protected override bool CheckIsValid()
