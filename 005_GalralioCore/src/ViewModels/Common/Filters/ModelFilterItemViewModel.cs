@@ -188,7 +188,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
         {
             UpdateSelectedItemsFromFilterDictionary(null,
                                                     true);
-            ((ReactiveCommandBase<Unit, Unit>)_generations.ClearCommand).Execute().Subscribe(_ => { }, _ => { });
+            _generations.ClearCommand.Execute().Subscribe(_ => { }, _ => { });
             _generations.IsAvailable = false;
         }
 
