@@ -14,8 +14,8 @@ namespace Galralio.Core.ViewModels.Common.Filters
                 return false;
             }
 
-            var min = SelectedMinValue as int?;
-            var max = SelectedMaxValue as int?;
+            var min = SelectedMinValue;
+            var max = SelectedMaxValue;
 
             var belowMin = restrictions.MinPrice.HasValue
                            && (min < restrictions.MinPrice || max < restrictions.MinPrice);
