@@ -102,7 +102,7 @@ namespace Galralio.Core.ViewModels.Common
             }
 
             // The tooltip's own AnalyticsIndex wins over its place in the sequence.
-            ClickstreamProvider.Instance.Send(new LorvitraTooltipShowV0((long)(tooltip.AnalyticsIndex ?? CurrentTooltipIndex),
+            ClickstreamProvider.Instance.Send(new LorvitraTooltipShowV0(tooltip.AnalyticsIndex ?? CurrentTooltipIndex,
                 _analyticsType));
         }
 
@@ -113,7 +113,7 @@ namespace Galralio.Core.ViewModels.Common
                 return;
             }
 
-            ClickstreamProvider.Instance.Send(new LorvitraTooltipActionV0(type, (long)(CurrentTooltip.AnalyticsIndex ?? CurrentTooltipIndex),
+            ClickstreamProvider.Instance.Send(new LorvitraTooltipActionV0(type, CurrentTooltip.AnalyticsIndex ?? CurrentTooltipIndex,
                 _analyticsType));
         }
     }
