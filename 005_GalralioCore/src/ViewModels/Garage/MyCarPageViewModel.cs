@@ -531,7 +531,7 @@ namespace Galralio.Core.ViewModels.Garage
             SpendReasonEntity.Value = string.Empty;
             SpendPriceEntity.ResetValidation();
             SpendReasonEntity.ResetValidation();
-            _dialogsService.Toast(message, (TimeSpan?)null, ToastContainerType.Default, false, false, null);
+            _dialogsService.Toast(message, null, ToastContainerType.Default, false, false, null);
             await ReloadDataAsync();
         }
 
