@@ -268,7 +268,7 @@ namespace Galralio.Core.ViewModels.Garage
             {
                 await NavigationManager.ShowMyCarsPageAsync(null);
             }
-            ((ICommand)CloseCommand).InvokeCommand();
+            CloseCommand.InvokeCommand();
         }
     }
 }
