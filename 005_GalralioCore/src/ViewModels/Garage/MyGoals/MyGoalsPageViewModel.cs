@@ -78,7 +78,7 @@ namespace Galralio.Core.ViewModels.Garage.MyGoals
                     .Where(a => a && SettingsService.UpdateGarageAfterAdding))
                 .ToSignal()
                 .InvokeCommand(
-                    (ReactiveCommandBase<Unit, Unit>)this.CreateCommandFromTask(() =>
+                    this.CreateCommandFromTask(() =>
                     {
                         // The flag is cleared before loading starts, so another appearance during
                         // the load does not queue a second reload.
@@ -393,7 +393,7 @@ namespace Galralio.Core.ViewModels.Garage.MyGoals
             // adding another goal.
             ClickstreamProvider.Instance.Send(
                 IsEmptyState && IsOnActiveSelected
-                    ? (IClickstreamEvent)new LorvitraGoalAddV0("my_goal")
+                    ? new LorvitraGoalAddV0("my_goal")
                     : new LorvitraGoalAnotherAddV0());
 
             await NavigationManager.ShowMyGoalCreateStepOnePageAsync(
