@@ -53,7 +53,7 @@ public class NotificationViewModel : BaseViewModel
 		NotificationChannelDto[] notificationChannelDtos = await _notificationsManager.GetHubAsync();
 		notificationChannels = notificationChannelDtos;
 		notificationChannelDtos = notificationChannels;
-		if (notificationChannelDtos != null && ((Array)notificationChannelDtos).Length > 0)
+		if (notificationChannelDtos != null && notificationChannelDtos.Length > 0)
 		{
 			HasNotificationHub = true;
 			// Unread means at least one channel with a badge above zero, e.g. badges 0, 0, 3 give
