@@ -548,7 +548,7 @@ namespace Galralio.Core.ViewModels.Market
                 return navigationResult;
             }
 
-            ClickstreamProvider.Instance.Send(new LorvitraAdClickV1((long?)selectedCar.Id, "market"));
+            ClickstreamProvider.Instance.Send(new LorvitraAdClickV1(selectedCar.Id, "market"));
 
             navigationResult = await ConstUtils.OpenCarAsync(NavigationManager, selectedCar, "market", true, true);
             if (navigationResult == null)
