@@ -48,8 +48,8 @@ namespace Galralio.Core.ViewModels.Popups
             // The first selected region, if any, goes through int? to long? for the event. No
             // selection sends null.
             ClickstreamProvider.Instance.Send(new LorvitraTariffsAdditionalInfoPremoderationAccessAddV0(
-                (long?)Postponed.Days,
-                (long?)(int?)Postponed.Region.SelectedRegions?.FirstOrDefault()));
+                Postponed.Days,
+                (int?)Postponed.Region.SelectedRegions?.FirstOrDefault()));
 
             // Runs before SetResult, so the model handed back already has its payment configured.
             Postponed.ConfigurePayment();
