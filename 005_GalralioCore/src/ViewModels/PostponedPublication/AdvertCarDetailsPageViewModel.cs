@@ -973,7 +973,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
                 // Keeps the status colour's RGB but sets alpha to 25 out of 255 (about 10 %
                 // opacity), giving a light tint behind the status. For example, an opaque status
                 // colour becomes the same hue at roughly a tenth of its strength.
-                favoriteColor = Color.FromArgb(25, (int)favoriteColor.R, (int)favoriteColor.G, (int)favoriteColor.B);
+                favoriteColor = Color.FromArgb(25, favoriteColor.R, favoriteColor.G, favoriteColor.B);
                 FavoriteColor = favoriteColor;
             }
             else
