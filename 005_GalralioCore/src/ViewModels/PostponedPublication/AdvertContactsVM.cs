@@ -108,7 +108,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             }
 
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageCallV2(
-                (long?)_car.Id,
+                _car.Id,
                 fromPage: _fromPage,
                 pagetype: _pageForAnalytics,
                 premoderation: _car.IsDelayed,
@@ -139,7 +139,7 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             // The open event is sent before navigating, so it is recorded even if the navigation
             // fails.
             ClickstreamProvider.Instance.Send(new LorvitraAutoPageOpenV3(
-                (long?)_car.Id,
+                _car.Id,
                 fromPage: fromPageAnalyticsValue,
                 pagetype: _pageForAnalytics,
                 premoderation: _car.IsDelayed,
