@@ -75,7 +75,7 @@ namespace Galralio.Core.ViewModels.Search
 
             // The click is sent before the card opens, so it is logged even when no action is
             // picked.
-            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraAdClickV1((long?)selectedCar.Id, "hidden"));
+            ClickstreamProvider.Instance.Send(new Dorvira.Clickstream.Generated.Events.LorvitraAdClickV1(selectedCar.Id, "hidden"));
 
             result = await ConstUtils.OpenCarAsync(NavigationManager, selectedCar, "hidden", true, false);
 
