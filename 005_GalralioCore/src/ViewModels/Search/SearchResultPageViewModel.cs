@@ -688,8 +688,8 @@ namespace Galralio.Core.ViewModels.Search
                     var response = await _searchManager.GetCarsAsync(
                         count,
                         skipIndex,
-                        (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedSortType : (SearchSortType?)null),
-                        (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedPeriodType : (SearchPeriodType?)null),
+                        (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedSortType : null),
+                        (!SearchSortComponent.IsOnline ? SearchSortComponent.SelectedPeriodType : null),
                         null,
                         CountSelectedFilters,
                         OnSearchResponse,
@@ -1542,7 +1542,7 @@ namespace Galralio.Core.ViewModels.Search
             {
                 if (vm.ContinueActionViewModel is { } continueActionViewModel)
                 {
-                    continueActionViewModel.CanContinue = ((IEnumerable<SearchFilterModelDictionaryItemModelDto>)_newSearchFilterPageViewModel.Models.SelectedModels).VerifyToArray().Any();
+                    continueActionViewModel.CanContinue = _newSearchFilterPageViewModel.Models.SelectedModels.VerifyToArray().Any();
                 }
             }
         }
@@ -1569,7 +1569,7 @@ namespace Galralio.Core.ViewModels.Search
             {
                 if (vm.ContinueActionViewModel is { } continueActionViewModel)
                 {
-                    continueActionViewModel.CanContinue = ((IEnumerable<SearchFilterModelDictionaryItemModelDto>)_newSearchFilterPageViewModel.Models.SelectedModels).VerifyToArray().Any();
+                    continueActionViewModel.CanContinue = _newSearchFilterPageViewModel.Models.SelectedModels.VerifyToArray().Any();
                 }
             }
         }
