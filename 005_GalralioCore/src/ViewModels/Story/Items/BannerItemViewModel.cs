@@ -69,7 +69,7 @@ namespace Galralio.Core.ViewModels.Story.Items
 
             ClickstreamProvider.Instance.Send(new LorvitraItemFeedBannerClickV1(
                 "open",
-                (long)Banner.Id,
+                Banner.Id,
                 _fromPageKey ?? string.Empty));
 
             // Marks the banner viewed before navigating, so it is recorded even if navigation
