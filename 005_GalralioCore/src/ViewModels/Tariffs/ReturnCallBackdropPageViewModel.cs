@@ -65,10 +65,10 @@ namespace Galralio.Core.ViewModels.Tariffs
             _dialogsService = dialogsService;
             _accountManager = accountManager;
             _authorizationService = authorizationService;
-            this.SecondaryCommand = (this as BaseViewModel).CreateCommandFromTask(SecondaryAsync, useIsBusyWrapper: false);
-            this.ThirdCommand = (this as BaseViewModel).CreateCommandFromTask(ThirdAsync, useIsBusyWrapper: false);
-            this.OpenPrivacyPolicyCommand = (this as BaseViewModel).CreateCommandFromTask(OpenPrivacyPolicyAsync, useIsBusyWrapper: false);
-            this.FirstButtonCommand = (this as BaseViewModel).CreateCommandFromTask(FirstButtonAsync, useIsBusyWrapper: false);
+            this.SecondaryCommand = this.CreateCommandFromTask(SecondaryAsync, useIsBusyWrapper: false);
+            this.ThirdCommand = this.CreateCommandFromTask(ThirdAsync, useIsBusyWrapper: false);
+            this.OpenPrivacyPolicyCommand = this.CreateCommandFromTask(OpenPrivacyPolicyAsync, useIsBusyWrapper: false);
+            this.FirstButtonCommand = this.CreateCommandFromTask(FirstButtonAsync, useIsBusyWrapper: false);
             this.Phone = new InputEntity<string>();
         }
 
