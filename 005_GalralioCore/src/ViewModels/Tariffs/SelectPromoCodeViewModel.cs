@@ -33,7 +33,7 @@ namespace Galralio.Core.ViewModels.Tariffs
             IsEmpty = true;
             _promoCodesManager = promoCodesManager;
 
-            ApplyCommand = (this as BaseViewModel).CreateCommandFromTask(
+            ApplyCommand = this.CreateCommandFromTask(
                 ApplyAsync,
                 useIsBusyWrapper: false);
 
@@ -144,7 +144,7 @@ namespace Galralio.Core.ViewModels.Tariffs
                 ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(false, null, PromoCode));
                 return;
             }
-            ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(flagStatus: true, (long)result.Item2.Id, PromoCode));
+            ClickstreamProvider.Instance.Send(new LorvitraPaymentPromocodeApplyV3(flagStatus: true, result.Item2.Id, PromoCode));
 
             // A code checked on the server but not picked from the list gets a new item view
             // model, because _selectedPromoCode is the returned result.
