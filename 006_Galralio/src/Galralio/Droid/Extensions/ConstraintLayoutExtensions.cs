@@ -23,42 +23,42 @@ public static class ConstraintLayoutExtensions
     public static ConstraintLayout LeftToLeftOfParent(this ConstraintLayout constraintLayout, View view, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(view.Id, (int)ConstraintSet.Left, ConstraintSet.ParentId, (int)ConstraintSet.Left, margin);
+        constraintSet.Connect(view.Id, ConstraintSet.Left, ConstraintSet.ParentId, ConstraintSet.Left, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout RightToRightOfParent(this ConstraintLayout constraintLayout, View view, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(view.Id, (int)ConstraintSet.Right, ConstraintSet.ParentId, (int)ConstraintSet.Right, margin);
+        constraintSet.Connect(view.Id, ConstraintSet.Right, ConstraintSet.ParentId, ConstraintSet.Right, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout TopToTopOfParent(this ConstraintLayout constraintLayout, View view, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(view.Id, (int)ConstraintSet.Top, ConstraintSet.ParentId, (int)ConstraintSet.Top, margin);
+        constraintSet.Connect(view.Id, ConstraintSet.Top, ConstraintSet.ParentId, ConstraintSet.Top, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout BottomToBottomOfParent(this ConstraintLayout constraintLayout, View view, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(view.Id, (int)ConstraintSet.Bottom, ConstraintSet.ParentId, (int)ConstraintSet.Bottom, margin);
+        constraintSet.Connect(view.Id, ConstraintSet.Bottom, ConstraintSet.ParentId, ConstraintSet.Bottom, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout LeftToLeftOf(this ConstraintLayout constraintLayout, View firstView, View secondView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(firstView.Id, (int)ConstraintSet.Left, secondView.Id, (int)ConstraintSet.Left, margin);
+        constraintSet.Connect(firstView.Id, ConstraintSet.Left, secondView.Id, ConstraintSet.Left, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout RightToRightOf(this ConstraintLayout constraintLayout, View firstView, View secondView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(firstView.Id, (int)ConstraintSet.Right, secondView.Id, (int)ConstraintSet.Right, margin);
+        constraintSet.Connect(firstView.Id, ConstraintSet.Right, secondView.Id, ConstraintSet.Right, margin);
         return constraintLayout;
     }
 
@@ -68,21 +68,21 @@ public static class ConstraintLayoutExtensions
     public static ConstraintLayout RightToLeftOf(this ConstraintLayout constraintLayout, View firstView, View secondView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(firstView.Id, (int)ConstraintSet.Right, secondView.Id, (int)ConstraintSet.Left, margin);
+        constraintSet.Connect(firstView.Id, ConstraintSet.Right, secondView.Id, ConstraintSet.Left, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout TopToTopOf(this ConstraintLayout constraintLayout, View firstView, View secondView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(firstView.Id, (int)ConstraintSet.Top, secondView.Id, (int)ConstraintSet.Top, margin);
+        constraintSet.Connect(firstView.Id, ConstraintSet.Top, secondView.Id, ConstraintSet.Top, margin);
         return constraintLayout;
     }
 
     public static ConstraintLayout BottomToBottomOf(this ConstraintLayout constraintLayout, View firstView, View secondView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(firstView.Id, (int)ConstraintSet.Bottom, secondView.Id, (int)ConstraintSet.Bottom, margin);
+        constraintSet.Connect(firstView.Id, ConstraintSet.Bottom, secondView.Id, ConstraintSet.Bottom, margin);
         return constraintLayout;
     }
 
@@ -93,7 +93,7 @@ public static class ConstraintLayoutExtensions
     public static ConstraintLayout TopToBottomOf(this ConstraintLayout constraintLayout, View topView, View bottomView, int margin = 0)
     {
         ConstraintSet constraintSet = TryGetConstraintSet(constraintLayout);
-        constraintSet.Connect(topView.Id, (int)ConstraintSet.Top, bottomView.Id, (int)ConstraintSet.Bottom, margin);
+        constraintSet.Connect(topView.Id, ConstraintSet.Top, bottomView.Id, ConstraintSet.Bottom, margin);
         return constraintLayout;
     }
 
