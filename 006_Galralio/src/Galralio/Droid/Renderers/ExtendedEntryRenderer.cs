@@ -351,7 +351,7 @@ namespace Galralio.Droid.Renderers {
 
 			// IsFocused is read-only on VisualElement, so its key is fetched by name to let the
 			// renderer set it.
-			var propKey = ((BindableObject?)Element)!.GetInternalField<BindablePropertyKey>("IsFocusedPropertyKey");
+			var propKey = Element!.GetInternalField<BindablePropertyKey>("IsFocusedPropertyKey");
 			((IElementController?)Element)?.SetValueFromRenderer(propKey, _hasFocus);
 
 			SetUnderlineColor(_hasFocus ? GetActivePlaceholderColor() : GetPlaceholderColor());
