@@ -53,7 +53,7 @@ namespace Galralio.Droid.Services
         {
             // Insets are listened for on the content root so both system bars and the keyboard are
             // reported.
-            var content = (ViewGroup) ((Activity) activity).FindViewById(Window.IdAndroidContent);
+            var content = (ViewGroup)activity.FindViewById(Window.IdAndroidContent);
             ViewCompat.SetOnApplyWindowInsetsListener(content, this);
         }
 
