@@ -215,7 +215,6 @@ namespace Galralio.Core.ViewModels.PostponedPublication
             {
                 #region Bundle с устонавливаемой цене
                 RedemptionPriceId => 
-                    (IAdvertStatusDetail)
                     new AdvertStatusWithPriceViewModel(FavoriteAdvertStatusType.DesiredPrice)
                     {
                         PlaceHolder = "Желаемая цена, ₽",
