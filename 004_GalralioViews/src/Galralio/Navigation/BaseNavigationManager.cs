@@ -923,9 +923,7 @@ namespace Galralio.Navigation
             return
                 await ThreadSafeNavigation.InvokeAsync(async () =>
                 {
-                    var result = await HProvider.Shared.InvokeOnMainThreadAsync(async () => await handler());
-
-                    return result;
+                    return await HProvider.Shared.InvokeOnMainThreadAsync(async () => await handler());
                 });
         }
 
