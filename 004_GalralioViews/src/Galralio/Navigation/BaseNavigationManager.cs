@@ -582,9 +582,7 @@ namespace Galralio.Navigation
 
             var request = new NavigationRequest(viewModelWithParameter, navigationType, tab);
             
-            var result = await NavigateOrDisposeViewModelAsync<TViewModel, TParameter>(viewModelWithParameter, request);
-
-            return result;
+            return await NavigateOrDisposeViewModelAsync<TViewModel, TParameter>(viewModelWithParameter, request);
         }
 
         #endregion NavigateAsync<TViewModel, TParameter>
