@@ -58,8 +58,7 @@ namespace Galralio.Core.Common.Helpers
         public static T CloneByJson<T>(this T obj)
         {
             var json = JsonSerializer.Serialize(obj);
-            var clone = JsonSerializer.Deserialize<T>(json);
-            return clone;
+            return JsonSerializer.Deserialize<T>(json);
         }
     }
 }
