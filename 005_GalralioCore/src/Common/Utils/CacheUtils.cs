@@ -19,9 +19,7 @@ namespace Galralio.Core.Common.Utils
 
             var uri = request.RequestUri.AbsoluteUri;
             var hasNoBody = request.Content == null;
-            var check = !string.IsNullOrEmpty(uri) && hasNoBody;
-
-            return check;
+            return !string.IsNullOrEmpty(uri) && hasNoBody;
         }
 
         public static System.Collections.Generic.IEnumerable<RegionItem> GetRegionsFromCatalog(RegionCatalog catalog)
