@@ -1227,9 +1227,7 @@ namespace Galralio.Core.Common.Utils
 				return 0;
 			}
 
-			var totalExpenses = garageCar.Expenses.AllCosts.Sum(cost => cost.Amount ?? 0);
-
-			return totalExpenses;
+			return garageCar.Expenses.AllCosts.Sum(cost => cost.Amount ?? 0);
 		}
 
 		public static int? GetGarageCarCostCategoryId(this GarageCar garageCar, string name)
