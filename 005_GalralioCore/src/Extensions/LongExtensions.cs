@@ -6,8 +6,7 @@ namespace Galralio.Core.Extensions
         {
             // N0 follows the current culture, and a normal space is used before the sign, unlike
             // the int overloads, which use a non-breaking space.
-            var formattedPrice = value == null ? null : $"{value:N0} ₽";
-            return formattedPrice;
+            return value == null ? null : $"{value:N0} ₽";
         }
     }
 }
