@@ -246,9 +246,7 @@ namespace Galralio.Core.Managers.Mobile
 
             // A failure yields an empty array, but a success with no body can still yield null, so
             // callers must handle both.
-            var result = CheckResponse(response, false) ? response?.Result : Array.Empty<DictionaryItemModelDto>();
-
-            return result;
+            return CheckResponse(response, false) ? response?.Result : Array.Empty<DictionaryItemModelDto>();
         }
 
         public async Task<bool> SetInstallation(string installationId, string deviceId, string adjustId,
