@@ -257,8 +257,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
         {
             // Only selected non-header rows count. Hidden rows count too, because this reads
             // _allItems rather than the search-filtered Items.
-            var result = new SelectModelOrGenerationPageViewModelNavigationResult(_allItems.Where(item => !item.IsHeader && item.IsSelected).Select(item => item.Item).ToArray());
-            return result;
+            return new SelectModelOrGenerationPageViewModelNavigationResult(_allItems.Where(item => !item.IsHeader && item.IsSelected).Select(item => item.Item).ToArray());
         }
 
         private void CancelSearch()
