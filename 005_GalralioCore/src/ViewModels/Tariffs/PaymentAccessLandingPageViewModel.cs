@@ -151,8 +151,7 @@ public class PaymentAccessLandingPageViewModel : BaseRefreshItemsPageVm<NewTarif
         var newTariff = tariffs.TariffGroups
             .Select(a =>
             {
-                var item = NewTariffsGroupItemViewModel.Create(a, _settingsService, SubscriptionDisposables);
-                return item;
+                return NewTariffsGroupItemViewModel.Create(a, _settingsService, SubscriptionDisposables);
             })
             .VerifyToArray();
 
