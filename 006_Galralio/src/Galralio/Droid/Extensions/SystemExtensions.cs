@@ -57,8 +57,7 @@ public static class SystemExtensions
         if (scale == 0.0)
             return 0;
 
-        var dp = px / scale;
-        return dp;
+        return px / scale;
     }
 
     public static int Min(this int value, int other) => System.Math.Min(value, other);
