@@ -122,9 +122,7 @@ namespace Galralio.Droid.Views.Controls.ExpandableCollectionView
             var bindingView = LayoutInflater.From(parent.Context)?
                 .Inflate(Resource.Layout.ExpandableCollectionViewItemTemplate, parent, false);
 
-            var viewHolder = new ExpandableRecycleViewHolder(bindingView, content);
-
-            return viewHolder;
+            return new ExpandableRecycleViewHolder(bindingView, content);
         }
 
         private void OnItemsSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs args)
