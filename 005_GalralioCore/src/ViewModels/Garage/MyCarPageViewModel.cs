@@ -726,8 +726,13 @@ namespace Galralio.Core.ViewModels.Garage
             SendAnalytics("car_sold");
             CarSoldPageViewModelResult result = await NavigationManager.ShowCarSoldPageAsync(_garageCarId);
 
-            // The sold flag goes to the caller only when the sold page returns a result. The
-            // update below still runs with null sale data when it does not.
+            // The update runs with null sale data when the sold page returns no result. It runs
+            // first, as the caller reloads its sold cars when it gets the sold flag.
+            GarageCarUpdateSaleDataDto garageCarUpdateSaleDataDto = result?.SaleData;
+
+            await UpdateSellDataAsync(garageCarUpdateSaleDataDto);
+
+            // The sold flag goes to the caller only when the sold page returns a result.
             if (result != null)
             {
                 SetResult(new MyCarPageNavigationResult
@@ -735,10 +740,6 @@ namespace Galralio.Core.ViewModels.Garage
                     IsCarSold = true,
                 });
             }
-
-            GarageCarUpdateSaleDataDto garageCarUpdateSaleDataDto = result?.SaleData;
-
-            await UpdateSellDataAsync(garageCarUpdateSaleDataDto);
         }
 
         private async Task UpdateSellDataAsync()
