@@ -110,6 +110,8 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
 
         private void RebuildPeriods(bool isNeedRegionChange)
         {
+            // Period labels come from the all-Russia offers when a region change is needed, so
+            // that indexes line up with the array ChangeData reads from.
             var source = isNeedRegionChange ? _dorviraPrePublishAllRussiaItems : _dorviraPrePublishItems;
             if (source == null)
             {
@@ -117,8 +119,12 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
             }
 
             var items = source.Select(item => item.DurationText).VerifyToArray();
+            // With more than two periods the second one is preselected; otherwise the first
+            // is. Three labels preselect index 1, two labels preselect index 0.
             var startDate = items.Count() > 2 ? items.Skip(1).FirstOrDefault() : items.FirstOrDefault();
             PostponedPeriods = new ToggleControlViewModel<string>(string.Empty, items, startDate);
+            // Skip(1) ignores the value WhenAnyValue emits on subscribe, because the price is
+            // computed by InitDataAsync at first and by the caller of a rebuild after it.
             PostponedPeriods.WhenAnyValue(o => o.SelectedItem)
                 .Skip(1)
                 .Subscribe(_ =>
@@ -275,29 +281,7 @@ namespace Galralio.Core.ViewModels.Subscriptions.Items
                     _dorviraPrePublishItems = _dorviraPrePublishAllRussiaItems;
                 }
 
-                // Period labels come from the all-Russia offers when a region change is needed, so
-                // that indexes line up with the array ChangeData reads from.
-                var dateTimes = !IsNeedRegionChange ? _dorviraPrePublishItems?.Select(item => item.DurationText)
-                                                      : _dorviraPrePublishAllRussiaItems?.Select(item => item.DurationText);
-                if (dateTimes == null)
-                {
-                    return;
-                }
-
-                var items = dateTimes.VerifyToArray();
-                // With more than two periods the second one is preselected; otherwise the first
-                // is. Three labels preselect index 1, two labels preselect index 0.
-                var startDate = items.Count() > 2 ? items.Skip(1).FirstOrDefault() : items.FirstOrDefault();
-                PostponedPeriods = new ToggleControlViewModel<string>(string.Empty, items, startDate);
-                // Skip(1) ignores the value WhenAnyValue emits on subscribe, because the initial
-                // price is computed by InitDataAsync.
-                PostponedPeriods.WhenAnyValue(o => o.SelectedItem)
-                    .Skip(1)
-                    .Subscribe(_ =>
-                    {
-                        ChangeData();
-                    })
-                    .DisposeWith(SubscriptionDisposables);
+                RebuildPeriods(IsNeedRegionChange);
             }
         }
 
