@@ -8,6 +8,7 @@ using System.Net.WebSockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Threading.Tasks;
+using Galralio.Core.Common;
 using Galralio.Core.Common.Logger;
 using Galralio.Core.Enums;
 using Galralio.Core.Models.Dto.Common;
@@ -61,7 +62,7 @@ namespace Galralio.Core.Services.SignalR
                     // and is read once, at construction.
                     if (!string.IsNullOrEmpty(settings.AccessToken))
                         options.Cookies.SetCookies(new Uri(settings.BaseHost),
-                            $"{(string.IsNullOrWhiteSpace(settings.AccessTokenName) ? ".AspNetCore.Cookies" : settings.AccessTokenName)}={settings.AccessToken}");
+                            $"{(string.IsNullOrWhiteSpace(settings.AccessTokenName) ? Constants.CookiesName : settings.AccessTokenName)}={settings.AccessToken}");
                 })
                 .WithAutomaticReconnect()
                 .ConfigureLogging(l =>
