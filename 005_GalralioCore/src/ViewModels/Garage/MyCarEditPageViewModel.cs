@@ -119,11 +119,8 @@ namespace Galralio.Core.ViewModels.Garage
 
         private static bool TryParseOptionalInt(string value, out int? result)
         {
-            result = null;
-            if (string.IsNullOrEmpty(value)) return true;
-            if (!int.TryParse(value, out var parsed)) return false;
-            result = parsed;
-            return true;
+            result = value.ToNullableInt();
+            return string.IsNullOrEmpty(value) || result != null;
         }
 
         private async Task ShowMyCarPhotosAsync()
