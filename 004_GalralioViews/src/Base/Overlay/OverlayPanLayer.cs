@@ -155,10 +155,9 @@ namespace Galralio.Views.Base.Overlay
 
                     foreach (var option in overlay.Options.Pan.Intentions)
                     {
-                        // Intentions are checked in list order and the first one that fails stops
-                        // the search, so an intention is only reached if every earlier one
-                        // matched. Positive offsets (pulled down) satisfy Down and Hide,
-                        // negative ones Up.
+                        // Intentions are checked in list order and the first one that matches
+                        // wins; one that fails passes the search on to the next. Positive offsets
+                        // (pulled down) satisfy Down and Hide, negative ones Up.
                         var isCompliedIntention = option.Intention switch
                         {
                             (PanIntention.Down) => offset > 0 && offset > option.Threshold,
@@ -169,7 +168,7 @@ namespace Galralio.Views.Base.Overlay
 
                         if (!isCompliedIntention)
                         {
-                            break;
+                            continue;
                         }
 
                         // A matched intention rebases the drag so the same threshold is not
