@@ -81,6 +81,26 @@ namespace Galralio.Tests
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(from));
         }
 
+        /// <summary>
+        /// A review communication whose feedback the server fails to take: the error popup's retry
+        /// sends the rating again.
+        /// </summary>
+        [Fact]
+        public void FailedReviewIsSentAgainOnRetry()
+        {
+            _app.Store.Seed["inAppCommunications"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                "{\"id\": 502, \"userIds\": [1], \"name\": \"Отзыв\", \"enabled\": true, \"priority\": 1, \"showRuleType\": 3, \"showRuleTarget\": \"ServicesPageVm\", "
+                + "\"InApp\": 7, \"minAppVersion\": \"1.0.0\", \"maxAppVersion\": \"99.0.0\", \"images\": [ { \"id\": 5021, \"title\": \"Оцените\" } ] }"));
+            var screen = _app.SignIn("9000000001", "demo2024");
+            TapUntil(screen, "Сервисы", s => s.StartsWith("== ServicesPage"));
+            var shown = Until(screen, s => s.Contains("Как вам Galralio?"));
+            screen.Execute("tap " + Regex.Matches(shown, @"^\s+(\d+) \[image ic_rating_star\]\r?$", RegexOptions.Multiline).Last().Groups[1].Value);
+            TapUntil(screen, "Отправить", s => s.Contains("Не получилось отправить отзыв"));
+            var from = _app.ServerOutput.Length;
+            screen.Execute("tap Попробовать еще");
+            Until(screen, _ => _app.ServerOutput.Substring(from).Contains("SendStoreFeedbackStub"));
+        }
+
         /// <summary>The special programs' list, opened by its app link as Android delivers it.</summary>
         private void OpenSpecialPrograms(TextScreen screen)
         {

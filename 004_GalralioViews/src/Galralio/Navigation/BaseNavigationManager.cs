@@ -364,8 +364,8 @@ namespace Galralio.Navigation
                 var result1 = await BaseCompositionRoot.Container
                     .Resolve<IMobileManager>()
                     .SendStoreFeedbackStubAsync(feedbackStubDto);
-                // If sending fails, a retry popup is shown. Its button skips resending and goes
-                // straight to the store prompt.
+                // If sending fails, a retry popup is shown. Its button sends the feedback again and,
+                // once it is sent, goes on to the store prompt.
                 if (!result1)
                 {
                     await ShowPopupPageAsync(new MessageButtonBackdropPageNavigationParameter(
@@ -373,7 +373,15 @@ namespace Galralio.Navigation
                         "Не получилось отправить отзыв",
                         "Возможно, случился какой-то сбой. Отправьте отзыв еще раз или загляните позже.",
                         "Попробовать еще",
-                        primaryAction: async () => await PrepareForStoreReview(result),
+                        primaryAction: async () =>
+                        {
+                            if (await BaseCompositionRoot.Container
+                                    .Resolve<IMobileManager>()
+                                    .SendStoreFeedbackStubAsync(feedbackStubDto))
+                            {
+                                await PrepareForStoreReview(result);
+                            }
+                        },
                         primaryButtonColor: CoreColors.BgControlDefault,
                         cancelAction: async () => ClickstreamProvider.Instance.Send(
                             new LorvitraPopupInfoActionV5(
