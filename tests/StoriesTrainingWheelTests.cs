@@ -43,10 +43,15 @@ namespace Galralio.Tests
                 ActivityThread.DeliverIntent(_app.Activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse("galralio://wheel-fortune")));
             }
 
+            // A second tap while the spin is asked for spins nothing more.
+            Until(screen, s => s.Contains(Wheel));
+            screen.Execute("tap " + Wheel);
+            screen.Execute("tap " + Wheel);
             TapUntil(screen, Wheel, s => s.Contains("Забрать скидку"));
             var discount = user.WheelDiscounts[1];
             var code = Assert.Single(_app.Store.PromoCodesOf(user));
             Assert.Equal(discount, (int)code["discount"]);
+            Thread.Sleep(1000);
             Until(screen, s => s.Contains($"Ваша скидка {discount}% по промокоду {code["code"]}"));
             TapUntil(screen, "Забрать скидку", s => s.StartsWith("== PromoCodesPage") && s.Contains($"Скидка {discount}% с колеса фортуны"));
             Assert.Empty(user.Wheels);

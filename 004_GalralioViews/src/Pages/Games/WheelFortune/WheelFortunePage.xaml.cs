@@ -53,11 +53,11 @@ namespace Galralio.Views.Pages.Games.WheelFortune
         return;
       }
 
-      // The spin request finishes before the wheel is hidden or disabled, so the user can tap
-      // again while it is pending.
+      // The button is disabled before the spin request, so a second tap while it is pending
+      // spins nothing.
+      Button.IsEnabled = false;
       var wheelOfFortuneResponse = await Galralio.Core.IoC.Base.BaseCompositionRoot.Container.Resolve<IMobileManager>().SpinTheWheelOfFortune(ViewModel.WheelOfFortune.WheelFortuneType);
       TopImageView.IsVisible = false;
-      Button.IsEnabled = false;
 
       var discounts = ViewModel?.WheelOfFortune?.WheelOfFortuneResponse?.AllDiscounts;
       if (discounts != null)
