@@ -1,5 +1,6 @@
 using Galralio.Core.ViewModels.Subscriptions.Items;
 using Galralio.Views.Controls;
+using Galralio.Views.Controls.ToggleControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -75,7 +76,7 @@ namespace Galralio.Views.Pages.Subscriptions.Items
             Children.Add(regionLabel, 0, 2);
 
             // Report chips
-            var reportsView = new ContentView();
+            var reportsView = new ContentView { Content = new ToggleControl2() };
             // Rebinds the context of this view to the Reports object, so anything placed inside
             // binds against the reports, not the card's view model.
             reportsView.SetBinding(BindingContextProperty, nameof(SubscriptionOptionItemViewModel.Reports), BindingMode.OneWay);
