@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Galralio.Core.Common.Utils;
@@ -136,13 +137,22 @@ namespace Galralio.Droid.Views.Controls.ExpandableCollectionView
             switch (args.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    // Indices and counts are passed straight through, so they only match when the
-                    // source's indices equal the adapter's flattened positions.
-                    NotifyItemRangeInserted(args.NewStartingIndex, args.NewItems.Count);
+                    // Source indices count top-level items only, so the start becomes the rows
+                    // shown before it and the count the rows the items show, children of expanded
+                    // groups included.
+                    NotifyItemRangeInserted(
+                        IExpandedCollectionViewGroupedSelectableItemVm.GetItemsCount(
+                            ItemsSource.OfType<IExpandedCollectionViewSelectableItemVm>().Take(args.NewStartingIndex)),
+                        IExpandedCollectionViewGroupedSelectableItemVm.GetItemsCount(
+                            args.NewItems.OfType<IExpandedCollectionViewSelectableItemVm>()));
                     break;
 
                 case NotifyCollectionChangedAction.Remove:
-                    NotifyItemRangeRemoved(args.OldStartingIndex, args.OldItems.Count);
+                    NotifyItemRangeRemoved(
+                        IExpandedCollectionViewGroupedSelectableItemVm.GetItemsCount(
+                            ItemsSource.OfType<IExpandedCollectionViewSelectableItemVm>().Take(args.OldStartingIndex)),
+                        IExpandedCollectionViewGroupedSelectableItemVm.GetItemsCount(
+                            args.OldItems.OfType<IExpandedCollectionViewSelectableItemVm>()));
                     break;
 
                 case NotifyCollectionChangedAction.Move:
