@@ -113,6 +113,24 @@ namespace Galralio.Tests
         }
 
         /// <summary>
+        /// On the market filter's models page the "Все модели" header picks every model: the model
+        /// checked there before is not kept.
+        /// </summary>
+        [Fact]
+        public void AllModelsHeaderPicksEveryModel()
+        {
+            var screen = _app.SignIn("9000000042", "demo2024");
+            TapUntil(screen, "Рынок", s => s.StartsWith("== MarketResultPage") && s.Contains("Попробовать бесплатно"));
+            TapUntil(screen, "Попробовать бесплатно", s => s.StartsWith("== MarketFilterPage"));
+            TapUntil(screen, "Марка", s => s.StartsWith("== SelectBrandPage"));
+            TapUntil(screen, "Kia", s => TextAfter(s, "Kia") == "check on");
+            TapUntil(screen, "Применить", s => s.StartsWith("== SelectModelAndGenerationPage") && s.Contains("Rio"));
+            TapUntil(screen, NumberAfter(screen.Render(), "Rio"), s => TextAfter(s, "Rio") == "check on");
+            TapUntil(screen, "Все модели", s => s.StartsWith("== MarketFilterPage"));
+            Until(screen, s => TextAfter(s, "Модели и поколения") == "Все регионы");
+        }
+
+        /// <summary>
         /// On the market filter: the brand (unchecking the one picked before), its model, years and
         /// bodies (where the app didn't pick the only one itself), the transmissions (the automatic
         /// one by default) where the app didn't pick them, and once current adverts.

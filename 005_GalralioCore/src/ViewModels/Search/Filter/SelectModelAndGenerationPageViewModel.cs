@@ -28,9 +28,9 @@ namespace Galralio.Core.ViewModels.Search.Filter
             ApplyCommand = DebounceReactiveCommand.CreateFromTask(ApplyAsync);
             ClearCommand = this.CreateCommandFromAction(Clear);
             CancelSearchCommand = this.CreateCommandFromAction(CancelSearch);
-            // The "all models" group header is built once and reused. Its command runs
-            // ApplyCommand.
-            _allModelsGroupHeaderItemViewModel = new("Все модели", new(), ApplyCommand);
+            // The "all models" group header is built once and reused. Its command applies "all
+            // models".
+            _allModelsGroupHeaderItemViewModel = new("Все модели", new(), DebounceReactiveCommand.CreateFromTask(() => ApplyAsync(true)));
         }
 
         public ICommand ApplyCommand { get; }
@@ -126,7 +126,7 @@ namespace Galralio.Core.ViewModels.Search.Filter
             await CloseCommand.ExecuteAsync();
         }
         /// <summary>
-        /// The command path always applies the chosen models, never "all models".
+        /// ApplyCommand always applies the chosen models, never "all models".
         /// </summary>
         private Task ApplyAsync() => ApplyAsync(false);
         private void Clear() => ExpandedCollectionViewViewModel.ClearSelection();
