@@ -104,6 +104,7 @@ public class CommonSettingsPageViewModel : BasePageViewModel
     {
         var profileDto = await _accountManager.GetMyProfileAsync();
         _userProfile = profileDto;
+        _isTelegramEnabled = profileDto?.TelegramEnabled ?? false;
     }
 
     private void OnItemSelected(CommonMenuItemEnum menuItem)
