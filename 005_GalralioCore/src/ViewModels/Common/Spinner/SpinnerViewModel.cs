@@ -67,7 +67,7 @@ namespace Galralio.Core.ViewModels.Common.Spinner
             }
             // Each item's select callback routes back to SelectItemAsync, so tapping an item makes
             // it SelectedItem.
-            Items = items.Select(item => new SelectableItemVm<TItem>(item, text: func(item), SelectItemAsync))
+            Items = items.Select(item => new SelectableItemVm<TItem>(item, text: func(item), SelectItemAsync, canDeselect: false))
                 .ToArray();
 
             // An empty list leaves SelectedItem null.
