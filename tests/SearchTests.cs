@@ -122,6 +122,17 @@ namespace Galralio.Tests
             screen.Execute("back");
             Until(screen, s => s.StartsWith("== SearchResultPage") && !s.Contains("Сменить тариф"));
 
+            // Two countries tapped at once on the country chip, then one of them untapped: the
+            // one left ticked is applied to the list.
+            TapUntil(screen, "Страна", s => s.Contains("Иномарки") && s.Contains("Показать 15 объявлений"));
+            screen.Execute("tap Отечественные");
+            screen.Execute("tap Иномарки");
+            Thread.Sleep(1500);
+            screen.Execute("tap Иномарки");
+            Until(screen, s => s.Contains("Показать 4 объявления"));
+            screen.Execute("tap Показать 4 объявления");
+            Until(screen, s => !s.Contains("Иномарки") && s.Contains("4 объявления"));
+
             Assert.DoesNotContain("[not served]", _app.ServerOutput.Substring(served));
         }
     }

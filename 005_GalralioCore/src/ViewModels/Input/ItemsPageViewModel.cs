@@ -13,6 +13,7 @@ using System;
 using System.Linq;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using Galralio.Core.Common.Logger;
 
@@ -173,18 +174,19 @@ namespace Galralio.Core.ViewModels.Input
                 return;
 
             // The filter's own selection is saved, swapped for the page selection only while the
-            // count command runs, then put back. This way the count reflects what is ticked here,
-            // while the real filter changes only through the result.
+            // count command starts (it reads the filter before its first await), then put back
+            // before the count is awaited, so a count still running never holds the swap. This way
+            // the count reflects what is ticked here, while the real filter changes only through
+            // the result.
             var oldFilterCollection = _constantModelItemsFilterItemViewModel.SelectedItems.VerifyToIdsArray();
             var newFilterCollection = GetSelectedItems().VerifyToIdsArray();
 
             // Both flags are false here, and that is passed on every call that changes this
             // filter's selection during the count.
             _constantModelItemsFilterItemViewModel.SetSelectedItems(newFilterCollection, false, false);
-            await filterActionsOnChangedCommand.Execute();
-            // This is not in a finally block, so if the command throws, the temporary selection
-            // stays on the filter.
+            var count = filterActionsOnChangedCommand.Execute().ToTask();
             _constantModelItemsFilterItemViewModel.SetSelectedItems(oldFilterCollection, false, false);
+            await count;
         }
 
         #endregion
