@@ -148,19 +148,20 @@ namespace Galralio.Core.ViewModels.Input
 
         private async Task SelectItemAsync(SelectableItemVm<INameList> item)
         {
-            // The count is taken before the previous item is cleared in single-choice mode, so it
-            // can still include the old selection.
-            await UpdateFilterActionsViewModelAsync();
-
-            // In multi-select mode items toggle on their own and nothing needs clearing.
-            if (!_isOnlyOneCanBeSelected) return;
-
-            if (_lastSelected != null && _lastSelected != item)
+            // In multi-select mode items toggle on their own and nothing needs clearing. In
+            // single-choice mode the previous item is cleared before the count, so the count sees
+            // the new item alone.
+            if (_isOnlyOneCanBeSelected)
             {
-                _lastSelected.IsSelected = false;
+                if (_lastSelected != null && _lastSelected != item)
+                {
+                    _lastSelected.IsSelected = false;
+                }
+
+                _lastSelected = item;
             }
 
-            _lastSelected = item;
+            await UpdateFilterActionsViewModelAsync();
         }
 
         private async Task UpdateFilterActionsViewModelAsync()
