@@ -62,6 +62,7 @@ namespace Galralio.Core.ViewModels.Market.Filter
 
         private GetMarketRequestParametersDto _defaultFilterModel;
         private FilterDictionaryModelDto _filterDictionary;
+        private Task _filterDictionaryReload = Task.CompletedTask;
 
         private GetMarketRequestParametersDto _filterModel;
 
@@ -792,7 +793,8 @@ namespace Galralio.Core.ViewModels.Market.Filter
 
             if (baseViewModel is BaseFilterItemViewModel { IsRequired: true } && !_isClearMode)
             {
-                ReLoadFilterDictionaryAsync().FireAndForget();
+                _filterDictionaryReload = ReLoadFilterDictionaryAsync();
+                _filterDictionaryReload.FireAndForget();
             }
 
             CheckAvailableItems();
@@ -824,7 +826,8 @@ namespace Galralio.Core.ViewModels.Market.Filter
         /// brand, since a reload that answers at once replaces Models before the setting returns.
         /// Brand is required, so the change triggers a dictionary reload, and that reload assigns
         /// Models. Only then does it open the model picker. It returns true only when the model
-        /// selection changed and is not empty. The task completes only once Models changes.
+        /// selection changed and is not empty. The task completes once Models changes, or with false
+        /// once a reload that failed has left Models as it was.
         /// </summary>
         private async Task SelectBrandAsync()
         {
@@ -856,6 +859,11 @@ namespace Galralio.Core.ViewModels.Market.Filter
                         });
 
                     Brand.SetSelectedItems(selectedItems.VerifyToIdsArray(), true, false);
+
+                    // A reload that fails leaves Models as it was, so the wait then ends with it.
+                    await Task.WhenAny(_filterDictionaryReload);
+                    if (ModelsAndGenerations.Models == previousModels) taskCompletionsSource.TrySetResult(false);
+
                     return await taskCompletionsSource.Task;
                 });
 
