@@ -133,7 +133,7 @@ namespace Galralio.Core.ViewModels.Common.Filters
 				return false;
 
 			return filterModel.MarkIdList.Compare(SelectedItems.VerifyToIdsArray()) &&
-				   IsBrandsExclude == filterModel.IsBrandsExclude;
+				   IsBrandsExclude == (filterModel.IsBrandsExclude == true);
 		}
 
 		/// <summary>
