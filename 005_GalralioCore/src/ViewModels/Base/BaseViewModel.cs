@@ -59,6 +59,7 @@ namespace Galralio.Core.ViewModels.Base
             // The 300 ms throttle keeps short operations from flashing the busy layout.
             ExecutionStateWrapper.Events().IsBusyChanged
                 .Throttle(TimeSpan.FromMilliseconds(300))
+                .ObserveOn(RxApp.MainThreadScheduler)
                 .Subscribe(_ => MainContentState.IsBusy = ExecutionStateWrapper.IsBusy)
                 .DisposeWith(SubscriptionDisposables);
         }

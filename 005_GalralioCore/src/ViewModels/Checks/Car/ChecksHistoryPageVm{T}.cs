@@ -92,6 +92,7 @@ public class ChecksHistoryPageVm<T> : BasePageViewModel<T>, IAutotekaBalanceInfo
         _items.ToObservableChangeSet()
             .MergeMany(a => a.ClickCommand.IsExecuting)
             .ThrottleMs()
+            .ObserveOn(RxApp.MainThreadScheduler)
             .Subscribe(val => MainContentState.IsBusy = val)
             .DisposeWith(SubscriptionDisposables);
 
