@@ -48,10 +48,11 @@ namespace Galralio.Tests
             screen.Execute("tap " + Wheel);
             screen.Execute("tap " + Wheel);
             TapUntil(screen, Wheel, s => s.Contains("Забрать скидку"));
+            // A second spin asked for by the second tap would reach the server by now.
+            Thread.Sleep(1000);
             var discount = user.WheelDiscounts[1];
             var code = Assert.Single(_app.Store.PromoCodesOf(user));
             Assert.Equal(discount, (int)code["discount"]);
-            Thread.Sleep(1000);
             Until(screen, s => s.Contains($"Ваша скидка {discount}% по промокоду {code["code"]}"));
             TapUntil(screen, "Забрать скидку", s => s.StartsWith("== PromoCodesPage") && s.Contains($"Скидка {discount}% с колеса фортуны"));
             Assert.Empty(user.Wheels);
